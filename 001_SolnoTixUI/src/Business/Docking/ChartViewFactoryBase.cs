@@ -1,0 +1,38 @@
+using System.Windows;
+using System.Windows.Controls;
+using IxneDor.Interfaces;
+using IxneDor.Interfaces.Localization;
+using IxneDor.Logging;
+using GALVENO.UI.Core;
+using GALVENO.UI.Docking;
+using SolnoTix.UI.ViewModels;
+using SolnoTix.UI.Views;
+using SolnoTix.UI.Views.Panels;
+using Prism.Events;
+
+namespace SolnoTix.UI.Business.Docking
+{
+    /// <summary>
+    /// Registers the chart-related panels: a plain template list view and a data inspection panel
+    /// built by a factory method.
+    /// </summary>
+    public abstract class ChartViewFactoryBase : ViewFactoryBase
+    {
+        protected ChartViewFactoryBase(IContainer container, ILogger logger, IEventAggregator eventAggregator, ILocalizationRegistry localizationRegistry)
+            : base(container, logger, eventAggregator, localizationRegistry)
+        {
+            RegisterView<ChartTemplateListView>(CommonViews.ChartTemplateList);
+            Register(CommonViews.DataInspection, CreateDataInspection);
+        }
+
+        private Control CreateDataInspection()
+        {
+            // Each call builds a new view model, so every opened inspection panel gets its own
+            // instance.
+            var model = new DataInspectionViewModel(EventAggregator, LocalizationRegistry, Container.GetInstance<ICommonPropertyRegistry>());
+
+            // The title is a localization key; 300 is passed as the panel's size value.
+            return new DataInspectionView(CreateDockableViewModel(model, "DataInspection_Title", 300));
+        }
+    }
+}

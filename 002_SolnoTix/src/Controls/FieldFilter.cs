@@ -1,0 +1,7 @@
+namespace SolnoTix.Controls
+{
+    /// <summary>
+    /// Two filter choices, named only by position.
+    /// </summary>
+    public enum FieldFilter { Filter1, Filter2 }
+}

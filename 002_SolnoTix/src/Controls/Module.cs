@@ -1,0 +1,78 @@
+using System;
+using IxneDor.Core;
+using IxneDor.Helpers;
+using IxneDor.Interfaces;
+using GALVENO.UI.Docking;
+using SolnoTix.Controls.GridView;
+using SolnoTix.Controls.Views;
+using SolnoTix.UI.Views.Dialogs;
+using LightInject;
+using Prism.Modularity;
+
+namespace SolnoTix.Controls
+{
+    public class Module : IModule
+    {
+        private readonly IContainer _container;
+
+        public Module(IContainer container)
+        {
+            if (container == null)
+                throw new ArgumentNullException("container");
+            _container = container;
+        }
+
+        /// <summary>
+        /// Maps several assembly-qualified names onto EmptyState and GridState, so names written in
+        /// any of these forms resolve to the same types. Public and static so it can run without a
+        /// module instance.
+        /// </summary>
+        public static void RegisterTypeRedirects()
+        {
+            TypeHelper.Register("SolnoTix.UI.Business.WorkSpace.EmptyState, SolnoTix.UI", typeof(EmptyState));
+            TypeHelper.Register("CI.UI.Docking.EmptyState, SolnoTix.Controls", typeof(EmptyState));
+            TypeHelper.Register("SolnoTix.Controls.GridState, SolnoTix.Controls", typeof(GridState));
+            TypeHelper.Register("SolnoTix.UI.GridState, SolnoTix.UI", typeof(GridState));
+            TypeHelper.Register("SolnoTix.UI.GridState, CI.UI", typeof(GridState));
+        }
+
+        /// <summary>
+        /// Redirects are registered before anything else in the module.
+        /// </summary>
+        public void Initialize()
+        {
+            RegisterTypeRedirects();
+            RegisterViews();
+            RegisterViewModels();
+
+            // One WindowsManager per container.
+            _container.Register<IWindowsManager, WindowsManager>(new PerContainerLifetime());
+        }
+
+        /// <summary>
+        /// Each view is registered by its own type and built by the factory from the view model
+        /// passed in at resolve time.
+        /// </summary>
+        private void RegisterViews()
+        {
+            _container.Register<AboutView>();
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, MultiCommandDialogView>((factory, value) => new MultiCommandDialogView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, BusyIndicatorView>((factory, value) => new BusyIndicatorView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, GALVENO.UI.Views.TextView>((factory, value) => new GALVENO.UI.Views.TextView(value));
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.CefViewModel, CefView>((factory, value) => new CefView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SolnoTix.UI.Dialogs.MessageBoxView>((factory, value) => new SolnoTix.UI.Dialogs.MessageBoxView(value));
+        }
+
+        private void RegisterViewModels()
+        {
+            _container.Register<DropIndicationDetails>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.ErrorViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.TextViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.CefViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.AboutViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.DialogViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.MultiCommandDialogViewModel>();
+            _container.Register<GALVENO.UI.ViewModels.Dialogs.MessageBoxViewModel>();
+        }
+    }
+}

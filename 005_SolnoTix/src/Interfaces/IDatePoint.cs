@@ -1,0 +1,9 @@
+using System;
+
+namespace SolnoTix.Interfaces
+{
+    public interface IDatePoint
+    {
+        DateTime Date { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using SolnoTix.Algo.Core.Interfaces;
+
+namespace SolnoTix.Charts.ChartObjects.Implementations
+{
+    /// <summary>
+    /// Algorithm container that also exposes a full and a short name.
+    /// </summary>
+    public interface IAlgorithmObject<T> : IAlgorithmAwareObject<T> where T : class, IAlgorithmAdapter
+    {
+        string FullName { get; }
+
+        string ShortName { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using SolnoTix.Charts.Templates.Interfaces.ChartObjects;
+
+namespace SolnoTix.Charts.Templates.ChartObjects
+{
+    public interface IFibonacciArcTemplate : IFibonacciObjectTemplate, IAlertHolderTemplate
+    {
+        bool IsFull
+        {
+            get;
+        }
+
+        bool IsLabelsVisible
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolnoTix.Charts.Templates.ChartObjects
+{
+    public interface IGannLineTemplate : IGannObjectTemplate, IAlertHolderTemplate
+    {
+        IExtendibleLineTemplate Line
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace SolnoTix.Charts.Templates.ChartObjects
+{
+    public interface ILabeledChartShapeTemplates
+    {
+        ILabeledChartShapeTemplate TriangleTemplate
+        {
+            get;
+        }
+
+        ILabeledChartShapeTemplate ParallelogramTemplate
+        {
+            get;
+        }
+
+        ILabeledChartShapeTemplate EllipseTemplate
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolnoTix.Charts.Templates.Interfaces
+{
+    /// <summary>
+    /// Current-rate callout; the timer flag is the only settable member among these templates.
+    /// </summary>
+    public interface ICurrentRateBalonTemplate : IBaloonTemplateEx, IBaloonTemplate, IBaloonBaseTemplate
+    {
+        bool NextBarTimerVisiblity { get; set; }
+    }
+}

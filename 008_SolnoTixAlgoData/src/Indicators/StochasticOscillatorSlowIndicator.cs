@@ -1,0 +1,121 @@
+using System;
+using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Enums;
+
+namespace SolnoTix.Algo.Data.Indicators
+{
+    /// <summary>   A stochastic oscillator slow indicator. </summary>
+    [Indicator(
+        "Stochastic Oscillator (Slow)",
+        "{6598c011-fc91-4d0c-a08a-7a489d6dc8b5}",
+        Format = "Slow Stochastic Osc. (%K%,%Sl%,%MtK%,%D%,%Mt%)\nK = %StdK%, D = %StdD%",
+        IsOverlay = false,
+        Description =
+@"
+Stochastic Oscillator (Fast, Slow, Full)
+
+Overview
+
+Developed by George C. Lane in the 1950's, the Stochastic Oscillator comes in 3 flavors: Fast, Slow, and Full. The Stochastic Oscillator is a momentum indicator designed to show the relation of the current close price relative to the high/low range over a given number of periods using a scale of 0-100. It is based on the assumption that in a rising market the price(s) will close near the high of the range and in a declining market the price(s) will close near the low of the range.
+
+The Stochastic Oscillators are typically plotted as 2 lines: %K and %D. %K is the main (fast) line and %D is the signal (slow) line. 
+
+The Fast Stochastic Oscillator is calculated by the formula:
+
+Fast %K = ((Today's Close - Lowest Low in %K Periods) / (Highest High in %K Periods - Lowest Low in %K Periods)) * 100
+%D = 3-period simple moving average of Fast %K
+
+The Slow Stochastic Oscillator is calculated by the formula:
+
+Fast %K = ((Today's Close - Lowest Low in %K Periods) / (Highest High in %K Periods - Lowest Low in %K Periods)) * 100
+Slowing %K = 3-period simple moving average of Fast %K
+%D = 3-period simple moving average of Slowing %K
+
+The Full Stochastic Oscillator is calculated by the formula:
+
+Fast %K = ((Today's Close - Lowest Low in %K Periods) / (Highest High in %K Periods - Lowest Low in %K Periods)) * 100
+Slowing %K = N-period moving average of Fast %K
+%D = N-period simple moving average of Slowing %K
+
+Interpretation
+
+There are three basic techniques for using the various Stochastic Oscillators to generate trading signals.
+
+Crossovers: 1) %K line / %D line Crossover: A buy signal occurs When the %K line crosses above the %D line and a sell signal occurs when the %K line crosses below the %D line. 2) %K line / 50-level Crossover: When the %K line crosses above 50 a buy signal is given. Alternatively, when the %K line crosses below 50 a sell signal is given.
+
+Divergence: Looking for divergences between the Stochastic Oscillator and price can prove to be very effective in identifying potential reversal points in price movement. Trade long on Classic Bullish Divergence: Lower lows in price and higher lows in the Stochastic Oscillator; Trade short on Classic Bearish Divergence: Higher highs in price and lower highs in the Stochastic Oscillator.
+
+Overbought/Oversold Conditions: The Stochastic Oscillator can be used to identify potential overbought and oversold conditions in price movements. An Overbought condition is generally described as the Stochastic Oscillator being greater than or equal to the 80% level while an oversold condition is generally described as the Stochastic Oscillator being less than or equal to the 20% level. Trades can be generated when the Stochastic Oscillator crosses these levels. A buy signal occurs when the Stochastic Oscillator declines below 20% and then rises above that level. A sell signal occurs when the Stochastic Oscillator rises above 80% and then declines below that level.
+
+Implementation
+
+Fast Stochastic Oscillator: The %K Periods, %D Periods, and %D Method inputs have been parameterized to allow the user full customization of the Fast Stochastic Oscillator indicator. The %K line is plotted as a solid green line; The %D line is plotted as a dashed green line; Horizontal dashed lines identifying common overbought and oversold levels are displayed at the 80/20 levels.
+
+Slow Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Method, %D Periods, and %D Method inputs have has been parameterized to allow the user full customization of the Slow Stochastic Oscillator indicator. The %K line is plotted as a solid blue line; The %D line is plotted as a dashed blue line; Horizontal dashed lines identifying common overbought and oversold levels are displayed at the 80/20 levels.
+
+Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Method, %D Periods, and %D Method inputs have been parameterized to allow the user full customization of the Slow Stochastic Oscillator indicator. The %K line is plotted as a solid blue line; The %D line is plotted as a dashed blue line; Horizontal dashed lines identifying common overbought and oversold levels are displayed at the 80/20 levels.
+")]
+    [LevelLine(80, Color = OutputColor.Red, Style = LineStyle.DashDot)]
+    [LevelLine(20, Color = OutputColor.Red, Style = LineStyle.DashDot)]
+    public class StochasticOscillatorSlowIndicator : Indicator
+    {
+        // All calculation is delegated to this child Full indicator; this class only copies its
+        // outputs.
+        private StochasticOscillatorFullIndicator _fullIndicator;
+
+        // These parameters must be copied into the child in OnInitialize; changing them here
+        // afterwards does not reach the child.
+        [Parameter("%K Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        public Int32 K { get; set; }
+
+        [Parameter("%K Slowing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
+        public Int32 Sl { get; set; }
+
+        [Parameter("%K Slowing Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        public MovingAverageType MtK { get; set; }
+
+        [Parameter("%D Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
+        public Int32 D { get; set; }
+
+        [Parameter("%D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        public MovingAverageType Mt { get; set; }
+
+        // Mirrors the child's StdK for plotting and is filled bar by bar from the child.
+        [Output("(%K)", Color = OutputColor.Blue, Style = LineStyle.Solid, Thickness = 1)]
+        public IIndicatorDataSeries StdK { get; set; }
+
+        [Output("(%D)", Color = OutputColor.Blue, Style = LineStyle.DashDot, Thickness = 1)]
+        public IIndicatorDataSeries StdD { get; set; }
+
+        // Declared for parity with the Full indicator; OnCalculate here never writes it.
+        public IIndicatorDataSeries StK { get; set; }
+
+        // The child gets the same five settings, so these outputs equal a Full indicator with
+        // identical inputs.
+        protected override void OnInitialize()
+        {
+            // Init.
+            _fullIndicator  = this.CreateIndicator<StochasticOscillatorFullIndicator>(x =>
+            {
+                // Copy params.
+                x.K         = K;
+                // Every parameter must be forwarded; one left out would run the child on its own
+                // default value instead.
+                x.Sl        = Sl;
+                x.MtK       = MtK;
+                x.D         = D;
+                x.Mt        = Mt;
+            });
+        }
+
+        // Reads the child's values at the same index, which relies on the child having been
+        // calculated for this bar first.
+        protected override void OnCalculate(Int32 index)
+        {
+            // Copies the slowed %K rather than the child's raw StK.
+            StdK[index] = _fullIndicator.StdK[index];
+            StdD[index] = _fullIndicator.StdD[index];
+        }
+    }
+}

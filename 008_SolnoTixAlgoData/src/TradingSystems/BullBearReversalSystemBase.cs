@@ -1,0 +1,63 @@
+using IxneDor.Algo;
+using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Enums;
+using SolnoTix.Algo.Interfaces;
+using SolnoTix.Algo.Utilities;
+
+namespace SolnoTix.Algo.Data.TradingSystems
+{
+    /// <summary>
+    ///     This is the base trading system for the Heikin-Ashi reversal systems.
+    ///     A "Buy" setup is generated when the number of bars since the last bearish candle
+    ///     equals the required number of bullish Heikin-Ashi candles.
+    ///     A "Sell" setup is generated when the number of bars since the last bullish candle
+    ///     equals the required number of bearish Heikin-Ashi candles.
+    /// </summary>
+    /// <seealso cref="SolnoTix.Algo.Data.TradingSystems.ExtendedTradingSystem" />
+    /// <seealso cref="IxneDor.Algo.Interfaces.ITriggerDataSeriesProvider" />
+    public class BullBearReversalSystemBase : ExtendedTradingSystem
+    {
+        /// <summary>
+        /// C and O must be assigned by a derived class before OnCalculate runs; the setup
+        /// expressions read them on every bar with no null check.
+        /// </summary>
+        protected IDataSeries C;
+        protected IDataSeries O;
+
+        #region Parameters
+
+        [Parameter("# of Bull H.A. Candles Required for Reversal", ParameterType.Number, DefaultValue = 1, MinValue = 1)]
+        public int NumBullHaCandles { get; set; }
+
+        [Parameter("# of Bear H.A. Candles Required for Reversal", ParameterType.Number, DefaultValue = 1, MinValue = 1)]
+        public int NumBearHaCandles { get; set; }
+
+        [Parameter("Method for Generating Signals", ParameterType.ListValues, DefaultValue = SignalMethod.AlwaysIn)]
+        public SignalMethod SDS { get; set; }
+
+        #endregion Parameters
+
+        public ITriggerDataSeries LongSetup { get; set; }
+        public ITriggerDataSeries ShortSetup { get; set; }
+
+        protected override void OnCalculate(int index)
+        {
+            // Long setup is true only on the bar where the count since the last bearish candle
+            // (close below open) equals NumBullHaCandles, so it fires once per run rather than on
+            // every later bar.
+            LongSetup[index] = All.BarsSince(C, index, i => LogicalExtension.ToBool(LogicalExtension.Less(C[i], O[i]))) == NumBullHaCandles;
+            // Mirror of the long setup: counts bars since the last bullish candle (close above
+            // open) and compares with NumBearHaCandles.
+            ShortSetup[index] = All.BarsSince(C, index, i => LogicalExtension.ToBool(LogicalExtension.Greater(C[i], O[i]))) == NumBearHaCandles;
+            // AlwaysIn passes every setup through; otherwise SignalRemove filters the long setup
+            // against the short setup, so the two modes can give different signals on the same
+            // bar.
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysIn, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysIn, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            // Must run after both signals are written for this bar, since the triggers are set
+            // from them.
+            SetBuySellTriggers(index);
+        }
+    }
+}

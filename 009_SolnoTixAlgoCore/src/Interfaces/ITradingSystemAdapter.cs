@@ -1,0 +1,24 @@
+namespace SolnoTix.Algo.Core.Interfaces
+{
+    /// <summary>
+    /// Strategy description with its signal collections and trade settings.
+    /// </summary>
+    public interface ITradingSystemAdapter : IAlgorithmAdapter
+    {
+        bool AutoTradeEnabled { get; set; }
+
+        decimal Amount { get; set; }
+
+        ITrigger[] Triggers { get; }
+
+        IGraphics[] Graphics { get; }
+
+        IHighlight[] Highlights { get; }
+
+        ITrading[] Trades { get; }
+
+        ITrend[] Trends { get; }
+
+        IAlert[] Alerts { get; }
+    }
+}

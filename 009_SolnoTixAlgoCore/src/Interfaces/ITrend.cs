@@ -1,0 +1,20 @@
+using SolnoTix.Algo.Enums;
+
+namespace SolnoTix.Algo.Core.Interfaces
+{
+    /// <summary>
+    /// Trend display settings.
+    /// </summary>
+    public interface ITrend: ITriggerBase
+    {
+        bool ShowVerticalLines { get; }
+
+        Symbol Symbol { get; }
+
+        FillPattern Pattern { get; }
+
+        OutputColor SymbolColor { get; }
+
+        OutputColor BackgroundColor { get; }
+    }
+}

@@ -1,0 +1,43 @@
+namespace SolnoTix.Algo.Enums
+{
+    /// <summary>
+    /// Histogram is valid for outputs but is rejected by LevelLineAttribute.
+    /// </summary>
+    public enum LineStyle
+    {
+        /// <summary>
+        /// Solid line..
+        /// </summary>
+        Solid,
+
+        /// <summary>
+        /// Dashed line..
+        /// </summary>
+        Dash,
+
+        /// <summary>
+        /// Dotted line..
+        /// </summary>
+        Dot,
+
+        /// <summary>
+        /// An alternating of one dash and one dot, dash..
+        /// </summary>
+        DashDot,
+
+        /// <summary>
+        /// An alternating of one dash and two dots..
+        /// </summary>
+        DashDotDot,
+
+        /// <summary>
+        /// Histogram...
+        /// </summary>
+        Histogram,
+
+        /// <summary>
+        /// draw indicator using Points..
+        /// </summary>
+        Points
+    }
+}

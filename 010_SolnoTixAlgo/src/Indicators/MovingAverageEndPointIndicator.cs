@@ -1,0 +1,42 @@
+using SolnoTix.Algo;
+using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Enums;
+using SolnoTix.Algo.Interfaces;
+
+namespace SolnoTix.Algo.Indicators
+{
+    // Everything except the MA type default and the output styling comes from
+    // MovingAverageIndicatorBase.
+    [Indicator("Moving Average - End-Point (Linear Regression)", "{8860C608-4231-47FE-ADAB-87C982EDC03F}",
+        Format = "End-Point Moving Average (%PriceType%,%Period%,%MAType%,%VShift%,%HShift%) = %Result%", Description =
+            @"
+Moving Average
+
+Overview
+
+A Moving Average is an indicator that calculates the average value of prices (or any specified data series) over a period of predetermined period of time. 
+
+AT Pro supports seven popular types of moving averages:  simple, weighted, exponential, sine weighted, triangular, end point, and volume-adjusted. Moving averages can be calculated on any data series including an instrument's open, high, low, close, volume, or even another indicator. 
+
+The only significant difference between the various types of moving averages is the weight assigned to the most recent data. Simple moving averages apply equal weight to the prices. Exponential and weighted averages apply more weight to recent prices. Triangular averages apply more weight to prices in the middle of the time period. 
+
+Interpretation
+
+The most popular method of interpreting a moving average is to compare the relationship between a moving average of the price with the price itself. A buy signal is generated when the price rises above its moving average and a sell signal is generated when the price falls below its moving average. 
+
+Also popular are various types of moving average crossover systems. Such systems often include two or more moving averages crossing above/below each other and perhaps even utilizing other indicators as additional entry and exit confirmation signals. The combinations of conditions for these types of systems are almost limitless! 
+
+Moving averages can also be calculated and plotted on indicators. The interpretation of an indicator's moving average is similar to the interpretation of the price’s moving average: when the indicator rises above its moving average, it signifies a continued upward movement by the indicator; when the indicator falls below its moving average, it signifies a continued downward movement by the indicator.
+")]
+    public class MovingAverageEndPointIndicator : MovingAverageIndicatorBase
+    {
+        // Overrides only the default so that this indicator uses the end-point average; the
+        // calculation is inherited unchanged.
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.EndPoint)]
+        public override MovingAverageType MAType { get; set; }
+
+        // Overridden to give the shared Result its own output attribute.
+        [Output("(EPMA)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Orange)]
+        public override IIndicatorDataSeries Result { get; set; }
+    }
+}

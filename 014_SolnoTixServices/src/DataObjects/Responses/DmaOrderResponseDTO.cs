@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace SolnoTix.Services.DataObjects.Responses
+{
+    /// <summary>
+    /// Reply for a single DMA order, carrying one execution report.
+    /// </summary>
+    [DataContract]
+    public class DmaOrderResponseDTO : DmaResponseDTO
+    {
+        [DataMember]
+        public DmaOrderDTO ExecutionReport { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace SolnoTix.Services.DataObjects.Responses
+{
+    /// <summary>
+    /// Reply listing the active DMA orders as execution reports.
+    /// </summary>
+    [DataContract]
+    public class ListActiveDmaOrdersResponseDTO : DmaResponseDTO
+    {
+        [DataMember]
+        public DmaOrderDTO[] ExecutionReports { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace SolnoTix.Services.DataObjects.Responses
+{
+    /// <summary>
+    /// Wraps the CFD market list.
+    /// </summary>
+    [DataContract()]
+    public class ListCfdMarketsResponseDTO
+    {
+        [DataMember()]
+        public MarketDTO[] Markets { get; set; }
+    }
+}

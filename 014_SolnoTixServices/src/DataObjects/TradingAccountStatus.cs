@@ -1,0 +1,11 @@
+namespace SolnoTix.Services.DataObjects
+{
+	/// <summary>
+	///   Trading account status
+	/// </summary>
+	public enum TradingAccountStatus
+	{
+		Open,
+		Closed
+	}
+}

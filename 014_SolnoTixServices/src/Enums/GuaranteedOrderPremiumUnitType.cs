@@ -1,0 +1,12 @@
+namespace SolnoTix.Services.Enums
+{
+	/// <summary>
+	/// Undefined is zero.
+	/// </summary>
+	public enum GuaranteedOrderPremiumUnitType
+	{
+		Undefined,
+		MultipleOfQuantity,
+		PercentOfConsideration,
+	}
+}

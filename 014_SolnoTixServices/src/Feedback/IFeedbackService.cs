@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace SolnoTix.Services.Feedback
+{
+	public interface IFeedbackService
+	{
+		/// <summary>
+		/// Sends feedback as a task, so callers can await it.
+		/// </summary>
+		Task Submit(FeedbackType feedbackType, string comments);
+	}
+}

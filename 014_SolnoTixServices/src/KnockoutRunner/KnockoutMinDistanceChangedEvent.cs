@@ -1,0 +1,11 @@
+using GALVENO.Services.CiPrism;
+
+namespace SolnoTix.Services.KnockoutRunner
+{
+    /// <summary>
+    /// Published when the knockout minimum distance for a market changes.
+    /// </summary>
+    public class KnockoutMinDistanceChangedEvent : CiPubSubEvent<KnockoutMinDistanceChangedDto>
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using SolnoTix.Services.Portfolio.Positions;
+
+namespace SolnoTix.Services.Notifications.Messages
+{
+    public class CloseMasterTradeMessage : MasterTradeMessage
+    {
+        /// <summary>
+        /// Key for the localized title, not display text.
+        /// </summary>
+        internal override string MessageTitleKey => "ManagedMessages_CloseMasterTrade";
+
+        public CloseMasterTradeMessage()
+        {
+        }
+
+        /// <summary>
+        /// acceptedMessages is passed through to the base message unchanged.
+        /// </summary>
+        public CloseMasterTradeMessage(OpenPosition position, Message[] acceptedMessages) : base(position, acceptedMessages)
+        {
+        }
+
+        public override string Accept(IMessageVisitor visitor)
+        {
+            return visitor.VisitCloseMasterTradeMessage(this);
+        }
+    }
+}

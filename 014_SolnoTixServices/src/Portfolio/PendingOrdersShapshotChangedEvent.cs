@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace SolnoTix.Services.Portfolio
+{
+    /// <summary>
+    /// Published with the full current array of pending orders after every change.
+    /// </summary>
+    public class PendingOrdersShapshotChangedEvent : CompositePresentationEvent<PendingOrder[]>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Portfolio.Utils;
+
+namespace SolnoTix.Services.Portfolio.Positions
+{
+    public interface IPnlProcessorFactory
+    {
+        /// <summary>
+        /// needComputePnl is passed to the factory, which decides what processor to return.
+        /// </summary>
+        IPnlProcessor CreateProcessor(bool needComputePnl);
+    }
+}

@@ -1,0 +1,9 @@
+namespace SolnoTix.Services.Server.Clients
+{
+    public class NullRequestLogger : IRequestLogger
+    {
+        public void Info(MessageExchangeLogData message)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
+{
+	public enum SessionStatus
+	{
+		LoggedOut,
+		LoggedIn,
+		LoginInProgress,
+		LogoutInProgress
+	}
+}

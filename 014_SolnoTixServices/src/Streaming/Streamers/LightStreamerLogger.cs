@@ -1,0 +1,16 @@
+namespace SolnoTix.Services.Streaming.Streamers
+{
+    using GALVENO.Services.Logging;
+
+
+    /// <summary>
+    /// Log named LightStreamer.
+    /// </summary>
+    public class LightStreamerLogger : LoggerBase, ILightStreamerLogger
+    {
+        public LightStreamerLogger()
+            : base("LightStreamer")
+        {
+        }
+    }
+}

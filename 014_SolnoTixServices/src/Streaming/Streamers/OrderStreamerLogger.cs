@@ -1,0 +1,16 @@
+namespace SolnoTix.Services.Streaming.Streamers
+{
+    using GALVENO.Services.Logging;
+
+
+    /// <summary>
+    /// Log named OrderStreamer.
+    /// </summary>
+    public class OrderStreamerLogger : LoggerBase, IOrderStreamerLogger
+    {
+        public OrderStreamerLogger()
+            : base("OrderStreamer")
+        {
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Reflection;
+using CydaFen.DeveloperModule.Business.Indicators;
+using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
+
+namespace CydaFen.DeveloperModule.Business.Compilation
+{
+    /// <summary>
+    /// Shared base that passes removal to the algorithm analyzer; subclasses supply adapter
+    /// creation and analysis.
+    /// </summary>
+    public abstract class CompileStrategyBase : ICompileStrategy
+    {
+        protected IAlgoAnalyzer AlgoAnalyzer { get; }
+
+        protected CompileStrategyBase(IAlgoAnalyzer algoAnalyzer)
+        {
+            this.AlgoAnalyzer = algoAnalyzer;
+        }
+
+        public abstract IAlgorithmAdapter CreateAdapter(Assembly assembly);
+
+        public void RemoveUserAlgorithm(Guid id)
+        {
+            AlgoAnalyzer.RemoveUserAlgorithm(id);
+        }
+
+        public abstract void Analyze(CompilationResults res);
+    }
+}

@@ -1,0 +1,64 @@
+using IxneDor.Interfaces;
+using IxneDor.Logging;
+using IxneDor.Settings;
+using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Interfaces.Settings;
+using SolnoTix.Charts.Services.Interfaces;
+
+namespace CydaFen.DeveloperModule.Business.PropertyRegistry
+{
+    /// <summary>
+    /// Exposes a single PropertyViewModel through several registry interfaces and saves or loads
+    /// its settings groups.
+    /// </summary>
+    public class PropertyRegistry : SolnoTix.UI.Business.PropertyRegistry.PropertyRegistryBase, IPropertyRegistry
+    {
+        private readonly PropertyViewModel _properties;
+
+        public PropertyRegistry(ISettingsService settingsService, PropertyViewModel properties, ILogger logger)
+            : base(settingsService, logger)
+        {
+        _properties = properties;
+        }
+
+        ICommonPropertyViewModel ICommonPropertyRegistry.CommonProperties
+        {
+            get { return _properties; }
+        }
+
+        IDataInspectionProperties ICommonPropertyRegistry.DataInspection
+        {
+            get { return _properties.DataInspection; }
+        }
+
+        object ICommonPropertyRegistry.PropertiesResources
+        {
+            get { return _properties; }
+        }
+
+        public PropertyViewModel Properties { get { return _properties; } }
+
+        IChartSettings IChartPropertyRegistry.ChartProperties
+        {
+            get { return _properties.ChartProperties; }
+        }
+
+        public void SaveAll()
+        {
+            // Each property group is stored under its own settings type; SaveAll and LoadAll must
+            // use the same pairing.
+            SaveProperty(_properties.PrintOptions, Settings.SettingsDataType.PrintOptions);
+            SaveProperty(_properties.TextEditorProperties, Settings.SettingsDataType.TextEditorOptions);
+            SaveProperty(_properties.DataInspection, Settings.SettingsDataType.DataInspection);
+            SaveProperty(_properties.GlobalSettings, Settings.SettingsDataType.GlobalSettings);
+        }
+
+        public void LoadAll()
+        {
+            LoadProperty(_properties.PrintOptions, Settings.SettingsDataType.PrintOptions);
+            LoadProperty(_properties.TextEditorProperties, Settings.SettingsDataType.TextEditorOptions);
+            LoadProperty(_properties.DataInspection, Settings.SettingsDataType.DataInspection);
+            LoadProperty(_properties.GlobalSettings, Settings.SettingsDataType.GlobalSettings);
+        }
+    }
+}

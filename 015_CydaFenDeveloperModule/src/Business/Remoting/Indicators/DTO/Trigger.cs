@@ -1,0 +1,17 @@
+using SolnoTix.Charts.Services.Indicators.Interfaces;
+
+namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
+{
+    /// <summary>
+    /// Serializable trigger that only adds a display name.
+    /// </summary>
+    [System.Serializable]
+    internal class Trigger : TriggerBase, ITrigger
+    {
+        #region PROPERTIES
+
+        public string Name { get; set; }
+
+        #endregion
+    }
+}

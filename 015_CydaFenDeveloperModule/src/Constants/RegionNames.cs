@@ -1,0 +1,14 @@
+namespace CydaFen.DeveloperModule.Constants
+{
+    /// <summary>
+    /// These names must match the region names declared in the shell XAML, or the views registered
+    /// with them never appear.
+    /// </summary>
+    public static class RegionNames
+    {
+        public static readonly string MainMenuRegion = "MainMenuRegion";
+        public static readonly string ToolBarRegion = "ToolBarRegion";
+        public static readonly string DockingAreaRegion = "DockingAreaRegion";
+        public static readonly string StatusBarRegion = "StatusBarRegion";
+    }
+}

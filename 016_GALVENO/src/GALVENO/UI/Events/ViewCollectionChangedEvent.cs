@@ -1,0 +1,11 @@
+namespace GALVENO.UI.Events
+{
+    using GALVENO.Services.CiPrism;
+
+    /// <summary>
+    /// The payload is untyped.
+    /// </summary>
+    public class ViewCollectionChangedEvent : CiPubSubEvent<object>
+    {
+    }
+}

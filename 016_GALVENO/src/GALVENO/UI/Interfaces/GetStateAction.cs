@@ -1,0 +1,11 @@
+namespace GALVENO.UI.Interfaces
+{
+	/// <summary>
+	/// Tells a stateful component why its state is being requested.
+	/// </summary>
+	public enum GetStateAction
+	{
+		SaveWorkspace,
+		CloseWindow
+	}
+}

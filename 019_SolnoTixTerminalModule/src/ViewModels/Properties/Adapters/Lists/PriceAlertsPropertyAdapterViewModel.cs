@@ -1,0 +1,29 @@
+using IxneDor.Interfaces.Localization;
+using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
+using SolnoTix.UI.ViewModels.Properties.Adapters;
+
+namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists
+{
+    public class PriceAlertsPropertyAdapterViewModel : CommonGridPropertyAdapterViewModel
+    {
+        #region Overrides
+
+        /// <summary>
+        /// The panel title comes from this localization key.
+        /// </summary>
+        protected override string KeyTitle => "PriceAlertsProperty_Title";
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// This binds to the PriceAlerts entry of the property registry.
+        /// </summary>
+        public PriceAlertsPropertyAdapterViewModel(IPropertyRegistry propertyRegistry, ILocalizationRegistry localizationRegistry) : base(localizationRegistry, propertyRegistry.Properties.PriceAlerts)
+        {
+        }
+
+        #endregion
+    }
+}

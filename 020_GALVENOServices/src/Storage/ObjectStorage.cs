@@ -1,0 +1,20 @@
+using IxneDor.Helpers;
+
+namespace GALVENO.Services.Storage
+{
+    /// <summary>
+    /// Store accepts any object, not only a T.
+    /// </summary>
+    public class ObjectStorage<T> : IObjectStorage<T>
+    {
+        public T Restore(string fileName)
+        {
+            return TypeSerializer<T>.FromXmlFile(fileName);
+        }
+
+        public void Store(string fileName, object value)
+        {
+            TypeSerializer<T>.ToXmlFile(fileName, value);
+        }
+    }
+}
