@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
-using IDataSeries = IxneDor.Algo.Interfaces.IDataSeries;
+using IDataSeries = SolnoTix.Algo.Interfaces.IDataSeries;
 
 namespace SolnoTix.Algo.Data
 {

@@ -113,7 +113,7 @@ namespace SolnoTix.Algo
         private void SetIndicatorDataSeries(Interfaces.IAlgorithm algo, System.Reflection.IReflect type)
         {
             Array.ForEach(type.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
-                   .Where(item => (item.PropertyType == typeof(IxneDor.Algo.Interfaces.IIndicatorDataSeries)) && item.CanWrite).ToArray(),
+                   .Where(item => (item.PropertyType == typeof(SolnoTix.Algo.Interfaces.IIndicatorDataSeries)) && item.CanWrite).ToArray(),
                 p => p.SetValue(algo, _seriesFactory.CreateIndicatorDataSeries(algo), null));
         }
         /// <summary>

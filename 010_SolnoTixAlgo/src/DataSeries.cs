@@ -8,18 +8,18 @@ namespace SolnoTix.Algo
     /// <summary>
     /// Implementation of IDataSeries that represents constant values series, similiar as price, volume, open interest.
     /// </summary>
-    public class BarDataSeries : IxneDor.Algo.Interfaces.IDataSeries
+    public class BarDataSeries : SolnoTix.Algo.Interfaces.IDataSeries
     {
         /// <summary>
         /// Selects which value of each bar this series returns.
         /// </summary>
-        protected IxneDor.Algo.DataSeriesType Type { get; }
+        protected SolnoTix.Algo.DataSeriesType Type { get; }
         /// <summary>
         /// The list is held by reference, so bars added to it later show up in Count and in the
         /// indexer.
         /// </summary>
         public IList<IxneDor.Algo.Interfaces.IDataBar> Bars { get; set; }
-        public BarDataSeries(IList<IxneDor.Algo.Interfaces.IDataBar> bars, IxneDor.Algo.DataSeriesType type)
+        public BarDataSeries(IList<IxneDor.Algo.Interfaces.IDataBar> bars, SolnoTix.Algo.DataSeriesType type)
         {
             Bars = bars;
             Type = type;
@@ -66,10 +66,10 @@ namespace SolnoTix.Algo
             return true;
         }
 
-        public IEnumerator<IxneDor.Algo.Interfaces.SeriesItem<double>> GetEnumerator()
+        public IEnumerator<SolnoTix.Algo.Interfaces.SeriesItem<double>> GetEnumerator()
         {
             // Reads bar values lazily and does no range check, unlike the indexer.
-            return Bars.Select((e, index) => new IxneDor.Algo.Interfaces.SeriesItem<double> { Index = index, Data = e.GetValue(Type) }).GetEnumerator();
+            return Bars.Select((e, index) => new SolnoTix.Algo.Interfaces.SeriesItem<double> { Index = index, Data = e.GetValue(Type) }).GetEnumerator();
         }
         IEnumerator IEnumerable.GetEnumerator()
         {
@@ -80,7 +80,7 @@ namespace SolnoTix.Algo
     /// <summary>
     /// Implementation of IDataSeries that represents series with constant value.
     /// </summary>
-    public class ConstantDataSeries : IxneDor.Algo.Interfaces.IDataSeries
+    public class ConstantDataSeries : SolnoTix.Algo.Interfaces.IDataSeries
     {
         /// <summary>
         /// Every index returns this value, including negative ones.
@@ -92,7 +92,7 @@ namespace SolnoTix.Algo
             _value = value;
         }
 
-        public IEnumerator<IxneDor.Algo.Interfaces.SeriesItem<double>> GetEnumerator()
+        public IEnumerator<SolnoTix.Algo.Interfaces.SeriesItem<double>> GetEnumerator()
         {
             return new ConstantEnumerator(_value);
         }
@@ -124,7 +124,7 @@ namespace SolnoTix.Algo
         /// <summary>
         /// Supporting class for ConstantDataSeries that can return value for all indexes.
         /// </summary>
-        private class ConstantEnumerator : IEnumerator<IxneDor.Algo.Interfaces.SeriesItem<double>>
+        private class ConstantEnumerator : IEnumerator<SolnoTix.Algo.Interfaces.SeriesItem<double>>
         {
             private readonly double _value;
             /// <summary>
@@ -156,9 +156,9 @@ namespace SolnoTix.Algo
                 _index = 0;
             }
 
-            public IxneDor.Algo.Interfaces.SeriesItem<double> Current
+            public SolnoTix.Algo.Interfaces.SeriesItem<double> Current
             {
-                get { return new IxneDor.Algo.Interfaces.SeriesItem<double> { Data = _value, Index = _index }; }
+                get { return new SolnoTix.Algo.Interfaces.SeriesItem<double> { Data = _value, Index = _index }; }
             }
 
             Object IEnumerator.Current

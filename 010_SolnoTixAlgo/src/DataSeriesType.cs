@@ -22,6 +22,28 @@ namespace SolnoTix.Algo
         [Description("Typical Price")]
         TypicalPrice,
         [Description("Weighted Close")]
-        WeightedClose
-    }
+        WeightedClose,
+
+		/// <summary>
+		/// Other names of the bar prices.
+		/// </summary>
+		PriceClose = Close,
+
+		PriceHigh = High,
+
+		PriceLow = Low,
+
+		/// <summary>
+		/// Other names of the derived prices; Hl2 and ADFMedian are the median price (High + Low) / 2.
+		/// </summary>
+		Median = MedianPrice,
+
+		Hl2 = MedianPrice,
+
+		ADFMedian = MedianPrice,
+
+		Typical = TypicalPrice,
+
+		Weighted = WeightedClose
+	}
 }

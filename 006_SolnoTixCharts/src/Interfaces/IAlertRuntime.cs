@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using SolnoTix.Charts.Alerts;
 
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Interfaces
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Interfaces
 {

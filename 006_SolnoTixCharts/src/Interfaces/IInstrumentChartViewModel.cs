@@ -1,4 +1,5 @@
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Core.Interfaces;
 using SolnoTix.Interfaces;

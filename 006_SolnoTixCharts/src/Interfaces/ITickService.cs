@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Interfaces
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 using SolnoTix.Charts.Interfaces;
 using IxneDor.Collections;
 using Prism.Events;

@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using IxneDor.Helpers;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations;

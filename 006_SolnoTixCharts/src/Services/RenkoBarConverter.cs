@@ -1,4 +1,5 @@
 using IxneDor.Algo;
+using SolnoTix.Algo;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Collections;
 using IxneDor.Helpers;

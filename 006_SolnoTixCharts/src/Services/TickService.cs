@@ -1,5 +1,6 @@
 using System;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 using SolnoTix.Charts.Interfaces;
 
 namespace SolnoTix.Charts.Services

@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 using SolnoTix.Charts.Events;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Interfaces;

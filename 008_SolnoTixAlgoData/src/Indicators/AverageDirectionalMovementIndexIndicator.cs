@@ -1,5 +1,6 @@
 using System;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 

@@ -3,6 +3,7 @@ using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -3,6 +3,7 @@ using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor;
 using IxneDor.Algo.Interfaces;
 

@@ -1,6 +1,8 @@
 using System;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 

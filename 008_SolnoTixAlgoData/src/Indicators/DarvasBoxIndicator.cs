@@ -11,18 +11,18 @@ namespace SolnoTix.Algo.Data.Indicators
 		public int Period { get; set; }
 
         [Output("(Top)", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Blue)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries TopBox { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries TopBox { get; set; }
 
         [Output("(Bottom)", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Red)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries BottomBox { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries BottomBox { get; set; }
 
-        private IxneDor.Algo.Interfaces.IDataSeries _h;
-		private IxneDor.Algo.Interfaces.IDataSeries _lSeries;
+        private SolnoTix.Algo.Interfaces.IDataSeries _h;
+		private SolnoTix.Algo.Interfaces.IDataSeries _lSeries;
 
 		protected override void OnInitialize()
 		{
-			_h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-			_lSeries = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+			_h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+			_lSeries = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
 		}
 
 		/// <summary>

@@ -14,19 +14,19 @@ namespace SolnoTix.Algo.Data.Indicators
 		public int Period { get; set; }
 
 		[Output("DeMarker I", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Lime)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries DeMarker { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries DeMarker { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries highm { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries highm { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries lowm { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries lowm { get; set; }
 		
-		IxneDor.Algo.Interfaces.IDataSeries _h;
-		IxneDor.Algo.Interfaces.IDataSeries _l;
+		SolnoTix.Algo.Interfaces.IDataSeries _h;
+		SolnoTix.Algo.Interfaces.IDataSeries _l;
 
 		protected override void OnInitialize()
 		{
-			_h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-			_l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+			_h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+			_l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
 			
 		}
 

@@ -9,22 +9,22 @@ namespace SolnoTix.Algo.Data.Indicators
 	public class DeMarksProjectedRangeIndicator : Indicator
 	{
 		[Output("Projected High", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Lime)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries PH { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PH { get; set; }
 
 		[Output("Projected Low", Style = Enums.LineStyle.DashDotDot, Thickness = 2, Color = Enums.OutputColor.Red)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries PL { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PL { get; set; }
 		
-		private IxneDor.Algo.Interfaces.IDataSeries _h;
-		private IxneDor.Algo.Interfaces.IDataSeries _l;
-		private IxneDor.Algo.Interfaces.IDataSeries _c;
-		private IxneDor.Algo.Interfaces.IDataSeries _o;
+		private SolnoTix.Algo.Interfaces.IDataSeries _h;
+		private SolnoTix.Algo.Interfaces.IDataSeries _l;
+		private SolnoTix.Algo.Interfaces.IDataSeries _c;
+		private SolnoTix.Algo.Interfaces.IDataSeries _o;
 
 		protected override void OnInitialize()
 		{
-			_h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-			_l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
-			_c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
-			_o = CreateSeries(IxneDor.Algo.DataSeriesType.Open);
+			_h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+			_l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
+			_c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
+			_o = CreateSeries(SolnoTix.Algo.DataSeriesType.Open);
 		}
 
 		/// <summary>

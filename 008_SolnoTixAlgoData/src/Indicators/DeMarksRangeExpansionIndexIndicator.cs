@@ -17,21 +17,21 @@ namespace SolnoTix.Algo.Data.Indicators
 		public int Period { get; set; }
 
         [Output("(TDREI)", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Olive)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries DMREI { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries DMREI { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries TD6 { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries TD6 { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries TD7 { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries TD7 { get; set; }
 
-        private IxneDor.Algo.Interfaces.IDataSeries _h;
-        private IxneDor.Algo.Interfaces.IDataSeries _l;
-        private IxneDor.Algo.Interfaces.IDataSeries _c;
+        private SolnoTix.Algo.Interfaces.IDataSeries _h;
+        private SolnoTix.Algo.Interfaces.IDataSeries _l;
+        private SolnoTix.Algo.Interfaces.IDataSeries _c;
 
         protected override void OnInitialize()
         {
-            _h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
-            _c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
+            _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
+            _c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
         }
 
         /// <summary>

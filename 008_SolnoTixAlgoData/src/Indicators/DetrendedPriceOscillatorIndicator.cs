@@ -13,15 +13,15 @@ namespace SolnoTix.Algo.Data.Indicators
 		[Parameter("Period", DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
 		public int Period { get; set; }
 
-		[Parameter("Price Type", ParameterType.Enum, DefaultValue = IxneDor.Algo.DataSeriesType.Close)]
-		public IxneDor.Algo.DataSeriesType PriceType { get; set; }
+		[Parameter("Price Type", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+		public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
 
 		[Output("Osc", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries DPOsc { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries DPOsc { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries SMA { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries SMA { get; set; }
 
-        private IxneDor.Algo.Interfaces.IDataSeries _price;
+        private SolnoTix.Algo.Interfaces.IDataSeries _price;
 		private int _shift;
 
 		// The shift is Period/2+1 with integer division: Period 20 gives 11, Period 1 gives 1.

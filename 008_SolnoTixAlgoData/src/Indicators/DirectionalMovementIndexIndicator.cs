@@ -13,26 +13,26 @@ namespace SolnoTix.Algo.Data.Indicators
         public int Period { get; set; }
 
         [Output("+DI", Style = Enums.LineStyle.Solid, Thickness = 1, Color = Enums.OutputColor.Blue)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries PlusDI { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PlusDI { get; set; }
 
         [Output("-DI", Style = Enums.LineStyle.Solid, Thickness = 1, Color = Enums.OutputColor.Red)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries MinusDI { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries MinusDI { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries PlusDM { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PlusDM { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries MinusDM { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries MinusDM { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries Tr { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries Tr { get; set; }
 
-        private IxneDor.Algo.Interfaces.IDataSeries _c;
-		private IxneDor.Algo.Interfaces.IDataSeries _h;
-		private IxneDor.Algo.Interfaces.IDataSeries _l;
+        private SolnoTix.Algo.Interfaces.IDataSeries _c;
+		private SolnoTix.Algo.Interfaces.IDataSeries _h;
+		private SolnoTix.Algo.Interfaces.IDataSeries _l;
 
 		protected override void OnInitialize()
 		{
-			_c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
-			_h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-			_l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+			_c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
+			_h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+			_l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
 		}
 
 		// Index + 1 is the bar before, so the first computed bar needs one earlier bar.

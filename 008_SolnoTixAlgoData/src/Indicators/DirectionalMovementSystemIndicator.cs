@@ -30,19 +30,19 @@ namespace SolnoTix.Algo.Data.Indicators
 		public DirectionalMovementSystemIndicatorMode Mode { get; set; }
 
         [Output("ADX", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Teal)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries FinalADX { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries FinalADX { get; set; }
 
         // +DI and -DI come from the inner index indicator, which has no setter here and is built
         // in OnInitialize.
         [Output("+DI", Style = Enums.LineStyle.Solid, Thickness = 1, Color = Enums.OutputColor.Blue)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries PlusDI { get { return _indicator.PlusDI; } }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PlusDI { get { return _indicator.PlusDI; } }
 
         [Output("-DI", Style = Enums.LineStyle.Solid, Thickness = 1, Color = Enums.OutputColor.Red)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries MinusDI { get { return _indicator.MinusDI; } }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries MinusDI { get { return _indicator.MinusDI; } }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries Tmp { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries Tmp { get; set; }
 
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries ADX { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries ADX { get; set; }
 
         private DirectionalMovementIndexIndicator _indicator;
 

@@ -1,5 +1,7 @@
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 

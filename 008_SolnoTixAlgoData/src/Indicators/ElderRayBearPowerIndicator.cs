@@ -6,6 +6,7 @@ using SolnoTix.Algo.Utilities;
 using IxneDor.Algo;
 using IxneDor.Algo.Info;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using System;
 
 namespace SolnoTix.Algo.Data.Indicators

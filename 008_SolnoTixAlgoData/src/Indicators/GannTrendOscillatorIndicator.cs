@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;

@@ -1,5 +1,6 @@
 using System;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
 
@@ -99,9 +100,9 @@ Lastly, the Chikou Span (or Lagging Span) can also be used to determine the stre
 
         protected override void OnInitialize()
         {
-            _h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
-            _c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
+            _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
+            _c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
         }
 
         protected override void OnCalculate(int index)

@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
@@ -54,8 +55,8 @@ The Inertia indicator is relatively simple to interpret. If the Inertia indicato
 
         protected override void OnInitialize()
         {
-            _h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+            _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
         }
 
         protected override void OnCalculate(int index)

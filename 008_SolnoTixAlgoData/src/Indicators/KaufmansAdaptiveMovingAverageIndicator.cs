@@ -32,8 +32,8 @@ The KAMA can be used in place of traditional moving averages. Please refer to th
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Price", ParameterType.Enum, DefaultValue = IxneDor.Algo.DataSeriesType.Close)]
-        public IxneDor.Algo.DataSeriesType PriceType { get; set; }
+        [Parameter("Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
 
         [Parameter("Fast Smoothing Constant", ParameterType.Integer, DefaultValue = 2, MinValue = 2, MaxValue = 300)]
         public int fsp { get; set; }

@@ -41,8 +41,8 @@ Efficiency Ratio values above +30 generally indicate a smoother uptrend while va
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Price", ParameterType.Enum, DefaultValue = IxneDor.Algo.DataSeriesType.Close)]
-        public IxneDor.Algo.DataSeriesType PriceType { get; set; }
+        [Parameter("Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
         #endregion
 
         #region Index

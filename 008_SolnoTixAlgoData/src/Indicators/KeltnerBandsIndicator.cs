@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
@@ -67,9 +68,9 @@ The modified Keltner ATR Bands can be traded in much the same methods as Bolling
 
         protected override void OnInitialize()
         {
-            _h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
-            _l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+            _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
+            _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
         }
 
         protected override void OnCalculate(int index)

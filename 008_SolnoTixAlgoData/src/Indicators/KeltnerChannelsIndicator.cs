@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
@@ -57,9 +58,9 @@ The “Minor Trend Rule” is a method for using the daily trend as a trading gu
 
         protected override void OnInitialize()
         {
-            _typical = CreateSeries(IxneDor.Algo.DataSeriesType.Typical);
-            _h = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _l = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
+            _typical = CreateSeries(SolnoTix.Algo.DataSeriesType.Typical);
+            _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
         }
 
         protected override void OnCalculate(int index)

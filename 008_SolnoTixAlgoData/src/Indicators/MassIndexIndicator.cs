@@ -3,6 +3,7 @@ using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Attributes;
 using System;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -1,8 +1,10 @@
 using System;
 using SolnoTix.Algo.Enums;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using SolnoTix.Algo.Attributes;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

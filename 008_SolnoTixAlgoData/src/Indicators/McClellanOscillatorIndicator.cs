@@ -2,7 +2,9 @@ using System;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

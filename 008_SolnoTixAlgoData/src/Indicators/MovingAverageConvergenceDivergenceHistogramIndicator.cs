@@ -2,6 +2,7 @@ using IxneDor.Algo;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Attributes;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

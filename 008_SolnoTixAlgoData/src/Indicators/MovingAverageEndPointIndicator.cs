@@ -1,7 +1,9 @@
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -6,6 +6,7 @@ using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 // ReSharper disable All
 

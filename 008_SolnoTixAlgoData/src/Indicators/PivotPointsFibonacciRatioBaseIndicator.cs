@@ -2,6 +2,7 @@ using System;
 using System.Xml.Serialization;
 using SolnoTix.Algo.Attributes;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -2,6 +2,7 @@ using System;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -1,5 +1,6 @@
 using SolnoTix.Algo.Attributes;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;

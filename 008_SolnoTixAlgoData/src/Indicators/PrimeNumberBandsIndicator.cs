@@ -1,5 +1,6 @@
 using SolnoTix.Algo.Attributes;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using IxneDor.Algo;
 using SolnoTix.Algo.Enums;
 

@@ -5,6 +5,7 @@ using IxneDor.Algo;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.Indicators 
 {

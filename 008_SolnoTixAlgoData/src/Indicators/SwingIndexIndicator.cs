@@ -28,10 +28,10 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
     public class SwingIndexIndicator : Indicator
     {
         #region Variables
-        IxneDor.Algo.Interfaces.IDataSeries _hSeries;
-        IxneDor.Algo.Interfaces.IDataSeries _lSeries;
-        IxneDor.Algo.Interfaces.IDataSeries _oSeries;
-        IxneDor.Algo.Interfaces.IDataSeries _cSeries;
+        SolnoTix.Algo.Interfaces.IDataSeries _hSeries;
+        SolnoTix.Algo.Interfaces.IDataSeries _lSeries;
+        SolnoTix.Algo.Interfaces.IDataSeries _oSeries;
+        SolnoTix.Algo.Interfaces.IDataSeries _cSeries;
         /// <summary>
         /// R is a field, so if none of the three branches below assigns it, such as when two of the
         /// differences are equal, the previous bar's value is reused.
@@ -46,17 +46,17 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
 
         #region Output
         [Output("Swing Index", Color = OutputColor.LightBlue, Style = LineStyle.Solid, Thickness = 1)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries Result { get; set; }
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries Result { get; set; }
         #endregion
 
         #region Indicator members
 
         protected override void OnInitialize()
         {
-            _hSeries = CreateSeries(IxneDor.Algo.DataSeriesType.High);
-            _lSeries = CreateSeries(IxneDor.Algo.DataSeriesType.Low);
-            _oSeries = CreateSeries(IxneDor.Algo.DataSeriesType.Open);
-            _cSeries = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
+            _hSeries = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+            _lSeries = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
+            _oSeries = CreateSeries(SolnoTix.Algo.DataSeriesType.Open);
+            _cSeries = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
         }
 
         protected override void OnCalculate(int index)

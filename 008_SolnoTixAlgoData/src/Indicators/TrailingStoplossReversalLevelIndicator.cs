@@ -1,5 +1,6 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Data;
 using SolnoTix.Algo.Enums;

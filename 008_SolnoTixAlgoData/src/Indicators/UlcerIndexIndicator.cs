@@ -1,6 +1,7 @@
 using System;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;

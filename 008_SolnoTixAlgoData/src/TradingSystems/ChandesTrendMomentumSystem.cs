@@ -1,6 +1,7 @@
 namespace SolnoTix.Algo.Data.TradingSystems
 {
 	using IxneDor.Algo;
+	using SolnoTix.Enums;
 	using IxneDor.Algo.Interfaces;
 	using SolnoTix.Algo.Attributes;
 	using SolnoTix.Algo.Data.Indicators;

@@ -1,7 +1,9 @@
 namespace SolnoTix.Algo.Data.TradingSystems
 {
     using IxneDor.Algo;
+    using SolnoTix.Enums;
     using IxneDor.Algo.Interfaces;
+    using SolnoTix.Algo.Interfaces;
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Data.Indicators;
     using SolnoTix.Algo.Enums;

@@ -2,6 +2,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
 {
     using IxneDor.Algo;
     using IxneDor.Algo.Interfaces;
+    using SolnoTix.Algo.Interfaces;
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Data.Indicators;
     using SolnoTix.Algo.Enums;

@@ -9,6 +9,7 @@ using SolnoTix.Algo.Metadata;
 using SolnoTix.Algo.Utilities;
 using f = SolnoTix.Algo.Utilities.Functions;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 #endregion //Namespaces
 namespace SolnoTix.Algo.Data.TradingSystems

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using IxneDor;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 
 using SolnoTix.Algo;

@@ -33,7 +33,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("LRS Regression Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Parameter("LRS Regression Price", ParameterType.Enum, DefaultValue = IxneDor.Algo.DataSeriesType.Close)]
+        [Parameter("LRS Regression Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Int, DefaultValue = 1, MinValue = 1)]

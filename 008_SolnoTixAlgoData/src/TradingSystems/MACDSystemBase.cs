@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 

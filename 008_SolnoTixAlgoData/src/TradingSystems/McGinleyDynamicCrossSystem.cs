@@ -64,13 +64,13 @@ Short Exit = Fast McGinley Dynamic crosses above Slow McGinley Dynamic
         public int SlowPeriods { get; set; }
 
         [Output("Fast McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Maroon)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries FastMcGDynamic
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries FastMcGDynamic
         {
             get { return _fastIndicator.McGDynamic; }
         }
 
         [Output("Slow McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Navy)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries SlowMcGDynamic
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries SlowMcGDynamic
         {
             get { return _slowIndicator.McGDynamic; }
         }

@@ -57,13 +57,13 @@ Short Exit = Momentum crosses above zero
         public int Tpr { get; set; }
 
         [Output("Momentum", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
-        public IxneDor.Algo.Interfaces.IIndicatorDataSeries Mom
+        public SolnoTix.Algo.Interfaces.IIndicatorDataSeries Mom
         {
             get { return _indicator.Momentum; }
         }
 
         [Output("Momentum Zero", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Black)]
-        public IxneDor.Algo.Interfaces.IDataSeries MomZero { get; private set; }
+        public SolnoTix.Algo.Interfaces.IDataSeries MomZero { get; private set; }
 
         [Trigger("Momentum Long Trend")]
         public Interfaces.ITriggerDataSeries MomLongTrend { get; set; }

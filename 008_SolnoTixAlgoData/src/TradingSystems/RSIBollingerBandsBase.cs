@@ -1,5 +1,6 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Context;
 using SolnoTix.Algo.Data.Indicators;
@@ -107,8 +108,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // 2.0, UB and LB sit two deviations of the last 20 RSI values around their moving
             // average.
             MB[index] = All.Mov(index, RSIndex, tPr, ma);
-            UB[index] = All.BBands(index, RSIndex, tPr, ma, D, BBType.UpperBand);
-            LB[index] = All.BBands(index, RSIndex, tPr, ma, D, BBType.LowerBand);
+            UB[index] = All.BBands(index, RSIndex, tPr, ma, D, (int)BBType.UpperBand);
+            LB[index] = All.BBands(index, RSIndex, tPr, ma, D, (int)BBType.LowerBand);
         }
 
         #endregion

@@ -91,7 +91,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             // The close is fetched separately because the TSRL may be computed from another price
             // (the Price parameter), but the crosses always use the close.
-            _c = CreateSeries(IxneDor.Algo.DataSeriesType.Close);
+            _c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
         }
 
         protected override void OnCalculate(int index)

@@ -8,7 +8,7 @@ namespace SolnoTix.Algo.Core.Adapters
     /// <summary>
     /// A plotted line; Series is read from the property only when an instance object is given.
     /// </summary>
-    public class OutputAdapter : SeriesPropertyAdapter<OutputAttribute, IxneDor.Algo.Interfaces.IDataSeries>, IOutput
+    public class OutputAdapter : SeriesPropertyAdapter<OutputAttribute, SolnoTix.Algo.Interfaces.IDataSeries>, IOutput
     {
         public LineStyle Style { get { return Attribute.Style; } }
 

@@ -7,6 +7,11 @@ namespace SolnoTix.Algo.Enums
     {
         PercentageBased,
 
-        PipsBased
+        PipsBased,
+
+        /// <summary>
+        /// Short name of a percentage offset.
+        /// </summary>
+        Percentage = PercentageBased
     }
 }

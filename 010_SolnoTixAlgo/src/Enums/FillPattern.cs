@@ -43,6 +43,23 @@ namespace SolnoTix.Algo.Enums
         /// <summary>
         /// Fill pattern with vertical lines.
         /// </summary>
-        VerticalLines
+        VerticalLines,
+
+        /// <summary>
+        /// Names of the hatch patterns as other drawing libraries call them.
+        /// </summary>
+        Vertical = VerticalLines,
+
+        Horizontal = HorizontalLines,
+
+        ForwardDiagonal = Slash,
+
+        BackwardDiagonal = BackSlash,
+
+        Cross = Squares,
+
+        DiagonalCross = Rhomb,
+
+        Outline = None
     }
 }

@@ -37,6 +37,13 @@ namespace SolnoTix.Algo.Enums
         /// <summary>
         /// Members are read by position, so new ones go at the end.
         /// </summary>
-        EndPoint
+        EndPoint,
+
+        /// <summary>
+        /// Short names of the simple moving average.
+        /// </summary>
+        SMA = Simple,
+
+        Sma = Simple
     }
 }

@@ -46,5 +46,102 @@ namespace SolnoTix.Algo.Enums
         LightRed = 16744576,
 
         BlueViolet = 8388863,
+
+        /// <summary>
+        /// Further colours as 0xRRGGBB values.
+        /// </summary>
+        AliceBlue = 15792383,
+
+        Aquamarine = 8388564,
+
+        Azure = 15794175,
+
+        Blaze = 16738048,
+
+        BlueGreen = 891066,
+
+        Chartreuse = 8388352,
+
+        Cyan = 65535,
+
+        DarkGray = 11119017,
+
+        DarkOrange = 16747520,
+
+        DarkViolet = 9699539,
+
+        DeepPink = 16716947,
+
+        DeepSkyBlue = 49151,
+
+        DimGray = 6908265,
+
+        Fuchsia = 16711935,
+
+        Gold = 16766720,
+
+        Gray = 8421504,
+
+        Indigo = 4915330,
+
+        LightGray = 13882323,
+
+        LightSeaGreen = 2142890,
+
+        Lime = 65280,
+
+        Magenta = 16711935,
+
+        Maroon = 8388608,
+
+        MediumPurpleOnUp = 9662683,
+
+        MediumSlateBlue = 8087790,
+
+        Navy = 128,
+
+        OceanBlue = 5194421,
+
+        OrangeRed = 16729344,
+
+        PaleCyan = 8901624,
+
+        Purple = 8388736,
+
+        RosyBrown = 12357519,
+
+        RoyalBlue = 4286945,
+
+        Sienna = 10506797,
+
+        Silver = 12632256,
+
+        SkyBlue = 8900331,
+
+        SpringGreen = 65407,
+
+        VioletRed = 13639824,
+
+        Yellowmellow = 16309886,
+
+        /// <summary>
+        /// Upper-case and state-suffixed spellings of the colours above.
+        /// </summary>
+        CYAN = Cyan,
+
+        GREEN = Green,
+
+        RED = Red,
+
+        ORANGE = Orange,
+
+        OrangeOnDown = Orange,
+
+        /// <summary>
+        /// No colour chosen: the output keeps the default colour, black.
+        /// </summary>
+        Default = Black,
+
+        None = Black
     }
 }

@@ -29,6 +29,31 @@ namespace SolnoTix.Algo.Enums
 
         Stop = (byte)'Z',
 
-        None = 0
+        None = 0,
+
+        /// <summary>
+        /// Triangles are drawn with the arrow glyphs.
+        /// </summary>
+        TriangleUp = ArrowUp,
+
+        ThinUpTriangle = ArrowUp,
+
+        TriangleDown = ArrowDown,
+
+        /// <summary>
+        /// Squares are drawn with the stop glyph.
+        /// </summary>
+        Square = Stop,
+
+        SquareFilled = Stop,
+
+        /// <summary>
+        /// A dot, the middle dot character; above or below the bar is set by SymbolLocation.
+        /// </summary>
+        Dot = (byte)'\u00B7',
+
+        DotAbove = Dot,
+
+        DotBelow = Dot
     }
 }

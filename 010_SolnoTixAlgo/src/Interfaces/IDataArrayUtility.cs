@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Interfaces
 {

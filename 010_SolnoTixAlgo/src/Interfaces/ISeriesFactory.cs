@@ -1,5 +1,6 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Interfaces
 {

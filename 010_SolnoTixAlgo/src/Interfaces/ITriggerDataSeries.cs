@@ -1,4 +1,5 @@
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using System.Collections.Generic;
 
 namespace SolnoTix.Algo.Interfaces

@@ -60,11 +60,11 @@ namespace SolnoTix.Algo.Utilities
             return new AllUtility(new IndicatorUtility(mathUtility), new AnalysisToolsUtility(), new DataArrayUtility(), mathUtility, new LogicalUtility(), dataUtility, tradingInfoUtility, tradingUtility);
         }
 
-        public double LinRegSlope(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period)
+        public double LinRegSlope(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period)
         {
             return _indicatorUtility.LinRegSlope(barIndex, series, period);
         }
-        public double VIDYA(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, double r2Scale, int period)
+        public double VIDYA(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, double r2Scale, int period)
         {
             return _indicatorUtility.VIDYA(barIndex, series, r2Scale, period);
         }
@@ -77,26 +77,26 @@ namespace SolnoTix.Algo.Utilities
             return _indicatorUtility.VIDYA(baseValue, price, previousValue, alpha);
         }
 
-        public double LinReg(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period)
+        public double LinReg(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period)
         {
             return _indicatorUtility.LinReg(barIndex, series, period);
         }
-        public double LinReq(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, LinearRegressionType type)
+        public double LinReq(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, LinearRegressionType type)
         {
             return _indicatorUtility.LinReq(barIndex, series, period, type);
         }
-        public double Roc(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, RocMode mode)
+        public double Roc(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, RocMode mode)
         {
             return _indicatorUtility.Roc(barIndex, series, period, mode);
         }
         /// <summary>
         /// Simple moving average is the default type of average.
         /// </summary>
-        public double StdDev(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, MovingAverageType maType = MovingAverageType.Simple)
+        public double StdDev(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, MovingAverageType maType = MovingAverageType.Simple)
         {
             return _indicatorUtility.StdDev(barIndex, series, period, maType);
         }
-        public bool SignalFlag(IxneDor.Algo.Interfaces.IDataSeries series1, IxneDor.Algo.Interfaces.IDataSeries series2, int index)
+        public bool SignalFlag(SolnoTix.Algo.Interfaces.IDataSeries series1, SolnoTix.Algo.Interfaces.IDataSeries series2, int index)
         {
             return _analysisToolsUtility.SignalFlag(series1, series2, index);
         }
@@ -113,7 +113,7 @@ namespace SolnoTix.Algo.Utilities
         /// Returns double for plain series but bool for trigger series, as the analysis helper
         /// defines.
         /// </summary>
-        public double SignalRemove(IxneDor.Algo.Interfaces.IDataSeries series1, IxneDor.Algo.Interfaces.IDataSeries series2, int index)
+        public double SignalRemove(SolnoTix.Algo.Interfaces.IDataSeries series1, SolnoTix.Algo.Interfaces.IDataSeries series2, int index)
         {
             return _analysisToolsUtility.SignalRemove(series1, series2, index);
         }
@@ -121,97 +121,97 @@ namespace SolnoTix.Algo.Utilities
         {
             return _analysisToolsUtility.SignalRemove(series1, series2, index);
         }
-        public double HHV(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
+        public double HHV(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
         {
             return _analysisToolsUtility.HHV(barSeries, barIndex, period);
         }
-        public bool Cross(IxneDor.Algo.Interfaces.IDataSeries series1, IxneDor.Algo.Interfaces.IDataSeries series2, int index)
+        public bool Cross(SolnoTix.Algo.Interfaces.IDataSeries series1, SolnoTix.Algo.Interfaces.IDataSeries series2, int index)
         {
             return _analysisToolsUtility.Cross(series1, series2, index);
         }
         /// <summary>
         /// ignoreNulls is false by default and goes on as given.
         /// </summary>
-        public double MaxPrice(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNulls = false)
+        public double MaxPrice(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNulls = false)
         {
             return _analysisToolsUtility.MaxPrice(barSeries, barIndex, period, ignoreNulls);
         }
-        public double LLV(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
+        public double LLV(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
         {
             return _analysisToolsUtility.LLV(barSeries, barIndex, period);
         }
-        public double MinPrice(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNulls = false)
+        public double MinPrice(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNulls = false)
         {
             return _analysisToolsUtility.MinPrice(barSeries, barIndex, period, ignoreNulls);
         }
 
-        public double hhvbars(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
+        public double hhvbars(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
         {
             return _analysisToolsUtility.hhvbars(barSeries, barIndex, period);
         }
 
-        public double llvbars(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
+        public double llvbars(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
         {
             return _analysisToolsUtility.llvbars(barSeries, barIndex, period);
         }
 
         // Indicators
-        public double Mov(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type)
+        public double Mov(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type)
         {
             return _indicatorUtility.Mov(barIndex, series, period, type);
         }
-        public double Wilders(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period)
+        public double Wilders(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period)
         {
             return _indicatorUtility.Wilders(barIndex, series, period);
         }
-        public void Wilders(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, IxneDor.Algo.Interfaces.IIndicatorDataSeries calculatedValues, int period)
+        public void Wilders(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, SolnoTix.Algo.Interfaces.IIndicatorDataSeries calculatedValues, int period)
         {
             _indicatorUtility.Wilders(barIndex, series, calculatedValues, period);
         }
-        public void WellesWilders(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, IxneDor.Algo.Interfaces.IIndicatorDataSeries calculatedValues, int period)
+        public void WellesWilders(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, SolnoTix.Algo.Interfaces.IIndicatorDataSeries calculatedValues, int period)
         {
             _indicatorUtility.WellesWilders(barIndex, series, calculatedValues, period);
         }
 
-        public double WellesWilders(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, double previousCalculated, int period)
+        public double WellesWilders(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, double previousCalculated, int period)
         {
             return _indicatorUtility.WellesWilders(barIndex, series, previousCalculated, period);
         }
 
-        public double BBandTop(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation)
+        public double BBandTop(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation)
         {
             return _indicatorUtility.BBandTop(barIndex, series, period, type, deviation);
         }
-        public double BBandBot(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation)
+        public double BBandBot(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation)
         {
             return _indicatorUtility.BBandBot(barIndex, series, period, type, deviation);
         }
-        public double BBands(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation, int mode)
+        public double BBands(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period, MovingAverageType type, double deviation, int mode)
         {
             return _indicatorUtility.BBands(barIndex, series, period, type, deviation, mode);
         }
-        public double CCI(int barIndex, IxneDor.Algo.Interfaces.IDataSeries typicalPriceSeries, int period)
+        public double CCI(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries typicalPriceSeries, int period)
         {
             return _indicatorUtility.CCI(barIndex, typicalPriceSeries, period);
         }
-        public double CMO(int barIndex, IxneDor.Algo.Interfaces.IDataSeries series, int period)
+        public double CMO(int barIndex, SolnoTix.Algo.Interfaces.IDataSeries series, int period)
         {
             return _indicatorUtility.CMO(barIndex, series, period);
         }
 
-        public double Ref(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
+        public double Ref(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period)
         {
             return _analysisToolsUtility.Ref(barSeries, barIndex, period);
         }
         /// <summary>
         /// Gives back a whole shifted series instead of one value at a bar.
         /// </summary>
-        public IxneDor.Algo.Interfaces.IDataSeries Ref(IxneDor.Algo.Interfaces.IDataSeries barSeries, int period)
+        public SolnoTix.Algo.Interfaces.IDataSeries Ref(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int period)
         {
             return _analysisToolsUtility.Ref(barSeries, period);
         }
 
-        public double ValueWhen(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
+        public double ValueWhen(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
         {
             return _analysisToolsUtility.ValueWhen(barSeries, barIndex, number, condition);
         }
@@ -220,7 +220,7 @@ namespace SolnoTix.Algo.Utilities
         /// These overloads differ only in the condition: the int form gets a bar index, the double
         /// form gets a value.
         /// </summary>
-        public double BarsSince(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, Func<int, bool> condition)
+        public double BarsSince(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, Func<int, bool> condition)
         {
             return _analysisToolsUtility.BarsSince(barSeries, barIndex, condition);
         }
@@ -228,16 +228,16 @@ namespace SolnoTix.Algo.Utilities
         {
             return _analysisToolsUtility.BarsSince(barSeries, barIndex);
         }
-        public double BarsSince(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, Func<double, bool> condition)
+        public double BarsSince(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, Func<double, bool> condition)
         {
             return _analysisToolsUtility.BarsSince(barSeries, barIndex, condition);
         }
 
-        public double HighestSince(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
+        public double HighestSince(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
         {
             return _analysisToolsUtility.HighestSince(barSeries, barIndex, number, condition);
         }
-        public double LowestSince(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
+        public double LowestSince(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int number, Func<int, bool> condition)
         {
             return _analysisToolsUtility.LowestSince(barSeries, barIndex, number, condition);
         }
@@ -249,17 +249,17 @@ namespace SolnoTix.Algo.Utilities
             return _dataArrayUtility.IsNaN(previous, defaultValue);
         }
 
-        public double Prev(IxneDor.Algo.Interfaces.IDataSeries series, int index, double defaultValue)
+        public double Prev(SolnoTix.Algo.Interfaces.IDataSeries series, int index, double defaultValue)
         {
             return _dataArrayUtility.Prev(series, index, defaultValue);
         }
 
         // Math utility
-        public double Sum(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNaN = true)
+        public double Sum(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex, int period, bool ignoreNaN = true)
         {
             return _mathUtility.Sum(barSeries, barIndex, period, ignoreNaN);
         }
-        public double Cum(IxneDor.Algo.Interfaces.IDataSeries barSeries, int barIndex)
+        public double Cum(SolnoTix.Algo.Interfaces.IDataSeries barSeries, int barIndex)
         {
             return _mathUtility.Cum(barSeries, barIndex);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using IxneDor.Algo.Utilities;
 
 namespace SolnoTix.Algo.Utilities

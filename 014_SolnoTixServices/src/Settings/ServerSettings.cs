@@ -5,6 +5,7 @@ namespace SolnoTix.Services.Settings
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using IxneDor.Algo;
+    using SolnoTix.Enums;
     using IxneDor.Core;
     using IxneDor.DateTimeManagement;
     using IxneDor.Helpers;

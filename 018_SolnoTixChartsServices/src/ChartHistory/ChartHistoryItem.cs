@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Services.Enums;
 

@@ -1,5 +1,6 @@
 using System;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using SolnoTix.Charts.Services.Enums;
 
 namespace SolnoTix.Charts.Services.Data

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo;
+using SolnoTix.Algo;
 using IxneDor.Collections;
 
 namespace SolnoTix.Charts.Services.Data

@@ -1,5 +1,6 @@
 using System;
 using IxneDor.Algo;
+using SolnoTix.Algo;
 using IxneDor.Algo.Interfaces;
 
 namespace SolnoTix.Charts.Services.Data

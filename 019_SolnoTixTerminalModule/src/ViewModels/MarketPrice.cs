@@ -16,8 +16,8 @@ namespace SolnoTix.TerminalModule.ViewModels
     /// Represents the Market model for view.
     /// </summary>
     /// <seealso cref="IxneDor.Core.ObjectBase" />
-    /// <seealso cref="IxneDor.Algo.Interfaces.ITick" />
-    /// <seealso cref="IxneDor.Algo.Interfaces.IDatePoint" />
+    /// <seealso cref="SolnoTix.Interfaces.ITick" />
+    /// <seealso cref="SolnoTix.Interfaces.IDatePoint" />
     public sealed class MarketPrice : ObjectBase, ITick, IMarketPrice
     {
         /// <summary>

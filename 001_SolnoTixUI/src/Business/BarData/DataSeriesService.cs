@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Business.Events;
 using IxneDor.Collections;

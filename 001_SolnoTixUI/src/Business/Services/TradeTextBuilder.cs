@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using IxneDor.Collections;
 using IxneDor.Core;
 using IxneDor.Helpers;

@@ -3,6 +3,7 @@ namespace SolnoTix.UI.Business.Workspace
     using System;
     using System.Xml.Serialization;
     using IxneDor.Algo;
+    using SolnoTix.Enums;
     using IxneDor.Collections;
     using IxneDor.Logging;
     using GALVENO.Services;

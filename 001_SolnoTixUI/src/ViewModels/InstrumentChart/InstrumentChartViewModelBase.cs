@@ -9,6 +9,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Data;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Collections;
 using IxneDor.Core;

@@ -4,7 +4,9 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 	using System.Xml.Serialization;
 
 	using IxneDor.Algo;
+	using SolnoTix.Enums;
 	using IxneDor.Algo.Interfaces;
+	using SolnoTix.Interfaces;
 
 	/// <summary>
 	/// Bid/ask quote at a point in time. Ticks are ordered by Date only.

@@ -1,5 +1,5 @@
 using IxneDor.Data;
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Charts.Interfaces;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ namespace SolnoTix.Services.Server.Clients
     using System;
     using System.Threading.Tasks;
     using IxneDor.Algo;
+    using SolnoTix.Enums;
     using IxneDor.DateTimeManagement;
     using SolnoTix.Services.DataObjects;
     using SolnoTix.Services.DataObjects.Alerts;

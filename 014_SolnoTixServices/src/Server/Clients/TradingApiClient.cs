@@ -1,5 +1,6 @@
 #define CODE_ANALYSIS
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.DateTimeManagement;
 using IxneDor.Helpers;
 using IxneDor.Logging;

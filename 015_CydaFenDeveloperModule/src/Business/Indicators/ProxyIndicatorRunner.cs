@@ -22,7 +22,7 @@ namespace CydaFen.DeveloperModule.Business.Indicators
         private ITradingInfoUtility _marketUtility;
 
         private readonly Dictionary<Guid, IndicatorAdapterDto> _adapters = new Dictionary<Guid, IndicatorAdapterDto>();
-        private IList<IxneDor.Indicators.Interfaces.IDataBar> _bars = new List<IxneDor.Indicators.Interfaces.IDataBar>();
+        private IList<IxneDor.Algo.Interfaces.IDataBar> _bars = new List<IxneDor.Algo.Interfaces.IDataBar>();
 
         public ProxyIndicatorRunner(IRemoteService remoteService, ILogger logger) : base(remoteService, logger)
         {
@@ -36,7 +36,7 @@ namespace CydaFen.DeveloperModule.Business.Indicators
         /// <summary>
         /// Bars are stored so later Add calls can calculate a new indicator against the same data.
         /// </summary>
-        public void RecalculateAll(IList<IxneDor.Indicators.Interfaces.IDataBar> bars)
+        public void RecalculateAll(IList<IxneDor.Algo.Interfaces.IDataBar> bars)
         {
             _bars = bars;
             InvokeRemote(() =>
@@ -46,7 +46,7 @@ namespace CydaFen.DeveloperModule.Business.Indicators
             });
         }
 
-        public void Recalculate(IList<IxneDor.Indicators.Interfaces.IDataBar> bars, bool isBarOpened)
+        public void Recalculate(IList<IxneDor.Algo.Interfaces.IDataBar> bars, bool isBarOpened)
         {
             // Always recalculates everything; the open-bar flag is not used.
             RecalculateAll(bars);

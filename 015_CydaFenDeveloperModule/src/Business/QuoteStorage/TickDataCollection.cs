@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 using IxneDor.CSV;
 using IxneDor.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations;

@@ -1,4 +1,4 @@
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Interfaces;
 using System;

@@ -8,6 +8,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
     using System.Linq;
     using IxneDor.Algo;
     using IxneDor.Algo.Interfaces;
+    using SolnoTix.Interfaces;
     using IxneDor.CSV;
     using IxneDor.Core;
     using IxneDor.Helpers;

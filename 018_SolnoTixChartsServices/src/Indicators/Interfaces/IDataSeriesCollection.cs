@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Services.Indicators.Interfaces
 {

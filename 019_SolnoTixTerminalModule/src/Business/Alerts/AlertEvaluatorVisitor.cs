@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using IxneDor.Algo.Interfaces;
+using SolnoTix.Interfaces;
 using SolnoTix.Charts.Alerts;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;

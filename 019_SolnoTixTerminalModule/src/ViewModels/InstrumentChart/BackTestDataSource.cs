@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxneDor.ExceLinqProcessing;
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using IxneDor.Logging;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;

@@ -1,6 +1,7 @@
 namespace SolnoTix.Charts.Templates.Implementation.Bars
 {
     using IxneDor.Algo;
+    using SolnoTix.Algo;
     using SolnoTix.Charts.Templates.Interfaces.Bars;
 
     /// <summary>

@@ -1,4 +1,5 @@
 using IxneDor.Algo;
+using SolnoTix.Algo;
 
 namespace SolnoTix.Charts.Templates.Interfaces.Bars
 {

@@ -3,7 +3,9 @@ namespace SolnoTix.Services.Queues.Mappers.DataObjects
     using System;
 
     using IxneDor.Algo;
+    using SolnoTix.Enums;
     using IxneDor.Algo.Interfaces;
+    using SolnoTix.Interfaces;
 
     /// <summary>
     /// Represent dataObject that is sent from server to PriceManager

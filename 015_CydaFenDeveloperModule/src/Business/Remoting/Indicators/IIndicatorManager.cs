@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 

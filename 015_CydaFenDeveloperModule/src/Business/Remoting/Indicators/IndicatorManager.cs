@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using IxneDor.Collections;
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using GALVENO.Services.Logging;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;

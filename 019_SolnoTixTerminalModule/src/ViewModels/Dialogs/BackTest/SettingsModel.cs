@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using IxneDor;
 using IxneDor.Algo;
+using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Collections;
 using IxneDor.Core;

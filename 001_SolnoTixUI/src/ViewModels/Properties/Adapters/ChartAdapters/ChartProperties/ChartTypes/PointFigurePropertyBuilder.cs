@@ -1,4 +1,5 @@
 using IxneDor.Algo;
+using SolnoTix.Algo;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.Templates.Implementation.Bars;

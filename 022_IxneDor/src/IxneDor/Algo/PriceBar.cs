@@ -1,12 +1,12 @@
 using System;
 using System.Xml.Serialization;
 using IxneDor.Helpers;
-using IxneDor.Indicators.Interfaces;
+using IxneDor.Algo.Interfaces;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using SolnoTix.Algo;
 
-namespace IxneDor.Data
+namespace IxneDor.Algo
 {
     /// <summary>
     /// Represents a price bar for charting

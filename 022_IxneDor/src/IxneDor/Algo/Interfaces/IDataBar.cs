@@ -1,7 +1,7 @@
 using SolnoTix.Algo;
 using SolnoTix.Interfaces;
 
-namespace IxneDor.Indicators.Interfaces
+namespace IxneDor.Algo.Interfaces
 {
     /// <summary>
     /// A bar with a range and a value for each DataSeriesType.

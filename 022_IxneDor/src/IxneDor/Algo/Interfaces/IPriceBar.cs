@@ -1,6 +1,6 @@
 using SolnoTix.Algo;
 
-namespace IxneDor.Indicators.Interfaces
+namespace IxneDor.Algo.Interfaces
 {
     /// <summary>
     /// A price bar that also carries Heikin-Ashi values; only HaOpen can be set.
