@@ -40,16 +40,16 @@ The Gann HiLo Activator is meant to be used in conjunction with the Gann Swing a
         #region Parameters
 
         [ParameterAttribute(
-            Name: "Lookback Periods",
-            Type: ParameterType.Number,
+            "Lookback Periods",
+            ParameterType.Number,
             DefaultValue = 3,
             MinValue = 1,
             MaxValue = 9999)]
         public int Period { get; set; }
 
         [ParameterAttribute(
-            Name: "MA Type",
-            Type: ParameterType.MovingAverageType,
+            "MA Type",
+            ParameterType.MovingAverageType,
             DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mat { get; set; }
 
@@ -57,7 +57,7 @@ The Gann HiLo Activator is meant to be used in conjunction with the Gann Swing a
 
         #region Output Series
 
-        [OutputAttribute(Name: "(HiLo)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
+        [OutputAttribute("(HiLo)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
         public IIndicatorDataSeries HiLo { get; set; }
 
         #endregion Output Series

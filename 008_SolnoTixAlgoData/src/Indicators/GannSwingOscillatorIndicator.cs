@@ -60,7 +60,7 @@ The Gann Swing Oscillator is meant to be used in conjunction with the Gann HiLo 
         
         #region Output Series
 
-        [OutputAttribute(Name: "(Osc)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.MediumPurpleOnUp)]
+        [OutputAttribute("(Osc)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.MediumPurpleOnUp)]
         public IIndicatorDataSeries Osc { get; set; } // the plot for the Gann Swing Oscillator
         
         #endregion Output Series

@@ -42,8 +42,8 @@ namespace SolnoTix.Algo.Data.Indicators
         #region Parameters
 
         [ParameterAttribute(
-            Name: "Period",
-            Type: ParameterType.Number,
+            "Period",
+            ParameterType.Number,
             DefaultValue = 14,
             MinValue = 1,
             MaxValue = 9999)]

@@ -28,7 +28,7 @@ Returns the high price minus the low price.")]
         private IDataSeries _lSeries;
 
         [OutputAttribute(
-            Name: "High Minus Low",
+            "High Minus Low",
             Style = LineStyle.Solid,
             Thickness = 1,
             Color = OutputColor.Red)]

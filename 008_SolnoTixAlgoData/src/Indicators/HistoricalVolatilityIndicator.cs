@@ -23,24 +23,24 @@ Historical Volatility Indicator")]
         #region Parameters
 
         [ParameterAttribute(
-            Name: "Period",
-            Type: ParameterType.Number,
+            "Period",
+            ParameterType.Number,
             DefaultValue = 30,
             MinValue = 1,
             MaxValue = 1000)]
         public int Period { get; set; }
 
         [ParameterAttribute(
-            Name: "StandardDeviations",
-            Type: ParameterType.FloatingPointNumber,
+            "StandardDeviations",
+            ParameterType.FloatingPointNumber,
             DefaultValue = 2,
             MinValue = 0.0001,
             MaxValue = 10.0)]
         public double StandardDeviations { get; set; }
 
         [ParameterAttribute(
-            Name: "BarHistory",
-            Type: ParameterType.Number,
+            "BarHistory",
+            ParameterType.Number,
             DefaultValue = 365,
             MinValue = 1,
             MaxValue = 9000000)]
@@ -50,8 +50,8 @@ Historical Volatility Indicator")]
         /// The volatility is measured on this series, which is opens by default.
         /// </summary>
         [ParameterAttribute(
-            Name: "Price",
-            Type: ParameterType.DataSeries,
+            "Price",
+            ParameterType.DataSeries,
             DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
@@ -60,7 +60,7 @@ Historical Volatility Indicator")]
         #region Output Series
 
         [OutputAttribute(
-            Name: "Historical Volatility",
+            "Historical Volatility",
             Style = LineStyle.Solid,
             Thickness = 1,
             Color = OutputColor.Green)]

@@ -36,22 +36,22 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
         #region Parameters
 
         [ParameterAttribute(
-            Name: "Period",
-            Type: ParameterType.Number,
+            "Period",
+            ParameterType.Number,
             DefaultValue = 20,
             MinValue = 1,
             MaxValue = 9999)]
         public int Period { get; set; }
 
         [ParameterAttribute(
-            Name: "Price Type",
-            Type: ParameterType.DataSeries,
+            "Price Type",
+            ParameterType.DataSeries,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [ParameterAttribute(
-            Name: "Type",
-            Type: ParameterType.MovingAverageType,
+            "Type",
+            ParameterType.MovingAverageType,
             DefaultValue = MovingAverageType.Weighted)]
         public MovingAverageType MAType { get; set; }
 
@@ -60,7 +60,7 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
         #region Output Series
 
         [OutputAttribute(
-            Name: "(HMA)",
+            "(HMA)",
             Style = LineStyle.Solid,
             Thickness = 2,
             Color = OutputColor.MediumPurpleOnUp)]

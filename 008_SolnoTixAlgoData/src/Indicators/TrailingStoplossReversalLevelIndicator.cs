@@ -37,32 +37,32 @@ In a long position, the trailing stoploss level trails (or follows) below price 
 
         [Parameter(
 			"Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
         [Parameter(
 			"Trailing Stoploss Mode",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=TrailingStoplossModeEnum.Volatility)]
         public TrailingStoplossModeEnum Mode { get; set; }
         [Parameter(
             "If Volatility, ATR Periods",
-            ParameterType=ParameterType.Int,
+            ParameterType.Int,
             DefaultValue=14)]
         public int AtrPeriods{get;set;}
         [Parameter(
             "If Volatility, Wilders ATR Smoothing Periods",
-            ParameterType=ParameterType.Int,
+            ParameterType.Int,
             DefaultValue=14)]
         public int AtrSmPeriods{get;set;}
         [Parameter(
             "If Volatility, ATR Multiplier",
-            ParameterType=ParameterType.Double,
+            ParameterType.Double,
             DefaultValue=2.824)]
         public double AtrMult{get;set;}
         [Parameter(
             "If Pips, # of Pips to Trail",
-            ParameterType=ParameterType.Int,
+            ParameterType.Int,
             DefaultValue=20)]
         public int Pips{get;set;}
 		[Output("(TSL)",

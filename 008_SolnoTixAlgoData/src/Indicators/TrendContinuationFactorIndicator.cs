@@ -41,7 +41,7 @@ An alternative trading strategy may include entering trades based on the crossin
 
         [Parameter(
             "Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
         [Parameter(

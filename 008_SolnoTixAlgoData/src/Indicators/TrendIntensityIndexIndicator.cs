@@ -42,7 +42,7 @@ According to M.H. Pee, values >80 and <20 indicate strong trends.
 
         [Parameter(
             "Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
         [Parameter(
@@ -51,7 +51,7 @@ According to M.H. Pee, values >80 and <20 indicate strong trends.
 		public int Periods { get; set; }
         [Parameter(
             "MA Type",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt {get;set;}
         [Output("(tii)", Color= OutputColor.Teal, Style = LineStyle.Line, Thickness = 2)]

@@ -42,7 +42,7 @@ For additional information, including the mathematical formulas for the Recursiv
 
         [Parameter(
 			"Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
 		[Parameter(

@@ -35,7 +35,7 @@ Trades can be initiated when the TRIX indicator crosses the zero line. A signal 
 
         [Parameter(
             "Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Mapr { get; set; }
         [Parameter(

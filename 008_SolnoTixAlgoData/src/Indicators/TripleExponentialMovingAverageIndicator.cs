@@ -40,7 +40,7 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 
         [Parameter(
             "MA Price",
-			ParameterType=ParameterType.List,
+			ParameterType.List,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Mapr { get; set; }
         [Parameter(
@@ -48,7 +48,7 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 			DefaultValue=20)]
 		public int Len { get; set; }
         [Parameter("MA Type",
-            ParameterType=ParameterType.List,
+            ParameterType.List,
 			DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Mat {get;set;}
         [Output("(Tema)", Color= OutputColor.Blue, Style = LineStyle.Line, Thickness = 1)]

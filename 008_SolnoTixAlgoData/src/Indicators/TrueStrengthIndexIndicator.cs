@@ -10,8 +10,8 @@ namespace SolnoTix.Algo.Data.Indicators
 {
     // Plots TSI, its EMA signal line and their difference on a separate pane, with level lines at
     // +25, 0 and -25.
-    [Indicator(Name = "True Strength Index",
-        ID = "{237afa4d-66a8-4c07-b896-1a00de5abcbf}",
+    [Indicator("True Strength Index",
+        "{237afa4d-66a8-4c07-b896-1a00de5abcbf}",
         Format = "TSI (%Price%,%R%,%Sm%) = %TSI%\nTSI Signal (%Sigp%) = %Sig%\nTSI Histogram = %Hist% ",
         IsOverlay = false,
         Description = @"
@@ -54,16 +54,16 @@ The price, periods, smoothing periods, and signal line periods inputs have been 
     {
         IDataSeries _price;
 
-        [Parameter("Price", Type = ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Smoothing Periods", Type = ParameterType.Int, DefaultValue = 20)]
+        [Parameter("Smoothing Periods", ParameterType.Int, DefaultValue = 20)]
         public int R { get; set; }
 
-        [Parameter("Double Smoothing Periods", Type = ParameterType.Int, DefaultValue = 13)]
+        [Parameter("Double Smoothing Periods", ParameterType.Int, DefaultValue = 13)]
         public int Sm { get; set; }
 
-        [Parameter("Signal Line Periods", Type = ParameterType.Int, DefaultValue = 7)]
+        [Parameter("Signal Line Periods", ParameterType.Int, DefaultValue = 7)]
         public int Sigp { get; set; }
 
         [Output("(TSI)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -10,8 +10,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Plots the platform's built-in typical price series unchanged. The description gives it as
     /// the average of high, low and close.
     /// </summary>
-    [Indicator(Name = "Typical Price",
-        ID = "{E60D4B4F-4859-4890-BE1D-001341A8BEF9}",
+    [Indicator("Typical Price",
+        "{E60D4B4F-4859-4890-BE1D-001341A8BEF9}",
         Format = "Typical Price = %TypicalPrice%",
         IsOverlay = false,
         Description = "A Typical Price is simply an average of one period’s high, low and close values.")]

@@ -12,8 +12,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Ulcer index: the root mean square of the percentage drawdowns from the highest price in the
     /// window.
     /// </summary>
-    [Indicator(Name = "Ulcer Index",
-        ID = "{d7caf4da-0a2f-4575-af88-14289b7ea0a6}",
+    [Indicator("Ulcer Index",
+        "{d7caf4da-0a2f-4575-af88-14289b7ea0a6}",
         Format = "Ulcer Index (%Price%,%Periods%) = %Ulcer%",
         IsOverlay = false,
         Description = @"
@@ -33,10 +33,10 @@ High Ulcer Index values correspond to high levels or risk associated with the tr
     {
         IDataSeries _price;
 
-        [Parameter("Price", Type = ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Periods", Type = ParameterType.Int, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Periods", ParameterType.Int, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Periods { get; set; }
 
         [Output("(UI)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkRed)]

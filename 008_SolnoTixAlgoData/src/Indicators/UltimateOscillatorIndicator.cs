@@ -9,8 +9,8 @@ namespace SolnoTix.Algo.Data.Indicators
 {
     // The oscillator combines buying-pressure / true-range ratios over three windows of n, 2n and
     // 4n bars, where n is StPeriods.
-    [Indicator(Name = "Ultimate Oscillator",
-        ID = "{2f6dd71a-e87f-4240-93d2-f2cfe8879c30}",
+    [Indicator("Ultimate Oscillator",
+        "{2f6dd71a-e87f-4240-93d2-f2cfe8879c30}",
         Format = "Ultimate Oscillator (%STPeriods%) = %UltimateOscillator%",
         IsOverlay = false,
         Description = @"
@@ -57,7 +57,7 @@ The sell position is closed when the Ultimate Oscillator falls below 30 or rises
         IDataSeries _l;
         IDataSeries _c;
 
-        [Parameter("Short-Term Periods", Type = ParameterType.Int, DefaultValue = 7)]
+        [Parameter("Short-Term Periods", ParameterType.Int, DefaultValue = 7)]
         public int StPeriods { get; set; }
 
         [Output("(UO) ", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

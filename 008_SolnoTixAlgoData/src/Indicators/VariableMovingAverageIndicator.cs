@@ -8,8 +8,8 @@ using SolnoTix.Algo.Utilities;
 
 namespace SolnoTix.Algo.Data.Indicators
 {
-    [Indicator(Name = "Variable Moving Average",
-        ID = "{D25D4D1F-EF55-4DE8-9A9E-1A63AE7C088B}",
+    [Indicator("Variable Moving Average",
+        "{D25D4D1F-EF55-4DE8-9A9E-1A63AE7C088B}",
         Format = "Variable Moving Average(%Price%,%Periods%) = %VMA%", 
         IsOverlay = true, 
         Description = @"
@@ -25,10 +25,10 @@ A Moving Average is most often used to average values for a smoother representat
     {
         IDataSeries _series;
 
-        [Parameter("Periods", Type = ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Periods { get; set; }
 
-        [Parameter("Price", Type = ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
+        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
         [Output("VMA", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -7,8 +7,8 @@ using SolnoTix.Algo.Enums;
 
 namespace SolnoTix.Algo.Data.Indicators
 {
-    [Indicator(Name = "Vertical Horizontal Filter",
-        ID = "{5FA2C9F9-8C06-44CD-9C46-D97EE78E0A45}",
+    [Indicator("Vertical Horizontal Filter",
+        "{5FA2C9F9-8C06-44CD-9C46-D97EE78E0A45}",
         Format = "Vertical Horizontal Filter(%Price%,%Period%) = %VHF%",
         IsOverlay = false,
         Description = @"
@@ -24,10 +24,10 @@ The VHF indicator is most commonly used as an indicator of market volatility. It
     {
         IDataSeries _series;
 
-        [Parameter("Period", Type = ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
 
-        [Parameter("Price", Type = ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
+        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
         [Output("VHF", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -11,8 +11,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// <summary>
     /// Plots the cumulative VQI plus simple moving averages of it over a short and a long window.
     /// </summary>
-    [Indicator(Name = "Volatility Quality Index",
-        ID = "{cfe0a558-5ec0-42e5-900c-014f287c4a58}",
+    [Indicator("Volatility Quality Index",
+        "{cfe0a558-5ec0-42e5-900c-014f287c4a58}",
         Format = "Volatility Quality Index = %SumVQI%\nVQI Short MA (%ShMaPeriods%) = %ShortMaSumVQI%\nVQI Long MA (%LgMaPeriods%) = %LongMaSumVQI%",
         IsOverlay = false,
         Description = @"
@@ -30,10 +30,10 @@ The Volatility Quality Index was described by Thomas Stridsman in the August 200
         IDataSeries _o;
         AverageTrueRangeIndicator _atrIndicator;
 
-        [Parameter("Short MA Periods", Type = ParameterType.Int, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Short MA Periods", ParameterType.Int, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
         public int ShMaPeriods{ get; set; }
 
-        [Parameter("Long MA Periods", Type = ParameterType.Int, DefaultValue = 200, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Long MA Periods", ParameterType.Int, DefaultValue = 200, MinValue = 1, MaxValue = 9999)]
         public int LgMaPeriods{ get; set; }
 
         [Output("(VQI)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkGreen)]

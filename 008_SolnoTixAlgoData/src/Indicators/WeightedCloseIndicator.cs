@@ -10,8 +10,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Plots the platform's built-in weighted close series unchanged. The description says the
     /// close gets more weight than open, high and low.
     /// </summary>
-    [Indicator(Name = "Weighted Close",
-        ID = "{F76A5416-9A3C-4B66-A83D-18056749286D}",
+    [Indicator("Weighted Close",
+        "{F76A5416-9A3C-4B66-A83D-18056749286D}",
         Format = "Weighted Close = %WeightedClose%",
         IsOverlay = false,
         Description = "Weighted Close is an average of each day’s open, high, low, and close, where more weight is placed on the close.")]

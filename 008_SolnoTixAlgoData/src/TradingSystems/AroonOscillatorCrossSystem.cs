@@ -6,7 +6,7 @@ using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Aroon Oscillator Cross System", guid: "{0F0A0205-9A4A-410A-861C-9647C28E25D2}",
+    [TradingSystem("Aroon Oscillator Cross System", "{0F0A0205-9A4A-410A-861C-9647C28E25D2}",
         Format = "Aroon Oscillator Cross System\nAroon Oscillator (%Period%) = %AroonOsc%", IsOverlay = false,
         Description = @"
 Overview

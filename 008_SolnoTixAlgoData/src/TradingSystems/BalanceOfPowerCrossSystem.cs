@@ -7,7 +7,7 @@ using SolnoTix.Algo.Utilities;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Balance of Power Cross System", guid: "{44DC6B99-11B8-4579-B1F9-61E01C6F73C0}",
+    [TradingSystem("Balance of Power Cross System", "{44DC6B99-11B8-4579-B1F9-61E01C6F73C0}",
         Format =
             "Balance of Power Cross System\nBOP (%Period%,%MAType%) = %BOP%", IsOverlay = false,
         Description = @"

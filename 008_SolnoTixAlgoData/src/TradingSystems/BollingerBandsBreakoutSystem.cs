@@ -6,7 +6,7 @@ using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Bollinger Bands Breakout System", guid: "{67C9017F-6FF8-4694-B1BD-179061AA00E6}",
+    [TradingSystem("Bollinger Bands Breakout System", "{67C9017F-6FF8-4694-B1BD-179061AA00E6}",
         Format =
             "Bollinger Bands Breakout System\nUB / MB / LB (%Price%,%Period%,%MAType%,%StandardDeviations%) = %UB% / %MB% / %LB%",
         IsOverlay = true, Description = @"

@@ -6,7 +6,7 @@ using SolnoTix.Algo.Utilities;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Bollinger Bands Reversal System", guid: "{94B917E0-D926-4155-8CB8-C46E6D4682C6}",
+    [TradingSystem("Bollinger Bands Reversal System", "{94B917E0-D926-4155-8CB8-C46E6D4682C6}",
         Format =
             "Bollinger Bands Reversal System\nUB / MB / LB (%Price%,%Period%,%MAType%,%StandardDeviations%) = %UB% / %MB% / %LB%",
         IsOverlay = true, Description = @"

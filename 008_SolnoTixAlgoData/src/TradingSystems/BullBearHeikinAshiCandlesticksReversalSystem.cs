@@ -3,7 +3,7 @@ using SolnoTix.Algo.Attributes;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Bull / Bear Heikin-Ashi Candlesticks Reversal System", guid: "{9F5CD845-6FE8-4461-87E6-50E96A9C4C87}",
+    [TradingSystem("Bull / Bear Heikin-Ashi Candlesticks Reversal System", "{9F5CD845-6FE8-4461-87E6-50E96A9C4C87}",
         Format =
             "Bull / Bear Heikin-Ashi Candlesticks Reversal System\n# of Bull / Bear H.A. Candles for Reversal = %NumBullHaCandles% / %NumBearHaCandles%",
         IsOverlay = true, Description = @"

@@ -3,8 +3,8 @@ using SolnoTix.Algo.Attributes;
 
 namespace SolnoTix.Algo.Data.TradingSystems
 {
-    [TradingSystem(name: "Bull / Bear Japanese Candlesticks Reversal System",
-        guid: "{E3115F7C-1267-4548-91AF-B877206A05FD}",
+    [TradingSystem("Bull / Bear Japanese Candlesticks Reversal System",
+        "{E3115F7C-1267-4548-91AF-B877206A05FD}",
         Format =
             "Bull / Bear Japanese Candlesticks Reversal System\n# of Bull / Bear Candles for Reversal = %NumBullHaCandles% / %NumBearHaCandles%",
         IsOverlay = true, Description = @"

@@ -13,9 +13,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 	/// The ChandesTrendMomentumSystem class that represents the Chande's Trend Momentum Trading Strategy.
 	/// This class inherits from the ExtendedTradingSystem class, and implements the INotAlwaysInTheMarket interface.
 	/// </summary>
-	[TradingSystem(
-		name: "Chande's Trend Momentum System",
-		guid: "{A6F30339-0E5B-4FE6-B66F-FFD8F56A548D}",
+	[TradingSystem("Chande's Trend Momentum System",
+		"{A6F30339-0E5B-4FE6-B66F-FFD8F56A548D}",
 		Format = "Chande's Trend Momentum System\n" +
 				 "CMO (%PriceType%,%Period%) = %CMO%\n" +
 				 "CMO OB/OS Levels = %CMOOBL% / %CMOOSL%\n" +
@@ -53,37 +52,37 @@ Short Exit = CMO crosses above its OverSold Level OR CMO crosses above its Long 
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the Chande's Momentum Oscillator indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Chande's Mom. Price", directive: ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Chande's Mom. Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chande's Momentum Oscillator indicator to calculate CMO values. The default value is 14.
 		/// </summary>
-		[Parameter("Chande's Mom. Period", directive: ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+		[Parameter("Chande's Mom. Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
 		public int Period { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator OverBought Level. The default value is 50.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. OverBought Level", directive: ParameterType.Int, DefaultValue = 50, MinValue = 0, MaxValue = 100)]
+		[Parameter("Chande's Mom. Osc. OverBought Level", ParameterType.Int, DefaultValue = 50, MinValue = 0, MaxValue = 100)]
 		public int CMOOBL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator OverSold Level. The default value is -50.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. OverSold Level", directive: ParameterType.Int, DefaultValue = -50, MinValue = -100, MaxValue = 0)]
+		[Parameter("Chande's Mom. Osc. OverSold Level", ParameterType.Int, DefaultValue = -50, MinValue = -100, MaxValue = 0)]
 		public int CMOOSL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator Long Entry Level. The default value is 10.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. Long Entry Level", directive: ParameterType.Int, DefaultValue = 10, MinValue = 0, MaxValue = 100)]
+		[Parameter("Chande's Mom. Osc. Long Entry Level", ParameterType.Int, DefaultValue = 10, MinValue = 0, MaxValue = 100)]
 		public int CMOLL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator Short Entry Level. The default value is -10.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. Short Entry Level", directive: ParameterType.Int, DefaultValue = -10, MinValue = -9999, MaxValue = 0)]
+		[Parameter("Chande's Mom. Osc. Short Entry Level", ParameterType.Int, DefaultValue = -10, MinValue = -9999, MaxValue = 0)]
 		public int CMOSL { get; set; }
 
 		/// <summary>

@@ -13,9 +13,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 	/// The ChandesTrendScoreTrendSurfingSystem class that represents the Chande's Trend Score Trend Surfing Strategy.
 	/// This class inherits from the ExtendedTradingSystem class, and implements the INotAlwaysInTheMarket interface.
 	/// </summary>
-	[TradingSystem(
-			name: "Chande's TrendScore Trend Surfing System",
-			guid: "{FD33F171-B7B9-4DC3-B3D7-D3D1E3D1A6F7}",
+	[TradingSystem("Chande's TrendScore Trend Surfing System",
+			"{FD33F171-B7B9-4DC3-B3D7-D3D1E3D1A6F7}",
 			Format = "Chande's TrendScore Trend Surfing System\n" +
 					 "Chande's TrendScore (%PriceType%) = %TrendScore%",
 			IsOverlay = false, Description = @"
@@ -51,7 +50,7 @@ Short Exit = Chande`s TrenScore crosses above zero
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the indicator. The default value uses the Close price data series.
 		/// </summary>
-		[Parameter("Chande's TrendScore Price", directive: ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Chande's TrendScore Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>

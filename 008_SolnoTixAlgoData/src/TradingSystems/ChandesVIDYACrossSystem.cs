@@ -12,9 +12,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 	/// The ChandesVIDYACrossSystem class that represents the Chande's VIDYA Cross System.
 	/// This class inherits from the ExtendedTradingSystem class.
 	/// </summary>
-	[TradingSystem(
-		name: "Chande's VIDYA Cross System",
-		guid: "{F71B5612-215D-49DA-B009-D0AA89AAD4FE}",
+	[TradingSystem("Chande's VIDYA Cross System",
+		"{F71B5612-215D-49DA-B009-D0AA89AAD4FE}",
 		Format = "Chande's VIDYA Cross System\n" +
 				 "Fast VIDYA (%FastPrice%,%FastPeriod%,%FastPds%) = %FastVidya%\n" +
 				 "Slow VIDYA (%SlowPrice%,%SlowPeriod%,%SlowPds%) = %SlowVidya%",
@@ -52,37 +51,37 @@ Short Exit = Fast VIDYA crosses above Slow VIDYA
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the fast VIDYA indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Fast VIDYA Price", directive: ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Fast VIDYA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType FastPrice { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the fast VIDYA indicator to calculate Chande's Momentum Oscillator (CMO) values. The default value is 9.
 		/// </summary>
-		[Parameter("Fast CMO Periods", directive: ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
+		[Parameter("Fast CMO Periods", ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
 		public int FastPeriod { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the fast VIDYA indicator to calculate VIDYA values. The default value is 8.
 		/// </summary>
-		[Parameter("Fast VIDYA Periods", directive: ParameterType.Int, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
+		[Parameter("Fast VIDYA Periods", ParameterType.Int, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
 		public int FastPds { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the slow VIDYA indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Slow VIDYA Price", directive: ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Slow VIDYA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType SlowPrice { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the slow VIDYA indicator to calculate Chande's Momentum Oscillator (CMO) values. The default value is 9.
 		/// </summary>
-		[Parameter("Slow CMO Periods", directive: ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
+		[Parameter("Slow CMO Periods", ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
 		public int SlowPeriod { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the slow VIDYA indicator to calculate VIDYA values. The default value is 21.
 		/// </summary>
-		[Parameter("Slow VIDYA Periods", directive: ParameterType.Int, DefaultValue = 21, MinValue = 1, MaxValue = 9999)]
+		[Parameter("Slow VIDYA Periods", ParameterType.Int, DefaultValue = 21, MinValue = 1, MaxValue = 9999)]
 		public int SlowPds { get; set; }
 
 		/// <summary>

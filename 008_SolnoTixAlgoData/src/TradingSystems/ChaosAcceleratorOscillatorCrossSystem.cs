@@ -13,9 +13,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 	/// The ChaosAcceleratorOscillatorCrossSystem class that represents the Chaos Accelerator Oscillator Cross Trading Strategy.
 	/// This class inherits from the ExtendedTradingSystem class.
 	/// </summary>
-	[TradingSystem(
-		name: "Chaos Accelerator Oscillator Cross System",
-		guid: "{1806CBBF-807C-4256-95CA-1B83B0AF66C0}",
+	[TradingSystem("Chaos Accelerator Oscillator Cross System",
+		"{1806CBBF-807C-4256-95CA-1B83B0AF66C0}",
 		Format = "Chaos Accelerator Oscillator Cross System\n" +
 				 "Chaos AC Osc. (%PriceType%,%ShortMAPer%,%LongMAPer%,%SignalMaPer%) = %AC%",
 		IsOverlay = false, Description = @"
@@ -51,25 +50,25 @@ Short Exit = Chaos Accelerator Oscillator crosses above zero
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the Chaos Accelerator Oscillator (i.e. the _indicator's parent Chaos AO). The default value is the median price data series.
 		/// </summary>
-		[Parameter("Price Type", directive: ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+		[Parameter("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's faster (default = 5) moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Chaos AC Osc. Fast MA Periods", directive: ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AC Osc. Fast MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int ShortMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's slower (default = 34) moving average indicator. The default value is 34.
 		/// </summary>
-		[Parameter("Chaos AC Osc. Slow MA Periods", directive: ParameterType.Int, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AC Osc. Slow MA Periods", ParameterType.Int, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
 		public int LongMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's signal line (defaul = 5) generator moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Signal MA Periods", directive: ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Signal MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int SignalMAPer { get; set; }
 
 		/// <summary>

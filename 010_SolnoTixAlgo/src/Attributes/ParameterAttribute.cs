@@ -14,13 +14,45 @@ namespace SolnoTix.Algo.Attributes
 
         public string Name { get; private set; }
 
-        public ParameterType Type { get; private set; }
+        /// <summary>
+        /// The kind of editor the parameter gets. An attribute made with the name alone takes it
+        /// from DefaultValue: an enum value gives Enumeration, a fractional number Double, anything
+        /// else Integer.
+        /// </summary>
+        public ParameterType Type
+        {
+            get
+            {
+                if (!this._typeFromDefaultValue)
+                    return this._type;
+
+                if (DefaultValue is Enum)
+                    return ParameterType.Enumeration;
+
+                return DefaultValue is double || DefaultValue is float || DefaultValue is decimal
+                    ? ParameterType.Double
+                    : ParameterType.Integer;
+            }
+            private set { this._type = value; }
+        }
+
+        private ParameterType _type;
+
+        private readonly bool _typeFromDefaultValue;
 
         public bool IsReadOnly { get; set; }
 
         public int NumberDecimalDigits { get; set; }
 
         public int Order { get; set; }
+
+        /// <summary>
+        /// A parameter whose type follows from its DefaultValue.
+        /// </summary>
+        public ParameterAttribute(string name) : this(name, ParameterType.Integer, 0)
+        {
+            this._typeFromDefaultValue = true;
+        }
 
         public ParameterAttribute(string name, ParameterType type) : this(name, type, 0)
         {
