@@ -5,7 +5,6 @@ using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Data;
 using SolnoTix.Algo.Utilities;
-using SolnoTix.Algo.Trading;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

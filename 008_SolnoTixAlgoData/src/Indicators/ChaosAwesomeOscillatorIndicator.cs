@@ -2,7 +2,6 @@ using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Data.Source;
 using SolnoTix.Algo.Enums;
 
 namespace SolnoTix.Algo.Data.Indicators

@@ -1,6 +1,5 @@
 using IxneDor.Algo;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Data.Source;
 using SolnoTix.Algo.Enums;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;

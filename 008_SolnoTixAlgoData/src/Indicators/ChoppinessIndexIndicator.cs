@@ -1,7 +1,6 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Data.Source;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using System;

@@ -1,6 +1,5 @@
 using IxneDor.Algo;
 using SolnoTix.Enums;
-using IxneDor.Algo.Info;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using System;

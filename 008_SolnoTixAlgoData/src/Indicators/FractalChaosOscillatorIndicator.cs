@@ -4,7 +4,6 @@ using SolnoTix.Algo.Data;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo;
-using IxneDor.Algo.Info;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 

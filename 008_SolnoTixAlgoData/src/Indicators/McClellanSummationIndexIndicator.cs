@@ -5,7 +5,6 @@ using IxneDor.Algo;
 using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
-using IxneDor.Algo.CustomMath;
 
 namespace SolnoTix.Algo.Data.Indicators
 {

@@ -1,5 +1,3 @@
-using CI.Algo.Indicators;
-using CI.Algo.Utils;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Indicators;

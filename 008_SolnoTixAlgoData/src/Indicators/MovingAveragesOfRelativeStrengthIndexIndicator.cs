@@ -4,7 +4,6 @@ using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Interfaces.Strategies;
 using SolnoTix.Algo.Utilities;
 // ReSharper disable All
 

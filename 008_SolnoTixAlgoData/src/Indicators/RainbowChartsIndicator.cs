@@ -3,7 +3,6 @@ using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Data.Indicators.Base;
 using SolnoTix.Algo.Enums;
 
 namespace SolnoTix.Algo.Data.Indicators

@@ -5,7 +5,6 @@ using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Data.Indicators;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
-using SolnoTix.Algo.Metadata;
 using SolnoTix.Algo.Utilities;
 using f = SolnoTix.Algo.Utilities.Functions;
 using IxneDor.Algo;

@@ -2,7 +2,6 @@ using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Context;
 using SolnoTix.Algo.Data.Indicators;
 using SolnoTix.Algo.Enums;
 

@@ -1,7 +1,6 @@
 using System;
 using IxneDor.Algo;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Context;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 

@@ -1,6 +1,5 @@
 using IxneDor.Algo;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Context;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 

@@ -1,6 +1,5 @@
 namespace SolnoTix.Algo.Indicators
 {
-    using SolnoTix.Algo.Analysis;
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Enums;
     using SolnoTix.Algo.Interfaces;

@@ -1,7 +1,6 @@
 namespace SolnoTix.Algo.Indicators
 {
     using System;
-    using SolnoTix.Algo.Analysis;
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Enums;
     using SolnoTix.Algo.Interfaces;

@@ -1,6 +1,5 @@
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators.Base;
 using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Indicators

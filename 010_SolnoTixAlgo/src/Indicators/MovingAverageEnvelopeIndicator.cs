@@ -2,7 +2,6 @@ using System;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Indicators.Base;
 using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Indicators

@@ -1,7 +1,6 @@
 using System;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators.Base;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 

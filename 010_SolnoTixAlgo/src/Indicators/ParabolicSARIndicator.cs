@@ -1,7 +1,5 @@
 using System;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Common;
-using SolnoTix.Algo.Common.Model.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;

@@ -2,12 +2,8 @@ using System;
 using SolnoTix.Algo.Attributes;
 using System.ComponentModel.Design;
 using SolnoTix.Algo.Indicators;
-using SolnoTix.Algo.Common;
 using SolnoTix.Algo.Interfaces;
-using SolnoTix.Algo.Common.Model.Indicators;
-using SolnoTix.Algo.Interfaces.Tools;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Interfaces.Utilities;
 using SolnoTix.Algo.Utilities;
 
 namespace SolnoTix.Algo.Indicators

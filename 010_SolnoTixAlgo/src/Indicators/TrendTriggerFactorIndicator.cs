@@ -1,7 +1,6 @@
 using SolnoTix.Algo.Attributes;
 using System.ComponentModel.Design;
 using SolnoTix.Algo.Indicators;
-using SolnoTix.Algo.Common.Model.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 

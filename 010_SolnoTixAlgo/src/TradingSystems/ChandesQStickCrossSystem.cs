@@ -5,8 +5,6 @@ using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;
-using SolnoTix.Algo.Reports;
-using SolnoTix.Algo.Trading;
 
 namespace SolnoTix.Algo.TradingSystems
 {

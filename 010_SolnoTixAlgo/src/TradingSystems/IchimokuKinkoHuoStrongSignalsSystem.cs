@@ -5,7 +5,6 @@ namespace SolnoTix.Algo.TradingSystems
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Indicators;
     using SolnoTix.Algo.Interfaces;
-    using SolnoTix.Algo.Strategy;
     using SolnoTix.Algo.Utilities;
     using SolnoTix.Algo.Enums;
 

@@ -3,8 +3,6 @@ namespace SolnoTix.Algo.TradingSystems
     using SolnoTix.Algo.Attributes;
     using SolnoTix.Algo.Indicators;
     using SolnoTix.Algo.Interfaces;
-    using SolnoTix.Algo.Extensions;
-    using SolnoTix.Algo.Strategy;
     using SolnoTix.Algo.Enums;
 
     [TradingSystem("Kaufman's Adaptive Moving Average (KAMA) Cross System",

@@ -4,7 +4,6 @@ using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
-using SolnoTix.Algo.Utility;
 
 namespace SolnoTix.Algo.TradingSystems
 {

@@ -1,11 +1,9 @@
 using System.Xml.Serialization;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Behaviours;
 using SolnoTix.Algo.Entities;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
-using SolnoTix.Algo.TradingSystems.Overlays;
 
 namespace SolnoTix.Algo.TradingSystems
 {

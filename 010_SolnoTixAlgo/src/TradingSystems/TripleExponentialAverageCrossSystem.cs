@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.Behaviours;
 using SolnoTix.Algo.Entities;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Indicators;

@@ -2,7 +2,6 @@ using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
-using SolnoTix.Algo.TradingSystems.Overlays;
 
 namespace SolnoTix.Algo.TradingSystems
 {

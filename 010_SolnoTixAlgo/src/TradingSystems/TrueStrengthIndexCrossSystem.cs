@@ -2,14 +2,10 @@ namespace SolnoTix.Algo.TradingSystems
 {
 	using System;
 	using System.Drawing;
-	using SolnoTix.Algo.Analysis;
 	using SolnoTix.Algo.Attributes;
 	using SolnoTix.Algo.Data;
-	using SolnoTix.Algo.Data.Structs;
 	using SolnoTix.Algo.Enums;
-	using SolnoTix.Algo.Helpers;
 	using SolnoTix.Algo.Interfaces;
-	using SolnoTix.Algo.Trading;
 	using SolnoTix.Algo.Indicators;
 
 	[TradingSystem(

@@ -1,11 +1,8 @@
 namespace SolnoTix.Algo.TradingSystems
 {
-	using SolnoTix.Algo.Analysis;
 	using SolnoTix.Algo.Attributes;
 	using SolnoTix.Algo.Enums;
-	using SolnoTix.Algo.Helpers;
 	using SolnoTix.Algo.Interfaces;
-	using SolnoTix.Algo.Trading;
 	using SolnoTix.Algo.Indicators;
 
 	/// <summary>

@@ -2,12 +2,9 @@ namespace SolnoTix.Algo.TradingSystems
 {
 	using System;
 
-	using SolnoTix.Algo.Analysis;
 	using SolnoTix.Algo.Attributes;
 	using SolnoTix.Algo.Enums;
-	using SolnoTix.Algo.Helpers;
 	using SolnoTix.Algo.Interfaces;
-	using SolnoTix.Algo.Trading;
 	using SolnoTix.Algo.Indicators;
 
 	[TradingSystem(

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Interfaces;
-using IxneDor.Algo.Utilities;
 
 namespace SolnoTix.Algo.Utilities
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo.Interfaces;
-using IxneDor.Algo.Utilities;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 

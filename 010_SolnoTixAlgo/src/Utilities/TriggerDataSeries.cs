@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SolnoTix.Algo.Interfaces;
-using IxneDor.Algo.Utilities;
 
 namespace SolnoTix.Algo.Utilities
 {
