@@ -11,8 +11,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Plotted over price, because the line is a stop level in price units.
     /// </summary>
     [IndicatorAttribute(
-        Name: "Gann HiLo Activator",
-        Id: "{16B7FFEB-A8ED-451B-8260-001F6E5C7689}",
+        "Gann HiLo Activator",
+        "{16B7FFEB-A8ED-451B-8260-001F6E5C7689}",
         IsOverlay = true,
         Format = "Gann HiLo Activator (%Period%) = %HiLo%",
         Description =

@@ -10,8 +10,8 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Not an overlay, because a range sits on a different scale than prices.
     /// </summary>
     [IndicatorAttribute(
-        Name: "High Minus Low Indicator",
-        Id: "{4AD5BE86-1653-428F-9E62-AA316AA3E24E}",
+        "High Minus Low Indicator",
+        "{4AD5BE86-1653-428F-9E62-AA316AA3E24E}",
         IsOverlay = false,
         Format = "High Minus Low = %Result%",
         Description =

@@ -8,8 +8,8 @@ using SolnoTix.Algo.Enums;
 namespace SolnoTix.Algo.Data.Indicators
 {
     [IndicatorAttribute(
-        Name: "Historical Volatility Indicator",
-        Id: "{BD11F5EE-354E-4020-9428-9EF3B3CA0BBA}",
+        "Historical Volatility Indicator",
+        "{BD11F5EE-354E-4020-9428-9EF3B3CA0BBA}",
         IsOverlay = false,
         Format = "Historical Volatility = %Result%",
         Description = @"

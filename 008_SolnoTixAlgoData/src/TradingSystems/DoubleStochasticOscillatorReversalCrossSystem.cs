@@ -6,7 +6,6 @@ using SolnoTix.Algo.Data.Indicators;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
-using f = SolnoTix.Algo.Utilities.Functions;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 #endregion //Namespaces
