@@ -9,6 +9,7 @@ using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.Indicators;
 using SolnoTix.Charts.Services.Indicators.DTO;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.Repository;
 
 namespace CydaFen.DeveloperModule.Business.Indicators

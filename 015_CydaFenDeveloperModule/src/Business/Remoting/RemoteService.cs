@@ -7,6 +7,7 @@ using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using SolnoTix.Algo;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 using Microsoft.Practices.Prism.Events;
 
 namespace CydaFen.DeveloperModule.Business.Remoting

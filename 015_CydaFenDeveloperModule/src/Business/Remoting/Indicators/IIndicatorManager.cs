@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 
 namespace CydaFen.DeveloperModule.Business.Remoting.Indicators {

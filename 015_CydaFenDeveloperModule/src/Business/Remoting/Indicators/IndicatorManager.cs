@@ -10,6 +10,7 @@ using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Adapters;
 using SolnoTix.Charts.Services.Indicators.Implementations;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
 {

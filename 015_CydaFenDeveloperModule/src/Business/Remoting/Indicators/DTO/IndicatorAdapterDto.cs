@@ -6,6 +6,7 @@ using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
 {
