@@ -41,7 +41,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
             Assembly assembly,
             Indicators.Interfaces.IAlgorithmAdapter[] existsIndicators)
         {
-            AnalyzeAlgorithms(typeof(Algo.Indicator), res, assembly, existsIndicators);
+            AnalyzeAlgorithms(typeof(Algo.Data.Indicator), res, assembly, existsIndicators);
         }
 
         public void AnalyzeTradingSystems(
@@ -49,7 +49,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
             Assembly assembly,
             Indicators.Interfaces.IAlgorithmAdapter[] existsTradingSystems)
         {
-            AnalyzeAlgorithms(typeof(Algo.TradingSystem), res, assembly, existsTradingSystems);
+            AnalyzeAlgorithms(typeof(Algo.Data.TradingSystem), res, assembly, existsTradingSystems);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
         private void AnalyzeAlgorithms(Type algoType, CompilationResults res, Assembly assembly,
             Indicators.Interfaces.IAlgorithmAdapter[] existsAdapters)
         {
-            var isIndicator = algoType == typeof(Algo.Indicator);
+            var isIndicator = algoType == typeof(Algo.Data.Indicator);
 
             var attrType = isIndicator
                 ? typeof(IndicatorAttribute)

@@ -19,7 +19,9 @@ namespace SolnoTix.Charts.Services.CodeRepository
             // assemblies.
             p.ReferencedAssemblies = new[]
                                      {
-                                         typeof(IAlgorithm).Assembly.GetName().Name + ".dll",
+                                         // The full path, so the compiler finds the assembly
+                                         // wherever the program runs from.
+                                         typeof(IAlgorithm).Assembly.Location,
                                          "System.dll",
                                          "System.Core.dll"
                                      };
