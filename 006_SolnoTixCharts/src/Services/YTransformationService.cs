@@ -1,4 +1,3 @@
-using IxneDor.Algo.Compatibility.Interfaces.Model;
 using IxneDor.Helpers;
 using SolnoTix.Algo;
 using SolnoTix.Charts.Events;

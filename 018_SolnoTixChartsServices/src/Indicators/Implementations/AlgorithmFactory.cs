@@ -62,7 +62,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
         {
             Type type = algo.GetType();
 
-            algo.SetUp(_logger, _utility, this, _seriesFactory);
+            algo.SetUp(_utility, this, _seriesFactory);
 
             SetIndicatorDataSeries(algo, type);
 

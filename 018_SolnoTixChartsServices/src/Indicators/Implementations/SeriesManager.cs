@@ -5,7 +5,6 @@ using IxneDor;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Collections;
-using IxneDor.Algo.Utilities;
 using IxneDor.Diagnostics;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Core.Interfaces;
