@@ -44,6 +44,15 @@ namespace SolnoTix.Algo
 
 		Typical = TypicalPrice,
 
-		Weighted = WeightedClose
+		Weighted = WeightedClose,
+
+		/// <summary>
+		/// Names of the bar prices as whole series.
+		/// </summary>
+		HighSeries = High,
+
+		LowSeries = Low,
+
+		CloseSeries = Close
 	}
 }

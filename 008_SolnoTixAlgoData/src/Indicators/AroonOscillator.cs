@@ -31,8 +31,8 @@ namespace SolnoTix.Algo.Data.Indicators
             // The window and scaling are the same as in AroonIndicator, so the oscillator equals
             // that indicator's Up minus Down for the same Period. With Period 14, a high 0 bars
             // back and a low 7 bars back give 100 - 50 = 50.
-            var AroonUp = Div(Period - AnalysisTools.hhvbars(_h, index, Period + 1), (double)Period) * 100;
-            var AroonDown = Div(Period - AnalysisTools.llvbars(_l, index, Period + 1), (double)Period) * 100;
+            var AroonUp = All.Div(Period - AnalysisTools.hhvbars(_h, index, Period + 1), (double)Period) * 100;
+            var AroonDown = All.Div(Period - AnalysisTools.llvbars(_l, index, Period + 1), (double)Period) * 100;
             // Positive when the latest high is more recent than the latest low, negative in the
             // opposite case, and 0 when both are equally far back.
             AroonOsc[index] = AroonUp - AroonDown;

@@ -18,7 +18,7 @@ namespace SolnoTix.Algo.Data.Indicators
             // This averages the current ADX with the ADX from SmoothingPeriod - 1 bars earlier.
             // With SmoothingPeriod 14, it averages the current bar with the bar 13 back; with
             // SmoothingPeriod 1, it is just ADX.
-            ADXR[index] = (this.ADX[index] + Ref(ADX, index, 1 - SmoothingPeriod)) / 2d;
+            ADXR[index] = (this.ADX[index] + All.Ref(ADX, index, 1 - SmoothingPeriod)) / 2d;
         }
     }
 }

@@ -51,7 +51,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
 			// Over Period bars, 100 times the up moves over all moves. Example: up 6, down 2 gives
 			// 75. When both sums are 0 the division is 0/0 and gives NaN.
-			DeMarker[index] = 100 * highm.Sum(index, Period, true) / (lowm.Sum(index, Period, true) + highm.Sum(index, Period, true));
+			DeMarker[index] = 100 * All.Sum(highm, index, Period, true) / (All.Sum(lowm, index, Period, true) + All.Sum(highm, index, Period, true));
 		}
 	}
 }

@@ -60,12 +60,12 @@ A typical use of the Laguerre RSI is to buy after it crosses back over the 20% l
             var gamma = this.DampingFactor;
 
             //4-Element Laguerre filter
-            L0[index] = (1 - gamma) * _price[index] + gamma * All.Prev(L0, index);
+            L0[index] = (1 - gamma) * _price[index] + gamma * All.Prev(L0, index, 0);
             // Each stage after L0 uses the current value of the stage before it, so the stages
             // must be computed in order L0 to L3.
-            L1[index] = -gamma * L0[index] + All.Ref(L0, index, -1) + gamma * All.Prev(L1, index);
-            L2[index] = -gamma * L1[index] + All.Ref(L1, index, -1) + gamma * All.Prev(L2, index);
-            L3[index] = -gamma * L2[index] + All.Ref(L2, index, -1) + gamma * All.Prev(L3, index);
+            L1[index] = -gamma * L0[index] + All.Ref(L0, index, -1) + gamma * All.Prev(L1, index, 0);
+            L2[index] = -gamma * L1[index] + All.Ref(L1, index, -1) + gamma * All.Prev(L2, index, 0);
+            L3[index] = -gamma * L2[index] + All.Ref(L2, index, -1) + gamma * All.Prev(L3, index, 0);
 
             // cu sums the upward steps between adjacent stages, and cd below sums the downward
             // steps. Both are always ≥ 0.

@@ -77,9 +77,9 @@ The Periods input has been parameterized to allow the user full customization of
             // Calculate Diff High Low
             DiffHL[index] = _h[index] - _l[index];
             // Calculate Value1
-            Value1[index] = (DiffCO[index] + 2 * DiffCO.Ref(index, -1) + 2 * DiffCO.Ref(index, -2) + DiffCO.Ref(index, -3)) / 6;
+            Value1[index] = (DiffCO[index] + 2 * All.Ref(DiffCO, index, -1) + 2 * All.Ref(DiffCO, index, -2) + All.Ref(DiffCO, index, -3)) / 6;
             // Calculate Value2
-            Value2[index] = (DiffHL[index] + 2 * DiffHL.Ref(index, -1) + 2 * DiffHL.Ref(index, -2) + DiffHL.Ref(index, -3)) / 6;
+            Value2[index] = (DiffHL[index] + 2 * All.Ref(DiffHL, index, -1) + 2 * All.Ref(DiffHL, index, -2) + All.Ref(DiffHL, index, -3)) / 6;
             // Calculate Rvi (Relative Vigor Index)
             double sumVal2 = All.Sum(Value2, index, Period);
             // A zero range sum over the window would divide by zero, so the divisor falls back to

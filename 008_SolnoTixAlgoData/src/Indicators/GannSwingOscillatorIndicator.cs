@@ -84,7 +84,7 @@ The Gann Swing Oscillator is meant to be used in conjunction with the Gann HiLo 
             // check the last 2 bars to see if both were a higher high
             SumIncr[index] = All.Sum(hIncr, index, 2, true);
             // indicate that this bar is an upswing if there was a higher high on the last 2 bars
-            Us[index] = All.BarsSince(SumIncr, index, value => value == 2);
+            Us[index] = All.BarsSince(SumIncr, index, (double value) => value == 2);
             //Us is used in a ternary expression below - because it does not appear to double as an operator in the
             //pseudocode - as a 1 or a 0: Is Us true, or is Us false
 
@@ -93,7 +93,7 @@ The Gann Swing Oscillator is meant to be used in conjunction with the Gann HiLo 
             // check the last 2 bars to see if both were a lower low
             SumDecr[index] = All.Sum(lDecr, index, 2, true);
             // indicate that this bar is a downswing if there was a lower low on the last 2 bars
-            Ds[index] = All.BarsSince(SumDecr, index, value => value == 2);
+            Ds[index] = All.BarsSince(SumDecr, index, (double value) => value == 2);
             
             // Highest high since the last bar that ended an up-swing pattern; the Sd1 checks below
             // compare against this extreme.
@@ -107,8 +107,8 @@ The Gann Swing Oscillator is meant to be used in conjunction with the Gann HiLo 
 
             // Bars since the last up signal and the last down signal; Sd2 compares their
             // previous-bar values to see which came last.
-            BarsSinceSd1[index] = All.BarsSince(Sd1, index, v => v == 1);
-            BarsSinceSd1Minus[index] = All.BarsSince(Sd1, index, v => v == -1);
+            BarsSinceSd1[index] = All.BarsSince(Sd1, index, (double v) => v == 1);
+            BarsSinceSd1Minus[index] = All.BarsSince(Sd1, index, (double v) => v == -1);
 
             // A new swing direction counts only if the opposite signal is more recent, which
             // filters out repeated signals in the same direction.

@@ -86,7 +86,7 @@ In a long position, the trailing stoploss level trails (or follows) below price 
         {
             // Pips are scaled by the symbol point, e.g. 20 pips with a point of 0.0001 gives a
             // distance of 0.002.
-            var pipValue = this.Pips * All.SymbolPoint();
+            var pipValue = this.Pips * (double)All.SymbolPoint();
             var pricesc=this._atrIndicator.ATR;
             // In volatility mode the distance is the Wilders-smoothed ATR times the multiplier;
             // with a smoothed ATR of 0.0010 and 2.824 that is 0.002824.

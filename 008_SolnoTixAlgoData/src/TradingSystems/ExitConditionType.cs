@@ -8,6 +8,11 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         KER_above_UpTrendThreshold,
         KER_below_Zero,
-        KER_below_DownTrendThreshold
+        KER_below_DownTrendThreshold,
+
+        /// <summary>
+        /// Exit when the efficiency ratio falls back below the up-trend threshold.
+        /// </summary>
+        KER_below_UpTrendThreshold = 3
     }
 }

@@ -186,7 +186,7 @@ Short Exit = Fast MA crosses above Slow MA
             FastMA[index] = fastPrice +
                             If(FastVShiftMethod == VShiftMethod.Percent,
                                fastPrice * FastVShiftPercent / 100,
-                               FastVShiftPips * All.SymbolPoint());
+                               FastVShiftPips * (double)All.SymbolPoint());
 
             // The slow side mirrors the fast side but keeps its own price type, shift and period,
             // so the two lines can be built from different series.
@@ -196,7 +196,7 @@ Short Exit = Fast MA crosses above Slow MA
             SlowMA[index] = slowPrice +
                             If(SlowVShiftMethod == VShiftMethod.Percent,
                                slowPrice * SlowVShiftPercent / 100,
-                               SlowVShiftPips * All.SymbolPoint());
+                               SlowVShiftPips * (double)All.SymbolPoint());
 
             // Entry and exit signals are only set on bars with a Close value. Trend triggers below
             // are still set on every bar, including bars without data.
