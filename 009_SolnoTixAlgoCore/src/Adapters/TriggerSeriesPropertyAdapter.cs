@@ -14,5 +14,12 @@ namespace SolnoTix.Algo.Core.Adapters
         protected TriggerSeriesPropertyAdapter(object obj, PropertyInfo property) : base(obj, property)
         {
         }
+
+        /// <summary>
+        /// Describes the property of an algorithm type alone, with no instance and so no series.
+        /// </summary>
+        protected TriggerSeriesPropertyAdapter(PropertyInfo property) : base(null, property)
+        {
+        }
     }
 }

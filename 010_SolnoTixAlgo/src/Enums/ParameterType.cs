@@ -86,6 +86,11 @@ namespace SolnoTix.Algo.Enums
 
         YesNoList = Enumeration,
 
-        String = Enumeration
+        String = Enumeration,
+
+        /// <summary>
+        /// Short name of a bars-forward parameter.
+        /// </summary>
+        Bars = BarsForward
     }
 }
