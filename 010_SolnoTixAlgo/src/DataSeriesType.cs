@@ -22,37 +22,6 @@ namespace SolnoTix.Algo
         [Description("Typical Price")]
         TypicalPrice,
         [Description("Weighted Close")]
-        WeightedClose,
-
-		/// <summary>
-		/// Other names of the bar prices.
-		/// </summary>
-		PriceClose = Close,
-
-		PriceHigh = High,
-
-		PriceLow = Low,
-
-		/// <summary>
-		/// Other names of the derived prices; Hl2 and ADFMedian are the median price (High + Low) / 2.
-		/// </summary>
-		Median = MedianPrice,
-
-		Hl2 = MedianPrice,
-
-		ADFMedian = MedianPrice,
-
-		Typical = TypicalPrice,
-
-		Weighted = WeightedClose,
-
-		/// <summary>
-		/// Names of the bar prices as whole series.
-		/// </summary>
-		HighSeries = High,
-
-		LowSeries = Low,
-
-		CloseSeries = Close
-	}
+        WeightedClose
+    }
 }

@@ -26,17 +26,17 @@ namespace SolnoTix.Charts.Helpers
             {
                 // None and Outline have no hatch and throw here; TrendDrawer handles them before
                 // calling this.
-                case FillPattern.ForwardDiagonal:
+                case FillPattern.Slash:
                     return HatchStyle.ForwardDiagonal;
-                case FillPattern.BackwardDiagonal:
+                case FillPattern.BackSlash:
                     return HatchStyle.BackwardDiagonal;
-                case FillPattern.Cross:
+                case FillPattern.Squares:
                     return HatchStyle.Cross;
-                case FillPattern.DiagonalCross:
+                case FillPattern.Rhomb:
                     return HatchStyle.DiagonalCross;
-                case FillPattern.Horizontal:
+                case FillPattern.HorizontalLines:
                     return HatchStyle.Horizontal;
-                case FillPattern.Vertical:
+                case FillPattern.VerticalLines:
                     return HatchStyle.Vertical;
                 default:
                     throw new ArgumentOutOfRangeException("pattern");

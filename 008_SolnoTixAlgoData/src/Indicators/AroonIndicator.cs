@@ -19,7 +19,7 @@ namespace SolnoTix.Algo.Data.Indicators
         IDataSeries _lSeries;
         // Period is also the divisor in both formulas; the MinValue of 1 keeps that division away
         // from zero.
-        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
         [Output("Aroon Up", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries AroonUp { get; set; }

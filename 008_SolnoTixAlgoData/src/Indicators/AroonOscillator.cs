@@ -17,7 +17,7 @@ namespace SolnoTix.Algo.Data.Indicators
     {
         IDataSeries _h;
         IDataSeries _l;
-        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
         [Output("Aroon Osc", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries AroonOsc { get; set; }

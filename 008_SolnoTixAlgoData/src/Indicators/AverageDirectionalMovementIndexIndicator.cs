@@ -23,9 +23,9 @@ namespace SolnoTix.Algo.Data.Indicators
         IDataSeries _h;
         IDataSeries _l;
         IDataSeries _c;
-        [Parameter("DX Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("DX Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
-        [Parameter("ADX/ADXR Smoothing Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("ADX/ADXR Smoothing Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int SmoothingPeriod { get; set; }
         /// <summary>
         /// This is virtual so the plotted subclass can attach an Output attribute. The ADXR

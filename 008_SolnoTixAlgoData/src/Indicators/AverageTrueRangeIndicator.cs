@@ -13,9 +13,9 @@ namespace SolnoTix.Algo.Data.Indicators
     public class AverageTrueRangeIndicator : Indicator
     {
         IDataSeries _c, _h, _l;
-        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
-        [Parameter("Smoothing Type", ParameterType.Enum, DefaultValue = SmoothingType.Wilders)]
+        [Parameter("Smoothing Type", ParameterType.Enumeration, DefaultValue = SmoothingType.Wilders)]
         public SmoothingType SmoothingType { get; set; }
         [Output("ATR", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries ATR { get; set; }

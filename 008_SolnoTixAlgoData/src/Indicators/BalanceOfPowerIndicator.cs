@@ -14,9 +14,9 @@ namespace SolnoTix.Algo.Data.Indicators
     public class BalanceOfPowerIndicator : Indicator
     {
         IDataSeries _o, _c, _h, _l;
-        [Parameter("Smoothing Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Smoothing Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int SmPer { get; set; }
-        [Parameter("Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SmType { get; set; }
         [Output("BOP", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Black)]
         public IIndicatorDataSeries BOP { get; set; }

@@ -61,7 +61,7 @@ The Price, Periods, MA Type, and Fibonacci Factors have been parameterized to al
         /// Gets or sets the Price parameter.
         /// Applied price. 
         /// </summary>
-        [Parameter("Price Type", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
         /// <summary>
         /// Gets or sets the Period parameter.
@@ -73,7 +73,7 @@ The Price, Periods, MA Type, and Fibonacci Factors have been parameterized to al
         /// Gets or sets the MAType parameter.
         /// Averaging method to apply.
         /// </summary>
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         /// <summary>
         /// Gets or sets the Factor1 parameter.
@@ -106,12 +106,12 @@ The Price, Periods, MA Type, and Fibonacci Factors have been parameterized to al
         /// <summary>
         /// Gets the Upper_Band_1 output.
         /// </summary>
-        [Output("Upper Band 1", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Olive)]
+        [Output("Upper Band 1", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Olive)]
         public IIndicatorDataSeries UpperBand1 { get; set; }
         /// <summary>
         /// Gets the Mid_Point output.
         /// </summary>
-        [Output("Middle Band", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Middle Band", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries MidPoint { get; set; }
         /// <summary>
         /// Gets the Lower_Band_3 output.
@@ -126,7 +126,7 @@ The Price, Periods, MA Type, and Fibonacci Factors have been parameterized to al
         /// <summary>
         /// Gets the Lower_Band_1 output.
         /// </summary>
-        [Output("Lower Band 1", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Olive)]
+        [Output("Lower Band 1", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Olive)]
         public IIndicatorDataSeries LowerBand1 { get; set; }
         /// <summary>
         /// Gets the TR plot.

@@ -80,13 +80,13 @@ Bollinger Bands are usually calculated using the trading instrument's prices, bu
         /// Gets or sets the Price parameter.
         /// Applied price.
         /// </summary>
-        [Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
         /// <summary>
         /// Gets or sets the MAType parameter.
         /// Averaging method to apply.
         /// </summary>
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         /// <summary>
         /// Gets or sets the StandardDeviations parameter.
@@ -97,7 +97,7 @@ Bollinger Bands are usually calculated using the trading instrument's prices, bu
         /// <summary>
         /// Gets the Main output.
         /// </summary>
-        [Output("(Middle Band)", Style = LineStyle.Dotted, Color = OutputColor.Teal)]
+        [Output("(Middle Band)", Style = LineStyle.Dot, Color = OutputColor.Teal)]
         public IIndicatorDataSeries Main { get; set; }
         /// <summary>
         /// Gets the Top output.

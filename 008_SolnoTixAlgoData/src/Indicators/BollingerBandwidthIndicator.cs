@@ -107,13 +107,13 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations as well as 
         /// Gets or sets the Price parameter.
         /// Applied price.
         /// </summary>
-        [Parameter("Bollinger Bands Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Bollinger Bands Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
         /// <summary>
         /// Gets or sets the MAType parameter.
         /// Averaging method to apply.
         /// </summary>
-        [Parameter("Bollinger Bands MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Bollinger Bands MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         /// <summary>
         /// Gets or sets the StandardDeviations parameter.
@@ -141,12 +141,12 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations as well as 
         /// <summary>
         /// Gets the Bulge output.
         /// </summary>
-        [Output("(The Bulge)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("(The Bulge)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries Bulge { get; set; }
         /// <summary>
         /// Gets the Squeeze output.
         /// </summary>
-        [Output("(The Squeeze)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("(The Squeeze)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IIndicatorDataSeries Squeeze { get; set; }
 
         /// <summary>

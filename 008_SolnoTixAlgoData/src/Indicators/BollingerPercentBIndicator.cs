@@ -67,9 +67,9 @@ Implementation
 
 The Bollinger Bands Price, Periods, MA Type, and Standard Deviations inputs have been parameterized to allow the user full customization of this indicator. Furthermore, red reference lines at +100, +50, and +0.0 have also been included.
 ")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dotted)]
-    [LevelLine(50, Color = OutputColor.Red, Style = LineStyle.Dotted)]
-    [LevelLine(100, Color = OutputColor.Red, Style = LineStyle.Dotted)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
+    [LevelLine(50, Color = OutputColor.Red, Style = LineStyle.Dot)]
+    [LevelLine(100, Color = OutputColor.Red, Style = LineStyle.Dot)]
     public class BollingerPercentBIndicator : Indicator
     {
         // The applied price is used both to build the bands and as the value placed within them.
@@ -80,7 +80,7 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations inputs have
         /// Gets or sets the PriceType parameter.
         /// Applied price.
         /// </summary>
-        [Parameter("Bollinger Bands Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Bollinger Bands Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
         /// <summary>
         /// Gets or sets the Period parameter.
@@ -92,7 +92,7 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations inputs have
         /// Gets or sets the MAType parameter.
         /// Averaging method to apply.
         /// </summary>
-        [Parameter("Bollinger Bands MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Bollinger Bands MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         /// <summary>
         /// Gets or sets the Deviation parameter.
@@ -103,7 +103,7 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations inputs have
         /// <summary>
         /// Gets the B output.
         /// </summary>
-        [Output("%b", Color = OutputColor.Teal, Thickness = 1, Style = LineStyle.Line)]
+        [Output("%b", Color = OutputColor.Teal, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries B { get; set; }
 
         /// <summary>

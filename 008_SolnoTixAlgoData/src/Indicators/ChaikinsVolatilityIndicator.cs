@@ -46,7 +46,7 @@ Method 1: Assume that market tops are generally accompanied by increased volatil
 
 Method 2: Assume that a shorter term increase in the Volatility indicator indicates an approaching market bottom while a longer term decrease in the volatility indicator indicates an approaching market top.
 ")]
-    [LevelLine(0, Style = LineStyle.Dashed, Color = OutputColor.Black)]
+    [LevelLine(0, Style = LineStyle.Dash, Color = OutputColor.Black)]
     public class ChaikinsVolatilityIndicator : Indicator
     {
         /// <summary>
@@ -71,7 +71,7 @@ Method 2: Assume that a shorter term increase in the Volatility indicator indica
         /// <summary>
         /// Gets the Volatility output.
         /// </summary>
-        [Output("Volatility", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Magenta)]
+        [Output("Volatility", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries Volatility { get; set; }
         /// <summary>
         /// Gets the HlSeries plot.

@@ -11,13 +11,13 @@ namespace SolnoTix.Algo.Data.Indicators
 	// Chande's Dynamic Momentum Index: an RSI-style ratio whose Wilder smoothing period shrinks as
 	// volatility rises, plotted against fixed 30/50/70 levels.
 	[IndicatorAttribute("Chande's Dynamic Momentum Index", "{91D41347-65E5-4C0A-93E7-0FF62A6C8E70}", Format = "Chande's DMI (%PriceType%,%stdevPeriods%,%stdevmaper%,%StdevMaType%,%DmiPeriods%,%DmiLowerLimit%/%DmiUpperLimit%)\n%Mode% = %IndicatorPlot%", IsOverlay = false, Description = "\nChande's Dynamic Momentum Index\n\nOverview\n\nThe Dynamic Momentum Index (DMI) was developed by Tushar Chande and Stanley Kroll.  The indicator is described in detail in their book \"The New Technical Trader\"\n\nInterpretation\n\nChande's DMI is very similar to Welles Wilder’s Relative Strength Index (RSI), however, there is one very important difference. Unlike the RSI which uses a fixed number of periods, the Dynamic Momentum Index uses a variable amount of periods as market volatility changes. The number of periods the DMI uses decreases as market volatility increases thereby allowing the indicator to be more responsive to price changes.\n\nThe Dynamic Momentum Index can be interpreted in much the same way was as the more traditional RSI as an overbought and oversold indicator. Readings above 70 are considered to be overbought while readings under 30 are considered to be oversold.\n\nImplementation\n\nEvery input required to calculate this indicator has been parameterized to allow the user full customization of this indicator. This includes the price, standard deviation periods, MA of standard deviation periods, MA of standard deviation type, the DMI periods as well as the upper and lower bounds for the DMI periods that determine the range the dynamic periods can fluctuate between.\n\nThe DMI indicator has 2 indicator plots available. The default display is the Dynamic Momentum Index indicator itself. The secondary display plot is the dynamic periods. This allows the user to see what periods length is being used for any given bar loaded in the chart.\n\t\n")]
-	[LevelLineAttribute(30, Style = LineStyle.Line, Color = OutputColor.Red)]
-	[LevelLineAttribute(50, Style = LineStyle.Line, Color = OutputColor.Gray)]
-	[LevelLineAttribute(70, Style = LineStyle.Line, Color = OutputColor.Red)]
+	[LevelLineAttribute(30, Style = LineStyle.Solid, Color = OutputColor.Red)]
+	[LevelLineAttribute(50, Style = LineStyle.Solid, Color = OutputColor.Gray)]
+	[LevelLineAttribute(70, Style = LineStyle.Solid, Color = OutputColor.Red)]
 	public class ChandesDynamicMomentumIndexIndicator : Indicator
 	{
 		private IDataSeries _price;
-		[ParameterAttribute("Standard Deviation Periods", ParameterType.Number, DefaultValue = 5, MinValue = 1)]
+		[ParameterAttribute("Standard Deviation Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
 		
 		public int StdevPeriods
 		{
@@ -25,49 +25,49 @@ namespace SolnoTix.Algo.Data.Indicators
 			set;
 		}
 		
-		[ParameterAttribute("MA of Standard Deviation Periods", ParameterType.Number, DefaultValue = 10, MinValue = 1)]
+		[ParameterAttribute("MA of Standard Deviation Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
 		public int StdeVmaper
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close, IsReadOnly = true)]
+		[ParameterAttribute("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close, IsReadOnly = true)]
 		public DataSeriesType PriceType
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("MA of Standard Deviation Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+		[ParameterAttribute("MA of Standard Deviation Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
 		public MovingAverageType StdevMaType
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Dynamic Momentum Index Periods", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+		[ParameterAttribute("Dynamic Momentum Index Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
 		public int DmiPeriods
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Dynamic Periods Lower Bounds", ParameterType.Number, DefaultValue = 3)]
+		[ParameterAttribute("Dynamic Periods Lower Bounds", ParameterType.Integer, DefaultValue = 3)]
 		public int DmiLowerLimit
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Dynamic Periods Upper Bounds", ParameterType.Number, DefaultValue = 30)]
+		[ParameterAttribute("Dynamic Periods Upper Bounds", ParameterType.Integer, DefaultValue = 30)]
 		public int DmiUpperLimit
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Display DMI or Periods Length", ParameterType.DataSeries, DefaultValue = ChandesDynamicMomentumIndexIndicatorMode.DynamicMomentumIndex, IsReadOnly = true)]
+		[ParameterAttribute("Display DMI or Periods Length", ParameterType.Enumeration, DefaultValue = ChandesDynamicMomentumIndexIndicatorMode.DynamicMomentumIndex, IsReadOnly = true)]
 		public ChandesDynamicMomentumIndexIndicatorMode Mode
 		{
 			get;

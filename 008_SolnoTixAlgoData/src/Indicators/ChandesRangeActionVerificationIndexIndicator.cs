@@ -13,11 +13,11 @@ namespace SolnoTix.Algo.Data.Indicators
 	/// with a reference level at 3.
 	/// </summary>
 	[IndicatorAttribute("Chande's Range Action Verification Index", "{FA617657-0440-42B7-B896-263D1D3A3D4F}", Format = "Chande's RAVI (%PriceType%,%ShortPeriod%,%LongPeriod%) = %RAVI%", IsOverlay = false, Description = "Range Action Verification Index\n\nOverview\n\nDeveloped by Tushar Chande, The Range Action Verification Index (RAVI) indicator is used to help identify whether the market is trending (similar to the ADX). If the RAVI is over 3% the market is said to be trending.")]
-	[LevelLineAttribute(3, Style = LineStyle.Dots, Color = OutputColor.Red)]
+	[LevelLineAttribute(3, Style = LineStyle.Points, Color = OutputColor.Red)]
 	public class ChandesRangeActionVerificationIndexIndicator : Indicator
 	{
 		private IDataSeries _price;
-		[ParameterAttribute("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[ParameterAttribute("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		
 		public DataSeriesType PriceType
 		{
@@ -25,14 +25,14 @@ namespace SolnoTix.Algo.Data.Indicators
 			set;
 		}
 		
-		[ParameterAttribute("Short Period", ParameterType.Number, DefaultValue = 7, MinValue = 1, MaxValue = 100)]
+		[ParameterAttribute("Short Period", ParameterType.Integer, DefaultValue = 7, MinValue = 1, MaxValue = 100)]
 		public int ShortPeriod
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Long Period", ParameterType.Number, DefaultValue = 65, MinValue = 1, MaxValue = 100)]
+		[ParameterAttribute("Long Period", ParameterType.Integer, DefaultValue = 65, MinValue = 1, MaxValue = 100)]
 		public int LongPeriod
 		{
 			get;

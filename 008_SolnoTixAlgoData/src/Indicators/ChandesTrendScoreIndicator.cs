@@ -13,11 +13,11 @@ namespace SolnoTix.Algo.Data.Indicators
 	/// whole-number score between -10 and +10.
 	/// </summary>
 	[IndicatorAttribute("Chande's TrendScore", "{022A6E15-3E96-4930-A34A-F9E35D75383F}", Format = "Chande's TrendScore (%PriceType%) = %TrendScore%", IsOverlay = false, Description = "Chande's TrendScore\n\nOverview\n\nChande's Trendscore indicator was described by Tushar Chande in the September 1993 edition of Stock & Commodities magazine. \n\nThe TrendScore attempts to make a quantitative and qualitative determination of the direction and strength of a market trend by comparing the current close price to previous close prices over the last 20 periods.\n\nInterpretation\n\nThe TrendScore indicator oscillates between +10 and -10. A +10 reading indicates a strong uptrend is underway. A -10 reading indicates a strong downtrend is underway. Readings above 0 suggest an upward trend of varying strength and readings below 0 suggest a downward trend of varying strength.")]
-	[LevelLineAttribute(0, Style = LineStyle.Dots, Color = OutputColor.Black)]
+	[LevelLineAttribute(0, Style = LineStyle.Points, Color = OutputColor.Black)]
 	public class ChandesTrendScoreIndicator : Indicator
 	{
 		private IDataSeries _series;
-		[ParameterAttribute("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[ParameterAttribute("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		
 		public DataSeriesType PriceType
 		{

@@ -15,21 +15,21 @@ namespace SolnoTix.Algo.Data.Indicators
 	public class ChandesVariableIndexDynamicAverageIndicator : Indicator
 	{
 		private IDataSeries _price;
-		[ParameterAttribute("CMO Periods", ParameterType.Number, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
+		[ParameterAttribute("CMO Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
 		public int Period
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("VIDYA Periods", ParameterType.Number, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
+		[ParameterAttribute("VIDYA Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
 		public int pds
 		{
 			get;

@@ -13,11 +13,11 @@ namespace SolnoTix.Algo.Data.Indicators
 	/// signal average, drawn as a two-colour histogram.
 	/// </summary>
 	[IndicatorAttribute("Chaos Accelerator Oscillator", "{61B40C7D-7D8C-45E8-9FF2-634BCD45A9AC}", Format = "Chaos AC (%PriceType%,%ShortMAPer%,%LongMAPer%,%SignalMAPer%) = %ACGreen%", IsOverlay = false, Description = "Chaos Accelerator Oscillator\n\nOverview\n\nThe Chaos Accelerator/Decelerator Oscillator is discussed by Bill M. Williams, PhD in his \"Trading Chaos\" book(s).\n\nInterpretation\n\nBill Williams' \"Trading Chaos\" book(s) describe some basic (and advanced) concepts for trading using the Chaos Accelerator Oscillator as part of a larger, more inclusive Chaos-based trading methodology. \n\nFor a full, detailed description of Bill Williams' Chaos trading methods, please refer to:\n\n\"Trading Chaos: Applying Expert Techniques to Maximize Your Profits\" by Bill M. Williams, PhD (1995)\n\n\"New Trading Dimensions: How to Profit from Chaos in Stocks, Bonds, and Commodities\" by Bill M. Williams, PhD (1998)\n\n\"Trading Chaos: Maximize Profits with Proven Technical Techniques\" by Bill M. Williams, PhD (2004)")]
-	[LevelLineAttribute(0, Style = LineStyle.Line, Color = OutputColor.Black)]
+	[LevelLineAttribute(0, Style = LineStyle.Solid, Color = OutputColor.Black)]
 	public class ChaosAcceleratorOscillatorIndicator : Indicator
 	{
 		private IDataSeries _price;
-		[ParameterAttribute("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median, IsReadOnly = true)]
+		[ParameterAttribute("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
 		
 		public DataSeriesType PriceType
 		{
@@ -25,35 +25,35 @@ namespace SolnoTix.Algo.Data.Indicators
 			set;
 		}
 		
-		[ParameterAttribute("Short MA Periods", ParameterType.Number, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[ParameterAttribute("Short MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int ShortMAPer
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Long MA Periods", ParameterType.Number, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
+		[ParameterAttribute("Long MA Periods", ParameterType.Integer, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
 		public int LongMAPer
 		{
 			get;
 			set;
 		}
 		
-		[ParameterAttribute("Signal MA Periods", ParameterType.Number, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[ParameterAttribute("Signal MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int SignalMAPer
 		{
 			get;
 			set;
 		}
 		
-		[OutputAttribute("(AC-Green)", Style = LineStyle.DotsAndDashes, Thickness = 2, Color = OutputColor.Teal)]
+		[OutputAttribute("(AC-Green)", Style = LineStyle.DashDot, Thickness = 2, Color = OutputColor.Teal)]
 		public IIndicatorDataSeries ACGreen
 		{
 			get;
 			set;
 		}
 		
-		[OutputAttribute("(AC-Red)", Style = LineStyle.DotsAndDashes, Thickness = 2, Color = OutputColor.Red)]
+		[OutputAttribute("(AC-Red)", Style = LineStyle.DashDot, Thickness = 2, Color = OutputColor.Red)]
 		public IIndicatorDataSeries ACRed
 		{
 			get;

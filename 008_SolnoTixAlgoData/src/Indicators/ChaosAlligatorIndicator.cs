@@ -18,7 +18,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		/// Lip is drawn in lime, Teeth in red and Jaw in blue; the override only supplies the
 		/// attribute, so the base class still computes them.
 		/// </summary>
-		[OutputAttribute("(Lip)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Lime)]
+		[OutputAttribute("(Lip)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Green)]
 		public override IIndicatorDataSeries Lip
 		{
 			get;

@@ -34,7 +34,7 @@ namespace SolnoTix.Algo.Data.Indicators
             "\"New Trading Dimensions: How to Profit from Chaos in Stocks, Bonds, and Commodities\" by Bill M. Williams, PhD (1998)\n"+
             "\n"+
             "\"Trading Chaos: Maximize Profits with Proven Technical Techniques\" by Bill M. Williams, PhD (2004)\n")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dotted)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
     public class ChaosAwesomeOscillatorIndicator : Indicator
     {
         #region Private Variables
@@ -48,25 +48,25 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the Prc.
         /// </summary>
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
         public DataSeriesType Prc { get; set; }
 
         /// <summary>
         /// Property that holds the short MA periods.
         /// </summary>
-        [Parameter("Short MA Periods", ParameterType.Int, DefaultValue = 5, IsReadOnly = true)]
+        [Parameter("Short MA Periods", ParameterType.Integer, DefaultValue = 5, IsReadOnly = true)]
         public int ShortMAPer { get; set; }
 
         /// <summary>
         /// Property that holds the long MA periods.
         /// </summary>
-        [Parameter("Long MA Periods", ParameterType.Int, DefaultValue = 34, IsReadOnly = true)]
+        [Parameter("Long MA Periods", ParameterType.Integer, DefaultValue = 34, IsReadOnly = true)]
         public int LongMAPer { get; set; }
 
         /// <summary>
         /// Property that holds the signal MA periods.
         /// </summary>
-        [Parameter("Signal MA Periods", ParameterType.Int, DefaultValue = 5, IsReadOnly = true)]
+        [Parameter("Signal MA Periods", ParameterType.Integer, DefaultValue = 5, IsReadOnly = true)]
         public int SignalMAPer { get; set; }
 
         #endregion
@@ -88,7 +88,7 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the SL.
         /// </summary>
-        [Output("(AO-Signal Line)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("(AO-Signal Line)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries SL { get; set; }
 
         /// <summary>

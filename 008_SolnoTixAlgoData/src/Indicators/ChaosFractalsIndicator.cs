@@ -47,13 +47,13 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the DisplayUp Fractal.
         /// </summary>
-        [Output("HHV of Up Fractal", Style = LineStyle.Points, Thickness = 3, Color = OutputColor.Navy)]
+        [Output("HHV of Up Fractal", Style = LineStyle.Points, Thickness = 3, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries DisplayUpFractal { get; set; }
 
         /// <summary>
         /// Property that holds the DisplayDown Fractal.
         /// </summary>
-        [Output("LLV of Down Fractal", Style = LineStyle.Points, Thickness = 3, Color = OutputColor.Maroon)]
+        [Output("LLV of Down Fractal", Style = LineStyle.Points, Thickness = 3, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries DisplayDownFractal { get; set; }
 
         /// <summary>

@@ -28,43 +28,43 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the PriceType.
         /// </summary>
-        [Parameter("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
+        [Parameter("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
         public DataSeriesType PriceType { get; set; }
 
         /// <summary>
         /// Property that holds the LipPeriod.
         /// </summary>
-        [Parameter("Lip Period", ParameterType.Int, DefaultValue = 5, IsReadOnly = true)]
+        [Parameter("Lip Period", ParameterType.Integer, DefaultValue = 5, IsReadOnly = true)]
         public int LipPeriod { get; set; }
 
         /// <summary>
         /// Property that holds the LipHorizontalShift.
         /// </summary>
-        [Parameter("Lip Horizontal Shift", ParameterType.PositiveInt, DefaultValue = 3, IsReadOnly = true)]
+        [Parameter("Lip Horizontal Shift", ParameterType.Integer, DefaultValue = 3, IsReadOnly = true)]
         public int LipHorizontalShift { get; set; }
 
         /// <summary>
         /// Property that holds the TeethPeriod.
         /// </summary>
-        [Parameter("Teeth Period", ParameterType.Int, DefaultValue = 8, IsReadOnly = true)]
+        [Parameter("Teeth Period", ParameterType.Integer, DefaultValue = 8, IsReadOnly = true)]
         public int TeethPeriod { get; set; }
 
         /// <summary>
         /// Property that holds the TeethHorizontalShift.
         /// </summary>
-        [Parameter("Teeth Horizontal Shift", ParameterType.PositiveInt, DefaultValue = 5, IsReadOnly = true)]
+        [Parameter("Teeth Horizontal Shift", ParameterType.Integer, DefaultValue = 5, IsReadOnly = true)]
         public int TeethHorizontalShift { get; set; }
 
         /// <summary>
         /// Property that holds the JawPeriod.
         /// </summary>
-        [Parameter("Jaw Period", ParameterType.Int, DefaultValue = 13, IsReadOnly = true)]
+        [Parameter("Jaw Period", ParameterType.Integer, DefaultValue = 13, IsReadOnly = true)]
         public int JawPeriod { get; set; }
 
         /// <summary>
         /// Property that holds the JawHorizontalShift.
         /// </summary>
-        [Parameter("Jaw Horizontal Shift", ParameterType.PositiveInt, DefaultValue = 8, IsReadOnly = true)]
+        [Parameter("Jaw Horizontal Shift", ParameterType.Integer, DefaultValue = 8, IsReadOnly = true)]
         public int JawHorizontalShift { get; set; }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace SolnoTix.Algo.Data.Indicators
             "'New Trading Dimensions: How to Profit from Chaos in Stocks, Bonds, and Commodities' by Bill M. Williams, PhD (1998)\n"+
             "\n"+
             "'Trading Chaos: Maximize Profits with Proven Technical Techniques' by Bill M. Williams, PhD (2004)")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dashed)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dash)]
     public class ChaosGatorOscillatorIndicator : ChaosGatorIndicatorBase
     {
         /// <summary>

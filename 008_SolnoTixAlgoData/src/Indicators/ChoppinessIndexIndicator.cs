@@ -28,8 +28,8 @@ namespace SolnoTix.Algo.Data.Indicators
             "Choppiness Index values above 61.8 indicate that the market is likely “choppy” (i.e. moving sideways and consolidating). Higher values typically occur during/after a strong consolidation phase. Higher values could also be interpreted as a warning sign of potential upcoming breakouts after significant consolidation has occurred.\n"+
             "\n"+
             "Choppiness Index values below 38.2 indicate that the market is likely trending. Lower values typically occur during/after a strong trending phase. Lower values could also be interpreted as a warning sign of potential upcoming consolidation and choppiness after a strong trend phase has occurred.\t\t\n")]
-    [LevelLine(61.8, Color = OutputColor.Red, Style = LineStyle.Dotted)]
-    [LevelLine(38.2, Color = OutputColor.Red, Style = LineStyle.Dotted)]    
+    [LevelLine(61.8, Color = OutputColor.Red, Style = LineStyle.Dot)]
+    [LevelLine(38.2, Color = OutputColor.Red, Style = LineStyle.Dot)]    
     public class ChoppinessIndexIndicator : Indicator
     {
         #region Private Variables
@@ -50,7 +50,7 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the Period.
         /// </summary>
-        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace SolnoTix.Algo.Data.Indicators
             _atrIndicator = CreateIndicator<AverageTrueRangeIndicator>(e =>
             {
                 e.Period = 1;
-                e.SmoothingType = SmoothingType.Simple;
+                e.SmoothingType = SmoothingType.SimpleMovingAverage;
             });
 
             _h = CreateSeries(DataSeriesType.High);

@@ -45,9 +45,9 @@ namespace SolnoTix.Algo.Data.Indicators
             "The second method of calculation is Donald Lambert's original formula calculation. For scaling purposes, Lambert set the constant at 0.015 to ensure that approximately 70 to 80 percent of CCI values would fall between -100 and +100. The percentage of CCI values that fall between +100 and -100 will depend on the number of periods used. A shorter CCI will be more volatile with a smaller percentage of values between +100 and -100. Conversely, the more periods used to calculate the CCI, the higher the percentage of values between +100 and -100.\n"+
             "\n"+
             "DL_CCI:= CCI(TP(),Pr);\t\t\n")]
-    [LevelLine(100, Color = OutputColor.Red, Style = LineStyle.Dotted)]
-    [LevelLine(0, Color = OutputColor.Gray, Style = LineStyle.Dotted)]
-    [LevelLine(-100, Color = OutputColor.Red, Style = LineStyle.Dotted)]
+    [LevelLine(100, Color = OutputColor.Red, Style = LineStyle.Dot)]
+    [LevelLine(0, Color = OutputColor.Gray, Style = LineStyle.Dot)]
+    [LevelLine(-100, Color = OutputColor.Red, Style = LineStyle.Dot)]
     public class CommodityChannelIndexIndicator : Indicator
     {
         #region Private Variables
@@ -67,13 +67,13 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the Period.
         /// </summary>
-        [Parameter("Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
         /// <summary>
         /// Property that holds the Mode.
         /// </summary>
-        [Parameter("Formula Calculation Method", ParameterType.DataSeries, DefaultValue = CommodityChannelIndexIndicatorMode.DonaldLambertFormula)]
+        [Parameter("Formula Calculation Method", ParameterType.Enumeration, DefaultValue = CommodityChannelIndexIndicatorMode.DonaldLambertFormula)]
         public CommodityChannelIndexIndicatorMode Mode { get; set; }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace SolnoTix.Algo.Data.Indicators
             "The input levels may need to be adjusted to better fit the dynamic nature of the foreign exchange currency markets (FOREX).\n" +
             "\n" +
             "A zero line reference point has been included in this indicator as a visual reference point only.\t\t\n")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dotted)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
     public class CoppockCurveIndicator : Indicator
     {
         #region Private Variables
@@ -61,19 +61,19 @@ namespace SolnoTix.Algo.Data.Indicators
         /// <summary>
         /// Property that holds the ROCPeriod.
         /// </summary>
-        [Parameter("ROC Periods", ParameterType.Int, DefaultValue = 250, MinValue = 1)]
+        [Parameter("ROC Periods", ParameterType.Integer, DefaultValue = 250, MinValue = 1)]
         public int ROCPeriod { get; set; }
 
         /// <summary>
         /// Property that holds the MA1Period.
         /// </summary>
-        [Parameter("MA1 Periods", ParameterType.Int, DefaultValue = 22, MinValue = 1)]
+        [Parameter("MA1 Periods", ParameterType.Integer, DefaultValue = 22, MinValue = 1)]
         public int MA1Period { get; set; }
 
         /// <summary>
         /// Property that holds the MA2Period.
         /// </summary>
-        [Parameter("MA2 Periods", ParameterType.Int, DefaultValue = 150, MinValue = 1)]
+        [Parameter("MA2 Periods", ParameterType.Integer, DefaultValue = 150, MinValue = 1)]
         public int MA2Period { get; set; }
 
         #endregion
@@ -113,7 +113,7 @@ namespace SolnoTix.Algo.Data.Indicators
             SMA[index] = Indicators.Mov(index, _c, MA1Period, MovingAverageType.Simple);
             // Compares the smoothed close with its own value ROCPeriod bars earlier (250 by
             // default), using rate mode.
-            ROC[index] = Indicators.Roc(index, SMA, ROCPeriod, RocMode.Rate);
+            ROC[index] = Indicators.Roc(index, SMA, ROCPeriod, RocMode.Percent);
             // An EMA of the ROC over MA2Period bars (150 by default), divided by 100 to rescale.
             // For example, an EMA of 12 plots as 0.12.
             CC[index] = Indicators.Mov(index, ROC, MA2Period, MovingAverageType.Exponential)/100;

@@ -13,7 +13,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		[Parameter("Period", DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
 		public int Period { get; set; }
 
-		[Output("DeMarker I", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Lime)]
+		[Output("DeMarker I", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Green)]
         public SolnoTix.Algo.Interfaces.IIndicatorDataSeries DeMarker { get; set; }
 
         public SolnoTix.Algo.Interfaces.IIndicatorDataSeries highm { get; set; }

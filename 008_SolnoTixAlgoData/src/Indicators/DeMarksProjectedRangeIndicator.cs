@@ -8,7 +8,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		IsOverlay = true, Description = "\nDeMark's Projected Range\n\nOverview\n\nThe TD Projected Range indicator, developed by Tom Demark, attempts to identify benchmark expectations for the next bar's potential high and low prices. The range projection is based on the relationship of the open to close prices of the most recent period. \n\nInterpretation\n\nIf the next bar opens within the projected range, you may anticipate that prices should remain within that range. If the next bar opens above the projected high you may anticipate that the market will continue in an uptrend; if the bar opens below the projected low you may anticipate that the market will continue in a downtrend.\n")]
 	public class DeMarksProjectedRangeIndicator : Indicator
 	{
-		[Output("Projected High", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Lime)]
+		[Output("Projected High", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Green)]
         public SolnoTix.Algo.Interfaces.IIndicatorDataSeries PH { get; set; }
 
 		[Output("Projected Low", Style = Enums.LineStyle.DashDotDot, Thickness = 2, Color = Enums.OutputColor.Red)]

@@ -13,7 +13,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		[Parameter("Period", DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
 		public int Period { get; set; }
 
-		[Parameter("Price Type", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+		[Parameter("Price Type", ParameterType.Enumeration, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
 		public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
 
 		[Output("Osc", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -26,7 +26,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		[Parameter("ADX/ADXR Smoothing Periods", DefaultValue = 14, MinValue = 1)]
 		public int SmoothingPeriod { get; set; }
 
-		[Parameter("Display ADX or ADXR?", Enums.ParameterType.Enum, DefaultValue = DirectionalMovementSystemIndicatorMode.ADX)]
+		[Parameter("Display ADX or ADXR?", Enums.ParameterType.Enumeration, DefaultValue = DirectionalMovementSystemIndicatorMode.ADX)]
 		public DirectionalMovementSystemIndicatorMode Mode { get; set; }
 
         [Output("ADX", Style = Enums.LineStyle.Solid, Thickness = 2, Color = Enums.OutputColor.Teal)]

@@ -49,7 +49,7 @@ Nison also recommends combining the Disparity Index with candlesticks patterns s
         // on every bar.
         IDataSeries _price;
 
-        [Parameter("Period", ParameterType.Int, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
         [Parameter("Price Type", DefaultValue = DataSeriesType.Close)]

@@ -30,7 +30,7 @@ When the market is trending, signals can be derived from this indicator based on
         IDataSeries _h;
         IDataSeries _l;
 
-        [Parameter("Period", ParameterType.Int, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
         [Output("Donchian-Upper", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

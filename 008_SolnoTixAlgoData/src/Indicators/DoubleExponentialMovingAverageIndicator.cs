@@ -29,7 +29,7 @@ The DEMA can be used in place of traditional moving averages. Please refer to th
     {
         IDataSeries _price;
 
-        [Parameter("MA Periods", ParameterType.Int, DefaultValue = 20, MinValue = 1)]
+        [Parameter("MA Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1)]
         public int Period { get; set; }
 
         [Parameter("MA Price", DefaultValue = DataSeriesType.Close)]

@@ -54,25 +54,25 @@ The %K Periods, %K Slowing Periods, %K Slowing Method, %D Periods, and %D Method
         IDataSeries _l;
         IDataSeries _c;
 
-        [Parameter("%K Periods", ParameterType.Int, DefaultValue = 10, MinValue = 1)]
+        [Parameter("%K Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
         public int KPeriod { get; set; }
 
-        [Parameter("%K Slowing Periods", ParameterType.Int, DefaultValue = 3, MinValue = 1)]
+        [Parameter("%K Slowing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1)]
         public int SlPeriod { get; set; }
 
         [Parameter("%K Slowing Method", DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
-        [Parameter("%D Periods", ParameterType.Int, DefaultValue = 3, MinValue = 1)]
+        [Parameter("%D Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1)]
         public int DPeriod { get; set; }
 
         [Parameter("%D Method", DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtD { get; set; }
 
-        [Output("DSO", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("DSO", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries DSt { get; set; }
 
-        [Output("DSO Signal", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("DSO Signal", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries DStD { get; set; }
 
         // seriesSt, St and seriesDSt are unplotted intermediate buffers for each stage. Each must

@@ -32,10 +32,10 @@ Signals can be generated with pinpoint precision, according to Ehlers, by the cr
     {
         IDataSeries _price;
 
-        [Parameter("Period", ParameterType.Int, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Price Type", DefaultValue = DataSeriesType.Typical)]
+        [Parameter("Price Type", DefaultValue = DataSeriesType.TypicalPrice)]
         public DataSeriesType PriceType { get; set; }
 
         [Output("Fisher", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]

@@ -29,7 +29,7 @@ For a more detailed description of the MESA Adaptive Moving Average, please refe
         MamaFamaIndicator _mama;
         MamaFamaIndicator _fama;
 
-        [Parameter("Price", DefaultValue = DataSeriesType.Typical)]
+        [Parameter("Price", DefaultValue = DataSeriesType.TypicalPrice)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("Fast Limit", ParameterType.Double, DefaultValue = 0.5)]
@@ -41,7 +41,7 @@ For a more detailed description of the MESA Adaptive Moving Average, please refe
         [Output("(MAMA)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Teal)]
         public IIndicatorDataSeries Mama { get; set; }
 
-        [Output("(FAMA)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Maroon)]
+        [Output("(FAMA)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries Fama { get; set; }
 
         protected override void OnInitialize()

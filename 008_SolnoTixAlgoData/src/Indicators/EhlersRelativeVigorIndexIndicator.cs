@@ -44,7 +44,7 @@ The Periods input has been parameterized to allow the user full customization of
         private IDataSeries _l;
 
         // No MinValue is declared here, so a Period below one is not rejected by the attribute.
-        [Parameter("Periods", ParameterType.Int, DefaultValue = 10, MaxValue = 9999)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 10, MaxValue = 9999)]
         public int Period { get; set; }
 
         [Output("(RVI)", Color = OutputColor.Blue, Thickness = 1, Style = LineStyle.Dash)]

@@ -68,23 +68,23 @@ Elder mentions that if you want to increase your position, you should:
 
 Elder’s Triple Screen method suggests identifying the price trend on a higher chart interval (like Weekly charts) and applying the Elder-Ray on a lower chart interval (like Daily charts). Signals are taken according to the Elder-Ray, but only in the direction of the price trend in the higher chart interval. A Trailing Buy Stop and Trailing Sell Stop technique can then be used to pinpoint entry points. For example, if the weekly trend is up and the daily oscillator is declining Elder suggests placing a buy stop order 1 point above the previous bar's High. If the market reverses you will be stopped in long. However, if the market continues to decline, you must adjust your buy stop order so that it is always 1 point above the previous bar's High. The buy stop order remains active until it is either triggered or the weekly trend reverses (at which time you would cancel your order). If the weekly trend is down and the daily oscillator is rising Elder suggests placing a sell stop order 1 point below the previous bar's Low. If the market reverses you will be stopped in short. However, if the market continues to rise, you must adjust your sell stop order so that it is always 1 point below the previous bar's Low. The sell stop order remains active until it is either triggered or the weekly trend reverses (at which time you would cancel your order).
 ")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotsVeryRare)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Points)]
     public class ElderRayBearPowerIndicator : Indicator
     {
         private IDataSeries _price;
         private IDataSeries _maPrice;
 
-        [Parameter("Low Price", ParameterType.Enum, DefaultValue = DataSeriesType.Low)]
+        [Parameter("Low Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Low)]
         public DataSeriesType LowPrice { get; set; }
 
-        [Parameter("MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType MaPrice { get; set; }
 
         // MinValue of one keeps the moving average window non-empty.
-        [Parameter("MA Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
+        [Parameter("MA Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
         public int MaPeriods { get; set; }
 
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType MaType { get; set; }
 
         [Output("(Bear Pwr)", Color = OutputColor.Red, Style = LineStyle.Dash, Thickness = 1)]

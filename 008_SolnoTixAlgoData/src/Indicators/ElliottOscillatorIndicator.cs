@@ -49,22 +49,22 @@ The most important Elliott Oscillator concepts are:
 * Wave 5 usually makes a new high or low price for the swing, but often diverges from the Elliott Oscillator; if Wave 5 makes a new high/low price, but doesn't diverge from the indicator, alternate analysis may conclude that the wave was not wave 5, but instead an extended wave 3.
 
 ")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotsRare)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Points)]
     public class ElliottOscillatorIndicator : Indicator
     {
         private IDataSeries _price;
 
         // Nothing enforces ShortMA below LongMA; if they are swapped the sign of the output flips.
-        [Parameter("Short MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1)]
+        [Parameter("Short MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
         public int ShortMA { get; set; }
 
-        [Parameter("Long MA Periods", ParameterType.Int, DefaultValue = 34, MinValue = 1)]
+        [Parameter("Long MA Periods", ParameterType.Integer, DefaultValue = 34, MinValue = 1)]
         public int LongMA { get; set; }
 
-        [Parameter("Price Type", ParameterType.Enum, DefaultValue = DataSeriesType.TypicalPrice)]
+        [Parameter("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.TypicalPrice)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
 
         [Output("(EO)", Color = OutputColor.Red, Style = LineStyle.Dash, Thickness = 1)]

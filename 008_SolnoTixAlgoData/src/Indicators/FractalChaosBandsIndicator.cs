@@ -15,7 +15,7 @@ namespace SolnoTix.Algo.Data.Indicators
     /// </summary>
     [Indicator("Fractal Chaos Bands Indicator", "{9BDC0F30-0A68-4ED2-B9BB-7955E0977708}", Format = "Fractal Chaos Bands = %FractalChaosBandsLow% Fractal Chaos Bands High = %FractalChaosBandsHigh%", IsOverlay = false, Description = @"")]
 
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotsRare)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Points)]
     public class FractalChaosBandsIndicator : Indicator
     {
 

@@ -11,7 +11,7 @@ namespace SolnoTix.Algo.Data.Indicators
 {
     [Indicator("Fractal Chaos Oscillator Indicator", "{9D852670-D36A-45A6-B7B8-17272971F906}", Format = "Fractal Chaos Oscillator = %FractalChaosOscillator%", IsOverlay = false, Description = @"")]
 
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotsRare)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Points)]
     public class FractalChaosOscillatorIndicator : Indicator
     {
         [Parameter("Period", DefaultValue = 10)]

@@ -41,7 +41,7 @@ The Gann HiLo Activator is meant to be used in conjunction with the Gann Swing a
 
         [ParameterAttribute(
             "Lookback Periods",
-            ParameterType.Number,
+            ParameterType.Integer,
             DefaultValue = 3,
             MinValue = 1,
             MaxValue = 9999)]
@@ -49,7 +49,7 @@ The Gann HiLo Activator is meant to be used in conjunction with the Gann Swing a
 
         [ParameterAttribute(
             "MA Type",
-            ParameterType.MovingAverageType,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mat { get; set; }
 

@@ -51,7 +51,7 @@ The Gann Trend Oscillator is meant to be used in conjunction with the Gann HiLo 
         
         #region Output Series
 
-        [OutputAttribute("(Osc)", Thickness = 2, Color = OutputColor.OrangeOnDown, Style = LineStyle.Solid)]
+        [OutputAttribute("(Osc)", Thickness = 2, Color = OutputColor.Orange, Style = LineStyle.Solid)]
         public IIndicatorDataSeries Tdv { get; set; } // the plot for the Gann Trend Oscillator
         
         #endregion Output Series

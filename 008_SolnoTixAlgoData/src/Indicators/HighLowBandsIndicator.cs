@@ -34,7 +34,7 @@ namespace SolnoTix.Algo.Data.Indicators
         [OutputAttribute("High Low Bands Median", Style = LineStyle.Solid, Color = OutputColor.Orange)]
         public IIndicatorDataSeries HighLowBandsMedian { get; set; }
 
-        [OutputAttribute("High Low Bands Bottom", Style = LineStyle.Solid, Color = OutputColor.Navy)]
+        [OutputAttribute("High Low Bands Bottom", Style = LineStyle.Solid, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries HighLowBandsBottom { get; set; }
 
         #endregion Output Series
@@ -43,7 +43,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         [ParameterAttribute(
             "Period",
-            ParameterType.Number,
+            ParameterType.Integer,
             DefaultValue = 14,
             MinValue = 1,
             MaxValue = 9999)]

@@ -24,7 +24,7 @@ Historical Volatility Indicator")]
 
         [ParameterAttribute(
             "Period",
-            ParameterType.Number,
+            ParameterType.Integer,
             DefaultValue = 30,
             MinValue = 1,
             MaxValue = 1000)]
@@ -32,7 +32,7 @@ Historical Volatility Indicator")]
 
         [ParameterAttribute(
             "StandardDeviations",
-            ParameterType.FloatingPointNumber,
+            ParameterType.Double,
             DefaultValue = 2,
             MinValue = 0.0001,
             MaxValue = 10.0)]
@@ -40,7 +40,7 @@ Historical Volatility Indicator")]
 
         [ParameterAttribute(
             "BarHistory",
-            ParameterType.Number,
+            ParameterType.Integer,
             DefaultValue = 365,
             MinValue = 1,
             MaxValue = 9000000)]
@@ -51,7 +51,7 @@ Historical Volatility Indicator")]
         /// </summary>
         [ParameterAttribute(
             "Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 

@@ -37,7 +37,7 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 
         [ParameterAttribute(
             "Period",
-            ParameterType.Number,
+            ParameterType.Integer,
             DefaultValue = 20,
             MinValue = 1,
             MaxValue = 9999)]
@@ -45,13 +45,13 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 
         [ParameterAttribute(
             "Price Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [ParameterAttribute(
             "Type",
-            ParameterType.MovingAverageType,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Weighted)]
         public MovingAverageType MAType { get; set; }
 

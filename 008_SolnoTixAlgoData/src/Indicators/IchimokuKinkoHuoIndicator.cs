@@ -59,7 +59,7 @@ Lastly, the Chikou Span (or Lagging Span) can also be used to determine the stre
         [Parameter("Tenkan-Sen", Enums.ParameterType.Integer, DefaultValue = 9, MinValue = 1)]
         public int TSpr { get; set; }
 
-        [Parameter("Kijun-Sen", Enums.ParameterType.Shift, DefaultValue = 26, MinValue = 0)]
+        [Parameter("Kijun-Sen", Enums.ParameterType.Integer, DefaultValue = 26, MinValue = 0)]
         public int KSPr { get; set; }
 
         [Parameter("Senkou Span B", Enums.ParameterType.Integer, DefaultValue = 52, MinValue = 1)]

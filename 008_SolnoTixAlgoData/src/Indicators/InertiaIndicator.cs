@@ -10,7 +10,7 @@ namespace SolnoTix.Algo.Data.Indicators
     /// <summary>
     /// Inertia
     /// </summary>
-    [LevelLine(50, Color = OutputColor.LightGray, Style = LineStyle.Dots)]
+    [LevelLine(50, Color = OutputColor.LightGray, Style = LineStyle.Points)]
     [Indicator("Inertia", "{2F3D43C2-21D8-4022-85E6-3AD67FCC70F0}", Format = "Inertia (%Period%,%MAType%) = %Inertia%", IsOverlay = false,
     Description = @"
 Inertia
@@ -38,7 +38,7 @@ The Inertia indicator is relatively simple to interpret. If the Inertia indicato
         [Parameter("Smoothing Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         #endregion
 

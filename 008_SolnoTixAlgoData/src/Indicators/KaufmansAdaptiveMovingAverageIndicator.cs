@@ -32,7 +32,7 @@ The KAMA can be used in place of traditional moving averages. Please refer to th
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
         public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
 
         [Parameter("Fast Smoothing Constant", ParameterType.Integer, DefaultValue = 2, MinValue = 2, MaxValue = 300)]
@@ -61,7 +61,7 @@ The KAMA can be used in place of traditional moving averages. Please refer to th
             var trendchange = _price[index] - _price[index + Period];            
             // Absolute one-bar proportional rate of change. It is stored per bar so the sum below
             // can cover the last Period bars.
-            Rocs[index] = Math.Abs(All.Roc(index, _price, 1, Interfaces.RocMode.Proportion));
+            Rocs[index] = Math.Abs(All.Roc(index, _price, 1, Interfaces.RocMode.Points));
             var noise = All.Sum(Rocs, index, Period, true);
             // The noise is floored at a tiny positive value so the efficiency ratio never divides
             // by zero on flat data.

@@ -10,9 +10,9 @@ namespace SolnoTix.Algo.Data.Indicators
     /// <summary>
     /// Kaufman's Efficiency Ratio
     /// </summary>
-    [LevelLine(30, Color = OutputColor.Red, Style = LineStyle.Dots)]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dots)]
-    [LevelLine(-30, Color = OutputColor.Red, Style = LineStyle.Dots)]
+    [LevelLine(30, Color = OutputColor.Red, Style = LineStyle.Points)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Points)]
+    [LevelLine(-30, Color = OutputColor.Red, Style = LineStyle.Points)]
     [Indicator("Kaufman's Efficiency Ratio", "{AABE4F51-E0B9-409F-9A20-BA27D1806A5C}", Format = "Kaufman's Efficiency Ratio (%PriceType%,%Period%) = %KER%", IsOverlay = false,
     Description = @"
 Kaufman’s Efficiency Ratio
@@ -41,7 +41,7 @@ Efficiency Ratio values above +30 generally indicate a smoother uptrend while va
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
         public SolnoTix.Algo.DataSeriesType PriceType { get; set; }
         #endregion
 

@@ -54,13 +54,13 @@ The modified Keltner ATR Bands can be traded in much the same methods as Bolling
         #endregion
 
         #region Index
-        [Attributes.OutputAttribute("(Middle EMA)", Style = Enums.LineStyle.Dots, Color = OutputColor.Blue)]
+        [Attributes.OutputAttribute("(Middle EMA)", Style = Enums.LineStyle.Points, Color = OutputColor.Blue)]
         public IIndicatorDataSeries MidKB { get; set; }
 
-        [Attributes.OutputAttribute("(Upper Band)", Color = OutputColor.Magenta)]
+        [Attributes.OutputAttribute("(Upper Band)", Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries UpperKB { get; set; }
 
-        [Attributes.OutputAttribute("(Lower Band)", Color = OutputColor.Magenta)]
+        [Attributes.OutputAttribute("(Lower Band)", Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries LowerKB { get; set; }
 
         public IIndicatorDataSeries TR { get; set; }

@@ -44,13 +44,13 @@ The “Minor Trend Rule” is a method for using the daily trend as a trading gu
         #endregion
 
         #region Index
-        [Attributes.OutputAttribute("(Middle SMA)", Style = Enums.LineStyle.Dots, Color = OutputColor.Blue)]
+        [Attributes.OutputAttribute("(Middle SMA)", Style = Enums.LineStyle.Points, Color = OutputColor.Blue)]
         public IIndicatorDataSeries MidKB { get; set; }
 
-        [Attributes.OutputAttribute("(Upper Channel)", Color = OutputColor.Magenta)]
+        [Attributes.OutputAttribute("(Upper Channel)", Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries UpperKB { get; set; }
 
-        [Attributes.OutputAttribute("(Lower Channel)", Color = OutputColor.Magenta)]
+        [Attributes.OutputAttribute("(Lower Channel)", Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries LowerKB { get; set; }
 
         public IIndicatorDataSeries Diff { get; set; }
@@ -58,7 +58,7 @@ The “Minor Trend Rule” is a method for using the daily trend as a trading gu
 
         protected override void OnInitialize()
         {
-            _typical = CreateSeries(SolnoTix.Algo.DataSeriesType.Typical);
+            _typical = CreateSeries(SolnoTix.Algo.DataSeriesType.TypicalPrice);
             _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
             _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
         }

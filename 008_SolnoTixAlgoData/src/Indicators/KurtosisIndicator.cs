@@ -58,7 +58,7 @@ A buy signal occurs when the Kurtosis indicator crosses above zero and a sell si
         /// <summary>
         /// The price series chosen here is turned into _price once in OnInitialize.
         /// </summary>
-        [Attribute.Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Attribute.Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Kprc { get; set; }
 
         /// <summary>
@@ -75,13 +75,13 @@ A buy signal occurs when the Kurtosis indicator crosses above zero and a sell si
         [Attribute.Parameter("Smoothing Periods", ParameterType.Integer, DefaultValue = 66, MinValue = 1, MaxValue = 9999)]
         public int Fkper { get; set; }
 
-        [Attribute.Parameter("Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Attribute.Parameter("Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Fkmat { get; set; }
 
         [Attribute.Parameter("Double Smoothing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public int Fskper { get; set; }
 
-        [Attribute.Parameter("Double Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Attribute.Parameter("Double Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Fskmat { get; set; }
 
         #endregion

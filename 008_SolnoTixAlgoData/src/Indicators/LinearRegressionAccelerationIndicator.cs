@@ -51,7 +51,7 @@ The resulting regression slope indicator is displayed as a bi-color histogram th
         [Attribute.Parameter("Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Attribute.Parameter("Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Attribute.Parameter("Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         // A value of 1 leaves the price effectively unsmoothed before the regression, whichever MA
@@ -59,17 +59,17 @@ The resulting regression slope indicator is displayed as a bi-color histogram th
         [Attribute.Parameter("Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
         #endregion
 
         #region Output Parameters
 
-        [Attribute.Output("(Plus Acceleration)", Style = LineStyle.NoLine, Thickness = 1, Color = OutputColor.Blue)]
+        [Attribute.Output("(Plus Acceleration)", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries PlusAcceleration { get; set; }
 
-        [Attribute.Output("(Minus Acceleration)", Style = LineStyle.NoLine, Thickness = 1, Color = OutputColor.Red)]
+        [Attribute.Output("(Minus Acceleration)", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IIndicatorDataSeries MinusAcceleration { get; set; }
         #endregion
 

@@ -30,7 +30,7 @@ namespace SolnoTix.Algo.Data.Indicators
         /// This defaults to High, unlike the regression indicators that take a smoothing option and
         /// default to Close.
         /// </summary>
-        [Attribute.Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.High)]
+        [Attribute.Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.High)]
         public DataSeriesType Price { get; set; }
 
         /// <summary>

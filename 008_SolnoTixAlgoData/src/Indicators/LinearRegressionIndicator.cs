@@ -49,13 +49,13 @@ It's presented as a bi-color indicator. A rising regression line (greater than i
         [Attribute.Parameter("Regression Periods", ParameterType.Integer, DefaultValue = 13)]
         public int RegPeriods { get; set; }
 
-        [Attribute.Parameter("Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Attribute.Parameter("Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Attribute.Parameter("Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
         #endregion

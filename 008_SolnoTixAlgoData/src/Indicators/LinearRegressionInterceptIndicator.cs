@@ -25,7 +25,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         #region Input Parameters
 
-        [Attribute.Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.High)]
+        [Attribute.Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.High)]
         public DataSeriesType Price { get; set; }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         #region Output Parameters
 
-        [Attribute.Output("Intercept", Style = LineStyle.Solid, Color = OutputColor.Lime)]
+        [Attribute.Output("Intercept", Style = LineStyle.Solid, Color = OutputColor.Green)]
         public IIndicatorDataSeries Intercept { get; set; }
 
         #endregion

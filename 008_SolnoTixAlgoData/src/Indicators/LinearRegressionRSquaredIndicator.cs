@@ -25,7 +25,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         #region Input Parameters
 
-        [Attribute.Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.High)]
+        [Attribute.Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.High)]
         public DataSeriesType Price { get; set; }
 
         /// <summary>

@@ -45,13 +45,13 @@ The resulting regression slope indicator is displayed as a bi-color histogram th
         [Attribute.Parameter("Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Attribute.Parameter("Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Attribute.Parameter("Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [Attribute.Parameter("Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Attribute.Parameter("Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
         #endregion
@@ -61,10 +61,10 @@ The resulting regression slope indicator is displayed as a bi-color histogram th
         // The raw normalised slope has no Output attribute, so it is computed but not plotted.
         public IIndicatorDataSeries LRS { get; set; }
 
-        [Attribute.Output("(Upward Slope)", Style = LineStyle.NoLine, Thickness = 1, Color = OutputColor.Blue)]
+        [Attribute.Output("(Upward Slope)", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries UpSlope { get; set; }
 
-        [Attribute.Output("(Downward Slope)", Style = LineStyle.NoLine, Thickness = 1, Color = OutputColor.Red)]
+        [Attribute.Output("(Downward Slope)", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IIndicatorDataSeries DownSlope { get; set; }
         #endregion
 

@@ -20,7 +20,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         #region Input Parameters
 
-        [Attribute.Parameter("Price", ParameterType.Enum, DefaultValue = DataSeriesType.Median)]
+        [Attribute.Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace SolnoTix.Algo.Data.Indicators
         /// Yes selects the fast line, and No the following line derived from it. The choice also
         /// sets the seeding average to 8 or 13 bars.
         /// </summary>
-        [Attribute.Parameter("Is Mama", ParameterType.Enum, DefaultValue = YesNo.Yes)]
+        [Attribute.Parameter("Is Mama", ParameterType.Enumeration, DefaultValue = YesNo.Yes)]
         public YesNo IsMama { get; set; }
         #endregion
 

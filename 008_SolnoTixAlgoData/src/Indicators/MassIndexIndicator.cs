@@ -26,8 +26,8 @@ According to Dorsey, the “reversal bulge” pattern is the most method of gene
 It should be noted that the Mass Index does not indicate market direction. Dorsey suggests using an additional moving average of price to help determine the market direction and classify the “reversal bulge” pattern as a potential buy or sell signal.
 ")]
 
-	[LevelLine(27.0, Color=OutputColor.Maroon, Style=LineStyle.Dashed )]
-	[LevelLine(26.5, Color=OutputColor.Red, Style=LineStyle.Dashed )]
+	[LevelLine(27.0, Color=OutputColor.DarkRed, Style=LineStyle.Dash )]
+	[LevelLine(26.5, Color=OutputColor.Red, Style=LineStyle.Dash )]
 	public class MassIndexIndicator : Indicator
 	{
 		[Parameter("MA Periods", DefaultValue = 9, MinValue = 1)]
@@ -39,7 +39,7 @@ It should be noted that the Mass Index does not indicate market direction. Dorse
 		[Parameter("Summation Periods", DefaultValue = 25, MinValue = 1)]
 		public int SumPeriods {get;set;}
 
-        [Output("(Mass)", Color=OutputColor.Magenta, Style=LineStyle.Solid, Thickness=2)]
+        [Output("(Mass)", Color=OutputColor.DarkPink, Style=LineStyle.Solid, Thickness=2)]
 		public IIndicatorDataSeries MassIndex {get;set;}
 
 		// Intermediate series filled per bar so later bars can average over earlier values; they

@@ -46,7 +46,7 @@ Implementation
 The price, periods for each of the moving averages (including the Signal line), and MA type inputs have been parameterized to allow the user full customization of the McClellan Histogram.
 ")]
     
-	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dashed)]
+	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dash)]
 	public class McClellanHistogramIndicator : Indicator
     {
 		[Parameter("Price Type", DefaultValue = DataSeriesType.Close)]

@@ -48,7 +48,7 @@ Implementation
 The price, periods for each of the moving averages, and MA type inputs have been parameterized to allow the user full customization of the McClellan Oscillator.
 ")]
 
-	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dashed)]
+	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dash)]
 	public class McClellanOscillatorIndicator : Indicator
     {
 		// Nothing enforces ShortPeriod below LongPeriod; if they are equal the output is always

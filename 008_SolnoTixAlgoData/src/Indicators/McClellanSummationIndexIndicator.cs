@@ -28,7 +28,7 @@ Interpretation
 The Summation Index is interpreted in much the same as the McClellan Oscillator is. Please refer to the McClellan Oscillator's Notes for additional details.
 ")]
 
-	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dashed)]
+	[LevelLine (0, Color=OutputColor.Black, Style=LineStyle.Dash)]
 	public class McClellanSummationIndexIndicator : Indicator
     {
 		[Parameter("Short MA Periods", DefaultValue = 19, MinValue = 1)]

@@ -19,7 +19,7 @@ namespace SolnoTix.Algo.Data.Indicators
 		{
 			// The platform's Median series, the mean of high and low, for example (12 + 10) / 2 =
 			// 11.
-			_medianPrice = CreateSeries(DataSeriesType.Median);
+			_medianPrice = CreateSeries(DataSeriesType.MedianPrice);
 
 			base.OnInitialize ();
 		}

@@ -29,7 +29,7 @@ Implementation
 
 The Price and Periods inputs have been parameterized to allow the user full customization of the Momentum indicator.")]
 
-	[LevelLine(0, Color=OutputColor.Black, Style=LineStyle.Dashed )]
+	[LevelLine(0, Color=OutputColor.Black, Style=LineStyle.Dash )]
 	public class MomentumIndicator : Indicator
 	{
 		// MaxValue limits the lookback to 100 bars.

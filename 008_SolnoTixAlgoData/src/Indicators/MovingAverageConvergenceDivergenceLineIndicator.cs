@@ -11,7 +11,7 @@ namespace SolnoTix.Algo.Data.Indicators
     /// Base for the line variant: plots the fast line, its signal average and their difference,
     /// with a dotted level line at zero where the fast line changes sign.
     /// </summary>
-    [LevelLine(0, Style = LineStyle.Dots, Color = OutputColor.Black)]
+    [LevelLine(0, Style = LineStyle.Points, Color = OutputColor.Black)]
     public class MovingAverageConvergenceDivergenceIndicatorBase : Indicator
     {
         /// <summary>
@@ -25,25 +25,25 @@ namespace SolnoTix.Algo.Data.Indicators
         [Parameter("Fast MA Periods", ParameterType.Integer, DefaultValue = 12, MinValue = 1)]
         public int FastPeriod { get; set; }
 
-        [Parameter("Fast MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
 
-        [Parameter("Fast MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FastMaType { get; set; }
 
         [Parameter("Slow MA Periods", ParameterType.Integer, DefaultValue = 26, MinValue = 1)]
         public int SlowPeriod { get; set; }
 
-        [Parameter("Slow MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
 
-        [Parameter("Slow MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SlowMaType { get; set; }
 
         [Parameter("Signal MA Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 1)]
         public int SignalPeriod { get; set; }
 
-        [Parameter("Signal MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Signal MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SignalMaType { get; set; }
 
         public virtual IIndicatorDataSeries Fast { get; set; }

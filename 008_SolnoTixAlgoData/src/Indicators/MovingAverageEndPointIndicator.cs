@@ -18,7 +18,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         // Overridden so the default type shown to the user is end-point rather than the base
         // default.
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.EndPoint)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.EndPoint)]
         public override MovingAverageType MAType { get; set; }        
     }
 }

@@ -16,22 +16,22 @@ namespace SolnoTix.Algo.Data.Indicators
     {
         private IDataSeries _price;
 
-        [Parameter("MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [Parameter("MA Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 200)]
         public int Period { get; set; }
 
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MovingAverageType { get; set; }
 
         [Parameter("MA Vertical Shift %", ParameterType.Double, DefaultValue = 0)]
         public double VerticalShiftPercent { get; set; }
 
-        [Parameter("MA Horizontal Shift", ParameterType.Shift, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
+        [Parameter("MA Horizontal Shift", ParameterType.Integer, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
         public int HorizontalShift { get; set; }
 
-        [Parameter("Type of MA Envelope", ParameterType.Enum, DefaultValue = EnvelopeType.Percentage)]
+        [Parameter("Type of MA Envelope", ParameterType.Enumeration, DefaultValue = EnvelopeType.PercentageBased)]
         public EnvelopeType EnvelopeType { get; set; }
 
         [Parameter("MA Envelope % (if % Based)", ParameterType.Double, DefaultValue = 0.1)]
@@ -60,16 +60,16 @@ namespace SolnoTix.Algo.Data.Indicators
         /// </summary>
         public double EnvelopePipsDouble { get; set; }
 
-        [Parameter("Display Center MA?", ParameterType.Enum, DefaultValue = YesNo.Yes)]
+        [Parameter("Display Center MA?", ParameterType.Enumeration, DefaultValue = YesNo.Yes)]
         public YesNo ShowIndication { get; set; }
 
-        [Output("(Upper Channel)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(Upper Channel)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries UpperChannel { get; set; }
 
-        [Output("(Moving Average)", Color = OutputColor.Teal, Thickness = 1, Style = LineStyle.Dots)]
+        [Output("(Moving Average)", Color = OutputColor.Teal, Thickness = 1, Style = LineStyle.Points)]
         public IIndicatorDataSeries MovingAverage { get; set; }
 
-        [Output("(Lower Channel)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(Lower Channel)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LowerChannel { get; set; }
 
         /// <summary>
@@ -100,8 +100,8 @@ namespace SolnoTix.Algo.Data.Indicators
             // Percentage bands scale with the shifted centre: 1.2000 with 0.1 percent gives
             // 1.2012. Pip bands add a fixed distance: 20 pips times a point of 0.0001 gives
             // 1.2020.
-            UpperChannel[index] = EnvelopeType == EnvelopeType.Percentage ? midChannelMa + midChannelMa * (EnvelopePercent/100) : midChannelMa + (EnvelopePipsDouble * (double)All.SymbolPoint());
-            LowerChannel[index] = EnvelopeType == EnvelopeType.Percentage ? midChannelMa - midChannelMa * (EnvelopePercent/100) : midChannelMa - (EnvelopePipsDouble * (double)All.SymbolPoint());
+            UpperChannel[index] = EnvelopeType == EnvelopeType.PercentageBased ? midChannelMa + midChannelMa * (EnvelopePercent/100) : midChannelMa + (EnvelopePipsDouble * (double)All.SymbolPoint());
+            LowerChannel[index] = EnvelopeType == EnvelopeType.PercentageBased ? midChannelMa - midChannelMa * (EnvelopePercent/100) : midChannelMa - (EnvelopePipsDouble * (double)All.SymbolPoint());
             // NaN leaves the centre line blank on the chart while the bands are still computed
             // from it.
             MovingAverage[index] = ShowIndication == YesNo.Yes ? midChannelMa : double.NaN;

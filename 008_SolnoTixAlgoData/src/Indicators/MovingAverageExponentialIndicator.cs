@@ -13,11 +13,11 @@ namespace SolnoTix.Algo.Data.Indicators
     public class MovingAverageExponentialIndicator : MovingAverageIndicatorBase 
     {
         // Overridden only to attach the plot name, colour and style for this variant.
-        [Output("(EMA)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(EMA)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public override IIndicatorDataSeries Result { get; set; }
 
         // Overridden so the default type offered is exponential.
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public override MovingAverageType MAType { get; set; }        
     }
 }

@@ -15,11 +15,11 @@ namespace SolnoTix.Algo.Data.Indicators
     {
         private IDataSeries _barSeries;
 
-        [Parameter("GMMA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("GMMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType MaPrice { get; set; }
 
         // One type applies to all twelve lines; the groups cannot be given different types.
-        [Parameter("GMMA MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("GMMA MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public virtual MovingAverageType MaType { get; set; }
 
         // The parameter range allows zero and negative periods; what the average returns for those
@@ -60,29 +60,29 @@ namespace SolnoTix.Algo.Data.Indicators
         [Parameter("Long MA6 Periods", ParameterType.Integer, DefaultValue = 60, MinValue = -9999, MaxValue = 9999)]
         public int LongMA6_Periods { get; set; }
 
-        [Output("(ShortMA1)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA1)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA1 { get; set; }
-        [Output("(ShortMA2)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA2)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA2 { get; set; }
-        [Output("(ShortMA3)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA3)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA3 { get; set; }
-        [Output("(ShortMA4)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA4)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA4 { get; set; }
-        [Output("(ShortMA5)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA5)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA5 { get; set; }
-        [Output("(ShortMA6)", Color = OutputColor.Navy, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(ShortMA6)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries ShortMA6 { get; set; }
-        [Output("(LongMA1)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA1)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA1 { get; set; }
-        [Output("(LongMA2)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA2)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA2 { get; set; }
-        [Output("(LongMA3)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA3)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA3 { get; set; }
-        [Output("(LongMA4)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA4)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA4 { get; set; }
-        [Output("(LongMA5)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA5)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA5 { get; set; }
-        [Output("(LongMA6)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [Output("(LongMA6)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries LongMA6 { get; set; }
 
         // Only one price series is built, and all twelve averages share it.

@@ -33,31 +33,31 @@ namespace SolnoTix.Algo.Data.Indicators
     /// </summary>
     public abstract class MovingAverageIndicatorBase : Indicator
     {
-        [Parameter("Price", ParameterType.Combo, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("Periods", ParameterType.Numeric, DefaultValue = 13, MinValue = 1, MaxValue = 200)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 200)]
         public int Period { get; set; }
 
         /// <summary>
         /// This is virtual only so that subclasses can re-declare it with a different default in
         /// the Parameter attribute. The value itself is used the same way in every subclass.
         /// </summary>
-        [Parameter("MA Type", ParameterType.Combo, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public virtual MovingAverageType MAType { get; set; }
 
         /// <summary>
         /// This is a whole-number percentage of the MA value, not a price offset. For example, 10
         /// lifts an MA of 50 to 55, and -9999 pushes the line far below zero.
         /// </summary>
-        [Parameter("Vertical Shift %", ParameterType.Numeric, DefaultValue = 0, MinValue = -9999, MaxValue = 9999)]
+        [Parameter("Vertical Shift %", ParameterType.Integer, DefaultValue = 0, MinValue = -9999, MaxValue = 9999)]
         public int VShift { get; set; }
 
         /// <summary>
         /// This shifts which bar's MA is drawn at each position. It is limited to zero or more, so
         /// the offset only ever moves in one direction.
         /// </summary>
-        [Parameter("Horizontal Shift", ParameterType.Shift, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
+        [Parameter("Horizontal Shift", ParameterType.Integer, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
         public int HShift { get; set; }
 
         private IDataSeries _barSeries;

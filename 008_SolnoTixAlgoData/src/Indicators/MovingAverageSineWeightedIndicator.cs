@@ -26,7 +26,7 @@ namespace SolnoTix.Algo.Data.Indicators
 
         // Overriding MAType only to swap DefaultValue makes a new instance start as sine weighted.
         // The user can still pick any other type, and the label would not change.
-        [Parameter("MA Type", ParameterType.Combo, DefaultValue = MovingAverageType.SineWeighted)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.SineWeighted)]
         public override MovingAverageType MAType {get;set;} 
     }
 }

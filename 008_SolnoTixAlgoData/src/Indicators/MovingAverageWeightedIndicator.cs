@@ -19,7 +19,7 @@ namespace SolnoTix.Algo.Data.Indicators
             Thickness = 1)]
         public override IIndicatorDataSeries Result { get; set; }
 
-        [Parameter("MA Type", ParameterType.Combo, DefaultValue = MovingAverageType.Weighted)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Weighted)]
         public override MovingAverageType MAType { get; set; } 
     }
 }

@@ -19,17 +19,17 @@ namespace SolnoTix.Algo.Data.Indicators
         Description = "\nMoving Slope Rate of Change\n\nOverview\n\nThe Moving Slope Rate of Change (MSROC) Indicator is discussed in the Two Moving Function Hybrids article written by William Rafter in the September 2005 issue of Technical Analysis of Stocks and Commodities magazine.\n\nThe MSROC is created by first calculating the linear regression slope over n-periods using the least squares fit method and then calculating the ROC of that regression line.\n\nBecause of the use of the linear regression slope rather than raw price, it is smoother and more responsive than the Rate of Change (ROC) indicator.\n\nInterpretation\n\nTrading opportunities are derived from the MSROC crossing above and below the zero line.\n"
         )]
 
-    [LevelLine(0, Style = LineStyle.Dotted, Color = OutputColor.Black)]
+    [LevelLine(0, Style = LineStyle.Dot, Color = OutputColor.Black)]
     public class MovingSlopeRateofChangeIndicator : Indicator
     {
-        [Parameter("Price", ParameterType.Combo, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         /// <summary>
         /// Period is used for both the regression window and the ROC lookback, and it has no
         /// minimum or maximum.
         /// </summary>
-        [Parameter("Period", ParameterType.Numeric, DefaultValue = 25)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 25)]
         public int Period { get; set; }
 
         [Output("(MSROC)",
@@ -56,7 +56,7 @@ namespace SolnoTix.Algo.Data.Indicators
             LinRegLine[index] = All.LinRegSlope(index, _price, Period);
             // This is the percentage change of the slope over Period bars. For example, a slope of
             // 2.0 now against 1.6 Period bars ago gives 25.
-            Msroc[index] = All.Roc(index, LinRegLine, Period, RocMode.PercentageChange);
+            Msroc[index] = All.Roc(index, LinRegLine, Period, RocMode.Percent);
         }
 
     }

@@ -20,10 +20,10 @@ namespace SolnoTix.Algo.Data.Indicators
 
     public class ParabolicSARIndicator : Indicator
     {
-        [Parameter("Step", ParameterType.Decimal, DefaultValue = 0.02, MinValue = 0.001, MaxValue = 0.1)]
+        [Parameter("Step", ParameterType.Double, DefaultValue = 0.02, MinValue = 0.001, MaxValue = 0.1)]
         public double Step { get; set; }
 
-        [Parameter("Maximum", ParameterType.Decimal, DefaultValue = 0.2, MinValue = 0.01, MaxValue = 1)]
+        [Parameter("Maximum", ParameterType.Double, DefaultValue = 0.2, MinValue = 0.01, MaxValue = 1)]
         public double Maximum { get; set; }
 
         [Output("(PSAR)", Style = LineStyle.Points, Color = OutputColor.Purple, Thickness = 2 )]

@@ -40,44 +40,44 @@ Hidden Divergence (aka: Reverse, Continuation, or Trend Divergence)
 * Bullish Divergence = Lower lows in PPO and higher lows in price
 * Bearish Divergence = Higher highs in PPO and lower highs in price
 ")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dotted)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
     public class PercentagePriceOscillatorIndicator : Indicator
     {
         // These hold the price series chosen by FmaPrice and SmaPrice. They are built once in
         // OnInitialize, so a parameter change only takes effect after reinitialising.
         private IDataSeries _fmaPrice;
         private IDataSeries _smaPrice;
-        [Parameter("Fast MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Median)]
+        [Parameter("Fast MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType FmaPrice { get; set; }
 
         [Parameter("Fast MA Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
         public int FmaPeriods { get; set; }
 
-        [Parameter("Fast MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FmaType { get; set; }
 
-        [Parameter("Slow MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Median)]
+        [Parameter("Slow MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType SmaPrice { get; set; }
 
         [Parameter("Slow MA Periods", ParameterType.Integer, DefaultValue = 26, MinValue = 1, MaxValue = 9999)]
         public int SmaPeriods { get; set; }
 
-        [Parameter("Slow MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SmaType { get; set; }
 
         [Parameter("Signal MA Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
         public int SigMaPeriods { get; set; }
 
-        [Parameter("Signal MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Signal MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SigMaType { get; set; }
 
         [Output("(PPO)", Color = OutputColor.Blue, Style = LineStyle.Solid, Thickness = 1)]
         public IIndicatorDataSeries Ppo { get; set; }
 
-        [Output("(Signal)", Color = OutputColor.Maroon, Style = LineStyle.Solid, Thickness = 1)]
+        [Output("(Signal)", Color = OutputColor.DarkRed, Style = LineStyle.Solid, Thickness = 1)]
         public IIndicatorDataSeries PpoSignal { get; set; }
 
-        [Output("(Histogram)", Color = OutputColor.Navy, Style = LineStyle.DotsVeryRare, Thickness = 1)]
+        [Output("(Histogram)", Color = OutputColor.DarkBlue, Style = LineStyle.Points, Thickness = 1)]
         public IIndicatorDataSeries PpoHistogram { get; set; }
 
         // FastMa and SlowMa carry no Output attribute, so they hold intermediate values and are

@@ -18,7 +18,7 @@ namespace SolnoTix.Algo.Data.Indicators
       /// <summary>
       /// Whether to add or suppress mid-level
       /// </summary>
-      [Parameter("Show Mid-Levels?", ParameterType.Boolean, DefaultValue = YesNo.No)]
+      [Parameter("Show Mid-Levels?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
       public YesNo ShowMidLevels { get; set; }
 
       #endregion
@@ -39,10 +39,10 @@ namespace SolnoTix.Algo.Data.Indicators
       [Output("(R2 ML)", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dash)]
       public IIndicatorDataSeries ResistanceMidLevel2 { get; set; }
 
-      [Output("(R1)", Color = OutputColor.Maroon, Thickness = 2, Style = LineStyle.Solid)]
+      [Output("(R1)", Color = OutputColor.DarkRed, Thickness = 2, Style = LineStyle.Solid)]
       public IIndicatorDataSeries Resistance1 { get; set; }
 
-      [Output("(R1 ML)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Dash)]
+      [Output("(R1 ML)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Dash)]
       public IIndicatorDataSeries ResistanceMidLevel1 { get; set; }
 
       [Output("(Pivot Point)", Color = OutputColor.Black, Thickness = 3, Style = LineStyle.Solid)]

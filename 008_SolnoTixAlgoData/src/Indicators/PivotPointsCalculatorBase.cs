@@ -43,9 +43,9 @@ namespace SolnoTix.Algo.Data.Indicators
       /// </summary>
       protected override void OnInitialize()
       {
-         _h = CreateSeries(SolnoTix.Algo.DataSeriesType.HighSeries);
-         _l = CreateSeries(SolnoTix.Algo.DataSeriesType.LowSeries);
-         _c = CreateSeries(SolnoTix.Algo.DataSeriesType.CloseSeries);
+         _h = CreateSeries(SolnoTix.Algo.DataSeriesType.High);
+         _l = CreateSeries(SolnoTix.Algo.DataSeriesType.Low);
+         _c = CreateSeries(SolnoTix.Algo.DataSeriesType.Close);
       }
 
       /// <summary>

@@ -18,7 +18,7 @@ namespace SolnoTix.Algo.Data.Indicators
       [Output("(R2)", Color = Enums.OutputColor.Red, Thickness = 2, Style = Enums.LineStyle.Solid)]
       public IIndicatorDataSeries Resistance2 { get; set; }
 
-      [Output("(R1)", Color = Enums.OutputColor.Maroon, Thickness = 2, Style = Enums.LineStyle.Solid)]
+      [Output("(R1)", Color = Enums.OutputColor.DarkRed, Thickness = 2, Style = Enums.LineStyle.Solid)]
       public IIndicatorDataSeries Resistance1 { get; set; }
 
       [Output("(Pivot Point)", Color = Enums.OutputColor.Black, Thickness = 3, Style = Enums.LineStyle.Solid)]

@@ -24,7 +24,7 @@ namespace SolnoTix.Algo.Data.Indicators
       /// Declared with a Boolean parameter type but holds a DayOfWeek value, with Sunday as the
       /// default.
       /// </summary>
-      [Parameter("Calculation Day", Enums.ParameterType.Boolean, DefaultValue = DayOfWeek.Sunday)]
+      [Parameter("Calculation Day", Enums.ParameterType.Enumeration, DefaultValue = DayOfWeek.Sunday)]
       public DayOfWeek CalculationDay { get; set; } 
       #endregion
 

@@ -87,7 +87,7 @@ Yearly = N/A (not designed for use on this interval)
 
         // Weekday on which the weekly cycle resets. The previous cycle's high, low and close are
         // taken from the week ending at this boundary.
-        [Parameter("Calculation Day", ParameterType.DayOfWeek, DefaultValue = DayOfWeek.Sunday)]
+        [Parameter("Calculation Day", ParameterType.Enumeration, DefaultValue = DayOfWeek.Sunday)]
         public DayOfWeek CalculationDay { get; set; }
 
         // Only the cycle detection is created here. The Fibonacci level arithmetic lives in the

@@ -94,7 +94,7 @@ Yearly = N/A (not designed for use on this interval)
         public int CalculationMinute { get; set; }
         // Weekday that starts a new weekly cycle. It is combined with the hour and minute to form
         // the reset moment.
-        [Parameter("Calculation Day", ParameterType.DayOfWeek, DefaultValue = DayOfWeek.Sunday)]
+        [Parameter("Calculation Day", ParameterType.Enumeration, DefaultValue = DayOfWeek.Sunday)]
         public DayOfWeek CalculationDay { get; set; }
 
         // The level formulas come from PivotPointsBaseIndicator. This method only supplies the

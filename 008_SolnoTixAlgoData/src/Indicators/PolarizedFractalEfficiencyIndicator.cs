@@ -27,12 +27,12 @@ Interpretation
 
 PFE readings above zero mean that the trend is up; the higher the value the more efficient (trendy) the upward movement is. PFE readings below zero mean that the trend is down; the lower the value the more efficient (trendy) the downward movement is. Readings around zero indicate choppy, less efficient movement.
 ")]
-    [LevelLine(0, Style = LineStyle.Dot, Color = OutputColor.Default)]
+    [LevelLine(0, Style = LineStyle.Dot, Color = OutputColor.Black)]
     public class PolarizedFractalEfficiencyIndicator : Indicator
     {
         IDataSeries _price;
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 10)]

@@ -25,7 +25,7 @@ A 12-day Price ROC is most often used as an overbought/oversold indicator.")]
     {
         IDataSeries _barSeries;
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         /// <summary>
@@ -47,7 +47,7 @@ A 12-day Price ROC is most often used as an overbought/oversold indicator.")]
         {
             // Percentage mode, not points mode, so results are comparable across instruments with
             // different price scales.
-            Result[index] = Indicators.Roc(index, _barSeries, Period, RocMode.Percentage);
+            Result[index] = Indicators.Roc(index, _barSeries, Period, RocMode.Percent);
         }
     }
 }

@@ -21,7 +21,7 @@ Prime Number Oscillator Indicator
 
         IDataSeries _lSeries;
 
-        [Output("Prime Number Bands Top", Thickness = 1, Color = OutputColor.Lime, Style = LineStyle.Solid)]
+        [Output("Prime Number Bands Top", Thickness = 1, Color = OutputColor.Green, Style = LineStyle.Solid)]
         public IIndicatorDataSeries Top { get; set; }
 
         [Output("Prime Number Bands Bottom", Thickness = 1, Color = OutputColor.LightSeaGreen, Style = LineStyle.Solid)]

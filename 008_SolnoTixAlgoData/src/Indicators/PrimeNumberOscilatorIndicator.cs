@@ -20,7 +20,7 @@ Prime Number Oscillator Indicator
     {
         IDataSeries _series;
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Output("Prime Number Oscillator", Thickness = 1, Color = OutputColor.Aquamarine, Style = LineStyle.Solid)]

@@ -11,25 +11,25 @@ namespace SolnoTix.Algo.Data.Indicators
     [Indicator("Quantitative Qualitative Estimation", "{01ef5b04-3348-43e7-94ca-f0efbec97178}",
         Format = "QQE (%rsiprice%,%rsiperiods%,%SF%,%ST%,%atrperiods%,%atrsmperiods%,%fastatrmult%,%slowatrmult%)\nRSI = %RSIndex%, ATR FTL = %FastAtrRsiTL%, ATR STL = %SlowAtrRsiTL%",
         IsOverlay = false, Description = _description)]
-    [LevelLine(70, Style = LineStyle.Dashed, Color = OutputColor.Red)]
-    [LevelLine(30, Style = LineStyle.Dashed, Color = OutputColor.Red)]
+    [LevelLine(70, Style = LineStyle.Dash, Color = OutputColor.Red)]
+    [LevelLine(30, Style = LineStyle.Dash, Color = OutputColor.Red)]
     public class QuantitativeQualitativeEstimationIndicator : Indicator
     {
         private const string _description = "\nQuantitative Qualitative Estimation\n\nOverview\n\nThe origin of the Quantitative Qualitative Estimation (QQE) indicator is currently unknown.\n\nConstruction\n\nThe QQE indicator consists of a smoothed Relative Strength Index (RSI) indicator and two volatility-based trailing levels (fast and slow). The Fast Trailing Level (TL) and Slow TL are constructed by calculating the ATR of the smoothed RSI over n-periods and then further smoothing the ATR using an additional n-periods Wilders smoothing function. This smoothed ATR of RSI is then multiplied by the Fast and Slow ATR Multipliers to calculate the final Fast and Slow Trailing Levels.\n\nInterpretation\n\nThere are several different methods in which the QQE can be used to generate trading signals. Here are few of the more common techniques:\n\nCrossovers: 1) RSI / Fast ATR TL or Slow ATR TL Crossover: A buy signal occurs when the RSI crosses above the Fast ATR TL or Slow ATR TL and a sell signal occurs when RSI crosses below the Fast ATR TL or Slow ATR TL. 2) RSI / 50-level Crossover: When the RSI crosses above 50 a buy signal is given. Alternatively, when the RSI crosses below 50 a sell signal is given. 3) Fast ATR TL / Slow ATR TL Crossover: A buy signal occurs when the Fast ATR TL crosses above the Slow ATR TL and a sell signal occurs when Fast ATR TL crosses below the Slow ATR TL.\n\nDivergence: Looking for divergences between the QQE indicator and price can prove to be very effective in identifying potential reversal points in price movement. Trade long on Classic Bullish Divergence: Lower lows in price and higher lows in the QQE; Trade short on Classic Bearish Divergence: Higher highs in price and lower highs in the QQE.\n\nOverbought/Oversold Conditions: Much like the original RSI (and other oscillators), the QQE indicator can be used to identify potential overbought and oversold conditions in price movements. An Overbought condition is generally described as the QQE being greater than or equal to the 70% level while an oversold condition is generally described as the QQE being less than or equal to the 30% level. Trades can be generated when any of the QQE outputs (RSI, Fast ATR TL or Slow ATR TL) crosses these levels. When the RSI, Fast ATR TL or Slow ATR TL crosses above 30 a buy signal is given. Alternatively, when the RSI, Fast ATR TL or Slow ATR TL crosses below 70 a sell signal is given.\n\nImplementation\n\nThe RSI Price, RSI Periods, RSI Smoothing Periods, RSI Smoothing Type, ATR Periods, Wilders ATR Smoothing Periods, Fast ATR TL Multiplier, and Slow ATR TL Multiplier have been parameterized to allow the user full customization of the QQE indicator. The RSI is plotted as a solid blue line; The Fast ATR TL line is plotted as a dashed dark blue line; The Slow ATR TL line is plotted as a dashed dark red line; Horizontal dashed lines identifying common overbought and oversold levels are displayed at the 70/30 levels.\n";
 
         private IDataSeries _rsiPrice;
 
-        [Parameter("RSI Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType RsiPrice { get; set; }
-        [Parameter("RSI Periods", ParameterType.Int, DefaultValue = 14)]
+        [Parameter("RSI Periods", ParameterType.Integer, DefaultValue = 14)]
         public int RsiPeriods { get; set; }
-        [Parameter("RSI Smoothing Periods", ParameterType.Int, DefaultValue = 2)]
+        [Parameter("RSI Smoothing Periods", ParameterType.Integer, DefaultValue = 2)]
         public int Sf { get; set; }
-        [Parameter("RSI Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("RSI Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType St { get; set; }
-        [Parameter("ATR Periods", ParameterType.Int, DefaultValue = 14)]
+        [Parameter("ATR Periods", ParameterType.Integer, DefaultValue = 14)]
         public int AtrPeriods { get; set; }
-        [Parameter("Wilders ATR Smoothing Periods", ParameterType.Int, DefaultValue = 14)]
+        [Parameter("Wilders ATR Smoothing Periods", ParameterType.Integer, DefaultValue = 14)]
         public int AtrsmPeriods { get; set; }
         [Parameter("Fast ATR TL Multiplier", ParameterType.Double, DefaultValue = 2.618)]
         public double FastAtrMult { get; set; }
@@ -38,9 +38,9 @@ namespace SolnoTix.Algo.Data.Indicators
 
         [Output("(RSI)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
         public IIndicatorDataSeries RsIndex { get; set; }
-        [Output("(ATR Fast TL)", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("(ATR Fast TL)", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries FastAtrRsiTl { get; set; }
-        [Output("(ATR Slow TL)", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("(ATR Slow TL)", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries SlowAtrRsiTl { get; set; }
 
         public IIndicatorDataSeries RsiR { get; set; }

@@ -47,16 +47,16 @@ For additional information you may wish to refer to Tushar Chande’s and Stanle
 	{
         IDataSeries _price;
 
-        [ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [ParameterAttribute("Periods", ParameterType.Int32, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [ParameterAttribute("Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int Periods { get; set; }
 
         [OutputAttribute("(R2)", Color = OutputColor.Black, Thickness = 2, Style = LineStyle.Solid)]
         public IIndicatorDataSeries R2 { get; set; }
 
-        [OutputAttribute("(Critical Value - 95%)", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dashed)]
+        [OutputAttribute("(Critical Value - 95%)", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dash)]
         public IIndicatorDataSeries Cv { get; set; }
 
         public IIndicatorDataSeries T1 { get; set; }

@@ -20,23 +20,23 @@ namespace SolnoTix.Algo.Data.Indicators
 
         private IDataSeries _price;
 
-        [Parameter("MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
         /// <summary>
         /// MinValue 1 keeps every moving average at least one bar long. The description calls for 2
         /// here, and that is also the default.
         /// </summary>
-        [Parameter("MA Periods", ParameterType.Int, DefaultValue = 2, MinValue = 1)]
+        [Parameter("MA Periods", ParameterType.Integer, DefaultValue = 2, MinValue = 1)]
         public int Period { get; set; }
-        [Parameter("MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
         /// <summary>
         /// One period setting and one type setting apply to all nine recursive lines, so they
         /// cannot be set one by one.
         /// </summary>
-        [Parameter("Recursive Smoothing Periods", ParameterType.Int, DefaultValue = 2, MinValue = 1)]
+        [Parameter("Recursive Smoothing Periods", ParameterType.Integer, DefaultValue = 2, MinValue = 1)]
         public int RecPeriods { get; set; }
-        [Parameter("Recursive Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Recursive Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType RecMAType { get; set; }
 
         [Output("(MA - Least Smooth)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]

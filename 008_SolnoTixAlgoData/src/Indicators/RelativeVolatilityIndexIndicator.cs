@@ -35,20 +35,20 @@ The RVI is best used as a confirmation indicator to other momentum and/or trend-
                         Format = "Relative Volatility Index (RVI) (%Price%,%stdevper%,%tpr%) = %RVIndex%",
                         IsOverlay = false
                         )]
-    [LevelLine(60, Style = LineStyle.Dashed, Color = OutputColor.Red)]
-    [LevelLine(50, Style = LineStyle.Dashed, Color = OutputColor.Gray)]
-    [LevelLine(40, Style = LineStyle.Dashed, Color = OutputColor.Red)]
+    [LevelLine(60, Style = LineStyle.Dash, Color = OutputColor.Red)]
+    [LevelLine(50, Style = LineStyle.Dash, Color = OutputColor.Gray)]
+    [LevelLine(40, Style = LineStyle.Dash, Color = OutputColor.Red)]
     public class RelativeVolatilityIndexIndicator : Indicator
 	{
         IDataSeries _price;
 
-        [ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [ParameterAttribute("Std. Deviation Periods", ParameterType.Int32, DefaultValue = 10)]
+        [ParameterAttribute("Std. Deviation Periods", ParameterType.Integer, DefaultValue = 10)]
         public int StDevPer { get; set; }
 
-        [ParameterAttribute("RVI Periods", ParameterType.Int32, DefaultValue = 14)]
+        [ParameterAttribute("RVI Periods", ParameterType.Integer, DefaultValue = 14)]
         public int Tpr { get; set; }
 
         [OutputAttribute("(RVI)", Color = OutputColor.DarkViolet, Thickness = 2, Style = LineStyle.Solid)]

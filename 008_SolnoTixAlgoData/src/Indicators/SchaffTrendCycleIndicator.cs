@@ -40,27 +40,27 @@ When the Schaff Trend Cycle Indicator is declining, the trend cycle is falling a
                         Format = "Schaff Trend Cycle (%price%,%Sh%,%Lg%,%Cycle%) = %STCycle%",
                         IsOverlay = false
                         )]
-    [LevelLine(80, Style = LineStyle.Dashed, Color = OutputColor.Blue)]
-    [LevelLine(70, Style = LineStyle.Dashed, Color = OutputColor.Blue)]
-    [LevelLine(30, Style = LineStyle.Dashed, Color = OutputColor.Blue)]
-    [LevelLine(20, Style = LineStyle.Dashed, Color = OutputColor.Blue)]
+    [LevelLine(80, Style = LineStyle.Dash, Color = OutputColor.Blue)]
+    [LevelLine(70, Style = LineStyle.Dash, Color = OutputColor.Blue)]
+    [LevelLine(30, Style = LineStyle.Dash, Color = OutputColor.Blue)]
+    [LevelLine(20, Style = LineStyle.Dash, Color = OutputColor.Blue)]
     public class SchaffTrendCycleIndicator : Indicator
 	{
         IDataSeries _price;
 
-        [ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Hl2)]
+        [ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
-        [ParameterAttribute("Short-Term Periods", ParameterType.Int32, DefaultValue = 23)]
+        [ParameterAttribute("Short-Term Periods", ParameterType.Integer, DefaultValue = 23)]
         public int Sh { get; set; }
 
-        [ParameterAttribute("Long-Term Periods", ParameterType.Int32, DefaultValue = 50)]
+        [ParameterAttribute("Long-Term Periods", ParameterType.Integer, DefaultValue = 50)]
         public int Lg { get; set; }
 
-        [ParameterAttribute("Schaff Cycle Periods", ParameterType.Int32, DefaultValue = 10)]
+        [ParameterAttribute("Schaff Cycle Periods", ParameterType.Integer, DefaultValue = 10)]
         public int Cycle { get; set; }
 
-        [OutputAttribute("(STC)", Color = OutputColor.Maroon, Thickness = 1, Style = LineStyle.Solid)]
+        [OutputAttribute("(STC)", Color = OutputColor.DarkRed, Thickness = 1, Style = LineStyle.Solid)]
         public IIndicatorDataSeries StCycle { get; set; }
 
         public IIndicatorDataSeries Mcd { get; set; }

@@ -25,16 +25,16 @@ Major highs and lows often accompany extreme volatility. High values of standard
     {
         IDataSeries _p;
 
-        [ParameterAttribute("Periods", ParameterType.Int32, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [ParameterAttribute("Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Periods { get; set; }
 
         [ParameterAttribute("StandardDeviations", ParameterType.Double, DefaultValue = 2, MinValue = 0.0001, MaxValue = 10.0)]
         public double StandardDeviations { get; set; }
 
-        [ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
+        [ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
-        [ParameterAttribute("Moving Average Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [ParameterAttribute("Moving Average Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MaType { get; set; }
 
         [OutputAttribute("StDev", Color = OutputColor.Blue, Thickness = 1, Style = LineStyle.Solid)]

@@ -38,25 +38,25 @@ The Lookback Periods, Smoothing Periods, Double Smoothing Periods, and Signal Li
                         Format = @"SMI (%lp%,%sm%,%dsmp%,%sig%) = %SMI%
 SMI Signal = %SMISig%",
                         IsOverlay = false)]
-    [LevelLine(40, Style = LineStyle.Dashed, Color = OutputColor.Red)]
-    [LevelLine(0, Style = LineStyle.Dashed, Color = OutputColor.Black)]
-    [LevelLine(-40, Style = LineStyle.Dashed, Color = OutputColor.Red)]
+    [LevelLine(40, Style = LineStyle.Dash, Color = OutputColor.Red)]
+    [LevelLine(0, Style = LineStyle.Dash, Color = OutputColor.Black)]
+    [LevelLine(-40, Style = LineStyle.Dash, Color = OutputColor.Red)]
     public class StochasticMomentumIndexIndicator : Indicator
     {
         IDataSeries _h;
         IDataSeries _l;
         IDataSeries _c;
 
-        [ParameterAttribute("Lookback Periods", ParameterType.Int32, DefaultValue = 13)]
+        [ParameterAttribute("Lookback Periods", ParameterType.Integer, DefaultValue = 13)]
         public int Lp { get; set; }
 
-        [ParameterAttribute("Smoothing Periods", ParameterType.Int32, DefaultValue = 25)]
+        [ParameterAttribute("Smoothing Periods", ParameterType.Integer, DefaultValue = 25)]
         public int Sm { get; set; }
 
-        [ParameterAttribute("Double Smoothing Periods", ParameterType.Int32, DefaultValue = 2)]
+        [ParameterAttribute("Double Smoothing Periods", ParameterType.Integer, DefaultValue = 2)]
         public int Dsmp { get; set; }
 
-        [ParameterAttribute("Signal Line Periods", ParameterType.Int32, DefaultValue = 3)]
+        [ParameterAttribute("Signal Line Periods", ParameterType.Integer, DefaultValue = 3)]
         public int Sig { get; set; }
 
         [OutputAttribute("(SMI)", Color = OutputColor.LightBlue, Thickness = 2, Style = LineStyle.Solid)]

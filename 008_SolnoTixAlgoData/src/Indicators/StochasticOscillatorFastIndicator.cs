@@ -75,7 +75,7 @@ Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Metho
         public Int32 D { get; set; }
 
         // Chooses the averaging used for %D; only the %D line is smoothed here, %K is left raw.
-        [Parameter("%D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("%D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         // The format string refers to this output as StK while the property is Stk; the two

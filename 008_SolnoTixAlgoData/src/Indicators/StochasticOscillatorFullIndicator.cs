@@ -76,13 +76,13 @@ Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Metho
 
         // Averaging method for the slowing pass, kept separate from the %D method so the two
         // passes can differ.
-        [Parameter("%K Slowing Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("%K Slowing Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtK { get; set; }
 
         [Parameter("%D Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public Int32 D { get; set; }
 
-        [Parameter("%D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("%D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         // Plotted %K is the smoothed line, not raw %K; raw %K lives in StK, which has no Output

@@ -73,13 +73,13 @@ Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Metho
         [Parameter("%K Slowing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public Int32 Sl { get; set; }
 
-        [Parameter("%K Slowing Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("%K Slowing Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtK { get; set; }
 
         [Parameter("%D Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public Int32 D { get; set; }
 
-        [Parameter("%D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("%D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         // Mirrors the child's StdK for plotting and is filled bar by bar from the child.

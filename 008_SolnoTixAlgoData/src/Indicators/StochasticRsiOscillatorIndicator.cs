@@ -53,7 +53,7 @@ The RSI Price, RSI Periods, StochRSI %K Periods, StochRSI % Method, StochRSI %D 
         // for the run.
         private IDataSeries _price;
 
-        [Parameter("RSI Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType RsiPrice { get; set; }
 
         // Wilder smoothing length for the average gains and average losses.
@@ -69,13 +69,13 @@ The RSI Price, RSI Periods, StochRSI %K Periods, StochRSI % Method, StochRSI %D 
         [Parameter("Stochastic RSI %K Slowing Periods", ParameterType.Integer, DefaultValue = 1)]
         public Int32 Sl { get; set; }
 
-        [Parameter("Stochastic RSI %K Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Stochastic RSI %K Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtK { get; set; }
 
         [Parameter("Stochastic RSI %D Periods", ParameterType.Integer, DefaultValue = 3)]
         public Int32 PerD { get; set; }
 
-        [Parameter("Stochastic RSI %D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Stochastic RSI %D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtD { get; set; }
 
         // Plotted value is the slowed stochastic of RSI, read from Aux.

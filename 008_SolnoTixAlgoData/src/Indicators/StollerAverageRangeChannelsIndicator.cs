@@ -53,23 +53,23 @@ The ATR Periods and ATR Multiplier as well as the STARC Bands Price, Periods, an
 
         #region Parameters
 
-        [Parameter("ATR Periods", ParameterType.Positive, DefaultValue = 15)]
+        [Parameter("ATR Periods", ParameterType.Integer, DefaultValue = 15)]
         public int AtrPeriods { get; set; }
 
         // The multiplier scales the ATR before it is added or subtracted, so with ATR 1.5 and
         // multiplier 2 each band sits 3.0 from the middle.
-        [Parameter("ATR Multiplier", ParameterType.Decimal, DefaultValue = 2, MinValue = 0.1, MaxValue = 10)]
+        [Parameter("ATR Multiplier", ParameterType.Double, DefaultValue = 2, MinValue = 0.1, MaxValue = 10)]
         public double AtrMultiplier { get; set; }
 
         // The default is given as a raw enum value cast to DataSeriesType; it picks the price
         // series fed to the middle band's average.
-        [Parameter("STARC Bands Price", ParameterType.DataSeries, DefaultValue = (DataSeriesType)9)]
+        [Parameter("STARC Bands Price", ParameterType.Enumeration, DefaultValue = (DataSeriesType)9)]
         public DataSeriesType Mapr { get; set; }
 
-        [Parameter("STARC Bands Periods", ParameterType.Positive, DefaultValue = 6)]
+        [Parameter("STARC Bands Periods", ParameterType.Integer, DefaultValue = 6)]
         public int Maper { get; set; }
 
-        [Parameter("STARC Bands Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("STARC Bands Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mtp { get; set; }
 
         #endregion
@@ -79,7 +79,7 @@ The ATR Periods and ATR Multiplier as well as the STARC Bands Price, Periods, an
         [Output("(Upper Band)", Color = OutputColor.Aqua, Style = LineStyle.Solid, Thickness = 1)]
         public IIndicatorDataSeries UpperBand { get; set; }
 
-        [Output("(Middle Band)", Color = OutputColor.Blue, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("(Middle Band)", Color = OutputColor.Blue, Style = LineStyle.Dot, Thickness = 1)]
         public IIndicatorDataSeries MiddleBand { get; set; }
 
         [Output("(Lower Band)", Color = OutputColor.Aqua, Style = LineStyle.Solid, Thickness = 1)]
@@ -98,7 +98,7 @@ The ATR Periods and ATR Multiplier as well as the STARC Bands Price, Periods, an
             _atrIndicator = CreateIndicator<AverageTrueRangeIndicator>(delegate(AverageTrueRangeIndicator e)
             {
                 e.Period = AtrPeriods;
-                e.SmoothingType = SmoothingType.Wilder;
+                e.SmoothingType = SmoothingType.Wilders;
             });
         }
 

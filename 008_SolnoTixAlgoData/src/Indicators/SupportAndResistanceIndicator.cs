@@ -45,17 +45,17 @@ Support and resistance levels can be calculated using several different methods:
 
         #region Parameters
 
-        [Parameter("Lookback Periods", ParameterType.Positive, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Lookback Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Lbp { get; set; }
 
         #endregion
 
         #region Outputs
 
-        [Output("(Resistance)", Color = OutputColor.Red, Style = LineStyle.Dashed, Thickness = 2)]
+        [Output("(Resistance)", Color = OutputColor.Red, Style = LineStyle.Dash, Thickness = 2)]
         public IIndicatorDataSeries Res { get; set; }
 
-        [Output("(Support) ", Color = OutputColor.Blue, Style = LineStyle.Dashed, Thickness = 2)]
+        [Output("(Support) ", Color = OutputColor.Blue, Style = LineStyle.Dash, Thickness = 2)]
         public IIndicatorDataSeries Sup { get; set; }
 
         // These unattributed series hold intermediate values so that ValueWhen and Cross can look

@@ -40,7 +40,7 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
         #endregion
 
         #region Parameters
-        [Parameter("Limit Move Value", ParameterType.Int, DefaultValue = 12, MinValue = 1.0, MaxValue = 200.0)]
+        [Parameter("Limit Move Value", ParameterType.Integer, DefaultValue = 12, MinValue = 1.0, MaxValue = 200.0)]
         public int LimitMoveValue { get; set; }
         #endregion
 

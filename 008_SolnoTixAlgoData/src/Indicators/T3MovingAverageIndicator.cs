@@ -46,16 +46,16 @@ The Price, Periods, MA Type, and Volume Factor inputs have been parameterized to
 
         #region Parameters
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Periods", ParameterType.Positive, DefaultValue = 8)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 8)]
         public int Tpr { get; set; }
 
-        [Parameter("MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType MaType { get; set; }
 
-        [Parameter("Volume Factor", ParameterType.Decimal, DefaultValue = 0.7,MinValue = 0,MaxValue=5)]
+        [Parameter("Volume Factor", ParameterType.Double, DefaultValue = 0.7,MinValue = 0,MaxValue=5)]
         public double B { get; set; }
 
         #endregion

@@ -38,29 +38,29 @@ namespace SolnoTix.Algo.Data.Indicators
         /// Periods are plain ints with no minimum declared, so values of zero or less pass through
         /// to LinReq unchecked.
         /// </summary>
-        [Parameter("Period TS MA 1", ParameterType.Int, DefaultValue = 14)]
+        [Parameter("Period TS MA 1", ParameterType.Integer, DefaultValue = 14)]
         public int PeriodTSMA1 { get; set; }
-        [Parameter("Price TS MA 1", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price TS MA 1", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceTSMA1 { get; set; }
 
-        [Parameter("Period TS MA 2", ParameterType.Int, DefaultValue = 20)]
+        [Parameter("Period TS MA 2", ParameterType.Integer, DefaultValue = 20)]
         public int PeriodTSMA2 { get; set; }
-        [Parameter("Price TS MA 2", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price TS MA 2", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceTSMA2 { get; set; }
 
-        [Parameter("Period TS MA 3", ParameterType.Int, DefaultValue = 10)]
+        [Parameter("Period TS MA 3", ParameterType.Integer, DefaultValue = 10)]
         public int PeriodTSMA3 { get; set; }
-        [Parameter("Price TS MA 3", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price TS MA 3", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceTSMA3 { get; set; }
 
-        [Parameter("Period TS MA 4", ParameterType.Int, DefaultValue = 7)]
+        [Parameter("Period TS MA 4", ParameterType.Integer, DefaultValue = 7)]
         public int PeriodTSMA4 { get; set; }
-        [Parameter("Price TS MA 4", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price TS MA 4", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceTSMA4 { get; set; }
 
-        [Parameter("Period TS MA 5", ParameterType.Int, DefaultValue = 17)]
+        [Parameter("Period TS MA 5", ParameterType.Integer, DefaultValue = 17)]
         public int PeriodTSMA5 { get; set; }
-        [Parameter("Price TS MA 5", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price TS MA 5", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceTSMA5 { get; set; }
 
         #endregion
@@ -99,11 +99,11 @@ namespace SolnoTix.Algo.Data.Indicators
         {
             // Where the regression yields NaN, such as before enough bars exist, the output is
             // replaced with 0, which plots on the zero level line.
-            TSMA1[index] = All.IsNaN(All.LinReq(index, _seriesTSMA1, PeriodTSMA1, LinearRegressionType.ForecastValue), 0);
-            TSMA2[index] = All.IsNaN(All.LinReq(index, _seriesTSMA2, PeriodTSMA2, LinearRegressionType.ForecastValue), 0);
-            TSMA3[index] = All.IsNaN(All.LinReq(index, _seriesTSMA3, PeriodTSMA3, LinearRegressionType.ForecastValue), 0);
-            TSMA4[index] = All.IsNaN(All.LinReq(index, _seriesTSMA4, PeriodTSMA4, LinearRegressionType.ForecastValue), 0);
-            TSMA5[index] = All.IsNaN(All.LinReq(index, _seriesTSMA5, PeriodTSMA5, LinearRegressionType.ForecastValue), 0);
+            TSMA1[index] = All.IsNaN(All.LinReq(index, _seriesTSMA1, PeriodTSMA1, LinearRegressionType.Forecast), 0);
+            TSMA2[index] = All.IsNaN(All.LinReq(index, _seriesTSMA2, PeriodTSMA2, LinearRegressionType.Forecast), 0);
+            TSMA3[index] = All.IsNaN(All.LinReq(index, _seriesTSMA3, PeriodTSMA3, LinearRegressionType.Forecast), 0);
+            TSMA4[index] = All.IsNaN(All.LinReq(index, _seriesTSMA4, PeriodTSMA4, LinearRegressionType.Forecast), 0);
+            TSMA5[index] = All.IsNaN(All.LinReq(index, _seriesTSMA5, PeriodTSMA5, LinearRegressionType.Forecast), 0);
         }
 
         #endregion

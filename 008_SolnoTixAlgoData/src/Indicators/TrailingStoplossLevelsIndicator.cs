@@ -46,24 +46,24 @@ In a long position, the trailing stoploss level trails (or follows) below price 
 
         // The lookback serves both as the ATR period and as the window for the high and low
         // extremes.
-        [Parameter("ATR Lookback", ParameterType.Positive, DefaultValue = 10, MinValue = 2, MaxValue = 9999)]
+        [Parameter("ATR Lookback", ParameterType.Integer, DefaultValue = 10, MinValue = 2, MaxValue = 9999)]
         public int Pds1 { get; set; }
 
 
-        [Parameter("ATR Multiplier", ParameterType.Decimal, DefaultValue = 3, MinValue = 1, MaxValue = 20)]
+        [Parameter("ATR Multiplier", ParameterType.Double, DefaultValue = 3, MinValue = 1, MaxValue = 20)]
         public double Mult { get; set; }
 
-        [Parameter("Period Lookback", ParameterType.Positive, DefaultValue = 20, MinValue = 2, MaxValue = 9999)]
+        [Parameter("Period Lookback", ParameterType.Integer, DefaultValue = 20, MinValue = 2, MaxValue = 9999)]
         public int Pds2 { get; set; }
 
         #endregion
 
         #region Outputs
 
-        [Output("(Long Stoploss)", Color = OutputColor.Blue, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("(Long Stoploss)", Color = OutputColor.Blue, Style = LineStyle.Dot, Thickness = 1)]
         public IIndicatorDataSeries ActualStopLong { get; set; }
 
-        [Output("(Short Stoploss)", Color = OutputColor.Red, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("(Short Stoploss)", Color = OutputColor.Red, Style = LineStyle.Dot, Thickness = 1)]
         public IIndicatorDataSeries ActualStopShort { get; set; }
 
         public IIndicatorDataSeries PrelimStopLong { get; set; }
@@ -82,7 +82,7 @@ In a long position, the trailing stoploss level trails (or follows) below price 
             _atrIndicator = CreateIndicator<AverageTrueRangeIndicator>(delegate(AverageTrueRangeIndicator e)
             {
                 e.Period = Pds1;
-                e.SmoothingType = SmoothingType.Wilder;
+                e.SmoothingType = SmoothingType.Wilders;
             });
         }
 

@@ -37,22 +37,22 @@ In a long position, the trailing stoploss level trails (or follows) below price 
 
         [Parameter(
 			"Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
         [Parameter(
 			"Trailing Stoploss Mode",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=TrailingStoplossModeEnum.Volatility)]
         public TrailingStoplossModeEnum Mode { get; set; }
         [Parameter(
             "If Volatility, ATR Periods",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue=14)]
         public int AtrPeriods{get;set;}
         [Parameter(
             "If Volatility, Wilders ATR Smoothing Periods",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue=14)]
         public int AtrSmPeriods{get;set;}
         [Parameter(
@@ -62,12 +62,12 @@ In a long position, the trailing stoploss level trails (or follows) below price 
         public double AtrMult{get;set;}
         [Parameter(
             "If Pips, # of Pips to Trail",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue=20)]
         public int Pips{get;set;}
 		[Output("(TSL)",
 				Color = OutputColor.Red,
-				Style = LineStyle.DotLine,
+				Style = LineStyle.Dot,
 				Thickness = 1)]
 		public IIndicatorDataSeries Tsl { get; set; }
         public IIndicatorDataSeries Prev0 {get;set;}
@@ -79,7 +79,7 @@ In a long position, the trailing stoploss level trails (or follows) below price 
             this._atrIndicator = this.CreateIndicator<AverageTrueRangeIndicator>(e=>
                 {
                     e.Period=this.AtrPeriods;
-                    e.SmoothingType=SmoothingType.Flat;
+                    e.SmoothingType=SmoothingType.SimpleMovingAverage;
                 });
         }
         protected override void OnCalculate(int index)

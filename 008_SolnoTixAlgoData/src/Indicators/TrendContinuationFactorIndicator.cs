@@ -41,16 +41,16 @@ An alternative trading strategy may include entering trades based on the crossin
 
         [Parameter(
             "Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
         [Parameter(
             "Periods",
 			DefaultValue = 35, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
-        [Output("PlusTCF", Color = OutputColor.Blue, Style = LineStyle.Line, Thickness = 1)]
+        [Output("PlusTCF", Color = OutputColor.Blue, Style = LineStyle.Solid, Thickness = 1)]
         public IIndicatorDataSeries PlusTCF { get; set; }
-        [Output("MinusTCF", Color = OutputColor.Red, Style = LineStyle.Line, Thickness = 1)]
+        [Output("MinusTCF", Color = OutputColor.Red, Style = LineStyle.Solid, Thickness = 1)]
         public IIndicatorDataSeries MinusTCF { get; set; }
 		public IIndicatorDataSeries Pc { get; set; }
 		public IIndicatorDataSeries Nc { get; set; }

@@ -34,15 +34,15 @@ According to M.H. Pee, values >80 and <20 indicate strong trends.
 		
 		Format = "Trend Intensity Index (%Price%,%Periods%,%mt%) = %tii%",
 		IsOverlay = false)]
-	[LevelLine(80, Color = OutputColor.Red, Style = LineStyle.DashLine)]
-	[LevelLine(20, Color = OutputColor.Red, Style = LineStyle.DashLine)]
+	[LevelLine(80, Color = OutputColor.Red, Style = LineStyle.Dash)]
+	[LevelLine(20, Color = OutputColor.Red, Style = LineStyle.Dash)]
 	public class TrendIntensityIndexIndicator : Indicator
     {
         private IDataSeries _price;
 
         [Parameter(
             "Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
         [Parameter(
@@ -51,10 +51,10 @@ According to M.H. Pee, values >80 and <20 indicate strong trends.
 		public int Periods { get; set; }
         [Parameter(
             "MA Type",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt {get;set;}
-        [Output("(tii)", Color= OutputColor.Teal, Style = LineStyle.Line, Thickness = 2)]
+        [Output("(tii)", Color= OutputColor.Teal, Style = LineStyle.Solid, Thickness = 2)]
 		public IIndicatorDataSeries Tii { get; set; }
         public IIndicatorDataSeries Aux1 {get;set;}
 		public IIndicatorDataSeries Aux2 { get; set; }

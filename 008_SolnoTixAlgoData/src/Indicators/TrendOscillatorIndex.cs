@@ -35,14 +35,14 @@ For additional information, including the mathematical formulas for the Recursiv
 		
 		Format = "Trend Oscillator (tosc) (%Price%,%Periods%) = %TOSC%",
 		IsOverlay = false)]
-	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DashLine)]
+	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dash)]
 	public class TrendOscillatorIndex : Indicator
     {
         private IDataSeries _price;
 
         [Parameter(
 			"Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Price { get; set; }
 		[Parameter(
@@ -51,7 +51,7 @@ For additional information, including the mathematical formulas for the Recursiv
 			MinValue = 1,
 			MaxValue = 9999)]
 		public int Periods { get; set; }	
-        [Output("(TOSC)", Color = OutputColor.Purple, Style = LineStyle.ZigZag, Thickness = 1)]
+        [Output("(TOSC)", Color = OutputColor.Purple, Style = LineStyle.Solid, Thickness = 1)]
 		public IIndicatorDataSeries Tosc { get; set; }
 		public IIndicatorDataSeries Bot { get; set; }
 		public IIndicatorDataSeries Rmta { get; set; }

@@ -32,9 +32,9 @@ Typical uses include creating an always-in-the-market system whereby Sell trades
 		
 		Format = "Trend Trigger Factor (%periods%) = %ttf%",
 		IsOverlay = false)]
-	[LevelLine(100, Color = OutputColor.Red, Style = LineStyle.DotLine)]
-	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotLine)]
-	[LevelLine(-100, Color=OutputColor.Red, Style = LineStyle.DotLine)]
+	[LevelLine(100, Color = OutputColor.Red, Style = LineStyle.Dot)]
+	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
+	[LevelLine(-100, Color=OutputColor.Red, Style = LineStyle.Dot)]
 	public class TrendTriggerFactorIndicator : Indicator
     {
         private IDataSeries _h;
@@ -44,7 +44,7 @@ Typical uses include creating an always-in-the-market system whereby Sell trades
             "Periods",
 			DefaultValue=15)]
 		public int Periods { get; set; }
-        [Output("(ttf) ", Color= OutputColor.Blue, Style = LineStyle.Line, Thickness = 2)]
+        [Output("(ttf) ", Color= OutputColor.Blue, Style = LineStyle.Solid, Thickness = 2)]
 		public IIndicatorDataSeries Ttf { get; set; }
         public IIndicatorDataSeries Llv {get;set;}
 		public IIndicatorDataSeries Hhv { get; set; }

@@ -28,14 +28,14 @@ Trades can be initiated when the TRIX indicator crosses the zero line. A signal 
 		
 		Format = "TRIX (%mapr%,%maper%) = %TRIX%\nTRIX Signal (%TRIXper%) = %TRIXSignal% ",
 		IsOverlay = false)]
-	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.DotLine)]
+	[LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Dot)]
 	public class TripleExponentialAverageIndicator : Indicator
     {
         private IDataSeries _mapr;
 
         [Parameter(
             "Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Mapr { get; set; }
         [Parameter(
@@ -46,9 +46,9 @@ Trades can be initiated when the TRIX indicator crosses the zero line. A signal 
             "Singal Line Periods",
 			DefaultValue=9)]
 		public int TrixPer { get; set; }
-        [Output("(TRIX)", Color= OutputColor.Blue, Style = LineStyle.Line, Thickness = 1)]
+        [Output("(TRIX)", Color= OutputColor.Blue, Style = LineStyle.Solid, Thickness = 1)]
 		public IIndicatorDataSeries Trix { get; set; }
-        [Output("(TRIX Signal Line)", Color = OutputColor.Red, Style = LineStyle.DotLine, Thickness = 1)]
+        [Output("(TRIX Signal Line)", Color = OutputColor.Red, Style = LineStyle.Dot, Thickness = 1)]
         
         public IIndicatorDataSeries TrixSignal { get; set; }
         public IIndicatorDataSeries Ma1 {get;set;}

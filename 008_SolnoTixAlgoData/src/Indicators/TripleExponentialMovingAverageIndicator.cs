@@ -40,7 +40,7 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 
         [Parameter(
             "MA Price",
-			ParameterType.List,
+			ParameterType.Enumeration,
 			DefaultValue=DataSeriesType.Open)]
 		public DataSeriesType Mapr { get; set; }
         [Parameter(
@@ -48,10 +48,10 @@ The MA Price, MA Periods, and MA Type inputs have been parameterized to allow th
 			DefaultValue=20)]
 		public int Len { get; set; }
         [Parameter("MA Type",
-            ParameterType.List,
+            ParameterType.Enumeration,
 			DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Mat {get;set;}
-        [Output("(Tema)", Color= OutputColor.Blue, Style = LineStyle.Line, Thickness = 1)]
+        [Output("(Tema)", Color= OutputColor.Blue, Style = LineStyle.Solid, Thickness = 1)]
 		public IIndicatorDataSeries Tema { get; set; }
         public IIndicatorDataSeries Mov1 {get;set;}
 		public IIndicatorDataSeries Mov2 { get; set; }

@@ -54,16 +54,16 @@ The price, periods, smoothing periods, and signal line periods inputs have been 
     {
         IDataSeries _price;
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Smoothing Periods", ParameterType.Int, DefaultValue = 20)]
+        [Parameter("Smoothing Periods", ParameterType.Integer, DefaultValue = 20)]
         public int R { get; set; }
 
-        [Parameter("Double Smoothing Periods", ParameterType.Int, DefaultValue = 13)]
+        [Parameter("Double Smoothing Periods", ParameterType.Integer, DefaultValue = 13)]
         public int Sm { get; set; }
 
-        [Parameter("Signal Line Periods", ParameterType.Int, DefaultValue = 7)]
+        [Parameter("Signal Line Periods", ParameterType.Integer, DefaultValue = 7)]
         public int Sigp { get; set; }
 
         [Output("(TSI)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -33,10 +33,10 @@ High Ulcer Index values correspond to high levels or risk associated with the tr
     {
         IDataSeries _price;
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Periods", ParameterType.Int, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Periods { get; set; }
 
         [Output("(UI)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkRed)]

@@ -57,7 +57,7 @@ The sell position is closed when the Ultimate Oscillator falls below 30 or rises
         IDataSeries _l;
         IDataSeries _c;
 
-        [Parameter("Short-Term Periods", ParameterType.Int, DefaultValue = 7)]
+        [Parameter("Short-Term Periods", ParameterType.Integer, DefaultValue = 7)]
         public int StPeriods { get; set; }
 
         [Output("(UO) ", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -25,10 +25,10 @@ A Moving Average is most often used to average values for a smoother representat
     {
         IDataSeries _series;
 
-        [Parameter("Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Periods { get; set; }
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
         [Output("VMA", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

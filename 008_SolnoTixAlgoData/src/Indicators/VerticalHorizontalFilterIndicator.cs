@@ -24,10 +24,10 @@ The VHF indicator is most commonly used as an indicator of market volatility. It
     {
         IDataSeries _series;
 
-        [Parameter("Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Open)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Open)]
         public DataSeriesType Price { get; set; }
 
         [Output("VHF", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

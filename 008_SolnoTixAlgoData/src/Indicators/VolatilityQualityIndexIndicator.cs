@@ -30,10 +30,10 @@ The Volatility Quality Index was described by Thomas Stridsman in the August 200
         IDataSeries _o;
         AverageTrueRangeIndicator _atrIndicator;
 
-        [Parameter("Short MA Periods", ParameterType.Int, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Short MA Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 1, MaxValue = 9999)]
         public int ShMaPeriods{ get; set; }
 
-        [Parameter("Long MA Periods", ParameterType.Int, DefaultValue = 200, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Long MA Periods", ParameterType.Integer, DefaultValue = 200, MinValue = 1, MaxValue = 9999)]
         public int LgMaPeriods{ get; set; }
 
         [Output("(VQI)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkGreen)]
@@ -60,7 +60,7 @@ The Volatility Quality Index was described by Thomas Stridsman in the August 200
             _atrIndicator = CreateIndicator<AverageTrueRangeIndicator>(e =>
             {
                 e.Period = 1;
-                e.SmoothingType = SmoothingType.Simple;
+                e.SmoothingType = SmoothingType.SimpleMovingAverage;
             });
         }
 

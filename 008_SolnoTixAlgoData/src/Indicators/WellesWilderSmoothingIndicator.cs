@@ -23,7 +23,7 @@ The Welles Wilder's Smoothing Average (WWS) was developed by J. Welles Wilder, J
     {
         private IDataSeries _series;
 
-        [ParameterAttribute("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [ParameterAttribute("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price
         {
             get;

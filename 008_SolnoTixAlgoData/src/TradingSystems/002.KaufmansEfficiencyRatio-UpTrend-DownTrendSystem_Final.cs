@@ -42,7 +42,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
 
         #region Settings
 
-        [Parameter("Kaufman's Efficiency Ratio Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Kaufman's Efficiency Ratio Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType prc { get; set; }
         [Parameter("Kaufman's Efficiency Ratio Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int periods { get; set; }
@@ -55,14 +55,14 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         public double UTTL { get; set; }
         [Parameter("DownTrend Threshold Level", ParameterType.Double, DefaultValue = -30d, MinValue = -100d, MaxValue = 0d)]
         public double DTTL { get; set; }
-        [Parameter("Choose Long Exit Condition...", ParameterType.DataSeries, DefaultValue = ExitConditionType.KER_below_DownTrendThreshold)]
+        [Parameter("Choose Long Exit Condition...", ParameterType.Enumeration, DefaultValue = ExitConditionType.KER_below_DownTrendThreshold)]
         public ExitConditionType LExitC { get; set; }
-        [Parameter("Choose Short Exit Condition...", ParameterType.DataSeries, DefaultValue = ExitConditionType.KER_above_UpTrendThreshold)]
+        [Parameter("Choose Short Exit Condition...", ParameterType.Enumeration, DefaultValue = ExitConditionType.KER_above_UpTrendThreshold)]
         public ExitConditionType SExitC { get; set; }
         /// <summary>
         /// Gates only the zero-cross alert triggers; these never feed the order flags.
         /// </summary>
-        [Parameter("Provide Supplemental Alert Signals?", ParameterType.DataSeries, DefaultValue = YesNo.No)]
+        [Parameter("Provide Supplemental Alert Signals?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo SDS { get; set; }
 
         #endregion

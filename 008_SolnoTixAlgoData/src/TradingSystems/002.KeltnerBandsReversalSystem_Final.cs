@@ -61,7 +61,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         public int Pds2 { get; set; }
         [Parameter("Keltner Bands ATR Multiple", ParameterType.Double, DefaultValue = 2.5, MinValue = 0.1, MaxValue = 10)]
         public double Mult { get; set; }
-        [Parameter("Method for Generating Signals", ParameterType.DataSeries, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         #endregion

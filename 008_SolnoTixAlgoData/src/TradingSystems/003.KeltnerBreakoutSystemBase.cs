@@ -23,9 +23,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         #region Settings
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.DataSeries, DefaultValue = YesNo.No)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo PriceConfirmation { get; set; }
-        [Parameter("Method for Generating Signals", ParameterType.DataSeries, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         #endregion
@@ -36,7 +36,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// This draws the confirmation level, which is the high of the breakout bar. It is NaN
         /// whenever confirmation is off or the window has passed, so no line is drawn then.
         /// </summary>
-        [Output("Long Signal PCL", Color = OutputColor.Lime, Style = LineStyle.DashDot, Thickness = 2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.DashDot, Thickness = 2)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
         [Output("Short Signal PCL", Color = OutputColor.DarkOrange, Style = LineStyle.DashDot, Thickness = 2)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }

@@ -48,7 +48,7 @@ Short Exit = Aroon Oscillator crosses above zero
             get { return _aroonOscillator.AroonOsc; }
         }
 
-        [Output("Aroon Osc. Zero Level", Color = OutputColor.Black, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("Aroon Osc. Zero Level", Color = OutputColor.Black, Style = LineStyle.Dash, Thickness = 1)]
         public IDataSeries AroonZero { get; private set; }
         #endregion
 

@@ -37,7 +37,7 @@ Short Exit = BOP crosses above zero
         [Parameter("BOP Smoothing Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("BOP Smoothing Type", ParameterType.List, DefaultValue = MovingAverageType.Weighted)]
+        [Parameter("BOP Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Weighted)]
         public MovingAverageType MAType { get; set; }
         #endregion
 
@@ -49,7 +49,7 @@ Short Exit = BOP crosses above zero
             get { return _indicator.BOP; }
         }
 
-        [Output("BOP Zero Level", Color = OutputColor.Black, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("BOP Zero Level", Color = OutputColor.Black, Style = LineStyle.Dash, Thickness = 1)]
         public IDataSeries BopZero { get; private set; }
         #endregion
 

@@ -28,14 +28,14 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 ")]
     public class BollingerBandsBreakoutSystem : BollingerBandsSystemBase
     {
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.List, DefaultValue = YesNo.Yes, Order = 11)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.Yes, Order = 11)]
         public YesNo PriceConfirmation { get; set; }
 
         #region Outputs
-        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.DiamondStep, Thickness = 2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Color = OutputColor.Red, Style = LineStyle.DiamondStep, Thickness = 2)]
+        [Output("Short Signal PCL", Color = OutputColor.Red, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
         #endregion
 

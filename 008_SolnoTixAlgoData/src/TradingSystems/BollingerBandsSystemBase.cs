@@ -14,26 +14,26 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         #region Parameters
 
-        [Parameter("Bollinger Bands Price", ParameterType.List, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Bollinger Bands Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("Bollinger Bands Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
 
-        [Parameter("Bollinger Bands MA Type", ParameterType.List, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Bollinger Bands MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
 
-        [Parameter("Bollinger Bands Std. Deviations", ParameterType.DoubleNumber, DefaultValue = 2, MinValue = 0.0001, MaxValue = 10)]
+        [Parameter("Bollinger Bands Std. Deviations", ParameterType.Double, DefaultValue = 2, MinValue = 0.0001, MaxValue = 10)]
         public double StandardDeviations { get; set; }
 
-        [Parameter(name: "Method for Generating Signals", type: ParameterType.List, DefaultValue = SignalMethod.All)]
+        [Parameter(name: "Method for Generating Signals", type: ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         #endregion
 
         #region Outputs
 
-        [Output("B-Bands Middle Band", Color = OutputColor.LightGray, Style = LineStyle.Dashed)]
+        [Output("B-Bands Middle Band", Color = OutputColor.LightGray, Style = LineStyle.Dash)]
         public IIndicatorDataSeries MB { get; set; }
 
         [Output("B-Bands Upper Band", Color = OutputColor.LightGray, Style = LineStyle.Solid)]
@@ -81,8 +81,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             // With All, every setup becomes a signal; otherwise SignalRemove filters the setups
             // using the opposite series.
-            LongSignal[index] = If(SDS == SignalMethod.All, LongSetup[index], AnalysisTools.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.All, ShortSetup[index], AnalysisTools.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], AnalysisTools.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], AnalysisTools.SignalRemove(ShortSetup, LongSetup, index));
 
             SetBuySellTriggers(index);
         }

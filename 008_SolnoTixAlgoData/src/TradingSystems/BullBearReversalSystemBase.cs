@@ -27,13 +27,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         #region Parameters
 
-        [Parameter("# of Bull H.A. Candles Required for Reversal", ParameterType.Number, DefaultValue = 1, MinValue = 1)]
+        [Parameter("# of Bull H.A. Candles Required for Reversal", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int NumBullHaCandles { get; set; }
 
-        [Parameter("# of Bear H.A. Candles Required for Reversal", ParameterType.Number, DefaultValue = 1, MinValue = 1)]
+        [Parameter("# of Bear H.A. Candles Required for Reversal", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int NumBearHaCandles { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.ListValues, DefaultValue = SignalMethod.AlwaysIn)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         #endregion Parameters
@@ -53,8 +53,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // AlwaysIn passes every setup through; otherwise SignalRemove filters the long setup
             // against the short setup, so the two modes can give different signals on the same
             // bar.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysIn, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysIn, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             // Must run after both signals are written for this bar, since the triggers are set
             // from them.
             SetBuySellTriggers(index);

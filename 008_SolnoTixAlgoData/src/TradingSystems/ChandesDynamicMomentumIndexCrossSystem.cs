@@ -47,38 +47,38 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
         #region Parameters
 
-        [Parameter("Chande's DMI Price", ParameterType.ListValues, DefaultValue = DataSeriesType.ADFMedian)]
+        [Parameter("Chande's DMI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("Chande's DMI Standard Deviation Periods", ParameterType.Number, DefaultValue = 5, MinValue = 1)]
+        [Parameter("Chande's DMI Standard Deviation Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
         public int StdevPeriods { get; set; }
 
-        [Parameter("Chande's DMI MA of Standard Deviation Periods", ParameterType.Number, DefaultValue = 10, MinValue = 1)]
+        [Parameter("Chande's DMI MA of Standard Deviation Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
         public int StdeVmaper { get; set; }
 
-        [Parameter("Chande's DMI MA of Standard Deviation Type", ParameterType.ListValues, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("Chande's DMI MA of Standard Deviation Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType StdevMaType { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Momentum Index Periods", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+        [Parameter("Chande's DMI Dynamic Momentum Index Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int DmiPeriods { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Periods Lower Bounds", ParameterType.Number, DefaultValue = 3)]
+        [Parameter("Chande's DMI Dynamic Periods Lower Bounds", ParameterType.Integer, DefaultValue = 3)]
         public int DmiLowerLimit { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Periods Upper Bounds", ParameterType.Number, DefaultValue = 30)]
+        [Parameter("Chande's DMI Dynamic Periods Upper Bounds", ParameterType.Integer, DefaultValue = 30)]
         public int DmiUpperLimit { get; set; }
 
         /// <summary>
         /// The long level is held to 50..100 and the short level to 0..50, so the long level is
         /// never below the short level.
         /// </summary>
-        [Parameter("Chande's DMI Long Entry Level", ParameterType.Number, DefaultValue = 50, MinValue = 50, MaxValue = 100)]
+        [Parameter("Chande's DMI Long Entry Level", ParameterType.Integer, DefaultValue = 50, MinValue = 50, MaxValue = 100)]
         public int DmiLL { get; set; }
 
-        [Parameter("Chande's DMI Short Entry Level", ParameterType.Number, DefaultValue = 50, MinValue = 0, MaxValue = 50)]
+        [Parameter("Chande's DMI Short Entry Level", ParameterType.Integer, DefaultValue = 50, MinValue = 0, MaxValue = 50)]
         public int DmiSL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.ListValues, DefaultValue = SignalMethod.AlwaysIn)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         #endregion Parameters
@@ -88,19 +88,19 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Output("Chande's DMI", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
         public IIndicatorDataSeries DMIndex => _indicator.IndicatorPlot;
 
-        [Output("Chande's DMI Long Entry Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Chande's DMI Long Entry Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CDMILLevel { get; private set; }
 
-        [Output("Chande's DMI Short Entry Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Chande's DMI Short Entry Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CDMISLevel { get; private set; }
 
-        [Output("Chande's DMI OB Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Chande's DMI OB Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CDMIOBLevel { get; private set; }
 
-        [Output("Chande's DMI Mid Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Gray)]
+        [Output("Chande's DMI Mid Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Gray)]
         public IDataSeries CDMIMidLevel { get; private set; }
 
-        [Output("Chande's DMI OS Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Chande's DMI OS Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CDMIOSLevel { get; private set; }
 
         #endregion Output
@@ -143,8 +143,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             ShortSetup[index] = All.Cross(CDMISLevel, DMIndex, index);
             // With both entry levels at the default 50, long and short setups come from crossings
             // of the same line.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysIn, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysIn, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             // Must follow the signal assignments, as it reads this bar's signals.
             SetBuySellTriggers(index);
         }

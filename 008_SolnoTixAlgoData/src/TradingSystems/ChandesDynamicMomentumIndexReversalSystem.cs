@@ -52,35 +52,35 @@ Short Exit = Chande`s DMI crosses above its OverSold Level OR Chande`s DMI cross
         /// <summary>
         /// Read-only, so the price stays at its default and is not set from the parameter UI.
         /// </summary>
-        [Parameter("Chande's DMI Price Type", ParameterType.ListValues, DefaultValue = DataSeriesType.ADFMedian, IsReadOnly = true)]
+        [Parameter("Chande's DMI Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("Chande's DMI Standard Deviation Periods", ParameterType.Number, DefaultValue = 5, MinValue = 1)]
+        [Parameter("Chande's DMI Standard Deviation Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
         public int StdevPeriods { get; set; }
 
-        [Parameter("Chande's DMI MA of Standard Deviation Periods", ParameterType.Number, DefaultValue = 10, MinValue = 1)]
+        [Parameter("Chande's DMI MA of Standard Deviation Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
         public int StdeVmaper { get; set; }
 
-        [Parameter("Chande's DMI MA of Standard Deviation Type", ParameterType.ListValues, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("Chande's DMI MA of Standard Deviation Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType StdevMaType { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Momentum Index Periods", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+        [Parameter("Chande's DMI Dynamic Momentum Index Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int DmiPeriods { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Periods Lower Bounds", ParameterType.Number, DefaultValue = 3)]
+        [Parameter("Chande's DMI Dynamic Periods Lower Bounds", ParameterType.Integer, DefaultValue = 3)]
         public int DmiLowerLimit { get; set; }
 
-        [Parameter("Chande's DMI Dynamic Periods Upper Bounds", ParameterType.Number, DefaultValue = 30)]
+        [Parameter("Chande's DMI Dynamic Periods Upper Bounds", ParameterType.Integer, DefaultValue = 30)]
         public int DmiUpperLimit { get; set; }
 
         /// <summary>
         /// OB is limited to 50..100 and OS to 0..50, so the overbought line is never below the
         /// oversold line.
         /// </summary>
-        [Parameter("Chande's DMI OverBought Level", ParameterType.Number, DefaultValue = 70, MinValue = 50, MaxValue = 100)]
+        [Parameter("Chande's DMI OverBought Level", ParameterType.Integer, DefaultValue = 70, MinValue = 50, MaxValue = 100)]
         public int CDMIOBL { get; set; }
 
-        [Parameter("Chande's DMI OverSold Level", ParameterType.Number, DefaultValue = 30, MinValue = 0, MaxValue = 50)]
+        [Parameter("Chande's DMI OverSold Level", ParameterType.Integer, DefaultValue = 30, MinValue = 0, MaxValue = 50)]
         public int CDMIOSL { get; set; }
 
         #endregion Parameters
@@ -90,13 +90,13 @@ Short Exit = Chande`s DMI crosses above its OverSold Level OR Chande`s DMI cross
         [Output("Chande's DMI", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
         public IIndicatorDataSeries DMIndex => _indicator.IndicatorPlot;
 
-        [Output("Chande's DMI OB Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Chande's DMI OB Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CDMIOBLevel { get; private set; }
 
-        [Output("Chande's DMI Mid Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Gray)]
+        [Output("Chande's DMI Mid Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Gray)]
         public IDataSeries CDMIMidLevel { get; private set; }
 
-        [Output("Chande's DMI OS Level", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Chande's DMI OS Level", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CDMIOSLevel { get; private set; }
 
         #endregion Output

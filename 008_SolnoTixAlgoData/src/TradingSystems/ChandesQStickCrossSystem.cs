@@ -36,7 +36,7 @@ Short Exit = Chande`s QStick Histogram crosses above zero
 
 ",
         Format = "Chande's QStick Cross System\nQStick (%period%,%MAType%) = %CQS%", IsOverlay = false)]
-    [LevelLine(0, Style = LineStyle.Dots, Color = OutputColor.Black)]
+    [LevelLine(0, Style = LineStyle.Points, Color = OutputColor.Black)]
     public class ChandesQStickCrossSystem : ExtendedTradingSystem
     {
         /// <summary>
@@ -50,10 +50,10 @@ Short Exit = Chande`s QStick Histogram crosses above zero
 
         #region Parameters
 
-        [Parameter("Chande's QStick Periods", ParameterType.Number, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Chande's QStick Periods", ParameterType.Integer, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Chande's QStick MA Type", ParameterType.ListValues, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("Chande's QStick MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
 
         #endregion Parameters
@@ -64,13 +64,13 @@ Short Exit = Chande`s QStick Histogram crosses above zero
         /// CQS_Up and CQS_Down split the plot by slope: each bar has a value on one and NaN on the
         /// other, so only one is drawn per bar.
         /// </summary>
-        [Output("(CQS-Up)", Thickness = 2, Color = OutputColor.Green, Style = LineStyle.LongDash)]
+        [Output("(CQS-Up)", Thickness = 2, Color = OutputColor.Green, Style = LineStyle.Dash)]
         public IIndicatorDataSeries CQS_Up { get; set; }
 
-        [Output("(CQS-Down)", Thickness = 2, Color = OutputColor.Red, Style = LineStyle.LongDash)]
+        [Output("(CQS-Down)", Thickness = 2, Color = OutputColor.Red, Style = LineStyle.Dash)]
         public IIndicatorDataSeries CQS_Down { get; set; }
 
-        [Output("QStick", Thickness = 1, Color = OutputColor.Black, Style = LineStyle.LongDash)]
+        [Output("QStick", Thickness = 1, Color = OutputColor.Black, Style = LineStyle.Dash)]
         public IIndicatorDataSeries CQS => _indicator.CQS;
 
         #endregion Output

@@ -52,37 +52,37 @@ Short Exit = CMO crosses above its OverSold Level OR CMO crosses above its Long 
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the Chande's Momentum Oscillator indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Chande's Mom. Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Chande's Mom. Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chande's Momentum Oscillator indicator to calculate CMO values. The default value is 14.
 		/// </summary>
-		[Parameter("Chande's Mom. Period", ParameterType.Int, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
+		[Parameter("Chande's Mom. Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
 		public int Period { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator OverBought Level. The default value is 50.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. OverBought Level", ParameterType.Int, DefaultValue = 50, MinValue = 0, MaxValue = 100)]
+		[Parameter("Chande's Mom. Osc. OverBought Level", ParameterType.Integer, DefaultValue = 50, MinValue = 0, MaxValue = 100)]
 		public int CMOOBL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator OverSold Level. The default value is -50.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. OverSold Level", ParameterType.Int, DefaultValue = -50, MinValue = -100, MaxValue = 0)]
+		[Parameter("Chande's Mom. Osc. OverSold Level", ParameterType.Integer, DefaultValue = -50, MinValue = -100, MaxValue = 0)]
 		public int CMOOSL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator Long Entry Level. The default value is 10.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. Long Entry Level", ParameterType.Int, DefaultValue = 10, MinValue = 0, MaxValue = 100)]
+		[Parameter("Chande's Mom. Osc. Long Entry Level", ParameterType.Integer, DefaultValue = 10, MinValue = 0, MaxValue = 100)]
 		public int CMOLL { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the Chande's Momentum Oscillator Short Entry Level. The default value is -10.
 		/// </summary>
-		[Parameter("Chande's Mom. Osc. Short Entry Level", ParameterType.Int, DefaultValue = -10, MinValue = -9999, MaxValue = 0)]
+		[Parameter("Chande's Mom. Osc. Short Entry Level", ParameterType.Integer, DefaultValue = -10, MinValue = -9999, MaxValue = 0)]
 		public int CMOSL { get; set; }
 
 		/// <summary>

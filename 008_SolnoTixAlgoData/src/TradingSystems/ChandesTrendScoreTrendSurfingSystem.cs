@@ -33,7 +33,7 @@ Short Entry = Chande`s TrendScore equals -10 for 2 bars
 Short Exit = Chande`s TrenScore crosses above zero
 
 ")]
-	[LevelLine(0, Style = LineStyle.Lines, Color = OutputColor.Black)]
+	[LevelLine(0, Style = LineStyle.Solid, Color = OutputColor.Black)]
 	public class ChandesTrendScoreTrendSurfingSystem : ExtendedTradingSystem, INotAlwaysInTheMarket
 	{
 		#region Indicators
@@ -50,7 +50,7 @@ Short Exit = Chande`s TrenScore crosses above zero
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the indicator. The default value uses the Close price data series.
 		/// </summary>
-		[Parameter("Chande's TrendScore Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Chande's TrendScore Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>

@@ -51,37 +51,37 @@ Short Exit = Fast VIDYA crosses above Slow VIDYA
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the fast VIDYA indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Fast VIDYA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Fast VIDYA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType FastPrice { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the fast VIDYA indicator to calculate Chande's Momentum Oscillator (CMO) values. The default value is 9.
 		/// </summary>
-		[Parameter("Fast CMO Periods", ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
+		[Parameter("Fast CMO Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
 		public int FastPeriod { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the fast VIDYA indicator to calculate VIDYA values. The default value is 8.
 		/// </summary>
-		[Parameter("Fast VIDYA Periods", ParameterType.Int, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
+		[Parameter("Fast VIDYA Periods", ParameterType.Integer, DefaultValue = 8, MinValue = 1, MaxValue = 9999)]
 		public int FastPds { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the slow VIDYA indicator. The default value is the close price data series.
 		/// </summary>
-		[Parameter("Slow VIDYA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Slow VIDYA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType SlowPrice { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the slow VIDYA indicator to calculate Chande's Momentum Oscillator (CMO) values. The default value is 9.
 		/// </summary>
-		[Parameter("Slow CMO Periods", ParameterType.Int, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
+		[Parameter("Slow CMO Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 3, MaxValue = 9999)]
 		public int SlowPeriod { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the slow VIDYA indicator to calculate VIDYA values. The default value is 21.
 		/// </summary>
-		[Parameter("Slow VIDYA Periods", ParameterType.Int, DefaultValue = 21, MinValue = 1, MaxValue = 9999)]
+		[Parameter("Slow VIDYA Periods", ParameterType.Integer, DefaultValue = 21, MinValue = 1, MaxValue = 9999)]
 		public int SlowPds { get; set; }
 
 		/// <summary>

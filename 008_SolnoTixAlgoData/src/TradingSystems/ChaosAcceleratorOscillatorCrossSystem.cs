@@ -50,25 +50,25 @@ Short Exit = Chaos Accelerator Oscillator crosses above zero
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the Chaos Accelerator Oscillator (i.e. the _indicator's parent Chaos AO). The default value is the median price data series.
 		/// </summary>
-		[Parameter("Price Type", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+		[Parameter("Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's faster (default = 5) moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Chaos AC Osc. Fast MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AC Osc. Fast MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int ShortMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's slower (default = 34) moving average indicator. The default value is 34.
 		/// </summary>
-		[Parameter("Chaos AC Osc. Slow MA Periods", ParameterType.Int, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AC Osc. Slow MA Periods", ParameterType.Integer, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
 		public int LongMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator's signal line (defaul = 5) generator moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Signal MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Signal MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int SignalMAPer { get; set; }
 
 		/// <summary>

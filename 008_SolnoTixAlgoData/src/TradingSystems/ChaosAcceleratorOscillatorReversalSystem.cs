@@ -50,25 +50,25 @@ Short Exit = Chaos Accelerator Oscillator turns upwards (i.e. the current Chaos 
 		/// <summary>
 		/// This parameter specifies the price data series to be used with the Chaos Accelerator Oscillator indicator (i.e. the _indicator's Chaos AO parent indicator). The default value is the median price data series.
 		/// </summary>
-		[Parameter("Chaos AO Osc. Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+		[Parameter("Chaos AO Osc. Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
 		public DataSeriesType PriceType { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator indicator's faster (default = 5) moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Chaos AO Osc. Fast MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AO Osc. Fast MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int ShortMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator indicator's slower (default = 34) moving average indicator. The default value is 34.
 		/// </summary>
-		[Parameter("Chaos AO Osc. Slow MA Periods", ParameterType.Int, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AO Osc. Slow MA Periods", ParameterType.Integer, DefaultValue = 34, MinValue = 1, IsReadOnly = true)]
 		public int LongMAPer { get; set; }
 
 		/// <summary>
 		/// This parameter specifies the number of periods required by the Chaos Accelerator Oscillator indicator's signal line (default = 5) generator moving average indicator. The default value is 5.
 		/// </summary>
-		[Parameter("Chaos AO Osc. Signal MA Periods", ParameterType.Int, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
+		[Parameter("Chaos AO Osc. Signal MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1, IsReadOnly = true)]
 		public int SignalMAPer { get; set; }
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
                       "\n\nShort Entry = Chaos Awesome Oscillator crosses below its Signal Line" +
                       "\n\nShort Exit = Chaos Accelerator Oscillator crosses above its Signal Line" +
                       "\n\n")]
-    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Line)]
+    [LevelLine(0, Color = OutputColor.Black, Style = LineStyle.Solid)]
     public class ChaosAwesomeOscillatorSignalLineCrossSystem : ExtendedTradingSystem
     {
         //Private data
@@ -33,45 +33,45 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         //Parameters
         [Parameter("Chaos AO Osc.Price",
-            ParameterType.DataSeries,
-            DefaultValue = DataSeriesType.Median, IsReadOnly = true)]
+            ParameterType.Enumeration,
+            DefaultValue = DataSeriesType.MedianPrice, IsReadOnly = true)]
         public DataSeriesType PriceType { get; set; }
 
         [Parameter("Chaos AO Osc. Short MA Periods",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue = 5, IsReadOnly = true)]
         public int ShortMAPer { get; set; }
 
         [Parameter("Chaos AO Osc. Long MA Periods",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue = 34, IsReadOnly = true)]
         public int LongMAPer { get; set; }
 
         [Parameter("Chaos AO Osc. Signal MA Periods",
-            ParameterType.Int,
+            ParameterType.Integer,
             DefaultValue = 5, IsReadOnly = true)]
         public int SignalMAPer { get; set; }
 
         [Output("AO",
-            Style = LineStyle.AwesomeOscillator,
+            Style = LineStyle.Histogram,
             Color = OutputColor.Black,
             Thickness = 1)]
         public IIndicatorDataSeries AO => _indicator.AO;
 
         [Output("AO-Green",
-            Style = LineStyle.AwesomeOscillator,
+            Style = LineStyle.Histogram,
             Color = OutputColor.SpringGreen,
             Thickness = 1)]
         public IIndicatorDataSeries AOGreen { get; set; }
 
         [Output("AO-Red",
-            Style = LineStyle.AwesomeOscillator,
+            Style = LineStyle.Histogram,
             Color = OutputColor.Red,
             Thickness = 1)]
         public IIndicatorDataSeries AORed => _indicator.AORed;
 
         [Output("AO-Signal Line",
-            Style = LineStyle.Line,
+            Style = LineStyle.Solid,
             Color = OutputColor.Blue,
             Thickness = 1)]
         public IIndicatorDataSeries AOSignal => _indicator.SL;

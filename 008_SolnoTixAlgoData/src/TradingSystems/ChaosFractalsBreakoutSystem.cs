@@ -38,22 +38,22 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Method for Generating Signals", DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
-        [Output("Up Fractal", Color = OutputColor.Blue, Thickness = 1, Style = LineStyle.Dots2)]
+        [Output("Up Fractal", Color = OutputColor.Blue, Thickness = 1, Style = LineStyle.Dot)]
         public IIndicatorDataSeries UpFractal => _indicator.UpFractal;
 
-        [Output("Down Fractal", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dots2)]
+        [Output("Down Fractal", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dot)]
         public IIndicatorDataSeries DownFractal => _indicator.DownFractal;
 
-        [Output("HHV of Up Fractal", Color = OutputColor.Navy, Thickness = 3, Style = LineStyle.Dots2)]
+        [Output("HHV of Up Fractal", Color = OutputColor.DarkBlue, Thickness = 3, Style = LineStyle.Dot)]
         public IIndicatorDataSeries DisplayUpFractal => _indicator.DisplayUpFractal;
 
-        [Output("LLV of Down Fractal", Color = OutputColor.Maroon, Thickness = 3, Style = LineStyle.Dots2)]
+        [Output("LLV of Down Fractal", Color = OutputColor.DarkRed, Thickness = 3, Style = LineStyle.Dot)]
         public IIndicatorDataSeries DisplayDownFractal => _indicator.DisplayDownFractal;
 
-        [Output("Long Signal PCL", Color = OutputColor.Lime, Thickness = 2, Style = LineStyle.Dots2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Thickness = 2, Style = LineStyle.Dot)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Color = OutputColor.Orange, Thickness = 2, Style = LineStyle.Dots2)]
+        [Output("Short Signal PCL", Color = OutputColor.Orange, Thickness = 2, Style = LineStyle.Dot)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 
         [Trigger("Long Signal")]

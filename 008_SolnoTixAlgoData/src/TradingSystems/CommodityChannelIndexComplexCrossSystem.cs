@@ -41,38 +41,38 @@ Short Exit = If CCI crosses below the CCI - Extreme Level, then Short Exit occur
         private bool ShortTradeAlert;
 
 
-        [Parameter("CCI Period", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+        [Parameter("CCI Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("CCI Formula Calculation Method", ParameterType.ComboBox, 
+        [Parameter("CCI Formula Calculation Method", ParameterType.Enumeration, 
             DefaultValue = CommodityChannelIndexIndicatorMode.DonaldLambertFormula, IsReadOnly = true)]
         public CommodityChannelIndexIndicatorMode Mode { get; set; }
 
-        [Parameter("CCI Price", ParameterType.ComboBox, DefaultValue = DataSeriesType.Median)]
+        [Parameter("CCI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("CCI +/- Control Level", ParameterType.Number, DefaultValue = 40, MinValue = 0)]
+        [Parameter("CCI +/- Control Level", ParameterType.Integer, DefaultValue = 40, MinValue = 0)]
         public int CCI_Control_Levels { get; set; }
 
-        [Parameter("CCI +/- Extreme Level ", ParameterType.Number, DefaultValue = 100, MinValue = 0)]
+        [Parameter("CCI +/- Extreme Level ", ParameterType.Integer, DefaultValue = 100, MinValue = 0)]
         public int CCI_Extreme_Levels { get; set; }
 
         [Output("CCI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries CCIndex { get { return _indicator.CCIndex; } }
 
-        [Output("CCI Mid Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.None)]
+        [Output("CCI Mid Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries CCI_MidLevel { get; private set; }
 
-        [Output("CCI Control Level (+)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("CCI Control Level (+)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CCI_Control_Level_P { get; private set; }
 
-        [Output("CCI Extreme Level (+)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI Extreme Level (+)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCI_Extreme_Level_P { get; private set; }
 
-        [Output("CCI Control Level (-)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("CCI Control Level (-)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CCI_Control_Level_N { get; private set; }
 
-        [Output("CCI Extreme Level (-)", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI Extreme Level (-)", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCI_Extreme_Level_N { get; private set; }
 
         [Trigger("Long exit Signal")]

@@ -36,45 +36,45 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private CommodityChannelIndexIndicator _indicator;
 
 
-        [Parameter("CCI Period", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+        [Parameter("CCI Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("CCI Formula Calculation Method", ParameterType.ComboBox,
+        [Parameter("CCI Formula Calculation Method", ParameterType.Enumeration,
             DefaultValue = CommodityChannelIndexIndicatorMode.DonaldLambertFormula, IsReadOnly = true)]
         public CommodityChannelIndexIndicatorMode Mode { get; set; }
 
-        [Parameter("CCI Price", ParameterType.ComboBox, DefaultValue = DataSeriesType.Median)]
+        [Parameter("CCI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.ComboBox, DefaultValue = SignalMethod.LongAndShortSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         /// <summary>
         /// The long level is kept at or above zero and the short level at or below zero, so the two
         /// lines never swap sides.
         /// </summary>
-        [Parameter("CCI Long Entry Level", ParameterType.Number, DefaultValue = 0, MinValue = 0)]
+        [Parameter("CCI Long Entry Level", ParameterType.Integer, DefaultValue = 0, MinValue = 0)]
         public int CCILL { get; set; }
 
-        [Parameter("CCI Short Entry Level ", ParameterType.Number, DefaultValue = 0, MaxValue = 0, MinValue = -9999)]
+        [Parameter("CCI Short Entry Level ", ParameterType.Integer, DefaultValue = 0, MaxValue = 0, MinValue = -9999)]
         public int CCISL { get; set; }
 
         [Output("CCI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries CCIndex { get { return _indicator.CCIndex; } }
 
-        [Output("CCI Long Entry Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("CCI Long Entry Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CCILLevel { get; private set; }
 
-        [Output("CCI Short Entry Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("CCI Short Entry Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries CCISLevel { get; private set; }
 
-        [Output("CCI OB Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI OB Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCIOBLevel { get; private set; }
 
-        [Output("CCI Mid Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.None)]
+        [Output("CCI Mid Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries CCIMidLevel { get; private set; }
 
-        [Output("CCI OS Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI OS Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCIOSLevel { get; private set; }
 
         public ITriggerDataSeries LongSetup { get; set; }
@@ -113,9 +113,9 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // In LongAndShortSignals mode every crossing is passed through; otherwise SignalRemove
             // filters the setups against the opposite side, giving one position at a time.
-            LongSignal[index] = If(SDS == SignalMethod.LongAndShortSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
 
-            ShortSignal[index] = If(SDS == SignalMethod.LongAndShortSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Order triggers come from the base class, which the description says always follows
             // the one-position-at-a-time method.

@@ -41,32 +41,32 @@ Short Exit = CCI crosses above its OverSold Level OR CCI crosses above its OverB
         private bool LongTradeAlert;
         private bool ShortTradeAlert;
 
-        [Parameter("CCI Period", ParameterType.Number, DefaultValue = 14, MinValue = 1)]
+        [Parameter("CCI Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("CCI Formula Calculation Method", ParameterType.ComboBox, 
+        [Parameter("CCI Formula Calculation Method", ParameterType.Enumeration, 
             DefaultValue = CommodityChannelIndexIndicatorMode.DonaldLambertFormula)]
         public CommodityChannelIndexIndicatorMode Mode { get; set; }
 
-        [Parameter("CCI Price", ParameterType.ComboBox, DefaultValue = DataSeriesType.Median)]
+        [Parameter("CCI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("CCI OverBought Level", ParameterType.Number, DefaultValue = 100, MinValue = 0)]
+        [Parameter("CCI OverBought Level", ParameterType.Integer, DefaultValue = 100, MinValue = 0)]
         public int CCIOBL { get; set; }
 
-        [Parameter("CCI OverSold Level ", ParameterType.Number, DefaultValue = -100, MaxValue = 0, MinValue = -9999)]
+        [Parameter("CCI OverSold Level ", ParameterType.Integer, DefaultValue = -100, MaxValue = 0, MinValue = -9999)]
         public int CCIOSL { get; set; }
 
         [Output("CCI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries CCIndex { get { return _indicator.CCIndex; } }
 
-        [Output("CCI OB Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI OB Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCIOBLevel { get; private set; }
 
-        [Output("CCI Mid Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.None)]
+        [Output("CCI Mid Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries CCIMidLevel { get; private set; }
 
-        [Output("CCI OS Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("CCI OS Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries CCIOSLevel { get; private set; }
 
         [Trigger("Long exit Signal")]

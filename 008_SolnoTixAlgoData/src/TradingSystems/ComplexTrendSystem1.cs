@@ -79,29 +79,29 @@ MACD  = %Fast%, %Signal%, %OsMa%
 
 		// The default here is CrossoverOnly, while DarvasBoxBreakoutSystem defaults to
 		// AlwaysInTheMarket.
-		[Parameter("Method for Generating Signals", ParameterType.SignalMethod, DefaultValue = SignalMethod.CrossoverOnly)]
+		[Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
 		public SignalMethod SDS { get; set; }
 
 		// The validator requires this to be strictly less than SlowPeriod.
 		[Parameter("Fast MA Period", ParameterType.Integer, MinValue = 1, DefaultValue = 5)]
 		public int FastPeriod { get; set; }
 
-		[Parameter("Fast MA Price Type", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Fast MA Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType FastPriceType { get; set; }
 
-		[Parameter("Fast MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Simple)]
+		[Parameter("Fast MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
 		public MovingAverageType FastMAType { get; set; }
 
 		[Parameter("Slow MA Period", ParameterType.Integer, MinValue = 1, DefaultValue = 10)]
 		public int SlowPeriod { get; set; }
 
-		[Parameter("Slow MA Price Type", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("Slow MA Price Type", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType SlowPriceType { get; set; }
 
-		[Parameter("Slow MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Simple)]
+		[Parameter("Slow MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
 		public MovingAverageType SlowMAType { get; set; }
 
-		[Parameter("RSI Price", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType RsiPriceType { get; set; }
 
 		[Parameter("RSI Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 14)]
@@ -111,25 +111,25 @@ MACD  = %Fast%, %Signal%, %OsMa%
 		[Parameter("MACD Fast MA Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 12)]
 		public int MacdFastPeriod { get; set; }
 
-		[Parameter("MACD Fast MA Price", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("MACD Fast MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType MacdFastPriceType { get; set; }
 
-		[Parameter("MACD Fast MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Exponential)]
+		[Parameter("MACD Fast MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
 		public MovingAverageType MacdFastMaType { get; set; }
 
 		[Parameter("MACD Slow MA Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 26)]
 		public int MacdSlowPeriod { get; set; }
 
-		[Parameter("MACD Slow MA Price", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("MACD Slow MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType MacdSlowPriceType { get; set; }
 
-		[Parameter("MACD Slow MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Exponential)]
+		[Parameter("MACD Slow MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
 		public MovingAverageType MacdSlowMaType { get; set; }
 
 		[Parameter("MACD Signal MA Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 9)]
 		public int MacdSignalPeriod { get; set; }
         
-		[Parameter("MACD Signal MA Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.Exponential)]
+		[Parameter("MACD Signal MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
 		public MovingAverageType MacdSignalMaType { get; set; }
 		#endregion
 
@@ -172,13 +172,13 @@ MACD  = %Fast%, %Signal%, %OsMa%
 			get { return _rsiIndicator.RsIndex; }
 		}
 
-		[Output("RSI OB Level", Style = LineStyle.DotDash, Color = OutputColor.Red, Thickness = 1, GroupName = "FR1")]
+		[Output("RSI OB Level", Style = LineStyle.DashDot, Color = OutputColor.Red, Thickness = 1, GroupName = "FR1")]
 		public IDataSeries RSIOBLevel { get; private set; }
 
-		[Output("RSI Mid Level", Style = LineStyle.DotDash, Color = OutputColor.Gray, Thickness = 1, GroupName = "FR1")]
+		[Output("RSI Mid Level", Style = LineStyle.DashDot, Color = OutputColor.Gray, Thickness = 1, GroupName = "FR1")]
 		public IDataSeries RSIMidLevel { get; private set; }
 
-		[Output("RSI OS Level", Style = LineStyle.DotDash, Color = OutputColor.Red, Thickness = 1, GroupName = "FR1")]
+		[Output("RSI OS Level", Style = LineStyle.DashDot, Color = OutputColor.Red, Thickness = 1, GroupName = "FR1")]
 		public IDataSeries RSIOSLevel { get; private set; }
 
 		#endregion

@@ -57,10 +57,10 @@ Darvas Box Top / Bottom (%Period%) = %TopBox% / %BottomBox%")]
 		[Parameter("Darvas Box Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 20)]		
 		public int Period { get; set; }
 
-		[Parameter("Require Price Confirmation of Breakout?", ParameterType.YesNo, DefaultValue = YesNo.No)]
+		[Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
 		public YesNo PriceConfirmation { get; set; }
 
-		[Parameter("Method for Generating Signals", ParameterType.SignalMethod, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+		[Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
 		public SignalMethod SDS { get; set; }
 		#endregion
 
@@ -80,10 +80,10 @@ Darvas Box Top / Bottom (%Period%) = %TopBox% / %BottomBox%")]
 			/// <summary>
 			/// Plotted only while a confirmation level is active, and NaN elsewhere.
 			/// </summary>
-			[Output("Long Signal PCL", Style = LineStyle.Dots, Color = OutputColor.Green, Thickness = 2)]
+			[Output("Long Signal PCL", Style = LineStyle.Points, Color = OutputColor.Green, Thickness = 2)]
 			public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-			[Output("Short Signal PCL", Style = LineStyle.Dots, Color = OutputColor.Orange, Thickness = 2)]
+			[Output("Short Signal PCL", Style = LineStyle.Points, Color = OutputColor.Orange, Thickness = 2)]
 			public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 		#endregion
 		

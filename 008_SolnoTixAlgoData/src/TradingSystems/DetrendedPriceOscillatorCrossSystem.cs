@@ -40,7 +40,7 @@ Short Exit = DPO crosses above zero
 
 ", Format = @"Detrended Price Oscillator (DPO) Cross System
 DPO (%PriceType%,%Period%) = %DPOsc%")]
-	[LevelLine(0, Style = LineStyle.DotDash, Color = OutputColor.Black)]
+	[LevelLine(0, Style = LineStyle.DashDot, Color = OutputColor.Black)]
 	public class DetrendedPriceOscillatorCrossSystem : ExtendedTradingSystem
 	{
 		#region Fields
@@ -50,7 +50,7 @@ DPO (%PriceType%,%Period%) = %DPOsc%")]
 
 		#region Parameters
 
-		[Parameter("DPO Price", ParameterType.DataSeriesType, DefaultValue = DataSeriesType.Close)]
+		[Parameter("DPO Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType PriceType { get; set; }
 
 		[Parameter("DPO Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 20)]

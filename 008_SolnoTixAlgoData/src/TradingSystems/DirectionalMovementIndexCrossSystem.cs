@@ -30,10 +30,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         private DirectionalMovementSystemIndicator _indicator;
 
-        [Parameter("DMI / ADX Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1)]
+        [Parameter("DMI / ADX Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("ADX Type", ParameterType.List, DefaultValue = DirectionalMovementSystemIndicatorMode.ADX)]
+        [Parameter("ADX Type", ParameterType.Enumeration, DefaultValue = DirectionalMovementSystemIndicatorMode.ADX)]
         public DirectionalMovementSystemIndicatorMode Mode { get; set; }
 
         [Output("+DI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -37,7 +37,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         private bool ShortTradeAlert;
         private DirectionalMovementIndexIndicator _indicator; 
 
-        [Parameter("DMI Periods", ParameterType.Int, DefaultValue = 14, MinValue = 1)]
+        [Parameter("DMI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1)]
         public int Period { get; set; }
 
         [Output("+DI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue, GroupName = "FR1")]
@@ -46,10 +46,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("-DI", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red, GroupName = "FR1")]
         public IIndicatorDataSeries MinusDI { get { return _indicator.MinusDI; } }
 
-        [Output("Long EP Level", Style = LineStyle.Dots, Color = OutputColor.Blue, Thickness = 1)]
+        [Output("Long EP Level", Style = LineStyle.Points, Color = OutputColor.Blue, Thickness = 1)]
         public IIndicatorDataSeries LongExtremePoint { get; set; }
 
-        [Output("Short EP Level", Style = LineStyle.Dots, Color = OutputColor.Red, Thickness = 1)]
+        [Output("Short EP Level", Style = LineStyle.Points, Color = OutputColor.Red, Thickness = 1)]
         public IIndicatorDataSeries ShortExtremePoint { get; set; }
 
         [Trigger("Long exit Signal"), Alert("Long exit signal detected!", "others")]

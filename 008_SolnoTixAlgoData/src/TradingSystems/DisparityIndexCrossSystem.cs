@@ -31,19 +31,19 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         private DisparityIndexIndicator _indicator;
 
-        [Parameter("Disparity Index Price", ParameterType.List, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Disparity Index Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("Disparity Index Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1)]
+        [Parameter("Disparity Index Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("Disparity Index MA Type", ParameterType.List, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Disparity Index MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType MAType { get; set; }
 
         [Output("Index", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Teal)]
         public IIndicatorDataSeries DisparityIndex { get { return _indicator.DisparityIndex; } }
 
-        [Output("Disparity Index Zero Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black)]
+        [Output("Disparity Index Zero Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries DiZero { get; private set; }
 
         [Trigger("Disparity Index Long Trend")]

@@ -31,13 +31,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         private DisparityIndexIndicator _indicator;
 
-        [Parameter("Disparity Index Price", ParameterType.List, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Disparity Index Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("Disparity Index Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1)]
+        [Parameter("Disparity Index Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int Period { get; set; }
 
-        [Parameter("Disparity Index MA Type", ParameterType.List, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Disparity Index MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType MAType { get; set; }
 
         /// <summary>
@@ -52,18 +52,18 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("Index", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Teal)]
         public IIndicatorDataSeries DisparityIndex { get { return _indicator.DisparityIndex; } }
 
-        [Output("DI OB Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Red)]
+        [Output("DI OB Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries DIOBLevel { get; private set; }
 
-        [Output("DI OS Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Red)]
+        [Output("DI OS Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries DIOSLevel { get; private set; }
 
-        [Output("Disparity Index Zero Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black)]
+        [Output("Disparity Index Zero Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries DIZeroLevel { get; private set; }
 
-        [Trigger("DI OB Zone"), Trend(Symbol.DotAbove, OutputColor.Red, SymbolColor = OutputColor.Red)]
+        [Trigger("DI OB Zone"), Trend(Symbol.Dot, OutputColor.Red, SymbolColor = OutputColor.Red)]
         public ITriggerDataSeries DIOBZone { get; set; }
-        [Trigger("DI OS Zone"), Trend(Symbol.DotBelow, OutputColor.Blue, SymbolColor = OutputColor.Blue)]
+        [Trigger("DI OS Zone"), Trend(Symbol.Dot, OutputColor.Blue, SymbolColor = OutputColor.Blue)]
         public ITriggerDataSeries DIOSZone { get; set; }
 
         [Trigger("Long Exit Signal"), Alert("Long exit signal detected!", "others")]

@@ -36,13 +36,13 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private IDataSeries _l;
         private DonchianChannelIndicator _indicator;
 
-        [Parameter("Donchian Channel Periods", ParameterType.Number, MinValue = 1, DefaultValue = 20)]
+        [Parameter("Donchian Channel Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 20)]
         public int Period { get; set; }
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.List, DefaultValue = YesNo.No)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo PriceConfirmation { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.List, DefaultValue = SignalMethod.AlwaysIn)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         [Output("Donchian-Upper", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.Blue)]
@@ -54,7 +54,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Output("Donchian-Middle", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.Cyan)]
         public new IIndicatorDataSeries DM => _indicator.DM;
 
-        [Output("Long Signal PCL", Thickness = 2, Style = LineStyle.DashDotDot, Color = OutputColor.Lime)]
+        [Output("Long Signal PCL", Thickness = 2, Style = LineStyle.DashDotDot, Color = OutputColor.Green)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
         [Output("Short Signal PCL", Thickness = 2, Style = LineStyle.DashDotDot, Color = OutputColor.Orange)]
@@ -127,8 +127,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // The AlwaysIn setting passes the setup through unchanged, and the other setting thins
             // it with SignalRemove against the opposite setup, so the two settings differ only at
             // this step and the next.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysIn, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysIn, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Must run after both signals are written for this index, since the triggers are
             // derived from them.

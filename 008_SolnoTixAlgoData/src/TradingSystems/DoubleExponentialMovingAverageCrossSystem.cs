@@ -34,28 +34,28 @@ Short Exit = Fast DEMA crosses above Slow DEMA
         private DoubleExponentialMovingAverageIndicator _fastIndicator;
         private DoubleExponentialMovingAverageIndicator _slowIndicator;
 
-        [Parameter("Fast DEMA Price", ParameterType.List, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast DEMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
 
-        [Parameter("Fast DEMA Periods", ParameterType.Number, MinValue = 1, DefaultValue = 5)]
+        [Parameter("Fast DEMA Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 5)]
         public int FastPeriod { get; set; }
 
-        [Parameter("Fast DEMA MA Type", ParameterType.List, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast DEMA MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FastMAType { get; set; }
 
-        [Parameter("Slow DEMA Price", ParameterType.List, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow DEMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
 
-        [Parameter("Slow DEMA Periods", ParameterType.Number, MinValue = 1, DefaultValue = 13)]
+        [Parameter("Slow DEMA Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 13)]
         public int SlowPeriod { get; set; }
 
-        [Parameter("Slow DEMA MA Type", ParameterType.List, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow DEMA MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SlowMAType { get; set; }
 
-        [Output("Fast Dema", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.CYAN)]
+        [Output("Fast Dema", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.Cyan)]
         public IIndicatorDataSeries FastDema => _fastIndicator.Dema;
 
-        [Output("Slow DEMA", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.ORANGE)]
+        [Output("Slow DEMA", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.Orange)]
         public IIndicatorDataSeries SlowDema => _slowIndicator.Dema;
 
         [Trigger("DEMA Long Trend")]

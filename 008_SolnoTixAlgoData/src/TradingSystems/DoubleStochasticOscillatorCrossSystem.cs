@@ -32,31 +32,31 @@ Short Exit = DSO crosses above its Signal Line
     {
         private DoubleStochasticOscillatorIndicator _indicator;
 
-        [Parameter("Double Stochastic Osc. %K Periods", ParameterType.Number, MinValue = 1, DefaultValue = 10)]
+        [Parameter("Double Stochastic Osc. %K Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 10)]
         public int KPeriod { get; set; }
 
-        [Parameter("Double Stochastic Osc. %K Slowing Periods", ParameterType.Number, MinValue = 1, DefaultValue = 3)]
+        [Parameter("Double Stochastic Osc. %K Slowing Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 3)]
         public int SlPeriod { get; set; }
 
-        [Parameter("Double Stochastic Osc. %K Slowing Method", ParameterType.List, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Double Stochastic Osc. %K Slowing Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
-        [Parameter("Double Stochastic Osc. %D Periods", ParameterType.Number, MinValue = 1, DefaultValue = 3)]
+        [Parameter("Double Stochastic Osc. %D Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 3)]
         public int DPeriod { get; set; }
 
-        [Parameter("Double Stochastic Osc. %D Method", ParameterType.List, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Double Stochastic Osc. %D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtD { get; set; }
 
-        [Output("DSO", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.GREEN)]
+        [Output("DSO", Thickness = 1, Style = LineStyle.Solid, Color = OutputColor.Green)]
         public new IIndicatorDataSeries DSt => _indicator.DSt;
 
-        [Output("DSO Signal", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.GREEN)]
+        [Output("DSO Signal", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.Green)]
         public new IIndicatorDataSeries DStD => _indicator.DStD;
 
-        [Output("DSO OverBought Level", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.RED)]
+        [Output("DSO OverBought Level", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.Red)]
         public new IDataSeries DStOBL { get; private set; }
 
-        [Output("DSO OverSold Level", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.RED)]
+        [Output("DSO OverSold Level", Thickness = 1, Style = LineStyle.Dash, Color = OutputColor.Red)]
         public new IDataSeries DStOSL { get; private set; }
 
         protected override void OnInitialize()

@@ -61,13 +61,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Double Stochastic Osc. %K Slowing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public int Sl { get; set; }
 
-        [Parameter("Double Stochastic Osc. %K Slowing Method", ParameterType.Enum, DefaultValue = MovingAverageType.Sma)]
+        [Parameter("Double Stochastic Osc. %K Slowing Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         [Parameter("Double Stochastic Osc. %D Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public int D { get; set; }
 
-        [Parameter("Double Stochastic Osc. %D Method", ParameterType.Enum, DefaultValue = MovingAverageType.Sma)]
+        [Parameter("Double Stochastic Osc. %D Method", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtD { get; set; }
 
         /// <summary>
@@ -80,10 +80,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Double Stochastic Osc. OverSold Level", ParameterType.Integer, DefaultValue = 20, MinValue = 0, MaxValue = 50)]
         public int DSOOSL { get; set; }
 
-        [Parameter("Require Bull Candle for Long Entry?", ParameterType.Enum, DefaultValue = YesNo.No)]
+        [Parameter("Require Bull Candle for Long Entry?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo BullCandleFilter { get; set; }
 
-        [Parameter("Require Bear Candle for Short Entry?", ParameterType.Enum, DefaultValue = YesNo.No)]
+        [Parameter("Require Bear Candle for Short Entry?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo BearCandleFilter { get; set; }
 
 
@@ -97,7 +97,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
             get { return _indicator.DSt; }
         }
 
-        [Output("DSO Signal Line", Color = OutputColor.Azure, Thickness = 1, Style = LineStyle.Dashed)]
+        [Output("DSO Signal Line", Color = OutputColor.Azure, Thickness = 1, Style = LineStyle.Dash)]
         public IIndicatorDataSeries DStD
         {
             get { return _indicator.DStD; }
@@ -107,10 +107,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// Filled in OnInitialize with a constant series. OnCalculate indexes it like any other
         /// series, so the level can be compared bar by bar.
         /// </summary>
-        [Output("DSO OverBought Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+        [Output("DSO OverBought Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries DStOBL { get; private set; }
 
-        [Output("DSO OverSold Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+        [Output("DSO OverSold Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries DStOSL { get; private set; }
 
         #region Triggers and Alerts

@@ -40,7 +40,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #endregion //Private Variables
 
         #region Properties
-        [Parameter("Ehlers Fisher Transform Price", ParameterType.Enum, DefaultValue = DataSeriesType.Median)]
+        [Parameter("Ehlers Fisher Transform Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType PriceType { get; set; }
 
         [Parameter("Ehlers Fisher Transform Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]

@@ -33,7 +33,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #endregion //Private Variables
 
         #region Properties
-        [Parameter("Laguerre RSI Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Laguerre RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         /// <summary>
@@ -57,26 +57,26 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// AllTrades passes every setup through. The other method uses All.SignalRemove to drop
         /// setups that repeat the same side before the opposite setup appears.
         /// </summary>
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = SignalMethod.AllTrades)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
 
         [Output("LRSI", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Chartreuse)]
         public IIndicatorDataSeries LRSI { get { return _indicator.Lrsi; } }
 
-        [Output("Laguerre RSI Long Entry Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Laguerre RSI Long Entry Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries LRSILLevel { get; private set; }
 
-        [Output("Laguerre RSI Short Entry Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Laguerre RSI Short Entry Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Blue)]
         public IDataSeries LRSISLevel { get; private set; }
 
-        [Output("Laguerre RSI OB Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Laguerre RSI OB Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries LRSIOBLevel { get; private set; }
 
-        [Output("Laguerre RSI Mid Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.DarkGray)]
+        [Output("Laguerre RSI Mid Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.DarkGray)]
         public IDataSeries LRSIMidLevel { get; private set; }
 
-        [Output("Laguerre RSI OS Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Laguerre RSI OS Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries LRSIOSLevel { get; private set; }
 
         /// <summary>
@@ -116,8 +116,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
             ShortSetup[index] = All.Cross(LRSISLevel, LRSI, index);
 
             // Create the Long and Short Signals ============================                       
-            LongSignal[index] = SDS == SignalMethod.AllTrades ? LongSetup[index] : All.SignalRemove(LongSetup, ShortSetup, index);
-            ShortSignal[index] = SDS == SignalMethod.AllTrades ? ShortSetup[index] : All.SignalRemove(ShortSetup, LongSetup, index);
+            LongSignal[index] = SDS == SignalMethod.AlertForAll ? LongSetup[index] : All.SignalRemove(LongSetup, ShortSetup, index);
+            ShortSignal[index] = SDS == SignalMethod.AlertForAll ? ShortSetup[index] : All.SignalRemove(ShortSetup, LongSetup, index);
 
             // Set Buys and Sells for auto trading=======================
             SetBuySellTriggers(index);

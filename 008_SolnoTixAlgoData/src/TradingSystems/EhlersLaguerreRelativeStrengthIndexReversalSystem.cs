@@ -41,7 +41,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         #region Properties
 
-        [Parameter("Laguerre RSI Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Laguerre RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("Laguerre RSI Damping Factor", ParameterType.Double, DefaultValue = 0.5, MinValue = 0.5, MaxValue = 0.85)]
@@ -61,13 +61,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("LRSI", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Chartreuse)]
         public IIndicatorDataSeries LRSI { get { return _indicator.Lrsi; } }
 
-        [Output("Laguerre RSI OB Level", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dashed)]
+        [Output("Laguerre RSI OB Level", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dash)]
         public IDataSeries LRSIOBLevel { get; private set; }
 
-        [Output("Laguerre RSI Mid Level", Color = OutputColor.DarkGray, Thickness = 1, Style = LineStyle.Dashed)]
+        [Output("Laguerre RSI Mid Level", Color = OutputColor.DarkGray, Thickness = 1, Style = LineStyle.Dash)]
         public IDataSeries LRSIMidLevel { get; private set; }
 
-        [Output("Laguerre RSI OS Level", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dashed)]
+        [Output("Laguerre RSI OS Level", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Dash)]
         public IDataSeries LRSIOSLevel { get; private set; }
 
         /// <summary>
@@ -75,11 +75,11 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// or open signal.
         /// </summary>
         [Trigger("Laguerre RSI OB Zone")]
-        [Trend(Symbol.TriangleDown, OutputColor.Red, SymbolColor = OutputColor.Red)]
+        [Trend(Symbol.ArrowDown, OutputColor.Red, SymbolColor = OutputColor.Red)]
         public ITriggerDataSeries LRSIOBZone { get; set; }
 
         [Trigger("Laguerre RSI OS Zone")]
-        [Trend(Symbol.TriangleUp, OutputColor.Blue, SymbolColor = OutputColor.Blue)]
+        [Trend(Symbol.ArrowUp, OutputColor.Blue, SymbolColor = OutputColor.Blue)]
         public ITriggerDataSeries LRSIOSZone { get; set; }
 
         [Trigger("Long Exit Signal")]

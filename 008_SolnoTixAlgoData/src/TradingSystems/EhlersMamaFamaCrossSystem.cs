@@ -23,7 +23,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         private MamaFamaIndicator _mamaIndicator;
         private MamaFamaIndicator _famaIndicator;
 
-        [Parameter("MAMA and FAMA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Median)]
+        [Parameter("MAMA and FAMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("MAMA and FAMA Fast Limit", ParameterType.Double, DefaultValue = 0.5)]
@@ -35,7 +35,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("MAMA", Color = OutputColor.Teal, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries MAMA { get { return _mamaIndicator.MamaFama; } }
 
-        [Output("FAMA", Color = OutputColor.Maroon, Style = LineStyle.Solid, Thickness = 2)]
+        [Output("FAMA", Color = OutputColor.DarkRed, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries FAMA { get { return _famaIndicator.MamaFama; } }
 
         protected override void OnInitialize()

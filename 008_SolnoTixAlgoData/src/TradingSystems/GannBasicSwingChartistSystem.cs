@@ -27,7 +27,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         //Input Parameters
         [Parameter("Gann HiLo Lookback Periods", DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public int Lb { get; set; }
-        [Parameter("Gann HiLo MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Gann HiLo MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public Enums.MovingAverageType Mat { get; set; }
 
         //Output Parameters

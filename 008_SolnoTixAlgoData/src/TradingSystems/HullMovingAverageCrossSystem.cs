@@ -21,25 +21,25 @@ namespace SolnoTix.Algo.Data.TradingSystems
         private HullMovingAverageIndicator _slowIndicator;
 
         //Input Parameters
-        [Parameter("Fast Hull MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast Hull MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
         [Parameter("Fast Hull MA Periods", DefaultValue = 34, MinValue = 1)]
         public int FastPeriod { get; set; }
-        [Parameter("Fast Hull MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast Hull MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FastMAType { get; set; }
 
-        [Parameter("Slow Hull MA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow Hull MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
         [Parameter("Slow Hull MA Periods", DefaultValue = 50, MinValue = 1)]
         public int SlowPeriod { get; set; }
-        [Parameter("Slow Hull MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow Hull MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SlowMAType { get; set; }
 
         //Output Parameters
-        [Output("Fast Hull MA", Color = OutputColor.Navy, Style = LineStyle.Solid, Thickness = 2)]
+        [Output("Fast Hull MA", Color = OutputColor.DarkBlue, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries FastHullMa { get { return _fastIndicator.HMA; } }
 
-        [Output("Slow Hull MA", Color = OutputColor.Maroon, Style = LineStyle.Solid, Thickness = 2)]
+        [Output("Slow Hull MA", Color = OutputColor.DarkRed, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries SlowHullMa { get { return _slowIndicator.HMA; } }
 
         //Trigger Output

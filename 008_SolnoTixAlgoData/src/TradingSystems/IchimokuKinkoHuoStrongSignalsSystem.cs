@@ -49,34 +49,34 @@ namespace SolnoTix.Algo.Data.TradingSystems
         public int KSPr { get; set; }
         [Parameter("Ichimoku's Senkou Span B", ParameterType.Integer, DefaultValue = 52, MinValue = 1, MaxValue = 999)]
         public int SSBPr { get; set; }
-        [Parameter("Provide Ichimoku Weak / Medium Signals?", ParameterType.Enum, DefaultValue = YesNo.No)]
+        [Parameter("Provide Ichimoku Weak / Medium Signals?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo SDS { get; set; }
 
-        [Output("Ichimoku (Kumo Up)", Color = OutputColor.LightBlue, Style = LineStyle.Line)]
+        [Output("Ichimoku (Kumo Up)", Color = OutputColor.LightBlue, Style = LineStyle.Solid)]
         public IIndicatorDataSeries KumoUp => _indicator.KumoUp;
 
-        [Output("Ichimoku (Kumo_Up)", Color = OutputColor.LightBlue, Style = LineStyle.Line)]
+        [Output("Ichimoku (Kumo_Up)", Color = OutputColor.LightBlue, Style = LineStyle.Solid)]
         public IIndicatorDataSeries Kumo_Up => _indicator.Kumo_Up;
 
-        [Output("Ichimoku (Kumo Down)", Color = OutputColor.Pink, Style = LineStyle.Line)]
+        [Output("Ichimoku (Kumo Down)", Color = OutputColor.Pink, Style = LineStyle.Solid)]
         public IIndicatorDataSeries KumoDown => _indicator.KumoDown;
 
-        [Output("Ichimoku (Kumo_Down)", Color = OutputColor.Pink, Style = LineStyle.Line)]
+        [Output("Ichimoku (Kumo_Down)", Color = OutputColor.Pink, Style = LineStyle.Solid)]
         public IIndicatorDataSeries Kumo_Down => _indicator.Kumo_Down;
 
-        [Output("Ichimoku (Senkou Span A)", Color = OutputColor.Navy, Style = LineStyle.Line)]
+        [Output("Ichimoku (Senkou Span A)", Color = OutputColor.DarkBlue, Style = LineStyle.Solid)]
         public IIndicatorDataSeries SSA => _indicator.SSA;
 
-        [Output("Ichimoku (Senkou Span B)", Color = OutputColor.Black, Style = LineStyle.Line)]
+        [Output("Ichimoku (Senkou Span B)", Color = OutputColor.Black, Style = LineStyle.Solid)]
         public IIndicatorDataSeries SSB => _indicator.SSB;
 
-        [Output("Ichimoku (Tenkan-sen)", Color = OutputColor.Red, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Ichimoku (Tenkan-sen)", Color = OutputColor.Red, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries TS => _indicator.TS;
 
-        [Output("Ichimoku (Kijun-Sen)", Color = OutputColor.Blue, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Ichimoku (Kijun-Sen)", Color = OutputColor.Blue, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries KS => _indicator.KS;
 
-        [Output("Ichimoku (Chikou Span)", Color = OutputColor.Teal, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Ichimoku (Chikou Span)", Color = OutputColor.Teal, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries CS => _indicator.CS;
 
         [Alert("Long entry signal detected! Ichimoku Buy Signal: Strong", "others")]

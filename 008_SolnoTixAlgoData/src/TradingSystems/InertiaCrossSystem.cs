@@ -41,10 +41,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Inertia Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        [Parameter("Inertia Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Inertia Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
 
-        [Output("Inertia", Color = OutputColor.Teal, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Inertia", Color = OutputColor.Teal, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries Inertia => _indicator.Inertia;
 
         /// <summary>

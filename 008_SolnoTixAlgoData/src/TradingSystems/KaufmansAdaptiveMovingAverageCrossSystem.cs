@@ -41,7 +41,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         private KaufmansAdaptiveMovingAverageIndicator _fastIndicator;
         private KaufmansAdaptiveMovingAverageIndicator _slowIndicator;
 
-        [Parameter("Fast KAMA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast KAMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
 
         [Parameter("Fast KAMA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
@@ -56,7 +56,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Fast KAMA Slow Smoothing Constant", ParameterType.Integer, DefaultValue = 30, MinValue = 2, MaxValue = 9999)]
         public int FastSsp { get; set; }
 
-        [Parameter("Slow KAMA Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow KAMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
 
         [Parameter("Slow KAMA Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
@@ -71,10 +71,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Slow KAMA Slow Smoothing Constant", ParameterType.Integer, DefaultValue = 30, MinValue = 2, MaxValue = 300)]
         public int SlowSsp { get; set; }
 
-        [Output("Fast Kama", Color = OutputColor.Blue, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Fast Kama", Color = OutputColor.Blue, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries FastKama => _fastIndicator.Kama;
 
-        [Output("Slow Kama", Color = OutputColor.Red, Style = LineStyle.Line, Thickness = 2)]
+        [Output("Slow Kama", Color = OutputColor.Red, Style = LineStyle.Solid, Thickness = 2)]
         public IIndicatorDataSeries SlowKama => _slowIndicator.Kama;
 
         [Trigger("Kama Long Trend")]

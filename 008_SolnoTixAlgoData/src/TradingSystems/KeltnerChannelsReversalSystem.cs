@@ -70,10 +70,10 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("Keltner Channels SMA Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Period { get; set; }
 
-        // With SignalMethod.All every raw setup becomes a signal. Any other value passes the
+        // With SignalMethod.AlertForAll every raw setup becomes a signal. Any other value passes the
         // setups through All.SignalRemove against the opposite side, which gives "always in the
         // market" style alternation.
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = SignalMethod.All)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
         #endregion
 
@@ -81,7 +81,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         #region Output
         // The channel outputs hand back the indicator's own series, so they can only be read after
         // OnInitialize has created _indicator.
-        [Output("Keltner Middle Channel", Color = OutputColor.Navy, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("Keltner Middle Channel", Color = OutputColor.DarkBlue, Style = LineStyle.Dot, Thickness = 1)]
         public IIndicatorDataSeries MidKB { get { return _indicator.MidKB; } }
 
         [Output("Keltner Upper Channel", Color = OutputColor.Blaze, Style = LineStyle.Solid, Thickness = 1)]
@@ -159,8 +159,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Both setups must be written for this bar before these lines run, because
             // SignalRemove reads the two setup series at index.
-            LongSignal[index]   = If(SDS == SignalMethod.All, LongSetup[index],   All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index]  = If(SDS == SignalMethod.All, ShortSetup[index],  All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index]   = If(SDS == SignalMethod.AlertForAll, LongSetup[index],   All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index]  = If(SDS == SignalMethod.AlertForAll, ShortSetup[index],  All.SignalRemove(ShortSetup, LongSetup, index));
 
 
 

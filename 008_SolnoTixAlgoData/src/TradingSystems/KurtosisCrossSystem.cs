@@ -46,7 +46,7 @@ Short Exit = Kurtosis indicator crosses above zero
 
         #region Parameters
 
-        [Parameter("Kurtosis Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Kurtosis Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Kprc { get; set; }
 
         [Parameter("Kurtosis Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
@@ -55,13 +55,13 @@ Short Exit = Kurtosis indicator crosses above zero
         [Parameter("Kurtosis Smoothing Periods", ParameterType.Integer, DefaultValue = 66, MinValue = 1, MaxValue = 9999)]
         public int Fkper { get; set; }
 
-        [Parameter("Kurtosis Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Kurtosis Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Fkmat { get; set; }
 
         [Parameter("Kurtosis Double Smoothing Periods", ParameterType.Integer, DefaultValue = 3, MinValue = 1, MaxValue = 9999)]
         public int Fskper { get; set; }
 
-        [Parameter("Kurtosis Double Smoothing Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Kurtosis Double Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Fskmat { get; set; }
 
         #endregion
@@ -75,7 +75,7 @@ Short Exit = Kurtosis indicator crosses above zero
         /// This zero line is a constant series, so it can be passed to All.Cross just like an
         /// indicator line.
         /// </summary>
-        [Output("Kurtosis Zero Level", Color = OutputColor.Black, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("Kurtosis Zero Level", Color = OutputColor.Black, Style = LineStyle.Dot, Thickness = 1)]
         public IDataSeries FskZero { get; private set; }
 
         [Trigger("Kurtosis Long Trend")]

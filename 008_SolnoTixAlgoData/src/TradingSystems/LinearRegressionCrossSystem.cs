@@ -53,7 +53,7 @@ Short Exit = Fast Linear Regression Indicator crosses above Slow Linear Regressi
         [Parameter("Fast Regression Periods", ParameterType.Integer, DefaultValue = 20)]
         public int FastRegPeriods { get; set; }
 
-        [Parameter("Fast Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPrice { get; set; }
 
         /// <summary>
@@ -62,19 +62,19 @@ Short Exit = Fast Linear Regression Indicator crosses above Slow Linear Regressi
         [Parameter("Fast Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1)]
         public int FastSmoothPeriods { get; set; }
 
-        [Parameter("Fast Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Fast Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType FastSmoothType { get; set; }
 
         [Parameter("Slow Regression Periods", ParameterType.Integer, DefaultValue = 50)]
         public int SlowRegPeriods { get; set; }
 
-        [Parameter("Slow Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPrice { get; set; }
 
         [Parameter("Slow Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1)]
         public int SlowSmoothPeriods { get; set; }
 
-        [Parameter("Slow Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Slow Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SlowSmoothType { get; set; }
 
         #endregion

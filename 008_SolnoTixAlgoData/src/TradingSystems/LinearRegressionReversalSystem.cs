@@ -49,13 +49,13 @@ Short Exit = LRI turns from red to blue
         [Parameter("LRI Regression Periods", ParameterType.Integer, DefaultValue = 13)]
         public int RegPeriods { get; set; }
 
-        [Parameter("LRI Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("LRI Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("LRI Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Parameter("LRI Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("LRI Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
         #endregion

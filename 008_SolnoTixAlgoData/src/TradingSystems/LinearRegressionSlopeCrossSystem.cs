@@ -53,13 +53,13 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("LRS Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Parameter("LRS Regression Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("LRS Regression Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
         [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
         [Parameter("LRS Long Entry Level", ParameterType.Double, DefaultValue = 0d, MinValue = 0d)]
@@ -68,33 +68,33 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("LRS Short Entry Level", ParameterType.Double, DefaultValue = 0d, MinValue = -9999d, MaxValue = 0d)]
         public double LRSSL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = SignalMethod.All)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         #endregion
 
 
         #region Output
-        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Dash, Thickness = 1)]
         public IIndicatorDataSeries LRS { get { return _indicator.LRS; } }
 
         /// <summary>
         /// UpSlope and DownSlope are written on every bar, with NaN where the other one applies, so
         /// each plots only its own stretches.
         /// </summary>
-        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Dash, Thickness = 1)]
         public IIndicatorDataSeries UpSlope { get; set; }
 
-        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Dash, Thickness = 1)]
         public IIndicatorDataSeries DownSlope { get; set; }
 
-        [Output("LRS Long Entry Level", Color = OutputColor.Blue, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("LRS Long Entry Level", Color = OutputColor.Blue, Style = LineStyle.Dot, Thickness = 1)]
         public IDataSeries LRSLLevel { get; private set; }
 
-        [Output("LRS Short Entry Level", Color = OutputColor.Blue, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("LRS Short Entry Level", Color = OutputColor.Blue, Style = LineStyle.Dot, Thickness = 1)]
         public IDataSeries LRSSLevel { get; private set; }
 
-        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Dotted, Thickness = 1)]
+        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Dot, Thickness = 1)]
         public IDataSeries LRSZeroLevel { get; private set; }
 
         /// <summary>
@@ -142,8 +142,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Both setups must be written for this bar first, because SignalRemove reads each side
             // against the other at index.
-            LongSignal[index] = If(SDS == SignalMethod.All, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.All, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
 
             SetBuySellTriggers(index);

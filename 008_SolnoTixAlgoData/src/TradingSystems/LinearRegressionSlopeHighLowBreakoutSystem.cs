@@ -42,49 +42,49 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private double llv = double.NaN;
         private LinearRegressionSlopeIndicator _indicator;
 
-        [Parameter("LRS Regression Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1)]
+        [Parameter("LRS Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Parameter("LRS Regression Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        [Parameter("LRS Regression Price", ParameterType.Enumeration, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Int, DefaultValue = 1, MinValue = 1)]
+        [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Sma)]
+        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
-        [Parameter("LRS High/Low Lookback Periods", ParameterType.Int, DefaultValue = 20, MinValue = 1)]
+        [Parameter("LRS High/Low Lookback Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1)]
         public int LBP { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = SignalMethod.Normal)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enum, DefaultValue = YesNo.No)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo PriceConfirmation { get; set; }
 
-        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries LRS { get { return _indicator.LRS; } }
 
-        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries UpSlope { get; set; }
 
-        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries DownSlope { get; set; }
 
-        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Dots, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Points, Thickness = 1, GroupName = "Fr1")]
         public IDataSeries LRSZeroLevel { get; private set; }
 
-        [Output("LRS HHV", Color = OutputColor.Blue, Style = LineStyle.Dots, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS HHV", Color = OutputColor.Blue, Style = LineStyle.Points, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries LRSHHV { get; set; }
 
-        [Output("LRS LLV", Color = OutputColor.Red, Style = LineStyle.Dots, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS LLV", Color = OutputColor.Red, Style = LineStyle.Points, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries LRSLLV { get; set; }
 
-        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.DotsVeryFew, Thickness = 2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Color = OutputColor.Orange, Style = LineStyle.DotsVeryFew, Thickness = 2)]
+        [Output("Short Signal PCL", Color = OutputColor.Orange, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 
         public ITriggerDataSeries LongEntryCond1 { get; set; }
@@ -160,8 +160,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Normal mode passes every setup through. The other mode runs SignalRemove with the
             // opposite setup, which gives the alternating always-in-the-market sequence.
-            LongSignal[index] = If(SDS == SignalMethod.Normal, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.Normal, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             SetBuySellTriggers(index);
         }

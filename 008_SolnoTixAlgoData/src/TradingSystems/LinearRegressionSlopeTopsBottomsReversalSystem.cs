@@ -30,31 +30,31 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
     {
         private LinearRegressionSlopeIndicator _indicator;
 
-        [Parameter("LRS Regression Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1)]
+        [Parameter("LRS Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
         public int RegPeriods { get; set; }
 
-        [Parameter("LRS Regression Price", ParameterType.Enum, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
+        [Parameter("LRS Regression Price", ParameterType.Enumeration, DefaultValue = SolnoTix.Algo.DataSeriesType.Close)]
         public DataSeriesType PriceType { get; set; }
 
-        [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Int, DefaultValue = 1, MinValue = 1)]
+        [Parameter("LRS Pre-Smoothing Price Periods", ParameterType.Integer, DefaultValue = 1, MinValue = 1)]
         public int SmoothPeriods { get; set; }
 
-        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Sma)]
+        [Parameter("LRS Pre-Smoothing MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SmoothType { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = SignalMethod.Normal)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
-        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS", Color = OutputColor.Black, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries LRS { get { return _indicator.LRS; } }
 
-        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("Upward Slope", Color = OutputColor.Blue, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries UpSlope { get; set; }
 
-        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Histogram2, Thickness = 1, GroupName = "Fr1")]
+        [Output("Downward Slope", Color = OutputColor.Red, Style = LineStyle.Histogram, Thickness = 1, GroupName = "Fr1")]
         public IIndicatorDataSeries DownSlope { get; set; }
 
-        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Dots, Thickness = 1, GroupName = "Fr1")]
+        [Output("LRS Zero Line", Color = OutputColor.Black, Style = LineStyle.Points, Thickness = 1, GroupName = "Fr1")]
         public IDataSeries LRSZeroLevel { get; private set; }
 
         public ITriggerDataSeries LongSetup { get; set; }
@@ -98,8 +98,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Normal mode passes every setup through. The other mode uses SignalRemove against the
             // opposite setup, so long and short alternate.
-            LongSignal[index] = If(SDS == SignalMethod.Normal, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.Normal, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             SetBuySellTriggers(index);
         }

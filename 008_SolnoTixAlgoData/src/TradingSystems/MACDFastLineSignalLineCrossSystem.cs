@@ -22,7 +22,7 @@ Short Entry = MACD Fast Line crosses below MACD Signal Line
 
 Short Exit = MACD Fast Line crosses above MACD Signal Line
 ")]
-    [LevelLine(0, Style = LineStyle.Dots, Color = OutputColor.Black)]
+    [LevelLine(0, Style = LineStyle.Points, Color = OutputColor.Black)]
     public class MACDFastLineSignalLineCrossSystem : MACDTrendSystemBase
     {
         /// <summary>

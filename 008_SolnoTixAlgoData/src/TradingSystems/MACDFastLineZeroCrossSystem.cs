@@ -24,7 +24,7 @@ Short Exit = MACD Fast Line crosses above Zero
 ")]
     public class MACDFastLineZeroCrossSystem : MACDTrendSystemBase
     {
-        [Output("MACD Zero Line", Color = OutputColor.Black, Style = LineStyle.Dots, Thickness = 1)]
+        [Output("MACD Zero Line", Color = OutputColor.Black, Style = LineStyle.Points, Thickness = 1)]
         public IIndicatorDataSeries MacdZeroLevel { get; set; }
 
         /// <summary>

@@ -14,28 +14,28 @@ namespace SolnoTix.Algo.Data.TradingSystems
     /// </summary>
     public class MACDSystemBase : ExtendedTradingSystem
     {
-        [Parameter("MACD Fast MA Price", ParameterType.Choice, DefaultValue = DataSeriesType.PriceClose)]
+        [Parameter("MACD Fast MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
 
-        [Parameter("MACD Fast MA Periods", ParameterType.Number, DefaultValue = 12, MinValue = 1)]
+        [Parameter("MACD Fast MA Periods", ParameterType.Integer, DefaultValue = 12, MinValue = 1)]
         public int FastPeriod { get; set; }
 
-        [Parameter("MACD Fast MA Type", ParameterType.Choice, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MACD Fast MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FastMaType { get; set; }
 
-        [Parameter("MACD Slow MA Periods", ParameterType.Number, DefaultValue = 26, MinValue = 1)]
+        [Parameter("MACD Slow MA Periods", ParameterType.Integer, DefaultValue = 26, MinValue = 1)]
         public int SlowPeriod { get; set; }
 
-        [Parameter("MACD Slow MA Price", ParameterType.Choice, DefaultValue = DataSeriesType.PriceClose)]
+        [Parameter("MACD Slow MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
 
-        [Parameter("MACD Slow MA Type", ParameterType.Choice, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MACD Slow MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SlowMaType { get; set; }
 
-        [Parameter("MACD Signal MA Periods", ParameterType.Number, DefaultValue = 9, MinValue = 1)]
+        [Parameter("MACD Signal MA Periods", ParameterType.Integer, DefaultValue = 9, MinValue = 1)]
         public int SignalPeriod { get; set; }
 
-        [Parameter("MACD Signal MA Type", ParameterType.Choice, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("MACD Signal MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SignalMaType { get; set; }
 
         private Data.Indicators.MovingAverageConvergenceDivergenceIndicator _indicator;
@@ -44,10 +44,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// Virtual so a derived system can override the property only to give the plot other output
         /// settings, while still returning this indicator's series.
         /// </summary>
-        [Output("MACD Fast Line", Style = LineStyle.Lines, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("MACD Fast Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]
         public virtual IIndicatorDataSeries Fast { get { return _indicator.Fast; } }
 
-        [Output("MACD Signal Line", Style = LineStyle.Lines, Thickness = 1, Color = OutputColor.Red)]
+        [Output("MACD Signal Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         public virtual IIndicatorDataSeries Signal { get { return _indicator.Signal; } }
 
         [Output("MACD Histogram", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.AliceBlue)]

@@ -11,34 +11,34 @@ namespace SolnoTix.Algo.Data.TradingSystems
         IsOverlay = true, Description = "\nOverview\n\nThis trading system uses the Moving Average Convergence Divergence (MACD) indicator to generate trading signals.\n\nLong Signal = MACD Histogram crosses above its highest high value of the previous n-bars; an optional price confirmation setting is available - if used the Close price must cross above the High price of the breakout bar within the following 2 bars\n\nShort Signal = MACD Histogram crosses below its lowest low value of the previous n-bars; an optional price confirmation setting is available - if used the Close price must cross below the Low price of the breakout bar within the following 2 bars\n\nYou can choose to have the trading system generate all of its potential trading signals or to only generate signals like an \"always in the market\" system.\n\nNote: This system`s Auto-Trade mode will always attempt to request orders based on the \"always in the market\" method of generating signals to help ensure that only one position is open at any given time even if the option to \"Alert for ALL Signals\" is in use.\n\n")]
     public class MACDHistogramHighLowBreakoutSystem : MACDSystemBase
     {
-        [Parameter("MACD High/Low Lookback Periods", ParameterType.Number, DefaultValue = 20, MinValue = 1, Order = 11)]
+        [Parameter("MACD High/Low Lookback Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, Order = 11)]
         public int LBP { get; set; }
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Choice, DefaultValue = YesNo.No, Order = 12)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No, Order = 12)]
         public YesNo PriceConfirmation { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.Choice, DefaultValue = SignalMethod.TradingSystem, Order = 13)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket, Order = 13)]
         public SignalMethod SDS { get; set; }
 
-        [Output("Long Signal PCL", Color = OutputColor.Lime, Style = LineStyle.FancyDot, Thickness = 2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Color = OutputColor.Magenta, Style = LineStyle.FancyDot, Thickness = 2)]
+        [Output("Short Signal PCL", Color = OutputColor.DarkPink, Style = LineStyle.Points, Thickness = 2)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 
-        [Output("MACD Histogram HHV", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Blue, GroupName = "Fr1")]
+        [Output("MACD Histogram HHV", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue, GroupName = "Fr1")]
         public IIndicatorDataSeries OsMaHHV { get; set; }
 
-        [Output("MACD Histogram LLV", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Red, GroupName = "Fr1")]
+        [Output("MACD Histogram LLV", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red, GroupName = "Fr1")]
         public IIndicatorDataSeries OsMaLLV { get; set; }
 
-        [Output("MACD Zero Line", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black, GroupName = "Fr1")]
+        [Output("MACD Zero Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black, GroupName = "Fr1")]
         public IIndicatorDataSeries MacdZeroLevel { get; set; }
 
-        [Output("MACD Fast Line", Style = LineStyle.Lines, Thickness = 1, Color = OutputColor.Blue, GroupName = "Fr1")]
+        [Output("MACD Fast Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue, GroupName = "Fr1")]
         public override IIndicatorDataSeries Fast { get { return base.Fast; } }
 
-        [Output("MACD Signal Line", Style = LineStyle.Lines, Thickness = 1, Color = OutputColor.Red, GroupName = "Fr1")]
+        [Output("MACD Signal Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red, GroupName = "Fr1")]
         public override IIndicatorDataSeries Signal { get { return base.Signal; } }
 
         [Output("MACD Histogram", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.AliceBlue, GroupName = "Fr1")]
@@ -73,9 +73,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
         {
             base.OnInitialize();
 
-            _h = CreateSeries(DataSeriesType.PriceHigh);
-            _c = CreateSeries(DataSeriesType.PriceClose);
-            _l = CreateSeries(DataSeriesType.PriceLow);
+            _h = CreateSeries(DataSeriesType.High);
+            _c = CreateSeries(DataSeriesType.Close);
+            _l = CreateSeries(DataSeriesType.Low);
         }
 
         /// <summary>
@@ -138,9 +138,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // In TradingSystem mode every setup becomes a signal; otherwise SignalRemove filters
             // the long setups against the short ones to keep signals in the always-in-the-market
             // manner the description gives.
-            LongSignal[index] = If(SDS == SignalMethod.TradingSystem, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
                
-            ShortSignal[index] = If(SDS == SignalMethod.TradingSystem, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
                          
             SetBuySellTriggers(index);
         }
@@ -150,7 +150,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         IsOverlay = false, Description = "\nOverview\n\nThis trading system uses the Moving Average Convergence Divergence (MACD) indicator to generate trading signals.\n\nLong Signal = MACD Histogram forms a 5-bar Trough Fractal formation (i.e. a lowest low value with 2 subsequent lower low values on each side of it). This formation can form while the MACD Histogram is above or below zero. If it forms while below zero, it may be considered a potential reversal signal; if forms while above zero it may be considered a potential continuation signal\n\nShort Signal = MACD Histogram forms a 5-bar Peak Fractal formation (i.e. a highest high value with 2 subsequent lower high values on each side of it). This formation can form while the MACD Histogram is above or below zero. If it forms while above zero, it may be considered a potential reversal signal; if it forms while below zero it may be considered a potential continuation signal\n\nYou can choose to have the trading system generate all of its potential trading signals or to only generate signals like an \"always in the market\" system.\n\nNote: This system`s Auto-Trade mode will always attempt to request orders based on the \"always in the market\" method of generating signals to help ensure that only one position is open at any given time even if the option to \"Alert for ALL Signals\" is in use.\n\n")]
     public class MACDHistogramTopsBottomsReversalSystem : MACDSystemBase
     {
-        [Parameter("Method for Generating Signals", ParameterType.Choice, 10, DefaultValue = SignalMethod.TradingSystem)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, 10, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         [Output("MACD (Blue Histogram)", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Blue)]
@@ -159,7 +159,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("MACD (Red Histogram)", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Red)]
         public IIndicatorDataSeries OsMA_Down { get; set; }
 
-        [Output("MACD Zero Line", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black)]
+        [Output("MACD Zero Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries MacdZeroLevel { get; private set; }
 
         public ITriggerDataSeries LongSetup { get; set; }
@@ -188,9 +188,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // steps on each side falling away from it.
             ShortSetup[index] = (OsMA[index] < OsMA[index + 1]) && (OsMA[index + 1] < OsMA[index + 2]) && (OsMA[index + 2] > OsMA[index + 3]) && (OsMA[index + 3] > OsMA[index + 4]);
 
-            LongSignal[index] = If(SDS == SignalMethod.TradingSystem, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
               
-            ShortSignal[index] = If(SDS == SignalMethod.TradingSystem, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
            
             SetBuySellTriggers(index);
         }

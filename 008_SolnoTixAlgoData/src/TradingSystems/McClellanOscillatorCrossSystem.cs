@@ -12,16 +12,16 @@ namespace SolnoTix.Algo.Data.TradingSystems
         IsOverlay = false, Description = "\nOverview\n\nThis trading system uses the McClellan Oscillator to generate signals for potential trading opportunities.\n\nThe signals are generated using the following logic:\n\nLong Entry = McClellan Oscillator crosses above zero\n\nLong Exit = McClellan Oscillator crosses below zero\n\nShort Entry = McClellan Oscillator crosses below zero\n\nShort Exit = McClellan Oscillator crosses above zero\n")]
     public class McClellanOscillatorCrossSystem : ExtendedTradingSystem
     {
-        [Parameter("McClellan Osc. Price", ParameterType.Choice, DefaultValue = DataSeriesType.PriceClose)]
+        [Parameter("McClellan Osc. Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
-        [Parameter("McClellan Osc. Short MA Periods", ParameterType.Number , DefaultValue = 19, MinValue = 1, MaxValue = 9999)]
+        [Parameter("McClellan Osc. Short MA Periods", ParameterType.Integer , DefaultValue = 19, MinValue = 1, MaxValue = 9999)]
         public int Sh { get; set; }
 
-        [Parameter("McClellan Osc. Long MA Periods", ParameterType.Number, DefaultValue = 39, MinValue = 1, MaxValue = 9999)]
+        [Parameter("McClellan Osc. Long MA Periods", ParameterType.Integer, DefaultValue = 39, MinValue = 1, MaxValue = 9999)]
         public int Lg { get; set; }
 
-        [Parameter("McClellan Osc. MA Type", ParameterType.Choice, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("McClellan Osc. MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Mat { get; set; }
 
         private Data.Indicators.McClellanOscillatorIndicator _indicator;
@@ -29,7 +29,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("McClellan Osc.", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries McClOsc { get { return _indicator.McClOsc; } }
 
-        [Output("McClellan Osc. Zero Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black)]
+        [Output("McClellan Osc. Zero Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries McClOscZero { get; private set; }
 
         [Trigger("McClellan Osc. Long Trend")]

@@ -12,16 +12,16 @@ namespace SolnoTix.Algo.Data.TradingSystems
         IsOverlay = false, Description = "\nOverview\n\nThis trading system uses the McClellan Summation Index to generate signals for potential trading opportunities.\n\nThe signals are generated using the following logic:\n\nLong Entry = McClellan Summation Index crosses above zero\n\nLong Exit = McClellan Summation Index crosses below zero\n\nShort Entry = McClellan Summation Index crosses below zero\n\nShort Exit = McClellan Summation Index crosses above zero\n")]
     public class McClellanSummationIndexCrossSystem : ExtendedTradingSystem
     {
-        [Parameter("McClellan Sum. Index Price", ParameterType.Choice, DefaultValue = DataSeriesType.PriceClose)]
+        [Parameter("McClellan Sum. Index Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
-        [Parameter("McClellan Sum. Index Short MA Periods", ParameterType.Number , DefaultValue = 19, MinValue = 1, MaxValue = 9999)]
+        [Parameter("McClellan Sum. Index Short MA Periods", ParameterType.Integer , DefaultValue = 19, MinValue = 1, MaxValue = 9999)]
         public int Sh { get; set; }
 
-        [Parameter("McClellan Sum. Index Long MA Periods", ParameterType.Number, DefaultValue = 39, MinValue = 1, MaxValue = 9999)]
+        [Parameter("McClellan Sum. Index Long MA Periods", ParameterType.Integer, DefaultValue = 39, MinValue = 1, MaxValue = 9999)]
         public int Lg { get; set; }
 
-        [Parameter("McClellan Sum. Index MA Type", ParameterType.Choice, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("McClellan Sum. Index MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType Mat { get; set; }
 
         private Data.Indicators.McClellanSummationIndexIndicator _indicator;
@@ -29,7 +29,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("McClellan Sum. Index", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries McClSumIndex { get { return _indicator.McClSumIndex; } }
 
-        [Output("McClellan Sum. Index Zero Level", Style = LineStyle.Line, Thickness = 1, Color = OutputColor.Black)]
+        [Output("McClellan Sum. Index Zero Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries McClSumIndexZero { get; private set; }
 
         [Trigger("McClellan Sum. Index Long Trend")]

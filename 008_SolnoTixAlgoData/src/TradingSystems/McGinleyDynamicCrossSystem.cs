@@ -51,25 +51,25 @@ Short Exit = Fast McGinley Dynamic crosses above Slow McGinley Dynamic
         private McGinleyDynamicIndicator _fastIndicator;
         private McGinleyDynamicIndicator _slowIndicator;
 
-        [Parameter("Fast McGinley Dynamic Price", ParameterType.DropDown, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast McGinley Dynamic Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPrice { get; set; }
 
-        [Parameter("Fast McGinley Dynamic Periods", ParameterType.Int, DefaultValue = 8)]
+        [Parameter("Fast McGinley Dynamic Periods", ParameterType.Integer, DefaultValue = 8)]
         public int FastPeriods { get; set; }
 
-        [Parameter("Slow McGinley Dynamic Price", ParameterType.DropDown, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow McGinley Dynamic Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPrice { get; set; }
 
-        [Parameter("Slow McGinley Dynamic Periods", ParameterType.Int, DefaultValue = 21)]
+        [Parameter("Slow McGinley Dynamic Periods", ParameterType.Integer, DefaultValue = 21)]
         public int SlowPeriods { get; set; }
 
-        [Output("Fast McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Maroon)]
+        [Output("Fast McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkRed)]
         public SolnoTix.Algo.Interfaces.IIndicatorDataSeries FastMcGDynamic
         {
             get { return _fastIndicator.McGDynamic; }
         }
 
-        [Output("Slow McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Navy)]
+        [Output("Slow McG. Dynamic", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkBlue)]
         public SolnoTix.Algo.Interfaces.IIndicatorDataSeries SlowMcGDynamic
         {
             get { return _slowIndicator.McGDynamic; }

@@ -46,14 +46,14 @@ Short Exit = Momentum crosses above zero
     {
         private MomentumIndicator _indicator;
 
-        [Parameter("Momentum Price", ParameterType.DropDown, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Momentum Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
         /// <summary>
         /// Period is bounded to 1..9999 by the parameter attribute, so the indicator never receives
         /// a zero or negative look-back.
         /// </summary>
-        [Parameter("Momentum Periods", ParameterType.Int, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Momentum Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int Tpr { get; set; }
 
         [Output("Momentum", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
@@ -62,7 +62,7 @@ Short Exit = Momentum crosses above zero
             get { return _indicator.Momentum; }
         }
 
-        [Output("Momentum Zero", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Black)]
+        [Output("Momentum Zero", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Black)]
         public SolnoTix.Algo.Interfaces.IDataSeries MomZero { get; private set; }
 
         [Trigger("Momentum Long Trend")]

@@ -51,22 +51,22 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private IDataSeries _h;
         private IDataSeries _l;
 
-        [Parameter("MA Envelope MA Price", ParameterType.DropDown, DefaultValue = DataSeriesType.Close)]
+        [Parameter("MA Envelope MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
-        [Parameter("MA Envelope MA Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
+        [Parameter("MA Envelope MA Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
         public int Tpr { get; set; }
 
-        [Parameter("MA Envelope MA Type", ParameterType.DropDown, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("MA Envelope MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         [Parameter("MA Envelope MA Vertical Shift %", ParameterType.Double, DefaultValue = 0, MinValue = -9999, MaxValue = 9999)]
         public double VShift { get; set; }
 
-        [Parameter("MA Envelope Horizontal Shift (# of Bars)", ParameterType.UInt, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
+        [Parameter("MA Envelope Horizontal Shift (# of Bars)", ParameterType.Integer, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
         public int HShift { get; set; }
 
-        [Parameter("MA Envelope Type", ParameterType.DropDown, DefaultValue = EnvelopeType.Percentage)]
+        [Parameter("MA Envelope Type", ParameterType.Enumeration, DefaultValue = EnvelopeType.PercentageBased)]
         public EnvelopeType EType { get; set; }
 
         [Parameter("MA Envelope % (if % Based)", ParameterType.Double, DefaultValue = 0.1, MinValue = 0.0001, MaxValue = 9999)]
@@ -79,25 +79,25 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         /// Choosing Yes changes LongSetup and ShortSetup from the raw breakout to breakout plus a
         /// close beyond the breakout bar's extreme.
         /// </summary>
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.DropDown, DefaultValue = YesNo.No)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo PriceConfirmation { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.DropDown, DefaultValue = SignalMethod.AllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
-        [Output("MA Upper Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("MA Upper Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries UC
         {
             get { return _indicator.UpperChannel; }
         }
 
-        [Output("Moving Average", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Moving Average", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries MA
         {
             get { return _indicator.MovingAverage; }
         }
 
-        [Output("MA Lower Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("MA Lower Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries LC
         {
             get { return _indicator.LowerChannel; }
@@ -106,10 +106,10 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         /// Plotted as a histogram so the confirmation level is visible only on bars where it is not
         /// NaN.
         /// </summary>
-        [Output("Long Signal PCL", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Lime)]
+        [Output("Long Signal PCL", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Green)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Magenta)]
+        [Output("Short Signal PCL", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 
         [Trigger("Long Signal")]
@@ -192,10 +192,10 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // In always-in-the-market mode, SignalRemove filters a setup against the opposite
             // setup. LongSetup and ShortSetup must therefore both be computed for this index
             // before this line.
-            LongSignal[index] = If(SDS == SignalMethod.AllSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
             // Same filter with the roles reversed. The argument order decides which side is being
             // kept.
-            ShortSignal[index] = If(SDS == SignalMethod.AllSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Must run after LongSignal and ShortSignal for this index are final.
             SetBuySellTriggers(index);

@@ -69,22 +69,22 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private IDataSeries _l;
         private IDataSeries _o;
 
-        [Parameter("MA Envelope MA Price", ParameterType.DropDown, DefaultValue = DataSeriesType.Close)]
+        [Parameter("MA Envelope MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
-        [Parameter("MA Envelope MA Periods", ParameterType.Int, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
+        [Parameter("MA Envelope MA Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1, MaxValue = 9999)]
         public int Tpr { get; set; }
 
-        [Parameter("MA Envelope MA Type", ParameterType.DropDown, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("MA Envelope MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         [Parameter("MA Envelope MA Vertical Shift %", ParameterType.Double, DefaultValue = 0, MinValue = -9999, MaxValue = 9999)]
         public double VShift { get; set; }
 
-        [Parameter("MA Envelope Horizontal Shift (# of Bars)", ParameterType.UInt, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
+        [Parameter("MA Envelope Horizontal Shift (# of Bars)", ParameterType.Integer, DefaultValue = 0, MinValue = 0, MaxValue = 9999)]
         public int HShift { get; set; }
 
-        [Parameter("MA Envelope Type", ParameterType.DropDown, DefaultValue = EnvelopeType.Percentage)]
+        [Parameter("MA Envelope Type", ParameterType.Enumeration, DefaultValue = EnvelopeType.PercentageBased)]
         public EnvelopeType EType { get; set; }
 
         [Parameter("MA Envelope % (if % Based)", ParameterType.Double, DefaultValue = 0.1, MinValue = 0.0001, MaxValue = 9999)]
@@ -94,22 +94,22 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         public double Pips { get; set; }
 
 
-        [Parameter("Method for Generating Signals", ParameterType.DropDown, DefaultValue = SignalMethod.AllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
-        [Output("MA Upper Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("MA Upper Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries UC
         {
             get { return _indicator.UpperChannel; }
         }
 
-        [Output("Moving Average", Style = LineStyle.Dots, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("Moving Average", Style = LineStyle.Points, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries MA
         {
             get { return _indicator.MovingAverage; }
         }
 
-        [Output("MA Lower Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("MA Lower Envelope", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries LC
         {
             get { return _indicator.LowerChannel; }
@@ -177,8 +177,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // In always-in-the-market mode the setup is filtered against the opposite setup, so
             // both setups must be computed for this index before this line.
-            LongSignal[index] = If(SDS == SignalMethod.AllSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AllSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Applied after the signal-method choice so that a bar with no close never emits a
             // signal in either mode. A NaN close makes every comparison false, but the filtered

@@ -50,17 +50,17 @@ Short Exit = Fast MA crosses above Slow MA
         public int FastPeriod { get; set; }
 
         [Parameter("Fast MA Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FastPriceType { get; set; }
 
         [Parameter("Fast MA Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FastMAType { get; set; }
 
         [Parameter("Fast MA Vertical Shift Method",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = VShiftMethod.Percent)]
         public VShiftMethod FastVShiftMethod { get; set; }
 
@@ -79,7 +79,7 @@ Short Exit = Fast MA crosses above Slow MA
         public double FastVShiftPercent { get; set; }
 
         [Parameter("Fast MA Horizontal Shift (# of Bars)",
-            ParameterType.UnsignedInteger,
+            ParameterType.Integer,
             DefaultValue = 0,
             MinValue = 0,
             MaxValue = 9999)]
@@ -96,17 +96,17 @@ Short Exit = Fast MA crosses above Slow MA
         public int SlowPeriod { get; set; }
 
         [Parameter("Slow MA Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SlowPriceType { get; set; }
 
         [Parameter("Slow MA Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SlowMAType { get; set; }
 
         [Parameter("Slow MA Vertical Shift Method",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = VShiftMethod.Percent)]
         public VShiftMethod SlowVShiftMethod { get; set; }
 
@@ -125,7 +125,7 @@ Short Exit = Fast MA crosses above Slow MA
         public double SlowVShiftPercent { get; set; }
 
         [Parameter("Slow MA Horizontal Shift (# of Bars)",
-            ParameterType.UnsignedInteger,
+            ParameterType.Integer,
             DefaultValue = 0,
             MinValue = 0,
             MaxValue = 9999)]

@@ -53,31 +53,31 @@ Short Exit = Short MA crosses above the Medium MA
 
         #region Input Parameters
 
-        [Parameter("Short MA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Short MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType ShortPriceType { get; set; }
 
         [Parameter("Short MA Periods", ParameterType.Integer, DefaultValue = 5, MinValue = 1)]
         public int ShortPeriod { get; set; }
 
-        [Parameter("Short MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Short MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType ShortMAType { get; set; }
 
         [Parameter("Medium MA Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1)]
         public int MediumPeriod { get; set; }
 
-        [Parameter("Medium MA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Medium MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType MediumPriceType { get; set; }
 
-        [Parameter("Medium MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Medium MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MediumMAType { get; set; }
 
         [Parameter("Long MA Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1)]
         public int LongPeriod { get; set; }
 
-        [Parameter("Long MA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Long MA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType LongPriceType { get; set; }
 
-        [Parameter("Long MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Long MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType LongMAType { get; set; }
 
         #endregion Input Parameters

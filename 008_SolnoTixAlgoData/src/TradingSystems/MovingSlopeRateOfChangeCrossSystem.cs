@@ -39,7 +39,7 @@ Short Exit = MSROC crosses above zero
         private MovingSlopeRateofChangeIndicator _indicator;
 
         [Parameter("MSROC Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Prc { get; set; }
 
@@ -61,7 +61,7 @@ Short Exit = MSROC crosses above zero
         public IIndicatorDataSeries MSROC => _indicator.Msroc;
 
         [Output("MSROC Mid Level",
-            Style = LineStyle.Dots,
+            Style = LineStyle.Points,
             Thickness = 1,
             Color = OutputColor.Black)]
         public IDataSeries MSROCMidLevel { get; private set; }

@@ -57,9 +57,9 @@ Short Exit = Close price crosses above the Parabolic SAR
         #region Outputs
 
         [Output("Parabolic SAR",
-            Style = LineStyle.Dots,
+            Style = LineStyle.Points,
             Thickness = 2,
-            Color = OutputColor.Maroon)]
+            Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries SR => _indicator.SR;
 
         #endregion Outputs

@@ -20,7 +20,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #region Fast Ma
 
         [Parameter("PPO Fast MA Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType FmaPrice { get; set; }
 
@@ -32,7 +32,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         public int FmaPeriods { get; set; }
 
         [Parameter("PPO Fast MA Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType FmaType { get; set; }
 
@@ -41,7 +41,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #region Slow Ma
 
         [Parameter("PPO Slow MA Price",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = DataSeriesType.Close)]
         public DataSeriesType SmaPrice { get; set; }
 
@@ -53,7 +53,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         public int SmaPeriods { get; set; }
 
         [Parameter("PPO Slow MA Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SmaType { get; set; }
 
@@ -69,7 +69,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         public int SigMaPeriods { get; set; }
 
         [Parameter("PPO Signal MA Type",
-            ParameterType.DataSeries,
+            ParameterType.Enumeration,
             DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType SigMaType { get; set; }
 

@@ -16,7 +16,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
     /// </summary>
     public class PercentagePriceOscillatorHistogramBase : PercentagePriceOscillatorBase
     {
-        [Parameter("Method for Generating Signals", ParameterType.DropDownList, Order = 19, DefaultValue = SignalMethod.RawModelSetupSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, Order = 19, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         [Output("PPO", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.OceanBlue, GroupName = "Fr1")]
@@ -25,7 +25,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("PPO (Signal Line)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed, GroupName = "Fr1")]
         public IIndicatorDataSeries PPO_Signal { get { return this.Indicator.PpoSignal; } }
 
-        [Output("PPO (Histogram)", Style = LineStyle.DarkBars, Thickness = 1, Color = OutputColor.Violet, GroupName = "Fr1")]
+        [Output("PPO (Histogram)", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Violet, GroupName = "Fr1")]
         public virtual IIndicatorDataSeries PPO_Histogram { get { return this.Indicator.PpoHistogram; } }
 
         [Output("PPO (Zero Line)", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Black, GroupName = "Fr1")]

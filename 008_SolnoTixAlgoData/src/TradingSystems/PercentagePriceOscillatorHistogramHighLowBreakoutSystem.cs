@@ -52,7 +52,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("PPO High/Low Lookback Periods", ParameterType.Integer, Order = 10, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int LBP { get; set; }
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.DropDownList, Order = 11, DefaultValue = YesNo.Yes)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, Order = 11, DefaultValue = YesNo.Yes)]
         public YesNo PriceConfirmation { get; set; }
 
         [Output("PPO Histogram HHV", Style = LineStyle.Dash, Thickness = 1, GroupName = "Fr1", Color = OutputColor.Blue)]
@@ -69,11 +69,11 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Alert("Short signal detected! PPO Histogram has broken out below its LLV.", "others")]
         public override ITriggerDataSeries ShortSignal { get; set; }
 
-        [Output("Long Signal PCL", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Lime)]
+        [Output("Long Signal PCL", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Green)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
         public ITriggerDataSeries LongEntryCond1 { get; set; }
 
-        [Output("Short Signal PCL", Style = LineStyle.DashDot, Thickness = 2, Color = OutputColor.Fuchsia)]
+        [Output("Short Signal PCL", Style = LineStyle.DashDot, Thickness = 2, Color = OutputColor.DarkPink)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
         public ITriggerDataSeries ShortEntryCond1 { get; set; }
 
@@ -125,9 +125,9 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // setups against short ones, in line with the one-position-at-a-time mode of the
             // description.
             LongSignal[index] = 
-                If(SDS == SignalMethod.RawModelSetupSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+                If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
             ShortSignal[index] =
-                If(SDS == SignalMethod.RawModelSetupSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+                If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Must run after both signals are set for this bar.
             SetBuySellTriggers(index);

@@ -41,13 +41,13 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
         // Overrides the base histogram only to change its plot colour; the data is the same
         // indicator series.
-        [Output("PPO (Histogram)", Style = LineStyle.DarkBars, Thickness = 1, Color = OutputColor.Black, GroupName = "Fr1")]
+        [Output("PPO (Histogram)", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Black, GroupName = "Fr1")]
         public override IIndicatorDataSeries PPO_Histogram { get { return this.Indicator.PpoHistogram; } }
 
-        [Output("PPO (Blue Histogram)", Style = LineStyle.DarkBars, Thickness = 1, Color = OutputColor.OceanBlue, GroupName = "Fr1")]
+        [Output("PPO (Blue Histogram)", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.OceanBlue, GroupName = "Fr1")]
         public IIndicatorDataSeries PPO_Histogram_Up { get; set; }
 
-        [Output("PPO (Red Histogram)", Style = LineStyle.DarkBars, Thickness = 1, Color = OutputColor.DarkRed, GroupName = "Fr1")]
+        [Output("PPO (Red Histogram)", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.DarkRed, GroupName = "Fr1")]
         public IIndicatorDataSeries PPO_Histogram_Down { get; set; }
 
         protected override void OnCalculate(int index)
@@ -77,9 +77,9 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
                 PPO_Histogram[index + 3] > PPO_Histogram[index + 4];
 
             // Raw setups or SignalRemove filtering, chosen by SDS.
-            LongSignal[index] = If(SDS == SignalMethod.RawModelSetupSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
 
-            ShortSignal[index] = If(SDS == SignalMethod.RawModelSetupSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             SetBuySellTriggers(index);
         }

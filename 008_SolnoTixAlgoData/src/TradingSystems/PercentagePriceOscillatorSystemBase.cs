@@ -21,7 +21,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Output("PPO (Signal Line)", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         public IIndicatorDataSeries PPO_Signal { get { return this.Indicator.PpoSignal; } }
 
-        [Output("PPO (Histogram)", Style = LineStyle.DarkBars, Thickness = 1, Color = OutputColor.Violet)]
+        [Output("PPO (Histogram)", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Violet)]
         public IIndicatorDataSeries PPO_Histogram { get { return this.Indicator.PpoHistogram; } }
 
         [Output("PPO (Zero Line)", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Black)]

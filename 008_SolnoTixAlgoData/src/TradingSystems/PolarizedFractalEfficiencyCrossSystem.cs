@@ -40,7 +40,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         /// </summary>
         PolarizedFractalEfficiencyIndicator _indicator;
 
-        [Parameter("PFE Price", ParameterType.DropDownList, DefaultValue = DataSeriesType.Close)]
+        [Parameter("PFE Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("PFE Periods", ParameterType.Integer, DefaultValue = 10)]
@@ -55,7 +55,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("PFE Short Entry Level", ParameterType.Integer, DefaultValue = 0, MinValue = -100, MaxValue = 0)]
         public int PFESL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.DropDownList, DefaultValue = SignalMethod.RawModelSetupSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         [Output("PFE", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.OceanBlue)]
@@ -114,9 +114,9 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Raw setups, or SignalRemove filtering each side against the other so signals follow
             // the one-open-position mode.
-            LongSignal[index] = If(SDS == SignalMethod.RawModelSetupSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
 
-            ShortSignal[index] = If(SDS == SignalMethod.RawModelSetupSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Trend flags use the zero mid level, not the entry levels; a PFE of exactly zero sets
             // neither.

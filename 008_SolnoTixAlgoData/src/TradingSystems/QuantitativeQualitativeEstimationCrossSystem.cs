@@ -38,7 +38,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
 
         #region indicator properties
 
-        [Parameter("QQE RSI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("QQE RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType RsiPrice { get; set; }
 
         [Parameter("QQE RSI Periods", ParameterType.Integer, DefaultValue = 14)]
@@ -47,7 +47,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         [Parameter("QQE RSI Smoothing Periods", ParameterType.Integer, DefaultValue = 2)]
         public int Sf { get; set; }
 
-        [Parameter("QQE RSI Smoothing Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("QQE RSI Smoothing Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType St { get; set; }
 
         [Parameter("QQE ATR Periods", ParameterType.Integer, DefaultValue = 14)]
@@ -65,33 +65,33 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         [Output("QQE Smoothed RSI", Style = LineStyle.Solid, Color = OutputColor.Blue, Thickness = 2)]
         public IIndicatorDataSeries SmRSIndex => _indicator.RsIndex;
 
-        [Output("QQE Fast ATR TL", Style = LineStyle.Dots, Color = OutputColor.Navy, Thickness = 1)]
+        [Output("QQE Fast ATR TL", Style = LineStyle.Points, Color = OutputColor.DarkBlue, Thickness = 1)]
         public IIndicatorDataSeries FastAtrRsiTL => _indicator.FastAtrRsiTl;
 
-        [Output("QQE Slow ATR TL", Style = LineStyle.Dots, Color = OutputColor.Maroon, Thickness = 1)]
+        [Output("QQE Slow ATR TL", Style = LineStyle.Points, Color = OutputColor.DarkRed, Thickness = 1)]
         public IIndicatorDataSeries SlowAtrRsiTL => _indicator.SlowAtrRsiTl;
 
-        [Output("QQE OB Level", Style = LineStyle.Dots, Color = OutputColor.Red, Thickness = 1)]
+        [Output("QQE OB Level", Style = LineStyle.Points, Color = OutputColor.Red, Thickness = 1)]
         public IDataSeries QQEOBLevel { get; private set; }
 
-        [Output("QQE OS Level", Style = LineStyle.Dots, Color = OutputColor.Red, Thickness = 1)]
+        [Output("QQE OS Level", Style = LineStyle.Points, Color = OutputColor.Red, Thickness = 1)]
         public IDataSeries QQEOSLevel { get; private set; }
 
         #endregion indicator properties
 
-        [Parameter("Choose Long Entry Condition...", ParameterType.String,  DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
+        [Parameter("Choose Long Entry Condition...", ParameterType.Enumeration,  DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
         public QuantitativeQualitativeEstimationCondition LEntryC { get; set; }
 
-        [Parameter("Choose Long Exit Condition...", ParameterType.String, DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
+        [Parameter("Choose Long Exit Condition...", ParameterType.Enumeration, DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
         public QuantitativeQualitativeEstimationCondition LExitC { get; set; }
 
-        [Parameter("Choose Short Entry Condition...", ParameterType.String, DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
+        [Parameter("Choose Short Entry Condition...", ParameterType.Enumeration, DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
         public QuantitativeQualitativeEstimationCondition SEntryC { get; set; }
 
-        [Parameter("Choose Short Exit Condition...", ParameterType.String,  DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
+        [Parameter("Choose Short Exit Condition...", ParameterType.Enumeration,  DefaultValue = QuantitativeQualitativeEstimationCondition.QQE_above_FastAtrTL)]
         public QuantitativeQualitativeEstimationCondition SExitC { get; set; }
 
-        [Parameter("Provide Supplemental Alert Signals?", ParameterType.String, DefaultValue = YesNo.No)]
+        [Parameter("Provide Supplemental Alert Signals?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo SDS { get; set; }
 
         #region triggers

@@ -16,16 +16,16 @@ namespace SolnoTix.Algo.Data.TradingSystems
     {
         #region Parameters
 
-        [Parameter("RSI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType rsipr { get; set; }
 
-        [Parameter("RSI Periods", ParameterType.Numeric, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("RSI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int rsiper { get; set; }
 
-        [Parameter("Bollinger Bands Periods", ParameterType.Numeric, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Bollinger Bands Periods", ParameterType.Integer, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int tPr { get; set; }
 
-        [Parameter("Bollinger Bands MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Bollinger Bands MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType ma { get; set; }
 
         /// <summary>

@@ -36,10 +36,10 @@ Note: This trading system`s ""Provide Supplemental Entry Alert Signals?"" settin
         bool LongTradeAlert;
         bool ShortTradeAlert;
         
-        [Parameter("Require RSI Confirmation of Breakout?", ParameterType.DataSeries, DefaultValue = Enums.YesNo.Yes)]
+        [Parameter("Require RSI Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = Enums.YesNo.Yes)]
         public Enums.YesNo RsiConfirmation { get; set; }
         
-        [Parameter("Provide Supplemental Entry Alert Signals?", ParameterType.DataSeries, DefaultValue = Enums.YesNo.Yes)]
+        [Parameter("Provide Supplemental Entry Alert Signals?", ParameterType.Enumeration, DefaultValue = Enums.YesNo.Yes)]
         public Enums.YesNo SDS { get; set; }
 
         #endregion

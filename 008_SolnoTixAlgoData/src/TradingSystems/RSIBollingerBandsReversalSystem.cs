@@ -28,7 +28,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
     {
         #region Parameters
 
-        [Parameter("Method for Generating Signals", ParameterType.DataSeries, Order = 10, DefaultValue = SignalMethod.Single)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, Order = 10, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         #endregion
@@ -67,8 +67,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // With Single, every setup becomes a signal. Otherwise All.SignalRemove filters each
             // side against the opposite setups.
-            LongSignal[index] = If(SDS == SignalMethod.Single, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.Single, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Opposite signals close positions. A short signal closes a held buy and a long signal
             // closes a held sell, so a single signal bar can close one side and open the other.

@@ -61,31 +61,31 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         #endregion
 
         #region Parameter
-        [Parameter("RSI Price", ParameterType.ListBox, DefaultValue = DataSeriesType.Median)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         [SystemProperty("Select the data source that the RSI should use for its calculations.")]
         public DataSeriesType pr { get; set; }
 
-        [Parameter("RSI Periods", ParameterType.Fibonacci, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("RSI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the RSI periods setting.")]
         public int tpr { get; set; }
 
-        [Parameter("Fast RSI MA Periods", ParameterType.Fibonacci, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Fast RSI MA Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the fast RSI Moving Average periods setting.")]
         public int fmaperiods { get; set; }
 
-        [Parameter("Fast RSI MA Type", ParameterType.ListBox, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast RSI MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         [SystemProperty("Select the fast RSI Moving Average type.")]
         public MovingAverageType fmatype { get; set; }
 
-        [Parameter("Slow RSI MA Periods", ParameterType.Fibonacci, DefaultValue = 30, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Slow RSI MA Periods", ParameterType.Integer, DefaultValue = 30, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the slow RSI Moving Average periods setting.")]
         public int smaperiods { get; set; }
 
-        [Parameter("Slow RSI MA Type", ParameterType.ListBox, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow RSI MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         [SystemProperty("Select the slow RSI Moving Average type.")]
         public MovingAverageType smatype { get; set; }
 
-        [Parameter("Choose Long Entry Condition...", ParameterType.ListBox, DefaultValue = LongEntryConditionType.FastRSIMAAboveSlowRSIMA)]
+        [Parameter("Choose Long Entry Condition...", ParameterType.Enumeration, DefaultValue = LongEntryConditionType.FastRSIMAAboveSlowRSIMA)]
         [SystemProperty("Select the condition to use for the system`s long entry signals.")]
         public LongEntryConditionType LEntryC { get; set; }
 
@@ -93,11 +93,11 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         /// The long exit reuses the short-entry condition enum, so each exit choice is the downward
         /// twin of an entry choice.
         /// </summary>
-        [Parameter("Choose Long Exit Condition...", ParameterType.ListBox, DefaultValue = ShortEntryConditionType.FastRSIMABelowSlowRSIMA)]
+        [Parameter("Choose Long Exit Condition...", ParameterType.Enumeration, DefaultValue = ShortEntryConditionType.FastRSIMABelowSlowRSIMA)]
         [SystemProperty("Select the condition to use for the system`s long exit signals.")]
         public ShortEntryConditionType LExitC { get; set; }
 
-        [Parameter("Choose Short Entry Condition...", ParameterType.ListBox, DefaultValue = ShortEntryConditionType.FastRSIMABelowSlowRSIMA)]
+        [Parameter("Choose Short Entry Condition...", ParameterType.Enumeration, DefaultValue = ShortEntryConditionType.FastRSIMABelowSlowRSIMA)]
         [SystemProperty("Select the condition to use for the system`s short entry signals.")]
         public ShortEntryConditionType SEntryC { get; set; }
 
@@ -105,7 +105,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         /// The short exit reuses the long-entry condition enum, so each short exit is one of the
         /// upward crosses.
         /// </summary>
-        [Parameter("Choose Short Exit Condition....", ParameterType.ListBox, DefaultValue = LongEntryConditionType.FastRSIMAAboveSlowRSIMA)]
+        [Parameter("Choose Short Exit Condition....", ParameterType.Enumeration, DefaultValue = LongEntryConditionType.FastRSIMAAboveSlowRSIMA)]
         [SystemProperty("Select the condition to use for the system`s short exit signals.")]
         public LongEntryConditionType SExitC { get; set; }
 
@@ -113,7 +113,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         /// <summary>
         /// Despite its name, the supplemental cross triggers below fire only when this is No.
         /// </summary>
-        [Parameter("Provide Supplemental Alert Signals?", ParameterType.ListBox, DefaultValue = YesNo.Yes)]
+        [Parameter("Provide Supplemental Alert Signals?", ParameterType.Enumeration, DefaultValue = YesNo.Yes)]
         [SystemProperty("Select whether or not to provide supplemental alert (entry) signals.")]
         public YesNo SDS { get; set; }
 
@@ -132,15 +132,15 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
         [SystemDataSeries("Displays the RSI slow moving average as part of this trading system.")]
         public IIndicatorDataSeries SlowRsiMa { get; set; }
 
-        [Output("RSI OB Level", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Red)]
+        [Output("RSI OB Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         [SystemDataSeries("Displays the RSI OverBought level as part of this trading system.")]
         public IDataSeries RSIOBLevel { get; private set; }
 
-        [Output("RSI Middle Level", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Gray)]
+        [Output("RSI Middle Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Gray)]
         [SystemDataSeries("Displays the RSI Middle level as part of this trading system.")]
         public IDataSeries RSIMidLevel { get; private set; }
 
-        [Output("RSI OS Level", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Red)]
+        [Output("RSI OS Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         [SystemDataSeries("Displays the RSI OverSold level as part of this trading system.")]
         public IDataSeries RSIOSLevel { get; private set; }
 
@@ -197,12 +197,12 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
 
         //Trend
         [Trigger("Long Trade Active")]
-        [Trend(Symbol.ThinUpTriangle, OutputColor.Blue, Pattern = FillPattern.Solid, SymbolColor = OutputColor.White, ShowVerticalLines = true)]
+        [Trend(Symbol.ArrowUp, OutputColor.Blue, Pattern = FillPattern.Solid, SymbolColor = OutputColor.White, ShowVerticalLines = true)]
         [SystemDataSeries("Indicates the current system`s trend.")]
         public ITriggerDataSeries LongTradeAlert { get; set; }
 
         [Trigger("Short Trade Active ")]
-        [Trend(Symbol.ThinUpTriangle, OutputColor.Red, Pattern = FillPattern.Solid, SymbolColor = OutputColor.White, ShowVerticalLines = true)]
+        [Trend(Symbol.ArrowUp, OutputColor.Red, Pattern = FillPattern.Solid, SymbolColor = OutputColor.White, ShowVerticalLines = true)]
         [SystemDataSeries("Indicates the current system`s trend.")]
         public ITriggerDataSeries ShortTradeAlert { get; set; }
         #endregion

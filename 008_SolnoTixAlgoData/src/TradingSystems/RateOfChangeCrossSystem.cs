@@ -33,19 +33,19 @@ Short Exit = ROC crosses above zero
 
         #region indicator properties
 
-        [Parameter("ROC Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("ROC Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Pr { get; set; }
 
         [Parameter("ROC Periods", ParameterType.Integer, DefaultValue = 12)]
         public int TPr { get; set; }
 
-        [Parameter("ROC Calculation Method", ParameterType.DataSeries, DefaultValue = RocMode.ROC_Classic)]
+        [Parameter("ROC Calculation Method", ParameterType.Enumeration, DefaultValue = RocMode.Percent)]
         public RocMode CalcMethod { get; set; }
 
         [Output("ROC", Style = LineStyle.Solid, Color = OutputColor.Purple, Thickness = 1)]
         public IIndicatorDataSeries Roc => _indicator.Roc;
 
-        [Output("ROC Mid Level", Style = LineStyle.Dots, Color = OutputColor.Black, Thickness = 1)]
+        [Output("ROC Mid Level", Style = LineStyle.Points, Color = OutputColor.Black, Thickness = 1)]
         public IDataSeries RocMidLevel { get; private set; }
 
         #endregion indicator properties

@@ -32,7 +32,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
         #region indicator properties
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("RMI Periods", ParameterType.Integer, DefaultValue = 14)]
@@ -51,25 +51,25 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("RMI Short Entry Level", ParameterType.Integer, DefaultValue = 50, MinValue = 0, MaxValue = 50)]
         public int RMISL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.String, DefaultValue = SignalMethod.PotentialSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlertForAll)]
         public SignalMethod SDS { get; set; }
 
         [Output("RMI", Style = LineStyle.Solid, Color = OutputColor.Teal, Thickness = 2)]
         public IIndicatorDataSeries Rmi => _indicator.Rmi;
 
-        [Output("RMI Long Entry Level", Style = LineStyle.Dots, Color = OutputColor.Blue, Thickness = 1)]
+        [Output("RMI Long Entry Level", Style = LineStyle.Points, Color = OutputColor.Blue, Thickness = 1)]
         public IDataSeries RMILLevel { get; private set; }
 
-        [Output("RMI Short Entry Level", Style = LineStyle.Dots, Color = OutputColor.Blue, Thickness = 1)]
+        [Output("RMI Short Entry Level", Style = LineStyle.Points, Color = OutputColor.Blue, Thickness = 1)]
         public IDataSeries RMISLevel { get; private set; }
 
-        [Output("RMI OB Level", Style = LineStyle.Dots, Color = OutputColor.Red, Thickness = 1)]
+        [Output("RMI OB Level", Style = LineStyle.Points, Color = OutputColor.Red, Thickness = 1)]
         public IDataSeries RMIOBLevel { get; private set; }
 
-        [Output("RMI Mid Level", Style = LineStyle.Dots, Color = OutputColor.Gray, Thickness = 1)]
+        [Output("RMI Mid Level", Style = LineStyle.Points, Color = OutputColor.Gray, Thickness = 1)]
         public IDataSeries RMIMidLevel { get; private set; }
 
-        [Output("RMI OS Level", Style = LineStyle.Dots, Color = OutputColor.Red, Thickness = 1)]
+        [Output("RMI OS Level", Style = LineStyle.Points, Color = OutputColor.Red, Thickness = 1)]
         public IDataSeries RMIOSLevel { get; private set; }
 
         #endregion indicator properties
@@ -117,8 +117,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // With PotentialSignals, every raw cross becomes a signal. Otherwise the setup is
             // filtered by All.SignalRemove against the opposite setup, which the description
             // presents as the "always in the market" method.
-            LongSignal[index] = SDS == SignalMethod.PotentialSignals ? LongSetup[index] : All.SignalRemove(LongSetup, ShortSetup, index);
-            ShortSignal[index] = SDS == SignalMethod.PotentialSignals ? ShortSetup[index] : All.SignalRemove(ShortSetup, LongSetup, index);
+            LongSignal[index] = SDS == SignalMethod.AlertForAll ? LongSetup[index] : All.SignalRemove(LongSetup, ShortSetup, index);
+            ShortSignal[index] = SDS == SignalMethod.AlertForAll ? ShortSetup[index] : All.SignalRemove(ShortSetup, LongSetup, index);
 
             SetBuySellTriggers(index);
         }

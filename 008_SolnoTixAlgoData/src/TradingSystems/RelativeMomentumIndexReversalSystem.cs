@@ -37,7 +37,7 @@ Short Exit = RMI crosses above its OverSold Level, its Mid Level, or its OverBou
     {
         #region Parameters
 
-        [Parameter("Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("RMI Periods", ParameterType.Integer, DefaultValue = 14)]
@@ -78,11 +78,11 @@ Short Exit = RMI crosses above its OverSold Level, its Mid Level, or its OverBou
         #endregion
 
         #region Visuals
-        [Trend(Symbol.SquareFilled, OutputColor.Red)]
+        [Trend(Symbol.Stop, OutputColor.Red)]
         [Trigger("RMI OB Zone")]
         public ITriggerDataSeries RMIOBZone { get; set; }
 
-        [Trend(Symbol.SquareFilled, OutputColor.Blue)]
+        [Trend(Symbol.Stop, OutputColor.Blue)]
         [Trigger("RMI OS Zone")]
         public ITriggerDataSeries RMIOSZone { get; set; }
 

@@ -35,7 +35,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
     {
         #region Parameters
 
-        [Parameter("RSI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType pr { get; set; }
 
         [Parameter("RSI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
@@ -51,7 +51,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("RSI Short Entry Level", ParameterType.Integer, DefaultValue = 50, MinValue = 0, MaxValue = 50)]
         public int RSISL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.DataSeries, DefaultValue = AlertMethod.AlertForAllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = AlertMethod.AlertForAllSignals)]
         public AlertMethod SDS { get; set; }
 
         #endregion

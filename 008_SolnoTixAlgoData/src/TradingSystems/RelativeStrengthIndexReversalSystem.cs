@@ -35,7 +35,7 @@ Short Exit = RSI crosses above its OverSold Level, its Mid Level, or its OverBou
     {
         #region Parameters
 
-        [Parameter("RSI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("RSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType pr { get; set; }
 
         [Parameter("RSI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
@@ -72,11 +72,11 @@ Short Exit = RSI crosses above its OverSold Level, its Mid Level, or its OverBou
         #region Visuals
 
         [Trigger("RSI OB Zone")]
-        [Trend(Symbol.SquareFilled, OutputColor.Red, SymbolColor = OutputColor.Red, Pattern = FillPattern.Solid)]
+        [Trend(Symbol.Stop, OutputColor.Red, SymbolColor = OutputColor.Red, Pattern = FillPattern.Solid)]
         public ITriggerDataSeries RSIOBZone { get; set; }
 
         [Trigger("RSI OS Zone")]
-        [Trend(Symbol.SquareFilled, OutputColor.Blue, SymbolColor = OutputColor.Blue, Pattern = FillPattern.Solid)]
+        [Trend(Symbol.Stop, OutputColor.Blue, SymbolColor = OutputColor.Blue, Pattern = FillPattern.Solid)]
         public ITriggerDataSeries RSIOSZone { get; set; }
 
         #endregion

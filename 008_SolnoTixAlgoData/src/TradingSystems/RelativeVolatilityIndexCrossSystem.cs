@@ -37,7 +37,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
     {
         #region Parameters
 
-        [Parameter("RVI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("RVI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType pr { get; set; }
 
         /// <summary>
@@ -55,7 +55,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("RVI Short Entry Level", ParameterType.Integer, DefaultValue = 50, MinValue = 0, MaxValue = 50)]
         public int RVISL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.DataSeries, DefaultValue = AlertMethod.AlertForAllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = AlertMethod.AlertForAllSignals)]
         public AlertMethod SDS { get; set; }
 
         #endregion

@@ -28,23 +28,23 @@ Short Exit = RVI crosses above its OverSold Level, its Mid Level, or its OverBou
     {
         #region Parameters
 
-        [Parameter("RVI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+        [Parameter("RVI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType pr { get; set; }
 
-        [Parameter("RVI Std. Deviation Periods", ParameterType.Numeric, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("RVI Std. Deviation Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int stdevper { get; set; }
 
-        [Parameter("RVI Periods", ParameterType.Numeric, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        [Parameter("RVI Periods", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
         public int tpr { get; set; }
 
         /// <summary>
         /// Must stay at or above the fixed mid level of 50. Otherwise the OB zone and the exit
         /// crosses would overlap the mid-level tests.
         /// </summary>
-        [Parameter("RVI OverBought Level", ParameterType.Numeric, DefaultValue = 60, MinValue = 50, MaxValue = 100)]
+        [Parameter("RVI OverBought Level", ParameterType.Integer, DefaultValue = 60, MinValue = 50, MaxValue = 100)]
         public int RVIOBL { get; set; }
 
-        [Parameter("RVI OverSold Level", ParameterType.Numeric, DefaultValue = 40, MinValue = 0, MaxValue = 40)]
+        [Parameter("RVI OverSold Level", ParameterType.Integer, DefaultValue = 40, MinValue = 0, MaxValue = 40)]
         public int RVIOSL { get; set; }
 
         #endregion
@@ -74,11 +74,11 @@ Short Exit = RVI crosses above its OverSold Level, its Mid Level, or its OverBou
         #region Triggers
 
         [Trigger("RVI OB Zone")]
-        [Trend(Symbol.Square, OutputColor.Red, Pattern = FillPattern.Vertical, SymbolColor = OutputColor.Red)]
+        [Trend(Symbol.Stop, OutputColor.Red, Pattern = FillPattern.VerticalLines, SymbolColor = OutputColor.Red)]
         public ITriggerDataSeries RVIOBZone { get; set; }
 
         [Trigger("RVI OS Zone")]
-        [Trend(Symbol.Square, OutputColor.Blue, Pattern = FillPattern.Vertical, SymbolColor = OutputColor.Blue)]
+        [Trend(Symbol.Stop, OutputColor.Blue, Pattern = FillPattern.VerticalLines, SymbolColor = OutputColor.Blue)]
         public ITriggerDataSeries RVIOSZone { get; set; }
 
         [Trigger("Long Entry Signal")]

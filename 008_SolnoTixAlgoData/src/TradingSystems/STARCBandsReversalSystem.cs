@@ -54,18 +54,18 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("STARC Bands ATR Multiplier", ParameterType.Double, MinValue = 0.1, DefaultValue = 2d)]
         public double AtrDeviation { get; set; }
 
-        [Parameter("STARC Bands Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Median)]
+        [Parameter("STARC Bands Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.MedianPrice)]
         public DataSeriesType MaPrice { get; set; }
 
         [Parameter("STARC Bands Periods", ParameterType.Integer, MinValue = 1, DefaultValue = 6)]
         public int MaPeriods { get; set; }
 
-        [Parameter("STARC Bands Type", ParameterType.MovingAverageType, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("STARC Bands Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MAType { get; set; }
 
         // This setting only changes which alerts are generated. The description states that
         // auto-trading still follows the always-in-the-market behaviour.
-        [Parameter("Method for Generating Signals", ParameterType.SignalMethodType, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         [Output("STARC Upper Band", Color = OutputColor.LightBlue, Thickness = 1, Style = LineStyle.Solid)]
@@ -89,7 +89,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // The ATR is always SMA-smoothed, whatever moving-average type is chosen for the
             // middle band.
-            _indicator = CreateIndicator<AverageTrueRangeIndicator>(i => { i.Period = AtrPeriods; i.SmoothingType = SmoothingType.SMA; });
+            _indicator = CreateIndicator<AverageTrueRangeIndicator>(i => { i.Period = AtrPeriods; i.SmoothingType = SmoothingType.SimpleMovingAverage; });
 
             _price = CreateSeries(MaPrice);
             _c = CreateSeries(DataSeriesType.Close);

@@ -44,19 +44,19 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         protected SchaffTrendCycleIndicator Indicator { get; private set; }
         #endregion
         #region Parameter
-        [Parameter("Schaff TC Price", ParameterType.ListBox, 1, DefaultValue = DataSeriesType.Median)]
+        [Parameter("Schaff TC Price", ParameterType.Enumeration, 1, DefaultValue = DataSeriesType.MedianPrice)]
         [SystemProperty("Select the data source that the Schaff Trend Cycle indicators should use for its calculations.")]
         public DataSeriesType price { get; set; }
 
-        [Parameter("Schaff TC Short-Term Periods", ParameterType.Fibonacci, 2, DefaultValue = 23, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Schaff TC Short-Term Periods", ParameterType.Integer, 2, DefaultValue = 23, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the shorter-term periods setting that the Schaff Trend Cycle indicators should use for its calculations")]
         public int Sh { get; set; }
 
-        [Parameter("Schaff TC Long-Term Periods", ParameterType.Fibonacci, 3, DefaultValue = 50, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Schaff TC Long-Term Periods", ParameterType.Integer, 3, DefaultValue = 50, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the longer-term periods setting that the Schaff Trend Cycle indicators should use for its calculations")]
         public int Lg { get; set; }
 
-        [Parameter("Schaff TC Cycle Periods", ParameterType.Fibonacci, 4, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
+        [Parameter("Schaff TC Cycle Periods", ParameterType.Integer, 4, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         [SystemProperty("Select the cycle periods setting that the Schaff Trend Cycle indicators should use for its calculations")]
         public int Cycle { get; set; }
 
@@ -64,25 +64,25 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         /// Virtual so that a derived system can change the level or its bounds. The 50 to 100 range
         /// keeps the OB level at or above any OS level, since OS is capped at 50.
         /// </summary>
-        [Parameter("Schaff TC OverBought Level", ParameterType.Fibonacci, 5, DefaultValue = 70, MinValue = 50, MaxValue = 100)]
+        [Parameter("Schaff TC OverBought Level", ParameterType.Integer, 5, DefaultValue = 70, MinValue = 50, MaxValue = 100)]
         [SystemProperty("Select the OverBought level for the Schaff Trend Cycle indicators + OB Levels.")]
         public virtual int STCOBL { get; set; }
 
-        [Parameter("Schaff TC OverSold Level", ParameterType.Fibonacci, 6, DefaultValue = 30, MinValue = 0, MaxValue = 50)]
+        [Parameter("Schaff TC OverSold Level", ParameterType.Integer, 6, DefaultValue = 30, MinValue = 0, MaxValue = 50)]
         [SystemProperty("Select the OverSold level for the Schaff Trend Cycle indicators.")]
         public virtual int STCOSL { get; set; }
 
         #endregion
         #region Output
-        [Output("Schaff TC", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Maroon)]
+        [Output("Schaff TC", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkRed)]
         [SystemDataSeries("Displays the Schaff Trend Cycle indicator as part of this trading system.")]
         public IIndicatorDataSeries STCycle => this.Indicator.StCycle;
 
-        [Output("Schaff TC OB Level", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Schaff TC OB Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         [SystemDataSeries("Displays the Schaff Trend Cycle OverBought level as part of this trading system.")]
         public IDataSeries STCOBLevel { get; private set; }
 
-        [Output("Schaff TC OS Level", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Schaff TC OS Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]
         [SystemDataSeries("Displays the Schaff Trend Cycle  OverSold level as part of this trading system.")]
         public IDataSeries STCOSLevel { get; private set; }
 

@@ -21,14 +21,14 @@ Schaff TC OB/OS Levels = %STCOBL% / %STCOSL%";
         #endregion
 
         #region Parameters
-        [Parameter("Method for Generating Signals", ParameterType.ListBox, 10, DefaultValue = SignalMethod.AllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, 10, DefaultValue = SignalMethod.AlertForAll)]
         [SystemProperty("Whether this system should generate additional/potential signals on entries and exits or only generate signals like an always-in-the-market system.")]
         public SignalMethod SDS { get; set; }
 
         #endregion
 
         #region Output
-        [Output("Fast Schaff TC", Style = LineStyle.SolidLine, Thickness = 1, Color = OutputColor.Maroon)]
+        [Output("Fast Schaff TC", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkRed)]
         [SystemDataSeries("Displays the Fast Schaff Trend Cycle indicator as part of this trading system.")]
         public IIndicatorDataSeries STCycleFast { get; set; }
 
@@ -65,8 +65,8 @@ Schaff TC OB/OS Levels = %STCOBL% / %STCOSL%";
 
             // AllSignals passes every setup through. Otherwise SignalRemove filters against the
             // opposite setup, so signals behave as in an always-in-the-market system.
-            LongSignal[index] = If(SDS == SignalMethod.AllSignals, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AllSignals, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             // When the two lines are equal, both trend flags are false.
             StcLongTrend[index] = STCycleFast[index] > STCycle[index];
             StcShortTrend[index] = STCycleFast[index] < STCycle[index];

@@ -49,8 +49,8 @@ Short Exit = %K crosses above %D
         public int Sl { get; set; }
 
         [Parameter("Slow Stochastic Osc. %K Slowing Method",
-                   ParameterType.MovingAverageType,
-                   DefaultValue = MovingAverageType.SMA)]
+                   ParameterType.Enumeration,
+                   DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtK { get; set; }
 
         [Parameter("Slow Stochastic Osc. %D Periods",
@@ -61,8 +61,8 @@ Short Exit = %K crosses above %D
         public int D { get; set; }
 
         [Parameter("Slow Stochastic Osc. %D Method",
-                   ParameterType.MovingAverageType,
-                   DefaultValue = MovingAverageType.SMA)]
+                   ParameterType.Enumeration,
+                   DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         /// <summary>

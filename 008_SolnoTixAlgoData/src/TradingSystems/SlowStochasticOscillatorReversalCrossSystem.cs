@@ -57,8 +57,8 @@ Short Exit = Slow Stochastic Oscillator`s %K line crosses above its %D line
         public int Sl { get; set; }
 
         [Parameter("Slow Stochastic Osc. %K Slowing Method",
-                   ParameterType.MovingAverageType,
-                   DefaultValue = MovingAverageType.SMA)]
+                   ParameterType.Enumeration,
+                   DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType MtK { get; set; }
 
         [Parameter("Slow Stochastic Osc. %D Periods",
@@ -69,8 +69,8 @@ Short Exit = Slow Stochastic Oscillator`s %K line crosses above its %D line
         public int D { get; set; }
 
         [Parameter("Slow Stochastic Osc. %D Method",
-                   ParameterType.MovingAverageType,
-                   DefaultValue = MovingAverageType.SMA)]
+                   ParameterType.Enumeration,
+                   DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType Mt { get; set; }
 
         /// <summary>
@@ -83,10 +83,10 @@ Short Exit = Slow Stochastic Oscillator`s %K line crosses above its %D line
         [Parameter("Slow Stochastic Osc. OverSold Level", ParameterType.Integer, MinValue = 0, MaxValue = 50, DefaultValue = 20)]
         public int SSOOSL { get; set; }
 
-        [Parameter("Require Bull Candle for Long Entry?", ParameterType.YesNoList, DefaultValue = YesNo.No)]
+        [Parameter("Require Bull Candle for Long Entry?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo BullCandleFilter { get; set; }
 
-        [Parameter("Require Bear Candle for Short Entry?", ParameterType.YesNoList, DefaultValue = YesNo.No)]
+        [Parameter("Require Bear Candle for Short Entry?", ParameterType.Enumeration, DefaultValue = YesNo.No)]
         public YesNo BearCandleFilter { get; set; }
 
         [Output("(%K)", Color = OutputColor.DarkBlue, Thickness = 1, Style = LineStyle.Solid)]

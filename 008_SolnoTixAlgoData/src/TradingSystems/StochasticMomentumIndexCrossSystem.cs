@@ -74,16 +74,16 @@ namespace SolnoTix.Algo.Data.TradingSystems
 		[Output("SMI", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Orange)]
         public IIndicatorDataSeries SMI { get { return _indicator.Smi; } }
         
-        [Output("SMI Signal Line", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Blue)]
+        [Output("SMI Signal Line", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Blue)]
         public IIndicatorDataSeries SMI_Sig { get { return _indicator.SmiSig; } }
 
-        [Output("SMI OverBought Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("SMI OverBought Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries SMI_OB { get; private set; }
 
-        [Output("SMI OverSold Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("SMI OverSold Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IDataSeries SMI_OS { get; private set; }
 
-        [Output("SMI Zero Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Black)]
+        [Output("SMI Zero Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Black)]
         public IDataSeries SMI_Zero { get; private set; }
 		#endregion Outputs   	
 		#endregion Properties

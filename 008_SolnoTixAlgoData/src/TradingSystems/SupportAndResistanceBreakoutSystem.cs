@@ -39,26 +39,26 @@ namespace SolnoTix.Algo.Data.TradingSystems
         [Parameter("Support/Resistance Lookback Periods", ParameterType.Integer, DefaultValue = 10, MinValue = 1, MaxValue = 9999)]
         public int LBP { get; set; }
 
-        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enum, DefaultValue = YesNo.Yes)]
+        [Parameter("Require Price Confirmation of Breakout?", ParameterType.Enumeration, DefaultValue = YesNo.Yes)]
         public YesNo PriceConfirmation { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.Enum, DefaultValue = AlertMethod.AlertForAllSignals)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = AlertMethod.AlertForAllSignals)]
         public AlertMethod SDS { get; set; }
 
         #endregion Parameters
 
         #region Outputs
 
-        [Output("Resistance", Style = LineStyle.DottedLine, Thickness = 2, Color = OutputColor.Blue)]
+        [Output("Resistance", Style = LineStyle.Dot, Thickness = 2, Color = OutputColor.Blue)]
         public IIndicatorDataSeries Res { get { return _indicator.Res; } }        
 
-        [Output("Support", Style = LineStyle.DottedLine, Thickness = 2, Color = OutputColor.Red)]
+        [Output("Support", Style = LineStyle.Dot, Thickness = 2, Color = OutputColor.Red)]
         public IIndicatorDataSeries Sup { get { return _indicator.Sup; } }
 
-        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.DottedLine, Thickness = 2)]
+        [Output("Long Signal PCL", Color = OutputColor.Green, Style = LineStyle.Dot, Thickness = 2)]
         public IIndicatorDataSeries LongEntryCond3_PCL { get; set; }
 
-        [Output("Short Signal PCL", Color = OutputColor.Magenta, Style = LineStyle.DottedLine, Thickness = 2)]
+        [Output("Short Signal PCL", Color = OutputColor.DarkPink, Style = LineStyle.Dot, Thickness = 2)]
         public IIndicatorDataSeries ShortEntryCond3_PCL { get; set; }
 
         [Alert("Long signal detected! Price has broken out above Resistance.", "others")]

@@ -40,7 +40,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #region Properties
         #region Parameters
 
-        [Parameter("Fast T3 Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast T3 Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType ftPr { get; set; }
 
         [Parameter("Fast T3 Periods", ParameterType.Integer,
@@ -50,7 +50,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         )]
         public int fttPr { get; set; }
 
-        [Parameter("Fast T3 MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Fast T3 MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType ftmt { get; set; }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         )]
         public double ftb { get; set; }
         
-        [Parameter("Slow T3 Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow T3 Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType stPr { get; set; }
 
         [Parameter("Slow T3 Periods", ParameterType.Integer,
@@ -73,7 +73,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         )]
         public int sttPr { get; set; }
 
-        [Parameter("Slow T3 MA Type", ParameterType.Enum, DefaultValue = MovingAverageType.Exponential)]
+        [Parameter("Slow T3 MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Exponential)]
         public MovingAverageType stmt { get; set; }
 
         [Parameter("Slow T3 Volume Factor", ParameterType.Double,

@@ -37,10 +37,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #region Properties
         #region Parameters
 
-        [Parameter("TSRL Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("TSRL Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
-        [Parameter("TSRL Mode", ParameterType.Enum, DefaultValue = TrailingStoplossModeEnum.Volatility)]
+        [Parameter("TSRL Mode", ParameterType.Enumeration, DefaultValue = TrailingStoplossModeEnum.Volatility)]
         public TrailingStoplossModeEnum Mode { get; set; }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         #region Outputs
 
-        [Output("Traling Stoploss Reversal Level", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Red)]
+        [Output("Traling Stoploss Reversal Level", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Red)]
         public IIndicatorDataSeries Tsl { get { return _indicator.Tsl; } }
 
         [Trigger("TSRL Long Trend")]

@@ -30,7 +30,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         #region Properties
         #region Parameters
 
-        [Parameter("TCF Price", ParameterType.Enum, DefaultValue = DataSeriesType.Close)]
+        [Parameter("TCF Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Prc { get; set; }
 
         [Parameter("TCF Periods", ParameterType.Integer,

@@ -60,16 +60,16 @@ A strong uptrend is defined as Plus TCF being greater than zero. Conversely, a s
         bool LongTradeAlert = false;
         bool ShortTradeAlert = false;
 
-        [Parameter("TCF Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("TCF Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType Price { get; set; }
 
         [Parameter("TCF Periods", DefaultValue = 35, MinValue = 1, MaxValue = 100)]
         public int Period { get; set; }
 
-        [Parameter("Choose Long Exit Condition...", ParameterType.DataSeries, DefaultValue = LongExitCondition.PlusTCF_below_MinusTCF)]
+        [Parameter("Choose Long Exit Condition...", ParameterType.Enumeration, DefaultValue = LongExitCondition.PlusTCF_below_MinusTCF)]
         public LongExitCondition LEC { get; set; }
 
-        [Parameter("Choose Short Exit Condition...", ParameterType.DataSeries, DefaultValue = ShortExitCondition.MinusTCF_below_PlusTCF)]
+        [Parameter("Choose Short Exit Condition...", ParameterType.Enumeration, DefaultValue = ShortExitCondition.MinusTCF_below_PlusTCF)]
         public ShortExitCondition SEC { get; set; }
 
 
@@ -85,7 +85,7 @@ A strong uptrend is defined as Plus TCF being greater than zero. Conversely, a s
             get { return _indicator.MinusTCF; }
         }
 
-        [Output("TCF Zero Level", Color = OutputColor.Black, Style = LineStyle.Dashed, Thickness = 1)]
+        [Output("TCF Zero Level", Color = OutputColor.Black, Style = LineStyle.Dash, Thickness = 1)]
         public IDataSeries TcfZeroLevel { get; private set; }
 
 

@@ -52,16 +52,16 @@ Short Exit = TTF crosses above its OverSold Level OR TTF crosses above its OverB
 		public int TTFOSL { get; set; }
 
 
-		[Output("TTF ", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Navy)]
+		[Output("TTF ", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries TTF
         {
             get { return _indicator.Ttf; }
         }
 
-		[Output("TTF OB Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+		[Output("TTF OB Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
 		public IDataSeries TTFOBLevel { get; private set; }
 
-		[Output("TTF OS Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+		[Output("TTF OS Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
 		public IDataSeries TTFOSLevel { get; private set; }
 
 

@@ -34,7 +34,7 @@ Short Exit = TRIX crosses above its Signal Line
 	{
 		private TripleExponentialAverageIndicator _indicator;
 
-		[Parameter("TRIX Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("TRIX Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType mapr { get; set; }
 
 		[Parameter("TRIX Periods", DefaultValue = 15, MinValue = 1, MaxValue = 9999)]
@@ -50,13 +50,13 @@ Short Exit = TRIX crosses above its Signal Line
 			get { return _indicator.Trix; }
 		}
 
-		[Output("TRIX Signal Line", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Red)]
+		[Output("TRIX Signal Line", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Red)]
 		public IIndicatorDataSeries TRIX_Signal
 		{
 			get { return _indicator.TrixSignal; }
 		}
 
-		[Output("TRIX Zero Level", Style = LineStyle.Dashed, Thickness = 1, Color = OutputColor.Black)]
+		[Output("TRIX Zero Level", Style = LineStyle.Dash, Thickness = 1, Color = OutputColor.Black)]
 		public IDataSeries TRIX_ZeroLevel { get; private set; }
 
 		protected override void OnInitialize()

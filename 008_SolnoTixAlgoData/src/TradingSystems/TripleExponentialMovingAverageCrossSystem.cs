@@ -39,7 +39,7 @@ Short Exit = Fast TEMA crosses above Slow TEMA
         private TripleExponentialMovingAverageIndicator _fast;
         private TripleExponentialMovingAverageIndicator _slow;
 
-        [Parameter("Fast TEMA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Fast TEMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType ftpr { get; set; }
 
         /// <summary>
@@ -49,17 +49,17 @@ Short Exit = Fast TEMA crosses above Slow TEMA
         [Parameter("Fast TEMA Periods", DefaultValue = 34, MinValue = 1, MaxValue = 9999)]
         public int ftlen { get; set; }
 
-        [Parameter("Fast TEMA MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Fast TEMA MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType ftmat { get; set; }
 
 
-        [Parameter("Slow TEMA Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+        [Parameter("Slow TEMA Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
         public DataSeriesType stpr { get; set; }
 
         [Parameter("Slow TEMA Periods", DefaultValue = 50, MinValue = 1, MaxValue = 9999)]
         public int stlen { get; set; }
 
-        [Parameter("Slow TEMA MA Type", ParameterType.DataSeries, DefaultValue = MovingAverageType.Simple)]
+        [Parameter("Slow TEMA MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType stmat { get; set; }
 
 

@@ -35,7 +35,7 @@ Short Exit = TSI crosses above its Signal Line
 	{
 		private TrueStrengthIndexIndicator _indicator;
 
-		[Parameter("TSI Price", ParameterType.DataSeries, DefaultValue = DataSeriesType.Close)]
+		[Parameter("TSI Price", ParameterType.Enumeration, DefaultValue = DataSeriesType.Close)]
 		public DataSeriesType Pr { get; set; }
 
 		/// <summary>
@@ -64,7 +64,7 @@ Short Exit = TSI crosses above its Signal Line
 			get { return _indicator.Sig; }
 		}
 
-		[Output("TSI Histogram", Style = LineStyle.Dotted, Thickness = 1, Color = OutputColor.Cyan)]
+		[Output("TSI Histogram", Style = LineStyle.Dot, Thickness = 1, Color = OutputColor.Cyan)]
 		public IIndicatorDataSeries Hist
 		{
 			get { return _indicator.Hist; }

@@ -45,7 +45,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         /// AlwaysInTheMarket passes every setup through; any other value keeps only setups that
         /// alternate with the opposite side.
         /// </summary>
-        [Parameter("Method for Generating Signals", ParameterType.EnumList, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         [Output("Ultimate Osc. Long Entry Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

@@ -23,7 +23,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
         /// <summary>
         /// Reads through to the indicator, so it is only valid after OnInitialize has run.
         /// </summary>
-        [Output("Ultimate Osc. ", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("Ultimate Osc. ", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries UltimateOscillator { get { return this._indicator.UltimateOscillator; } }
 
         [Output("Ultimate Osc. OB Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]

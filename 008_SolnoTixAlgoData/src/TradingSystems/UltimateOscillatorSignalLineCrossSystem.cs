@@ -37,10 +37,10 @@ Short Exit = Ultimate Osc. crosses above Ultimate Osc. Signal Line
         [Parameter("Ultimate Osc. Signal MA Periods", ParameterType.Integer, MinValue = 1, MaxValue = 9999, DefaultValue = 20)]
         public int SigPeriods { get; set; }
 
-        [Parameter("Ultimate Osc. Signal MA Type", ParameterType.EnumList, DefaultValue = MovingAverageType.SMA)]
+        [Parameter("Ultimate Osc. Signal MA Type", ParameterType.Enumeration, DefaultValue = MovingAverageType.Simple)]
         public MovingAverageType SigType { get; set; }
 
-        [Output("Ultimate Osc. Signal Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("Ultimate Osc. Signal Line", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries UOSignalLine { get; set; }
 
         [Trigger("Ultimate Osc. Long Trend")]

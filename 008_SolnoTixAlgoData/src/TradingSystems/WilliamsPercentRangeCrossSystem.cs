@@ -48,11 +48,11 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         [Parameter("Williams %R Short Entry Level", ParameterType.Integer, MinValue = -100, MaxValue = -50, DefaultValue = -50)]
         public int RSL { get; set; }
 
-        [Parameter("Method for Generating Signals", ParameterType.EnumList, DefaultValue = SignalMethod.AlwaysInTheMarket)]
+        [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
 
         private WilliamsPercentRangeIndicator _indicator;
-        [Output("Williams %R", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("Williams %R", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries R { get { return this._indicator.R; } }
 
         [Output("Williams %R Long Entry Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Blue)]

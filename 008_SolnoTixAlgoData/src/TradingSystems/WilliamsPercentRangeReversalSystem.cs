@@ -46,7 +46,7 @@ Short Exit = %R crosses above its OverSold Level, its Mid Level, or its OverBoug
         public int ROSL { get; set; }
 
         private WilliamsPercentRangeIndicator _indicator;
-        [Output("Williams %R", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.Navy)]
+        [Output("Williams %R", Style = LineStyle.Histogram, Thickness = 1, Color = OutputColor.DarkBlue)]
         public IIndicatorDataSeries R { get { return this._indicator.R; } }
 
         [Output("Williams %R OB Level", Style = LineStyle.Solid, Thickness = 1, Color = OutputColor.Red)]

@@ -40,7 +40,7 @@ namespace SolnoTix.Algo.Core.Adapters
             {
                 // The Cast to int throws if a Bars parameter holds a value that is not a boxed
                 // int.
-                int[] result = Parameters.Where(e => e.Type == ParameterType.Bars && e.Value != null)
+                int[] result = Parameters.Where(e => e.Type == ParameterType.BarsForward && e.Value != null)
                     .Select(e => e.Value)
                     .Cast<int>()
                     .ToArray();

@@ -7,11 +7,6 @@ namespace SolnoTix.Algo.Enums
     {
         PercentageBased,
 
-        PipsBased,
-
-        /// <summary>
-        /// Short name of a percentage offset.
-        /// </summary>
-        Percentage = PercentageBased
+        PipsBased
     }
 }

@@ -46,20 +46,8 @@ namespace SolnoTix.Algo.Enums
         VerticalLines,
 
         /// <summary>
-        /// Names of the hatch patterns as other drawing libraries call them.
+        /// Only the outline of the area is drawn, with no fill.
         /// </summary>
-        Vertical = VerticalLines,
-
-        Horizontal = HorizontalLines,
-
-        ForwardDiagonal = Slash,
-
-        BackwardDiagonal = BackSlash,
-
-        Cross = Squares,
-
-        DiagonalCross = Rhomb,
-
-        Outline = None
+        Outline = 8
     }
 }

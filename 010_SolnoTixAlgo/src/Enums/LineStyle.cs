@@ -41,71 +41,13 @@ namespace SolnoTix.Algo.Enums
         Points,
 
         /// <summary>
-        /// Other names of a solid line.
+        /// A short-dashed line; drawn solid where no short dash exists.
         /// </summary>
-        Line = Solid,
-
-        SolidLine = Solid,
-
-        Lines = Solid,
-
-        ZigZag = Solid,
-
-        Custom = Solid,
+        ShortDash = 7,
 
         /// <summary>
-        /// Other names of a dashed line.
+        /// A line drawn with a pattern of its own.
         /// </summary>
-        Dashed = Dash,
-
-        DashLine = Dash,
-
-        LongDash = Dash,
-
-        ShortDash = Dash,
-
-        /// <summary>
-        /// Other names of a dotted line.
-        /// </summary>
-        Dotted = Dot,
-
-        DotLine = Dot,
-
-        DottedLine = Dot,
-
-        Dots2 = Dot,
-
-        /// <summary>
-        /// Other names of the dash-dot line.
-        /// </summary>
-        DotDash = DashDot,
-
-        DotsAndDashes = DashDot,
-
-        /// <summary>
-        /// Other names of a histogram.
-        /// </summary>
-        Histogram2 = Histogram,
-
-        DarkBars = Histogram,
-
-        AwesomeOscillator = Histogram,
-
-        /// <summary>
-        /// Outputs drawn as single points rather than a joined line.
-        /// </summary>
-        Dots = Points,
-
-        DotsRare = Points,
-
-        DotsVeryRare = Points,
-
-        DotsVeryFew = Points,
-
-        FancyDot = Points,
-
-        DiamondStep = Points,
-
-        NoLine = Points
+        Custom = 8
     }
 }

@@ -37,13 +37,6 @@ namespace SolnoTix.Algo.Enums
         /// <summary>
         /// Members are read by position, so new ones go at the end.
         /// </summary>
-        EndPoint,
-
-        /// <summary>
-        /// Short names of the simple moving average.
-        /// </summary>
-        SMA = Simple,
-
-        Sma = Simple
+        EndPoint
     }
 }

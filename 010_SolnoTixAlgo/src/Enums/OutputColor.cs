@@ -76,8 +76,6 @@ namespace SolnoTix.Algo.Enums
 
         DimGray = 6908265,
 
-        Fuchsia = 16711935,
-
         Gold = 16766720,
 
         Gray = 8421504,
@@ -88,17 +86,9 @@ namespace SolnoTix.Algo.Enums
 
         LightSeaGreen = 2142890,
 
-        Lime = 65280,
-
-        Magenta = 16711935,
-
-        Maroon = 8388608,
-
         MediumPurpleOnUp = 9662683,
 
         MediumSlateBlue = 8087790,
-
-        Navy = 128,
 
         OceanBlue = 5194421,
 
@@ -122,26 +112,6 @@ namespace SolnoTix.Algo.Enums
 
         VioletRed = 13639824,
 
-        Yellowmellow = 16309886,
-
-        /// <summary>
-        /// Upper-case and state-suffixed spellings of the colours above.
-        /// </summary>
-        CYAN = Cyan,
-
-        GREEN = Green,
-
-        RED = Red,
-
-        ORANGE = Orange,
-
-        OrangeOnDown = Orange,
-
-        /// <summary>
-        /// No colour chosen: the output keeps the default colour, black.
-        /// </summary>
-        Default = Black,
-
-        None = Black
+        Yellowmellow = 16309886
     }
 }

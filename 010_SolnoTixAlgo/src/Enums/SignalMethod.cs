@@ -11,34 +11,6 @@ namespace SolnoTix.Algo.Enums
         AlertForAll,
 
         [Description("Always In The Market")]
-        AlwaysInTheMarket,
-
-        /// <summary>
-        /// Other names of alerting on every signal.
-        /// </summary>
-        All = AlertForAll,
-
-        AllSignals = AlertForAll,
-
-        AllTrades = AlertForAll,
-
-        Normal = AlertForAll,
-
-        Single = AlertForAll,
-
-        PotentialSignals = AlertForAll,
-
-        RawModelSetupSignals = AlertForAll,
-
-        CrossoverOnly = AlertForAll,
-
-        LongAndShortSignals = AlertForAll,
-
-        /// <summary>
-        /// Other names of staying in the market, reversing on each signal.
-        /// </summary>
-        AlwaysIn = AlwaysInTheMarket,
-
-        TradingSystem = AlwaysInTheMarket
+        AlwaysInTheMarket
     }
 }

@@ -10,20 +10,6 @@ namespace SolnoTix.Algo.Enums
         Wilders,
 
         [Description("Simple Moving Average")]
-        SimpleMovingAverage,
-
-        /// <summary>
-        /// Other names of Wilders smoothing.
-        /// </summary>
-        Wilder = Wilders,
-
-        /// <summary>
-        /// Other names of the simple average, every bar weighted equally.
-        /// </summary>
-        Simple = SimpleMovingAverage,
-
-        SMA = SimpleMovingAverage,
-
-        Flat = SimpleMovingAverage
+        SimpleMovingAverage
     }
 }

@@ -32,28 +32,8 @@ namespace SolnoTix.Algo.Enums
         None = 0,
 
         /// <summary>
-        /// Triangles are drawn with the arrow glyphs.
+        /// A dot, drawn with the middle dot character; above or below the bar is set by SymbolLocation.
         /// </summary>
-        TriangleUp = ArrowUp,
-
-        ThinUpTriangle = ArrowUp,
-
-        TriangleDown = ArrowDown,
-
-        /// <summary>
-        /// Squares are drawn with the stop glyph.
-        /// </summary>
-        Square = Stop,
-
-        SquareFilled = Stop,
-
-        /// <summary>
-        /// A dot, the middle dot character; above or below the bar is set by SymbolLocation.
-        /// </summary>
-        Dot = (byte)'\u00B7',
-
-        DotAbove = Dot,
-
-        DotBelow = Dot
+        Dot = (byte)'\u00B7'
     }
 }

@@ -1,5 +1,4 @@
 using IxneDor.Algo.Interfaces;
-using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Utilities;
 
@@ -17,23 +16,7 @@ namespace SolnoTix.Algo.Interfaces
         /// <summary>
         /// The change is expressed as a raw price difference.
         /// </summary>
-        Points,
-
-        /// <summary>
-        /// Other names of the relative change.
-        /// </summary>
-        Percentage = Percent,
-
-        PercentageChange = Percent,
-
-        Rate = Percent,
-
-        ROC_Classic = Percent,
-
-        /// <summary>
-        /// The change as a raw difference, as the adaptive averages sum it for volatility.
-        /// </summary>
-        Proportion = Points
+        Points
     }
     /// <summary>
     /// Defines API for algorithm indicators

@@ -26,10 +26,5 @@ namespace SolnoTix.Algo.Utilities
         // Summary:
         //     Calculate the linear regression coefficient of determination (R-Squared) value.
         RSquared = 16,
-
-        /// <summary>
-        /// Other name of the forecast value.
-        /// </summary>
-        ForecastValue = Forecast
     }
 }

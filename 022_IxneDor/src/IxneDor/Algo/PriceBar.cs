@@ -183,13 +183,13 @@ namespace IxneDor.Algo
                     return (double) Low;
                 case DataSeriesType.Open:
                     return (double) Open;
-                case DataSeriesType.Median:
+                case DataSeriesType.MedianPrice:
                     // For example high 10 and low 8 give a median of 9.
                     return (double) (High + Low)/2;
-                case DataSeriesType.Typical:
+                case DataSeriesType.TypicalPrice:
                     // For example high 10, low 8 and close 9 give a typical price of 9.
                     return (double) (High + Low + Close)/3;
-                case DataSeriesType.Weighted:
+                case DataSeriesType.WeightedClose:
                     // Close counts twice: high 10, low 8 and close 9 give (10 + 8 + 18) / 4 = 9.
                     return (double) (High + Low + 2*Close)/4;
                 default:
