@@ -33,21 +33,21 @@ namespace SolnoTix.Charts.ContextMenus
             return new []
             {
                 new IntervalInfo(_localizationRegistry, PeriodType.Tick, "TICKS"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute01, "1MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute02, "2MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute03, "3MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute05, "5MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute10, "10MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute15, "15MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Minute30, "30MIN"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Hour01, "1HR"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Hour02, "2HR"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Hour04, "4HR"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Hour08, "8HR"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Day01, "1DAY"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Week01, "1WK"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Month01, "1MON"),
-                new IntervalInfo(_localizationRegistry, PeriodType.Year01, "1YR")
+                new IntervalInfo(_localizationRegistry, PeriodType.Min, "1MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX2, "2MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX3, "3MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX5, "5MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX10, "10MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX15, "15MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.MinX30, "30MIN"),
+                new IntervalInfo(_localizationRegistry, PeriodType.Hour, "1HR"),
+                new IntervalInfo(_localizationRegistry, PeriodType.HourX2, "2HR"),
+                new IntervalInfo(_localizationRegistry, PeriodType.HourX4, "4HR"),
+                new IntervalInfo(_localizationRegistry, PeriodType.HourX8, "8HR"),
+                new IntervalInfo(_localizationRegistry, PeriodType.Day, "1DAY"),
+                new IntervalInfo(_localizationRegistry, PeriodType.Week, "1WK"),
+                new IntervalInfo(_localizationRegistry, PeriodType.Month, "1MON"),
+                new IntervalInfo(_localizationRegistry, PeriodType.Year, "1YR")
             };
         }
 
@@ -66,62 +66,62 @@ namespace SolnoTix.Charts.ContextMenus
             // Each test compares the enum's numeric values, so it relies on PeriodType being
             // numbered from finest to coarsest. Reordering the enum would change which entries
             // appear.
-            if ((int)basePeriod < (int)PeriodType.Minute01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 1), PeriodType.Minute01));
+            if ((int)basePeriod < (int)PeriodType.Min)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 1), PeriodType.Min));
 
-            if ((int)basePeriod < (int)PeriodType.Minute02)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 2), PeriodType.Minute02));
+            if ((int)basePeriod < (int)PeriodType.MinX2)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 2), PeriodType.MinX2));
 
-            if ((int)basePeriod < (int)PeriodType.Minute03)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 3), PeriodType.Minute03));
+            if ((int)basePeriod < (int)PeriodType.MinX3)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 3), PeriodType.MinX3));
 
-            if ((int)basePeriod < (int)PeriodType.Minute05)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 5), PeriodType.Minute05));
+            if ((int)basePeriod < (int)PeriodType.MinX5)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 5), PeriodType.MinX5));
 
-            if ((int)basePeriod < (int)PeriodType.Minute10)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 10), PeriodType.Minute10));
+            if ((int)basePeriod < (int)PeriodType.MinX10)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 10), PeriodType.MinX10));
 
-            if ((int)basePeriod < (int)PeriodType.Minute15)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 15), PeriodType.Minute15));
+            if ((int)basePeriod < (int)PeriodType.MinX15)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 15), PeriodType.MinX15));
 
-            if ((int)basePeriod < (int)PeriodType.Minute30)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 30), PeriodType.Minute30));
+            if ((int)basePeriod < (int)PeriodType.MinX30)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 30), PeriodType.MinX30));
 
-            if ((int)basePeriod < (int)PeriodType.Hour01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 1), PeriodType.Hour01));
+            if ((int)basePeriod < (int)PeriodType.Hour)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 1), PeriodType.Hour));
 
-            if ((int)basePeriod < (int)PeriodType.Hour02)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 2), PeriodType.Hour02));
+            if ((int)basePeriod < (int)PeriodType.HourX2)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 2), PeriodType.HourX2));
 
-            if ((int)basePeriod < (int)PeriodType.Hour04)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 4), PeriodType.Hour04));
+            if ((int)basePeriod < (int)PeriodType.HourX4)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 4), PeriodType.HourX4));
 
-            if ((int)basePeriod < (int)PeriodType.Hour08)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 8), PeriodType.Hour08));
+            if ((int)basePeriod < (int)PeriodType.HourX8)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 8), PeriodType.HourX8));
 
-            if ((int)basePeriod < (int)PeriodType.Hour12)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 12), PeriodType.Hour12));
+            if ((int)basePeriod < (int)PeriodType.HourX12)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 12), PeriodType.HourX12));
 
-            if ((int)basePeriod < (int)PeriodType.Day01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 1), PeriodType.Day01));
+            if ((int)basePeriod < (int)PeriodType.Day)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 1), PeriodType.Day));
 
             // Day05 is tested before Week01 and Day10 sits after Week01, so display order follows
             // these blocks, not enum order. The threshold for each entry is still its own enum
             // value.
-            if ((int)basePeriod < (int)PeriodType.Day05)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 5), PeriodType.Day05));
+            if ((int)basePeriod < (int)PeriodType.DayX5)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 5), PeriodType.DayX5));
 
-            if ((int)basePeriod < (int)PeriodType.Week01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Week, 1), PeriodType.Week01));
+            if ((int)basePeriod < (int)PeriodType.Week)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Week, 1), PeriodType.Week));
 
-            if ((int)basePeriod < (int)PeriodType.Day10)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 10), PeriodType.Day10));
+            if ((int)basePeriod < (int)PeriodType.DayX10)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 10), PeriodType.DayX10));
 
-            if ((int)basePeriod < (int)PeriodType.Month01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Month, 1), PeriodType.Month01));
+            if ((int)basePeriod < (int)PeriodType.Month)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Month, 1), PeriodType.Month));
 
-            if ((int)basePeriod < (int)PeriodType.Year01)
-                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Year, 1), PeriodType.Year01));
+            if ((int)basePeriod < (int)PeriodType.Year)
+                result.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Year, 1), PeriodType.Year));
 
             return result;
         }

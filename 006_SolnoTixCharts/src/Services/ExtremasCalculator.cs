@@ -70,7 +70,7 @@ namespace SolnoTix.Charts.Services
 		{
 			// An empty range is recomputed only when the period is recognized, because otherwise
 			// no zones are ever produced.
-			if (_minMax == MinMax.Empty && _periodService.GetPeriod() != PeriodType.Unrecognized)
+			if (_minMax == MinMax.Empty && _periodService.GetPeriod() != PeriodType.None)
 				ComputeAreas();
 			return _minMax;
 		}
@@ -94,7 +94,7 @@ namespace SolnoTix.Charts.Services
 		private void ComputeAreas()
 		{
 			PeriodType prevPeriod = _domainPeriodService.GetDomainPeriod();
-			if (!_layerVisibilityService.IsHighLowZoneVisible() || prevPeriod == PeriodType.Unrecognized || _barService.GetCount() == 0)
+			if (!_layerVisibilityService.IsHighLowZoneVisible() || prevPeriod == PeriodType.None || _barService.GetCount() == 0)
 				return;
 			// The walk stops once a zone boundary reaches the first visible item.
 			int stopIndex = _barService.NormalizeIndex(_xTransformationService.GetStartItemIndex()); ;

@@ -10,7 +10,7 @@ namespace SolnoTix.Charts.Services
     public class PeriodService : IPeriodService
     {
         private readonly IDrawRequestor _drawRequestor;
-        private PeriodType _period = PeriodType.Min5;
+        private PeriodType _period = PeriodType.MinX5;
 
         public PeriodService(IDrawRequestor drawRequestor)
         {

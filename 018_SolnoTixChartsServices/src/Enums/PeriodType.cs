@@ -101,5 +101,24 @@ namespace SolnoTix.Charts.Services.Enums
         [Index(22)]
         [Description("Yearly")]
         Year,
+
+        /// <summary>
+        /// Periods added after Year: they take the next free Index values, and code that orders
+        /// periods by value sees them after Year.
+        /// </summary>
+        [Index(24)]
+        SecondX15,
+
+        [Index(25)]
+        [Description("20-Minute")]
+        MinX20,
+
+        [Index(26)]
+        [Description("3-Hour")]
+        HourX3,
+
+        [Index(27)]
+        [Description("6-Hour")]
+        HourX6,
     }
 }

@@ -304,7 +304,7 @@ namespace SolnoTix.UI.Business.BarData
         public static DateTime ShiftEstTimeInUtcToUtcCalendarDate(this DateTime tickDate, PeriodType period)
         {
             // Only yearly periods and above are shifted; smaller periods are returned unchanged.
-            if (period < PeriodType.YEARLY1)
+            if (period < PeriodType.Year)
             {
                 return tickDate;
             }
@@ -323,7 +323,7 @@ namespace SolnoTix.UI.Business.BarData
         {
             // Inverse of ShiftEstTimeInUtcToUtcCalendarDate: a calendar date maps back to 17:00
             // Eastern of the previous day.
-            return period < PeriodType.YEARLY1 ? tickDate : PreviousDayStartDate(tickDate);
+            return period < PeriodType.Year ? tickDate : PreviousDayStartDate(tickDate);
         }
 
         private static TimeZoneInfo GetTimeZone()

@@ -29,7 +29,7 @@ namespace SolnoTix.UI.Business.BarData
             _timeService = timeService;
 
             // Periods below MIN5B get no early update and always wait for the full boundary.
-            if (((int)PeriodType.MIN5B) > (int) _periodType) return;
+            if (((int)PeriodType.MinX5) > (int) _periodType) return;
 
             var periodTypeMin = (PeriodType)Math.Min(10, (int)_periodType);
             var updateInterval = periodTypeMin.TotalMilliseconds() / 2;

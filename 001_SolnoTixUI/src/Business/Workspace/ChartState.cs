@@ -202,7 +202,7 @@ namespace SolnoTix.UI.Business.Workspace
                 Interval = interval,
                 Span = span,
                 ChartType = chartType,
-                DomainPeriod = PeriodType.Unknown,
+                DomainPeriod = PeriodType.None,
                 PriceType = priceType,
                 KpiTicket = kpiTicket ?? Guid.Empty
             };

@@ -1272,12 +1272,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			// switching back restores the user's last choice.
 			if (previous != null && current != null)
 			{
-				if (previous.Period == PeriodType.PeriodTick && current.Period != PeriodType.PeriodTick)
+				if (previous.Period == PeriodType.Tick && current.Period != PeriodType.Tick)
 				{
 					_selectedTickChartType = SelectedChartType;
 				}
 				else
-					if (previous.Period != PeriodType.PeriodTick && current.Period == PeriodType.PeriodTick)
+					if (previous.Period != PeriodType.Tick && current.Period == PeriodType.Tick)
 				{
 					_selectedNotTickTickChartType = SelectedChartType;
 				}
@@ -1285,13 +1285,13 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 
 			SetDomainPeriod();
 			// Tick intervals offer only the LineOnClose and BarOnClose types.
-			ChartTypes = (_selectedInterval.Period == PeriodType.PeriodTick) ? _tickChartTypes : _allChartTypes;
+			ChartTypes = (_selectedInterval.Period == PeriodType.Tick) ? _tickChartTypes : _allChartTypes;
 
-			if (current != null && current.Period == PeriodType.PeriodTick)
+			if (current != null && current.Period == PeriodType.Tick)
 			{
 				SelectedChartType = _selectedTickChartType;
 			}
-			else if (previous != null && previous.Period == PeriodType.PeriodTick)
+			else if (previous != null && previous.Period == PeriodType.Tick)
 			{
 				SelectedChartType = _selectedNotTickTickChartType;
 			}

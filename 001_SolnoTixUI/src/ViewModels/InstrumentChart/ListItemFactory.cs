@@ -38,23 +38,23 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             return new[]
                        {
                            new IntervalInfo(PeriodType.Tick, _localizationRegistry, "TICKS"),
-                           new IntervalInfo(PeriodType.OneMinute, _localizationRegistry, "1MIN"),
-                           new IntervalInfo(PeriodType.TwoMinutes, _localizationRegistry, "2MIN"),
-                           new IntervalInfo(PeriodType.ThreeMinutes, _localizationRegistry, "3MIN"),
-                           new IntervalInfo(PeriodType.FiveMinutes, _localizationRegistry, "5MIN"),
-                           new IntervalInfo(PeriodType.TenMinutes, _localizationRegistry, "10MIN"),
-                           new IntervalInfo(PeriodType.FifteenMinutes, _localizationRegistry, "15MIN"),
-                           new IntervalInfo(PeriodType.ThirtyMinutes, _localizationRegistry, "30MIN"),
+                           new IntervalInfo(PeriodType.Min, _localizationRegistry, "1MIN"),
+                           new IntervalInfo(PeriodType.MinX2, _localizationRegistry, "2MIN"),
+                           new IntervalInfo(PeriodType.MinX3, _localizationRegistry, "3MIN"),
+                           new IntervalInfo(PeriodType.MinX5, _localizationRegistry, "5MIN"),
+                           new IntervalInfo(PeriodType.MinX10, _localizationRegistry, "10MIN"),
+                           new IntervalInfo(PeriodType.MinX15, _localizationRegistry, "15MIN"),
+                           new IntervalInfo(PeriodType.MinX30, _localizationRegistry, "30MIN"),
 
-                           new IntervalInfo(PeriodType.OneHour, _localizationRegistry, "1HR"),
-                           new IntervalInfo(PeriodType.TwoHours, _localizationRegistry, "2HR"),
-                           new IntervalInfo(PeriodType.FourHours, _localizationRegistry, "4HR"),
-                           new IntervalInfo(PeriodType.EightHours, _localizationRegistry, "8HR"),
+                           new IntervalInfo(PeriodType.Hour, _localizationRegistry, "1HR"),
+                           new IntervalInfo(PeriodType.HourX2, _localizationRegistry, "2HR"),
+                           new IntervalInfo(PeriodType.HourX4, _localizationRegistry, "4HR"),
+                           new IntervalInfo(PeriodType.HourX8, _localizationRegistry, "8HR"),
 
-                           new IntervalInfo(PeriodType.OneDay, _localizationRegistry, "1DAY"),
-                           new IntervalInfo(PeriodType.OneWeek, _localizationRegistry, "1WK"),
-                           new IntervalInfo(PeriodType.OneMonth, _localizationRegistry, "1MON"),
-                           new IntervalInfo(PeriodType.OneYear, _localizationRegistry, "1YR"),
+                           new IntervalInfo(PeriodType.Day, _localizationRegistry, "1DAY"),
+                           new IntervalInfo(PeriodType.Week, _localizationRegistry, "1WK"),
+                           new IntervalInfo(PeriodType.Month, _localizationRegistry, "1MON"),
+                           new IntervalInfo(PeriodType.Year, _localizationRegistry, "1YR"),
                        };
         }
 
@@ -70,96 +70,96 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             // that is current at this call.
             var items = new List<ItemModel<PeriodType>> { new ItemModel<PeriodType>(_localizationRegistry.CurrentProvider.GetString(NoneKey), PeriodType.None) };
 
-            if (basePeriod < PeriodType.OneMinute)
+            if (basePeriod < PeriodType.Min)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 1), PeriodType.OneMinute));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 1), PeriodType.Min));
             }
 
-            if (basePeriod < PeriodType.TwoMinutes)
+            if (basePeriod < PeriodType.MinX2)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 2), PeriodType.TwoMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 2), PeriodType.MinX2));
             }
 
-            if (basePeriod < PeriodType.ThreeMinutes)
+            if (basePeriod < PeriodType.MinX3)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 3), PeriodType.ThreeMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 3), PeriodType.MinX3));
             }
 
-            if (basePeriod < PeriodType.FiveMinutes)
+            if (basePeriod < PeriodType.MinX5)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 5), PeriodType.FiveMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 5), PeriodType.MinX5));
             }
 
-            if (basePeriod < PeriodType.TenMinutes)
+            if (basePeriod < PeriodType.MinX10)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 10), PeriodType.TenMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 10), PeriodType.MinX10));
             }
 
-            if (basePeriod < PeriodType.FifteenMinutes)
+            if (basePeriod < PeriodType.MinX15)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 15), PeriodType.FifteenMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 15), PeriodType.MinX15));
             }
 
-            if (basePeriod < PeriodType.ThirtyMinutes)
+            if (basePeriod < PeriodType.MinX30)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 30), PeriodType.ThirtyMinutes));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Minute, 30), PeriodType.MinX30));
             }
 
-            if (basePeriod < PeriodType.OneHour)
+            if (basePeriod < PeriodType.Hour)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 1), PeriodType.OneHour));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 1), PeriodType.Hour));
             }
 
-            if (basePeriod < PeriodType.TwoHours)
+            if (basePeriod < PeriodType.HourX2)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 2), PeriodType.TwoHours));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 2), PeriodType.HourX2));
             }
 
-            if (basePeriod < PeriodType.FourHours)
+            if (basePeriod < PeriodType.HourX4)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 4), PeriodType.FourHours));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 4), PeriodType.HourX4));
             }
 
-            if (basePeriod < PeriodType.EightHours)
+            if (basePeriod < PeriodType.HourX8)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 8), PeriodType.EightHours));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 8), PeriodType.HourX8));
             }
 
-            if (basePeriod < PeriodType.TwelveHours)
+            if (basePeriod < PeriodType.HourX12)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 12), PeriodType.TwelveHours));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Hour, 12), PeriodType.HourX12));
             }
 
-            if (basePeriod < PeriodType.OneDay)
+            if (basePeriod < PeriodType.Day)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 1), PeriodType.OneDay));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 1), PeriodType.Day));
             }
 
-            if (basePeriod < PeriodType.FiveDays)
+            if (basePeriod < PeriodType.DayX5)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 5), PeriodType.FiveDays));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 5), PeriodType.DayX5));
             }
 
-            if (basePeriod < PeriodType.OneWeek)
+            if (basePeriod < PeriodType.Week)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Week, 1), PeriodType.OneWeek));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Week, 1), PeriodType.Week));
             }
 
             // The order of these checks is the order of the list, so ten days comes after one
             // week.
-            if (basePeriod < PeriodType.TenDays)
+            if (basePeriod < PeriodType.DayX10)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 10), PeriodType.TenDays));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Day, 10), PeriodType.DayX10));
             }
 
-            if (basePeriod < PeriodType.OneMonth)
+            if (basePeriod < PeriodType.Month)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Month, 1), PeriodType.OneMonth));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Month, 1), PeriodType.Month));
             }
 
-            if (basePeriod < PeriodType.OneYear)
+            if (basePeriod < PeriodType.Year)
             {
-                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Year, 1), PeriodType.OneYear));
+                items.Add(new ItemModel<PeriodType>(IntervalTypeExtensions.GetIntervalName(_localizationRegistry, IntervalType.Year, 1), PeriodType.Year));
             }
 
             return items;

@@ -67,7 +67,7 @@ namespace SolnoTix.Charts.Layers.DateRuler {
       var maxMultiplicity = GetMaxMultiplicity(mark.Date, mark.IsMajor ? PeriodType.Year : Period);
       var dt = DataFormatter.ConvertToLocalTime (mark.Date);
       // This relies on PeriodType being ordered Second < Minute < ... < Day < Month < Year.
-      if (maxMultiplicity < PeriodType.Minute)
+      if (maxMultiplicity < PeriodType.Min)
         return dt.ToString (SecondsFormat);
       if (maxMultiplicity < PeriodType.Day)
         return dt.ToString (MinutesFormat);

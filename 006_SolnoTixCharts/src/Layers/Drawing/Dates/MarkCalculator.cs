@@ -36,23 +36,23 @@ namespace SolnoTix.Charts.Layers.Drawing.Dates
 		/// </summary>
 		private static readonly Dictionary<PeriodType, ZoomingStep> ZoomTransitions = new Dictionary<PeriodType, ZoomingStep>
 		{
-			{ PeriodType.Tick, new ZoomingStep(PeriodType.Minute, 60) },
-			{ PeriodType.Minute, new ZoomingStep(PeriodType.Minutes5, 5) },
-			{ PeriodType.Minutes2, new ZoomingStep(PeriodType.Minutes10, 5) },
-			{ PeriodType.Minutes3, new ZoomingStep(PeriodType.Minutes15, 5) },
-			{ PeriodType.Minutes5, new ZoomingStep(PeriodType.Minutes10, 2) },
-			{ PeriodType.Minutes10, new ZoomingStep(PeriodType.Minutes30, 3) },
-			{ PeriodType.Minutes15, new ZoomingStep(PeriodType.Minutes30, 2) },
-			{ PeriodType.Minutes30, new ZoomingStep(PeriodType.Hour, 2) },
-			{ PeriodType.Hour, new ZoomingStep(PeriodType.Hours2, 2) },
-			{ PeriodType.Hours2, new ZoomingStep(PeriodType.Hours4, 2) },
-			{ PeriodType.Hours4, new ZoomingStep(PeriodType.Hours8, 2) },
-			{ PeriodType.Hours8, new ZoomingStep(PeriodType.Hours12, 1.5M) },
-			{ PeriodType.Hours12, new ZoomingStep(PeriodType.Day, 2) },
-			{ PeriodType.Day, new ZoomingStep(PeriodType.Days5, 5) },
-			{ PeriodType.Days5, new ZoomingStep(PeriodType.Days10, 2) },
+			{ PeriodType.Tick, new ZoomingStep(PeriodType.Min, 60) },
+			{ PeriodType.Min, new ZoomingStep(PeriodType.MinX5, 5) },
+			{ PeriodType.MinX2, new ZoomingStep(PeriodType.MinX10, 5) },
+			{ PeriodType.MinX3, new ZoomingStep(PeriodType.MinX15, 5) },
+			{ PeriodType.MinX5, new ZoomingStep(PeriodType.MinX10, 2) },
+			{ PeriodType.MinX10, new ZoomingStep(PeriodType.MinX30, 3) },
+			{ PeriodType.MinX15, new ZoomingStep(PeriodType.MinX30, 2) },
+			{ PeriodType.MinX30, new ZoomingStep(PeriodType.Hour, 2) },
+			{ PeriodType.Hour, new ZoomingStep(PeriodType.HourX2, 2) },
+			{ PeriodType.HourX2, new ZoomingStep(PeriodType.HourX4, 2) },
+			{ PeriodType.HourX4, new ZoomingStep(PeriodType.HourX8, 2) },
+			{ PeriodType.HourX8, new ZoomingStep(PeriodType.HourX12, 1.5M) },
+			{ PeriodType.HourX12, new ZoomingStep(PeriodType.Day, 2) },
+			{ PeriodType.Day, new ZoomingStep(PeriodType.DayX5, 5) },
+			{ PeriodType.DayX5, new ZoomingStep(PeriodType.DayX10, 2) },
 			{ PeriodType.Week, new ZoomingStep(PeriodType.Month, 31M / 7M) },
-			{ PeriodType.Days10, new ZoomingStep(PeriodType.Month, 3.1M) },
+			{ PeriodType.DayX10, new ZoomingStep(PeriodType.Month, 3.1M) },
 			{ PeriodType.Month, new ZoomingStep(PeriodType.Year, 12) },
 			{ PeriodType.Year, new ZoomingStep(PeriodType.None, 0) },
 			{ PeriodType.None, new ZoomingStep(PeriodType.None, 0) }
@@ -125,13 +125,13 @@ namespace SolnoTix.Charts.Layers.Drawing.Dates
 				ComputeDifference();
 
 				CreateMajorMarks(PeriodType.Second);
-				CreateMajorMarks(PeriodType.Seconds5);
-				CreateMajorMarks(PeriodType.Seconds15);
-				CreateMajorMarks(PeriodType.Seconds30);
-				CreateMajorMarks(PeriodType.Minute);
-				CreateMajorMarks(PeriodType.Minutes2);
-				CreateMajorMarks(PeriodType.Minutes3);
-				CreateMajorMarks(PeriodType.Minutes5);
+				CreateMajorMarks(PeriodType.SecondX5);
+				CreateMajorMarks(PeriodType.SecondX15);
+				CreateMajorMarks(PeriodType.SecondX30);
+				CreateMajorMarks(PeriodType.Min);
+				CreateMajorMarks(PeriodType.MinX2);
+				CreateMajorMarks(PeriodType.MinX3);
+				CreateMajorMarks(PeriodType.MinX5);
 			}
 			else
 			{
@@ -259,7 +259,7 @@ namespace SolnoTix.Charts.Layers.Drawing.Dates
 			var day = period < PeriodType.Month ? secondDate.Day : 1;
 			var hour = period < PeriodType.Day ? secondDate.Hour : 0;
 			var minute = period < PeriodType.Hour ? secondDate.Minute : 0;
-			var second = period < PeriodType.Minute ? secondDate.Second : 0;
+			var second = period < PeriodType.Min ? secondDate.Second : 0;
 
 			var date = new DateTime(secondDate.Year, month, day, hour, minute, second);
 

@@ -665,7 +665,7 @@ DELETE FROM [Instrumets];
         public void DeleteData(DataSeries series)
         {
             // Only OneSecond is treated as tick data; every other type deletes interval bars.
-            if (series.Type == PeriodType.OneSecond)
+            if (series.Type == PeriodType.Second)
             {
                 DeleteTickData(series.SeriesId);
             }

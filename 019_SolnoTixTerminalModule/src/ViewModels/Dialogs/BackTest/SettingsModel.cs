@@ -194,11 +194,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
 
             // Tick intervals are excluded, so only bar periods can be backtested.
             Intervals = AddChild(listItemFactory.CreateIntervals()
-                .Where(e => e.Period != PeriodType.Ticks)
+                .Where(e => e.Period != PeriodType.Tick)
                 .ToArray());
 
             // Null when the factory offers no M15 interval, which keeps SubmitCommand disabled.
-            SelectedInterval = Intervals.FirstOrDefault(e => e.Period == PeriodType.M15);
+            SelectedInterval = Intervals.FirstOrDefault(e => e.Period == PeriodType.MinX15);
         }
 
         private void Autocomplete_PropertyChanged(object sender, PropertyChangedEventArgs e)
