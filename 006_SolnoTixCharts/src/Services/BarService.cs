@@ -108,7 +108,7 @@ namespace SolnoTix.Charts.Services
             var barsSeftyEdge = GetBarsMinMax(startIndex, itemCount);
             // With bar-only bounds the indicator range is skipped; otherwise bar and indicator
             // ranges are combined.
-            if (_templateService.GetAppearanceTemplate().Miscellaneous.AutoSizeYMinMaxBounds == EAutoSizeYMinMaxBounds.Bars) 
+            if (_templateService.GetAppearanceTemplate().Miscellaneous.AutoSizeYMinMaxBounds == SolnoTix.Charts.Templates.Interfaces.AutoSizeYMinMaxBounds.Price) 
             {
                 return barsSeftyEdge;
             }
