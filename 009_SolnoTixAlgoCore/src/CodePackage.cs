@@ -8,6 +8,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Data;
 using SolnoTix.Algo.Data.Indicators;
 using SolnoTix.Algo.Interfaces;
+using SolnoTix.Charts.Services.CodeRepository;
 
 namespace SolnoTix.Algo.Core
 {

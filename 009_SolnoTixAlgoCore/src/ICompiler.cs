@@ -1,3 +1,5 @@
+using SolnoTix.Charts.Services.CodeRepository;
+
 namespace SolnoTix.Algo.Core
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using SolnoTix.Algo.TradingSystems;
 
 namespace SolnoTix.Algo
 {

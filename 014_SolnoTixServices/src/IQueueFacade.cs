@@ -5,6 +5,7 @@ using SolnoTix.Algo;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
+using SolnoTix.Services.Enums;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Requests;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using IxneDor.Core;
+using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using SolnoTix.Services.Settings;

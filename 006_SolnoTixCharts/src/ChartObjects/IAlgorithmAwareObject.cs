@@ -1,5 +1,6 @@
 using System;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Charts.ChartObjects
 {

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using SolnoTix.Charts.ChartObjects.Implementations;
+using SolnoTix.Charts.EventHandlers.ChartObjects;
 using SolnoTix.Charts.Interfaces;
 
 namespace SolnoTix.Charts.EventHandlers

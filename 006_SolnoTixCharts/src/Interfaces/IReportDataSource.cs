@@ -1,5 +1,6 @@
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Charts.Interfaces
 {

@@ -1,4 +1,5 @@
 using SolnoTix.Charts.Enums;
+using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.ChartObjects;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces.Bars;

@@ -1,4 +1,5 @@
 using System.Text;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;

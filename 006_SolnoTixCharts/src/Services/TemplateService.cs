@@ -1,6 +1,7 @@
 using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.Events;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Implementation.Bars;
 using SolnoTix.Charts.Templates.Interfaces;

@@ -1,3 +1,5 @@
+using SolnoTix.Charts.Templates.Interfaces.Bars;
+
 namespace SolnoTix.Charts.Templates
 {
     /// <summary>

@@ -2,7 +2,6 @@ using CI.Algo.Indicators;
 using CI.Algo.Utils;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo.Interfaces;

@@ -2,7 +2,6 @@ using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 
 // ReSharper disable All

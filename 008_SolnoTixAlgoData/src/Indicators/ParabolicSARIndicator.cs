@@ -3,7 +3,6 @@ using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Utilities;
 
 namespace SolnoTix.Algo.Data.Indicators

@@ -8,6 +8,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Data;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Algo.Core.Adapters
 {

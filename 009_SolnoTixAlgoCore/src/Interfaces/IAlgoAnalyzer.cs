@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Algo.Core.Interfaces
 {

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using SolnoTix.Charts.Services.CodeRepository;
 
 namespace SolnoTix.Algo.Core.Interfaces
 {

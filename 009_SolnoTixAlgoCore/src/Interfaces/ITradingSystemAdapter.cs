@@ -1,3 +1,5 @@
+using SolnoTix.Charts.Services.Indicators.Interfaces;
+
 namespace SolnoTix.Algo.Core.Interfaces
 {
     /// <summary>

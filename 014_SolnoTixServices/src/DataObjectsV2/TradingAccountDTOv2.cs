@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using SolnoTix.Services.DataObjects;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.Services.DataObjectsV2
 {

@@ -8,6 +8,7 @@ using GALVENO.Services;
 using GALVENO.Services.SystemEnvironment;
 using GALVENO.Services.Time;
 using SolnoTix.Services.Interfaces;
+using SolnoTix.Services.Queues.Requests;
 
 namespace SolnoTix.Services.Feedback
 {

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using SolnoTix.Services.Queues.Requests;
 
 namespace SolnoTix.Services.Feedback
 {

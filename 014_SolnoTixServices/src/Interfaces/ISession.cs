@@ -3,6 +3,7 @@ using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.Services.Settings;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.Services.Interfaces
 {

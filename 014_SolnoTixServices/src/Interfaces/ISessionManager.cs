@@ -5,6 +5,7 @@ using IxneDor.Validation;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.Services.Interfaces
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Portfolio.Positions;
 
 namespace SolnoTix.Services.Portfolio
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using IxneDor.Comparer;
 using IxneDor.Helpers;
 using SolnoTix.Services.Portfolio.BuildMessages;
+using SolnoTix.Services.Portfolio.PendingOrders;
 
 namespace SolnoTix.Services.Portfolio
 {

@@ -1,4 +1,5 @@
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.Services.Portfolio.PendingOrders;
 
 namespace SolnoTix.Services.Portfolio
 {

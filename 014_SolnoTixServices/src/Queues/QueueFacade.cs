@@ -14,7 +14,6 @@ using SolnoTix.Services.Queues.Requests;
 using SolnoTix.Services.Queues.Requests.Trade;
 using SolnoTix.TerminalModule.Business.Services.Clients;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
-using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 using LightInject;
 using Microsoft.Practices.ServiceLocation;
 using AllocationProfilesResponseDTO = SolnoTix.Services.DataObjects.Responses.AllocationProfilesResponseDTO;

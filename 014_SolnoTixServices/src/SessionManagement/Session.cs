@@ -22,6 +22,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Threading.Tasks;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.Services.SessionManagement
 {

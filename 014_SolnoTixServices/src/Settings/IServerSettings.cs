@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using SolnoTix.Algo.Core.Interfaces;
 using IxneDor.Algo;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services.Settings.EconomicCalendar;
 
 namespace SolnoTix.Services.Settings

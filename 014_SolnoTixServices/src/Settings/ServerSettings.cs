@@ -11,6 +11,7 @@ namespace SolnoTix.Services.Settings
     using IxneDor.Logging;
     using GALVENO.Services.Logging;
     using SolnoTix.Algo.Core.Interfaces;
+    using SolnoTix.Charts.Services.Indicators.Interfaces;
     using SolnoTix.Services.DataObjects.Extensions;
     using EconomicCalendar;
     using Newtonsoft.Json;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using IxneDor.Helpers;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Attributes;
-using SolnoTix.Algo.TradingSystems;
 
 namespace SolnoTix.Services.TradeOrigins
 {

@@ -1,3 +1,4 @@
+using IxneDor.Business.Events;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using CydaFen.DeveloperModule.Business.Events;

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using IxneDor.Collections;
 using IxneDor.Helpers;
 using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Core;
 namespace SolnoTix.Charts.Services.CodeRepository
 {
     /// <summary>

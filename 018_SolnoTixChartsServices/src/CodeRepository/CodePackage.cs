@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml.Serialization;
 using IxneDor;
 using IxneDor.Helpers;
+using SolnoTix.Algo.Core.Interfaces;
 
 namespace SolnoTix.Charts.Services.CodeRepository
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SolnoTix.Algo.Core.Interfaces;
 
 namespace SolnoTix.Charts.Services.CodeRepository
 {

@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using IxneDor.Monads;
 using SolnoTix.Controls.Helpers;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
+using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.ViewModels;
 using SolnoTix.TerminalModule.Views.Converters;
 

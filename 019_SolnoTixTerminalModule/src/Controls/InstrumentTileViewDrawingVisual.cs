@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using IxneDor.Business.Events;
 using IxneDor.Monads;
 using GALVENO.Services.Localization;
+using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels;
 using Microsoft.Practices.Prism.Events;

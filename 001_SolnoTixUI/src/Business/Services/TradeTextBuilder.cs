@@ -10,6 +10,7 @@ using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using GALVENO.Services.Localization;
 using GALVENO.Services.Time;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;

@@ -3,8 +3,8 @@ namespace SolnoTix.UI.ViewModels.Indicators
     using System;
     using System.Globalization;
 
-    using IxneDor.Business.Formatting;
 
+    using SolnoTix.Algo.Core.Interfaces;
     using SolnoTix.Charts.Services.Indicators.Interfaces;
 
     /// <summary>

@@ -1,5 +1,6 @@
 namespace SolnoTix.UI.ViewModels.Indicators
 {
+    using SolnoTix.Algo.Core.Interfaces;
     using SolnoTix.Charts.Services.Indicators.Interfaces;
 
     /// <summary>

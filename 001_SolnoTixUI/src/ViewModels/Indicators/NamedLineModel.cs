@@ -1,7 +1,9 @@
 namespace SolnoTix.UI.ViewModels.Indicators
 {
+    using SolnoTix.Algo.Core.Interfaces;
     using SolnoTix.Charts.Services.Indicators.Interfaces;
     using SolnoTix.Charts.Templates.Implementation;
+    using SolnoTix.UI.ViewModels.Indicators.Lines;
 
     /// <summary>
     /// Named line model

@@ -1,5 +1,5 @@
 using System;
-using IxneDor.Business.Formatting;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 

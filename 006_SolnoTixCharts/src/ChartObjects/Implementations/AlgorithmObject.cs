@@ -9,6 +9,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Interfaces;
 

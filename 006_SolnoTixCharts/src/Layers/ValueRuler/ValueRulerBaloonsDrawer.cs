@@ -7,6 +7,7 @@ using SolnoTix.Charts.Layers.Drawing.Values;
 using SolnoTix.Charts.Model;
 using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.Interfaces;
+using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Layers.ValueRuler
 {
@@ -71,7 +72,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             YTransformationService = yTransformationService;
         }
 
-        protected void DrawValueRulerBaloon(Context graphics, decimal value, IBaloonTemplate template)
+        protected void DrawValueRulerBaloon(Context graphics, decimal value, IBalloonTemplate template)
         {
             var formattedPrice = DataFormatter.FormatPrice(value, ModelTracker.Model.Market);
             // Despite the name, this is the vertical pixel position of the value.

@@ -6,6 +6,7 @@ namespace SolnoTix.Charts.Services.DataInspection
     using IxneDor.Collections;
     using IxneDor.Helpers;
     using IxneDor.Interfaces.Localization;
+    using SolnoTix.Charts.Services.Indicators.Interfaces;
     using SolnoTix.Interfaces;
     using SolnoTix.Algo.Core.Interfaces;
     using SolnoTix.Charts.ChartObjects.Abstract.Interfaces;

@@ -7,13 +7,13 @@ namespace SolnoTix.Charts.Templates.Implementation
     /// <summary>
     /// Shared balloon base with a default font of Arial size 8 in black and a default line.
     /// </summary>
-    public class BaloonBaseTemplate : ObjectBase, IBaloonBaseTemplate
+    public class BaloonBaseTemplate : ObjectBase, IBalloonBaseTemplate
     {
         /// <summary>
         /// Explicit interface members expose the concrete templates as read-only interface types,
         /// while the public setters stay available for serialization.
         /// </summary>
-        IFontTemplate IBaloonBaseTemplate.Font
+        IFontTemplate IBalloonBaseTemplate.Font
         {
             get
             {
@@ -21,7 +21,7 @@ namespace SolnoTix.Charts.Templates.Implementation
             }
         }
 
-        ILineTemplate IBaloonBaseTemplate.Line
+        ILineTemplate IBalloonBaseTemplate.Line
         {
             get
             {

@@ -3,9 +3,9 @@ using SolnoTix.Charts.Templates.Interfaces;
 
 namespace SolnoTix.Charts.Templates.Implementation
 {
-    public class BaloonTemplateEx : BaloonTemplate, IBaloonTemplateEx
+    public class BaloonTemplateEx : BalloonTemplate, IBaloonTemplateEx
     {
-        public BaloonPlacement Placement { get; set; }
+        public BalloonPlacement Placement { get; set; }
 
         public BaloonTemplateEx()
         {}

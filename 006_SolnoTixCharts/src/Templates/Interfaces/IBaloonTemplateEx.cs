@@ -3,8 +3,8 @@ namespace SolnoTix.Charts.Templates.Interfaces
     /// <summary>
     /// Callout that also chooses its placement on the Y axis or the chart.
     /// </summary>
-    public interface IBaloonTemplateEx : IBaloonTemplate, IBaloonBaseTemplate
+    public interface IBaloonTemplateEx : IBalloonTemplate, IBalloonBaseTemplate
     {
-        BaloonPlacement Placement { get; }
+        BalloonPlacement Placement { get; }
     }
 }

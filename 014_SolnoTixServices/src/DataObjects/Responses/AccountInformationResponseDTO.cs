@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.Serialization;
 using SolnoTix.Enums;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.Services.DataObjects.Responses
 {

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
 
 namespace SolnoTix.Services.DataObjects.Responses
 {

@@ -9,6 +9,6 @@ namespace SolnoTix.Services.DataObjects.Responses
     public class ListCfdMarketsResponseDTO
     {
         [DataMember()]
-        public MarketDTO[] Markets { get; set; }
+        public ApiMarketDTO[] Markets { get; set; }
     }
 }

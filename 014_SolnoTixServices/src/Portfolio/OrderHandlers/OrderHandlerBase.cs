@@ -11,7 +11,6 @@ namespace SolnoTix.Services.Portfolio.OrderHandlers
     using SolnoTix.Services.Portfolio.Positions;
     using SolnoTix.TerminalModule.Business.Events;
     using SolnoTix.TerminalModule.Business.Events.Arguments;
-    using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 
     using Microsoft.Practices.Prism.Events;
     

@@ -7,6 +7,7 @@ using SolnoTix.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Enums;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
 using Enums_OrderApplicability = global::SolnoTix.Enums.OrderApplicability;
 using Enums_OrderDirection = global::SolnoTix.Enums.OrderDirection;
 

@@ -1,8 +1,8 @@
 using System;
 using IxneDor.Logging;
 using SolnoTix.Services.Server;
+using SolnoTix.Services.Server.Contracts;
 using SolnoTix.TerminalModule.Business.Services.Clients;
-using SolnoTix.TerminalModule.Business.Services.Contracts;
 
 namespace SolnoTix.Services.Queues.Requests
 {

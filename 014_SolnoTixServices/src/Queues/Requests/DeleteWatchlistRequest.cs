@@ -7,6 +7,8 @@ namespace SolnoTix.Services.Queues.Requests
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;
 
+    using SolnoTix.Services.DataObjects.Requests;
+    using SolnoTix.Services.DataObjects.Responses;
     using TerminalModule.Business.Services.DataObjects;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using IxneDor.Logging;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;
-using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 
 namespace SolnoTix.Services.Queues.Requests
 {

@@ -1,5 +1,6 @@
 namespace SolnoTix.Services.Queues.Requests
 {
+    using SolnoTix.Services.DataObjects.Responses;
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;
     using SolnoTix.TerminalModule.Business.Services.DataObjects;

@@ -9,6 +9,7 @@ namespace SolnoTix.Services.Queues.Requests
 
     using global::SolnoTix.Enums;
 
+    using SolnoTix.Services.DataObjects;
     using TerminalModule.Business.Services.DataObjects;
 
     /// <summary>

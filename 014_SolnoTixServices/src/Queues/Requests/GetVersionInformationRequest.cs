@@ -1,7 +1,7 @@
 using IxneDor.Logging;
 using SolnoTix.Services.Server;
-using SolnoTix.TerminalModule.Business.Services.Contracts;
 using LightInject;
+using SolnoTix.Services.Server.Contracts;
 
 namespace SolnoTix.Services.Queues.Requests
 {

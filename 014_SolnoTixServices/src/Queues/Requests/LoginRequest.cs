@@ -4,7 +4,6 @@ namespace SolnoTix.Services.Queues.Requests
     using System.Reflection;
     using SolnoTix.Services.DataObjects.Requests;
     using SolnoTix.Services.Server.Contracts;
-    using SolnoTix.TerminalModule.Business.Services.Contracts;
     using SolnoTix.TerminalModule.Business.Services.DataObjects;
     using IxneDor.Logging;
     using Microsoft.Practices.Prism.Events;

@@ -2,8 +2,8 @@ namespace SolnoTix.Services.Queues.Requests
 {
     using SolnoTix.Services.DataObjects.Responses;
     using SolnoTix.Services.Server;
-    using SolnoTix.TerminalModule.Business.Services.Contracts;
     using IxneDor.Logging;
+    using SolnoTix.Services.Server.Contracts;
 
     /// <summary>
     /// Ends a session on the server for the given user name and session id; both must be set before

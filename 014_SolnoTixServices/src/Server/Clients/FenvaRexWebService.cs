@@ -5,7 +5,6 @@ using SolnoTix.Services.DataObjects.Alerts;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
-using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 
 namespace SolnoTix.Services.Server.Clients
 {

@@ -1,3 +1,4 @@
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using System;
 using System.Collections.Generic;

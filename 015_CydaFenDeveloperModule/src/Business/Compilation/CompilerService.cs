@@ -9,6 +9,7 @@ using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Events;
 using Prism.Events;
 using System.IO;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation
 {

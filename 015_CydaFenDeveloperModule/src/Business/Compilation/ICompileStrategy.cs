@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation
 {

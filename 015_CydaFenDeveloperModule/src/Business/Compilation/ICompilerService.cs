@@ -1,4 +1,5 @@
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation
 {

@@ -1,26 +1,11 @@
 using System;
 using GALVENO.Services.CiPrism;
+using IxneDor.Business.Events;
 using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Core.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Events
 {
-    /// <summary>
-    /// Holds only the package Id, not the package itself.
-    /// </summary>
-    public class PublishEventArgs
-    {
-        public PublishEventArgs(CompilationResults results, ICodePackage package)
-        {
-            Results = results;
-            Package = package.Id;
-        }
-
-        public CompilationResults Results { get; }
-
-        public Guid Package { get; }
-    }
-
     public class PublishEvent : CiPubSubEvent<PublishEventArgs>
     {
     }

@@ -1,5 +1,6 @@
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.UI.Business.Events;
 using SolnoTix.Algo.Core.Adapters;
 using SolnoTix.Algo.Core.Interfaces;

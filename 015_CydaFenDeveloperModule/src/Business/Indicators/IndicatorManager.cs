@@ -8,6 +8,7 @@ using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Services.CodeRepository;
 using Prism.Events;
 using System;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Indicators
 {

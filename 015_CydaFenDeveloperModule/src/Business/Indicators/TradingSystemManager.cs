@@ -7,6 +7,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Services.CodeRepository;
 using Prism.Events;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Indicators
 {

@@ -1,6 +1,7 @@
 using System.Linq.Expressions;
 using IxneDor.Helpers;
 using GALVENO.UI.ViewModels.Properties;
+using SolnoTix.UI.ViewModels.Properties;
 
 namespace CydaFen.DeveloperModule.Business.PropertyRegistry
 {

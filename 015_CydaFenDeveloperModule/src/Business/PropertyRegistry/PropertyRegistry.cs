@@ -4,6 +4,7 @@ using IxneDor.Settings;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Interfaces.Settings;
 using SolnoTix.Charts.Services.Interfaces;
+using SolnoTix.Services.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.PropertyRegistry
 {

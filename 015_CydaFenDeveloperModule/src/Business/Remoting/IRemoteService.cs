@@ -1,3 +1,4 @@
+using SolnoTix.Algo.Core;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators;

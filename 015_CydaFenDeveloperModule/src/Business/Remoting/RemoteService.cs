@@ -5,6 +5,7 @@ using IxneDor.Business.Events;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using SolnoTix.Algo;
+using SolnoTix.Algo.Core;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using Microsoft.Practices.Prism.Events;

@@ -2,6 +2,7 @@ using GALVENO.UI.ViewModels.Panels;
 using SolnoTix.Algo.Core.Interfaces;
 using Prism.Events;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
 {

@@ -3,6 +3,7 @@ using IxneDor;
 using IxneDor.Core;
 using IxneDor.Helpers;
 using GALVENO.UI.ViewModels.Properties;
+using SolnoTix.UI.ViewModels.Properties;
 
 namespace CydaFen.DeveloperModule.ViewModels.Properties
 {

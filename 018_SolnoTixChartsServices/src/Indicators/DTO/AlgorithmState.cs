@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using IxneDor.ObjectModel;
 
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Charts.Services.Indicators.DTO
 {

@@ -1,3 +1,4 @@
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,7 @@ using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.TerminalModule.Business.Services.ClientMessages;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.Views.Dialogs;
 using Prism.Events;

@@ -7,6 +7,7 @@ using GALVENO.UI.Interfaces;
 using IxneDor.Collections;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Localization;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Performance;

@@ -13,6 +13,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 {
     using IxneDor.Collections;
     using GALVENO.UI.Core;
+    using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
     public class OneClickOrderDisclaimerViewModel : DisclaimerViewModel
     {

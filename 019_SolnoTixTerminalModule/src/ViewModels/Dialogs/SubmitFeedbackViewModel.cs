@@ -8,6 +8,7 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Dialogs;
 using SolnoTix.Services.Feedback;
+using SolnoTix.Services.Queues.Requests;
 using SolnoTix.TerminalModule.Views.Docking;
 using Prism.Events;
 

@@ -4,6 +4,7 @@ using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Performance;

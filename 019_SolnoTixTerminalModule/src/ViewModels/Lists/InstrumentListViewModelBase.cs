@@ -5,6 +5,7 @@ using System.Linq;
 using SolnoTix.Controls;
 using SolnoTix.Controls.Commands;
 using SolnoTix.TerminalModule.Business.Commands;
+using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business;
@@ -426,7 +427,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
                 RestoreStateValues();
         }
 
-        public override TState GetCurrentState(GetStateAcion action)
+        public override TState GetCurrentState(GetStateAction action)
         {
             var state = State;
             // The tile or list choice is written into the state object before the base builds the

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows;
-using IxneDor.Business.Formatting;
 using IxneDor.Core;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;

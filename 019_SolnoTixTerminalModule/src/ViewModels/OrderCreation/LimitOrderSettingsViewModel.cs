@@ -3,6 +3,7 @@ using IxneDor;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix;
+using SolnoTix.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Queues.Mappers.DataObjects;

@@ -8,7 +8,6 @@ using SolnoTix.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
-using SolnoTix.TerminalModule.Business.Services.DataObjects.Enums;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.Managing;
 using SolnoTix.UI.Managing;

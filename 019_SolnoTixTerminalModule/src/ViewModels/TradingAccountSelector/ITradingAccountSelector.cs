@@ -1,4 +1,5 @@
 using SolnoTix.Services.DataObjects;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.ViewModels.TradingAccountSelector
 {

@@ -4,6 +4,7 @@ using IxneDor.Interfaces.Localization;
 using Prism.Events;
 using System.Collections.Generic;
 using System;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 
 namespace SolnoTix.UI.ViewModels.Indicators.Properties

@@ -1,5 +1,6 @@
 using GALVENO.UI.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Collections;

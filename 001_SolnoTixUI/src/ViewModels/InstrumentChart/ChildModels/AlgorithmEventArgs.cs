@@ -1,6 +1,7 @@
 using System;
 
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
 {

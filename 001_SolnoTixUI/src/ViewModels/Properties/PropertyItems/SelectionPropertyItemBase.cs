@@ -3,6 +3,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
     using System;
     using System.Collections.Generic;
 
+    using GALVENO.UI.ViewModels.Properties.PropertyItems;
     using IxneDor.Core;
     using GALVENO.Services.Localization;
 

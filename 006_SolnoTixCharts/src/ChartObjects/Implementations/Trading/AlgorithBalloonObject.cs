@@ -2,6 +2,7 @@ using System.Xml.Serialization;
 using GALVENO.UI.Helpers.Serialization;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
 using System;
 using Drawing = System.Drawing;

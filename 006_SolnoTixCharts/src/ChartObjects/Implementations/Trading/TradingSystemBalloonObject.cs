@@ -1,6 +1,7 @@
 using System.Text;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
 {

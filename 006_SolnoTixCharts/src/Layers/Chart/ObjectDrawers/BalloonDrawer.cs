@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using IxneDor.Helpers;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Core.Interfaces;

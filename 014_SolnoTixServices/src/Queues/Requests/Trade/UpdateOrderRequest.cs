@@ -1,5 +1,6 @@
 namespace SolnoTix.Services.Queues.Requests.Trade
 {
+    using SolnoTix.Services.DataObjects.Requests;
     using SolnoTix.Services.Enums;
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;

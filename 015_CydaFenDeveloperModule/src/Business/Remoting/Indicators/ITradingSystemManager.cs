@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IxneDor.Indicators.Interfaces;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 

@@ -5,9 +5,9 @@ using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using IxneDor.Collections;
 using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Logging;
+using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
-using SolnoTix.Charts.Services.Indicators.Adapters;
 using SolnoTix.Charts.Services.Indicators.Implementations;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 

@@ -7,6 +7,7 @@ namespace GALVENO.UI.Services
     using IxneDor.Interfaces;
     using IxneDor.Logging;
     using GALVENO.UI.ViewModels.Properties;
+    using SolnoTix.UI.ViewModels.Properties;
 
     /// <summary>
     /// A class handle loading/saving programm settings

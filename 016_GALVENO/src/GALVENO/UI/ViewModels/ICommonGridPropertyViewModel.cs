@@ -2,6 +2,7 @@ using GALVENO.UI.GridView;
 using GALVENO.UI.ViewModels.Properties;
 using GALVENO.UI.Workspaces;
 using SolnoTix.Controls;
+using SolnoTix.UI.ViewModels.Properties;
 
 namespace GALVENO.UI.ViewModels
 {

@@ -1,3 +1,5 @@
+using GALVENO.UI.ViewModels;
+using GALVENO.UI.Workspaces;
 using IxneDor.Helpers;
 using GALVENO.UI.Docking;
 using GALVENO.UI.GridView;

@@ -1,18 +1,8 @@
 using SolnoTix.Charts.Services.CodeRepository;
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.Charts.Services.Events;
 
 namespace IxneDor.Business.Events {
-    /// <summary>
-    /// Carries the removed package to subscribers of PackageRemoveEvent.
-    /// </summary>
-    public class PackageRemoveEventArgs {
-        public PackageRemoveEventArgs(CodePackage package) {
-            Package = package;
-        }
-
-        public CodePackage Package { get; private set; }
-    }
-
     /// <summary>
     /// A Prism event published when a code package is removed.
     /// </summary>

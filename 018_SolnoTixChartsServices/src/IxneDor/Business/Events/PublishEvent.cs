@@ -1,4 +1,5 @@
 using System;
+using SolnoTix.Algo.Core;
 using SolnoTix.Charts.Services.CodeRepository;
 using Microsoft.Practices.Prism.Events;
 

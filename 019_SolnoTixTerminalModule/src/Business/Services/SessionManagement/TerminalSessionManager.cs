@@ -10,6 +10,7 @@ using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.Services.SessionManagement.Session;
+using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using Prism.Events;

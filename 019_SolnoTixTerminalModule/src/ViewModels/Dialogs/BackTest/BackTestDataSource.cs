@@ -16,6 +16,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using SolnoTix.Charts.Services.Indicators.Implementations;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest

@@ -1,6 +1,7 @@
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
 using IxneDor.Collections;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Queues.Mappers.DataObjects;

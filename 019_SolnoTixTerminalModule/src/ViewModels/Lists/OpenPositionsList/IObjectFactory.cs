@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
-using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {

@@ -1,8 +1,10 @@
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
 using IxneDor.Collections;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
 using System.Collections.Generic;

@@ -13,13 +13,13 @@ using SolnoTix.Interfaces;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using SolnoTix.Controls.Commands;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business;
 using SolnoTix.TerminalModule.Business.Services;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
-using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix.Services.DataObjects;
 

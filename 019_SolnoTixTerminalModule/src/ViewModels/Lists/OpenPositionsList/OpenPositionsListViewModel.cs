@@ -25,7 +25,6 @@ using SolnoTix.TerminalModule.Business.Alerts;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix.TerminalModule.ViewModels.Properties.Helpers;
-using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.ViewModels.Dialogs;
 using SolnoTix.UI.Views.Dialogs;

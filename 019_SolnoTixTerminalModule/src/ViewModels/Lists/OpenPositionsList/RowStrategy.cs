@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IxneDor.Collections;
 using IxneDor.Extensions;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Markets;

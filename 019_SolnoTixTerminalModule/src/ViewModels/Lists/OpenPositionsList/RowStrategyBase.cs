@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using IxneDor.Collections;
 using IxneDor.Helpers;
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Queues.Mappers.DataObjects;

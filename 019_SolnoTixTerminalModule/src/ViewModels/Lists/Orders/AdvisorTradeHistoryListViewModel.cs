@@ -6,6 +6,7 @@ using IxneDor.Helpers;
 using GALVENO.Services.Localization;
 using GALVENO.UI.Interfaces;
 using IxneDor.Interfaces;
+using SolnoTix.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Performance;
@@ -165,7 +166,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 		/// </summary>
 		/// <param name="action">Specify type of state we should return</param>
 		/// <returns>State</returns>
-		public override TradeHistoryState GetCurrentState(GetStateAcion action)
+		public override TradeHistoryState GetCurrentState(GetStateAction action)
 		{
 			// A null selection is saved as 0 so the state always holds a numeric id.
 			State.SelectedAccountId = SelectedAccount == null ? 0 : SelectedAccount.TradingAccountId;

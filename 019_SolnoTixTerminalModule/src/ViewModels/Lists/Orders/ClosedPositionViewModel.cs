@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using SolnoTix.Interfaces;
 using SolnoTix.Services.DataObjects;
 using JetBrains.Annotations;
 using IxneDor.Helpers;

@@ -1,6 +1,7 @@
 using GALVENO.UI;
 using GALVENO.UI.Core;
 using GALVENO.Services.Localization;
+using GALVENO.UI.ViewModels;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.Views.Docking;
 using SolnoTix.UI.ViewModels;

@@ -8,6 +8,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor.Interfaces;
 
     using ForexTrader.Services.Data;
+    using SolnoTix.Interfaces;
 
     #endregion Using
 

@@ -11,6 +11,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor.Interfaces;
     using GALVENO.Services.Localization;
     using GALVENO.UI.Interfaces;
+    using SolnoTix.Interfaces;
     using SolnoTix.Services.DataObjects;
     using SolnoTix.UI.Business;
     using SolnoTix.UI.ViewModels;

@@ -4,6 +4,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
 
     using System.ComponentModel;
     using System.Linq;
+    using GALVENO.UI.ViewModels;
     using IxneDor.Helpers;
     using GALVENO.UI.Docking;
     using GALVENO.UI.Interfaces;

@@ -12,6 +12,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using SolnoTix.Services.DataObjects;
     using SolnoTix.Services.Markets;
     using SolnoTix.Services.Queues.Mappers.DataObjects;
+    using SolnoTix.TerminalModule.Business.Instruments;
     using SolnoTix.UI.ViewModels.Instruments;
     using SolnoTix.UI.ViewModels.Instruments.Cdf;
 

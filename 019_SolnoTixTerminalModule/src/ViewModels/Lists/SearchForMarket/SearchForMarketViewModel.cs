@@ -45,7 +45,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
 
     using GoogleAnalytics.Services;
 
+    using GALVENO.UI.ViewModels;
     using Microsoft.Practices.Prism.Events;
+    using SolnoTix.Services.Portfolio.PendingOrders;
+    using SolnoTix.TerminalModule.Business.Instruments;
 
     using ThreadOption = Microsoft.Practices.Prism.Events.ThreadOption;
 
@@ -493,12 +496,12 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
 			OpenChartCommand.RaiseCanExecuteChanged();
 		}
 
-		public override State GetCurrentState(GetStateAcion action)
+		public override State GetCurrentState(GetStateAction action)
 		{
 			// A Save action returns null, so this panel's search state is not persisted. Any other
 			// action first copies the autocomplete filter into State before the base class reads
 			// it.
-			if (action == GetStateAcion.Save)
+			if (action == GetStateAction.Save)
 			{
 				return null;
 			}

@@ -1,4 +1,5 @@
 using GALVENO.UI.ViewModels.Properties;
+using SolnoTix.UI.ViewModels.Properties;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
 {

@@ -1,6 +1,7 @@
 using System.Drawing;
 
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.Interfaces.Bars;
 
 namespace SolnoTix.Charts.Layers.Drawing.Bars.Painters {

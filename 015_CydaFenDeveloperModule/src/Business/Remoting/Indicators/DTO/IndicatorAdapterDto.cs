@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolnoTix.Algo;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;

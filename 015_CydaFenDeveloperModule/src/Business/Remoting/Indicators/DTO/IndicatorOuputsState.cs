@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using SolnoTix.Algo;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;

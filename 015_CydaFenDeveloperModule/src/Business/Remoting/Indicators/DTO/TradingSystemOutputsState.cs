@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using SolnoTix.Charts.Services.Indicators.DTO;

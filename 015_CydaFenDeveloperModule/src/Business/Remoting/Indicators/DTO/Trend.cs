@@ -1,3 +1,4 @@
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 
@@ -13,7 +14,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
 
         public bool ShowVerticalLines { get; set; }
         public Symbol Symbol { get; set; }
-        public FillPatern Patern { get; set; }
+        public FillPattern Patern { get; set; }
         public OutputColor SymbolColor { get; set; }
         public OutputColor BackgroundColor { get; set; }
 

@@ -1,3 +1,4 @@
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO

@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Xml.Linq;
 using IxneDor.Helpers;
 using GALVENO.UI.Helpers;
+using SolnoTix.UI.ViewModels.Properties;
 
 namespace GALVENO.UI.ViewModels.Properties
 {

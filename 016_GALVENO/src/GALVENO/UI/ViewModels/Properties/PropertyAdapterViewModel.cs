@@ -8,6 +8,8 @@ using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Dialogs;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using Prism.Events;
+using SolnoTix.UI.ViewModels.Properties;
+using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
 namespace GALVENO.UI.ViewModels.Properties
 {

@@ -11,7 +11,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.ChartAdapters
     /// Property editor for an order label on the chart, generic over the concrete order balloon
     /// type it edits.
     /// </summary>
-    public abstract class OrderBallonAdapterViewModel<T> : BalloonObjectAdapterViewModel<T, IBaloonTemplate>
+    public abstract class OrderBallonAdapterViewModel<T> : BalloonObjectAdapterViewModel<T, IBalloonTemplate>
         where T : OrderBalloon
     {
         #region Constructors

@@ -1,6 +1,7 @@
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using System;
+using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.PropertyItems
 {

@@ -7,6 +7,7 @@ using GALVENO.UI.ViewModels.Properties.PropertyItems;
 namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.PropertyItems
 {
     using SolnoTix.TerminalModule.ViewModels.Properties.Helpers;
+    using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
     public class RateFormatPropertyItem : SelectionPropertyItemBase<RateFormats>
     {

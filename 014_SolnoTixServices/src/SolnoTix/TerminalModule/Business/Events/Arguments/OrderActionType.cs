@@ -1,4 +1,3 @@
-using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 
 namespace SolnoTix.TerminalModule.Business.Events.Arguments
 {

@@ -4,6 +4,7 @@ namespace SolnoTix.TerminalModule.Business.Services.DataObjects
 
     using IxneDor.Helpers;
     using SolnoTix.Enums;
+    using SolnoTix.Services.DataObjects;
 
     [DataContract]
     public class TradingAccountDTO

@@ -1,4 +1,5 @@
 using IxneDor.Interfaces.Localization;
+using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
 namespace GALVENO.UI.ViewModels.Properties.PropertyItems
 {

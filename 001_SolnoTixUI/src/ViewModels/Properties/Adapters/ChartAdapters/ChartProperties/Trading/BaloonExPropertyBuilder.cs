@@ -32,12 +32,12 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
         protected override IEnumerable<ItemBase> BuildItems()
         {
             // Placement is yielded before all base items; the setter casts the chosen value back
-            // to BaloonPlacement.
+            // to BalloonPlacement.
             yield return new EnumProperyItem(
                 LocalizationRegistry,
                 () => _templateEx.Placement,
-                v => _templateEx.Placement = (BaloonPlacement)v,
-                "ChartProperties_Baloon_Placement", GetModels<BaloonPlacement>());
+                v => _templateEx.Placement = (BalloonPlacement)v,
+                "ChartProperties_Baloon_Placement", GetModels<BalloonPlacement>());
 
             foreach (var item in base.BuildItems())
             {

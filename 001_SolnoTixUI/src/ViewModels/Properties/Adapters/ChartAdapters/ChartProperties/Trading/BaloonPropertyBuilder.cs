@@ -17,14 +17,14 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
         #region Fields
 
         private readonly bool _showLineStyle;
-        private readonly BaloonTemplate _template;
+        private readonly BalloonTemplate _template;
         private readonly string _subGroupKey;
 
         #endregion
 
         #region Constructor
 
-        public BaloonPropertyBuilder(ILocalizationRegistry localizationRegistry, BaloonTemplate template, string subGroupKey, bool showLineStyle = false) : base(localizationRegistry)
+        public BaloonPropertyBuilder(ILocalizationRegistry localizationRegistry, BalloonTemplate template, string subGroupKey, bool showLineStyle = false) : base(localizationRegistry)
         {
             // The template backs every getter and setter below, so it must not be null.
             if (template == null) throw new ArgumentNullException("template");

@@ -1,4 +1,3 @@
-using IxneDor.Business.Formatting;
 using GALVENO.Services.Localization;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;

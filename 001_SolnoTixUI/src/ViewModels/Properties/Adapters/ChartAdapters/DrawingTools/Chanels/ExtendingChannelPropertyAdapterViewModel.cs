@@ -2,6 +2,7 @@ using GALVENO.Services.Localization;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Templates.ChartObjects;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Channels;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Chanels
