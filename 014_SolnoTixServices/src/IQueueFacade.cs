@@ -43,7 +43,7 @@ namespace SolnoTix.Services
 		/// </summary>
 		void ChangePassword(string password, string newPassword, Action<bool> onResult, Action<ErrorDTO> onError);
 
-		void GetClientAccountMargin(Action<SolnoTix.TerminalModule.Business.Streaming.DataObjects.ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError);
+		void GetClientAccountMargin(Action<SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError);
 
 		void SubmitFeedback(FeedbackType feedbackType, string comments, Action<FeedbackSubmitResponseDTO> onResult, Action<ErrorDTO> onError);
 

@@ -11,6 +11,7 @@ using GALVENO.Services.Localization;
 using GALVENO.Services.Logging;
 using GALVENO.Services.Settings;
 using GALVENO.Services.Storage;
+using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Docking;
 using GALVENO.UI.Interfaces;

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Threading;
 using System.Xml.Serialization;
+using GALVENO.UI.Services;
+using GoogleAnalytics.Services.Requests;
 using IxneDor.Business.Storage;
 using IxneDor.Collections;
 using IxneDor.Core;
@@ -68,6 +70,7 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Notifications.Messages.Builders;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services;
+using SolnoTix.TerminalModule.Business.Services.ClientMessages;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Interception;
@@ -644,7 +647,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IIndicatorInfoProvider, IndicatorInfoProvider>(new PerContainerLifetime());
             // These categorizers are resolved eagerly in PreloadData, so they must be registered
             // before that call.
-            Container.Register<IIndicatorCategorizer, TerminalIndicatorCategorizer>(new PerContainerLifetime());
+            Container.Register<IIndicatorCategorizer, IndicatorCategorizer>(new PerContainerLifetime());
             Container.Register<ITradingSystemCategorizer, TerminalTradingSystemCategorizer>(new PerContainerLifetime());
 
             Container.RegisterMultiple<TerminalInteractionService, ITraderInteractionService, IInteractionService>(new PerContainerLifetime());

@@ -7,6 +7,7 @@ using IxneDor.Helpers;
 using GALVENO.Services;
 using GALVENO.Services.SystemEnvironment;
 using GALVENO.Services.Time;
+using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Queues.Requests;
 

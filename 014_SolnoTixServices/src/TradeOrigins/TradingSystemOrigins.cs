@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using IxneDor.Helpers;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Data.TradingSystems;
 
 namespace SolnoTix.Services.TradeOrigins
 {

@@ -7,6 +7,7 @@ using IxneDor.Collections;
 using IxneDor.Helpers;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
 namespace SolnoTix.Charts.Services.CodeRepository
 {
     /// <summary>

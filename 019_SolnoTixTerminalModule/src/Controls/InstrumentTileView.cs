@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using GALVENO.UI.Helpers;
 using IxneDor.Monads;
 using SolnoTix.Controls.Helpers;
 using SolnoTix.Services.Queues.Mappers.DataObjects;

@@ -3,6 +3,7 @@ using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Charts.Interfaces;
 using System.Collections.Generic;
+using SolnoTix.Charts.Services.Data;
 
 namespace SolnoTix.Charts.Services.DataInspection
 {

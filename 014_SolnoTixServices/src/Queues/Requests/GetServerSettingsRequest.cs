@@ -1,5 +1,6 @@
 namespace SolnoTix.Services.Queues.Requests
 {
+    using SolnoTix.Services.DataObjects.Requests;
     using SolnoTix.Services.Settings;
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;

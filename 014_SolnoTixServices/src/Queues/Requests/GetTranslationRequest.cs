@@ -2,6 +2,7 @@ using IxneDor.Logging;
 using GALVENO.Services;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects.Extensions;
+using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.Extensions;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;

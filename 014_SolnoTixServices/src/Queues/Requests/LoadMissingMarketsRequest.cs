@@ -5,6 +5,7 @@ namespace SolnoTix.Services.Queues.Requests
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;
 
+    using SolnoTix.Services.DataObjects;
     using SolnoTix.Services.DataObjects.Responses;
     using TerminalModule.Business.Services.DataObjects;
 

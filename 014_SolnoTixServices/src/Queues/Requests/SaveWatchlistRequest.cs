@@ -6,6 +6,7 @@ namespace SolnoTix.Services.Queues.Requests
     using SolnoTix.Services.Server.Contracts;
 
     using SolnoTix.Services.DataObjects;
+    using SolnoTix.Services.DataObjects.Requests;
     using SolnoTix.Services.DataObjects.Responses;
     using TerminalModule.Business.Services.DataObjects;
 

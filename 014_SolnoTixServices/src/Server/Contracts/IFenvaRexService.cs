@@ -615,7 +615,7 @@ namespace SolnoTix.Services.Server.Contracts
             BodyStyle = WebMessageBodyStyle.Bare,
             ResponseFormat = WebMessageFormat.Json, 
             UriTemplate = "/TradingApi/watchlists")]
-        SolnoTix.TerminalModule.Business.Services.DataObjects.ListWatchlistResponseDTO GetWatchlists();
+        SolnoTix.Services.DataObjects.Responses.ListWatchlistResponseDTO GetWatchlists();
 
         /// <summary>
         /// Saves a watchlist.
@@ -724,7 +724,7 @@ namespace SolnoTix.Services.Server.Contracts
             BodyStyle = WebMessageBodyStyle.Bare,
             ResponseFormat = WebMessageFormat.Json,
             UriTemplate = "/TradingApi/margin/clientaccountmargin?clientaccountid={clientAccountId}")]
-        SolnoTix.TerminalModule.Business.Streaming.DataObjects.ClientAccountMarginDTO GetClientAccountMargin(
+        SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO GetClientAccountMargin(
             int clientAccountId);
 
         #endregion 

@@ -3,6 +3,7 @@ using System.Reflection;
 using CydaFen.DeveloperModule.Business.Indicators;
 using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation

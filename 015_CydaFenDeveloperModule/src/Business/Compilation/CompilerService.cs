@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using IxneDor.Business.Events;
 using IxneDor.Interfaces;
 using GALVENO.Services;
 using CydaFen.DeveloperModule.Business.Events;

@@ -6,6 +6,7 @@ using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Core.Adapters;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Data;
+using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation

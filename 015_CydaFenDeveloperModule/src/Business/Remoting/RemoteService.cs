@@ -6,6 +6,8 @@ using CydaFen.DeveloperModule.Business.Remoting.Indicators;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Algo.Data;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using Microsoft.Practices.Prism.Events;

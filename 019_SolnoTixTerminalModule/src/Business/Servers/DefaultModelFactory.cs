@@ -29,7 +29,7 @@ using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
-using XS = SolnoTix.TerminalModule.Business.Services.DataObjects;
+using XS = SolnoTix.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.Business.Servers
 {

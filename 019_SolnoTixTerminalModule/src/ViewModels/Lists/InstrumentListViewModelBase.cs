@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using SolnoTix.Controls;
 using SolnoTix.Controls.Commands;
+using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;

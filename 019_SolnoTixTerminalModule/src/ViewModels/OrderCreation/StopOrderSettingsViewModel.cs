@@ -7,6 +7,7 @@ using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Enums;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.Managing;

@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;

@@ -6,6 +6,7 @@ using IxneDor.Collections;
 using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Logging;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Adapters;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Implementations;

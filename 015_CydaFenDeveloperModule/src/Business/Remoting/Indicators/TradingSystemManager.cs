@@ -7,6 +7,7 @@ using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Logging;
 using SolnoTix.Algo;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Adapters;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.DTO;

@@ -18,6 +18,7 @@ using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business;
+using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Services;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;

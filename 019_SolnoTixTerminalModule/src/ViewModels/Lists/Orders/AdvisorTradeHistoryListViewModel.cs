@@ -122,7 +122,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 		/// Update all child managed trades from their parent orders and filter them
 		/// </summary>
 		/// <param name="list">Trade history response</param>
-		protected override Business.Services.DataObjects.ApiTradeHistoryDTO[] GetOrders(Business.Services.DataObjects.ListTradeHistoryResponseDTO list)
+		protected override SolnoTix.Services.DataObjects.ApiTradeHistoryDTO[] GetOrders(SolnoTix.Services.DataObjects.Responses.ListTradeHistoryResponseDTO list)
 		{
 			//if master account use default implementation
 			if (SelectedAccount == _masterAccount)
@@ -143,7 +143,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 		/// Flatten all child managed trade to target trade objects
 		/// </summary>
 		/// <param name="orders">Orders to filter</param>
-		protected override Business.Services.DataObjects.ApiTradeHistoryDTO[] FilterOrders(Business.Services.DataObjects.ApiTradeHistoryDTO[] orders)
+		protected override SolnoTix.Services.DataObjects.ApiTradeHistoryDTO[] FilterOrders(SolnoTix.Services.DataObjects.ApiTradeHistoryDTO[] orders)
 		{
 			//if master account use default implementation
 			if (SelectedAccount == _masterAccount)
@@ -157,7 +157,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 			return orders
 				.SelectMany(o => o.ManagedTrades)
 				.Where(m => m.TradingAccountId == SelectedAccount.TradingAccountId)
-				.Cast<Business.Services.DataObjects.ApiTradeHistoryDTO>()
+				.Cast<SolnoTix.Services.DataObjects.ApiTradeHistoryDTO>()
 				.ToArray();
 		}
 

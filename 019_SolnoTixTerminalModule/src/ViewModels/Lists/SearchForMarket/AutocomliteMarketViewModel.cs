@@ -17,7 +17,9 @@ using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Markets;
+using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Requests;
+using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using GALVENO.UI.Core;
 

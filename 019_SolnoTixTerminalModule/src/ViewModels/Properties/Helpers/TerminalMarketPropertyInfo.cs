@@ -1,6 +1,7 @@
 using System.Xml.Serialization;
 using GALVENO.UI.Helpers.Serialization;
 using GALVENO.UI.ViewModels.Properties;
+using SolnoTix.UI.ViewModels.Properties;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using SolnoTix.Services;
 

@@ -18,7 +18,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     }
 
     [Serializable]
-    class Alert : TriggerBase, SolnoTix.Charts.Services.Indicators.Interfaces.IAlert
+    class Alert : TriggerBase, SolnoTix.Algo.Core.Interfaces.IAlert
     {
         public string Text { get; set; }
         public string Sound { get; set; }
@@ -26,7 +26,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     }
 
     [Serializable]
-    class Graphics : TriggerBase, SolnoTix.Charts.Services.Indicators.Interfaces.IGraphics
+    class Graphics : TriggerBase, SolnoTix.Algo.Core.Interfaces.IGraphics
     {
         public Symbol Symbol { get; set; }
         public OutputColor Color { get; set; }
@@ -35,7 +35,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     }
 
     [Serializable]
-    class Highlight : TriggerBase, SolnoTix.Charts.Services.Indicators.Interfaces.IHighlight
+    class Highlight : TriggerBase, SolnoTix.Algo.Core.Interfaces.IHighlight
     {
         public OutputColor Color { get; set; }
     }
@@ -45,7 +45,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     /// hedges.
     /// </summary>
     [Serializable]
-    class Trading : TriggerBase, SolnoTix.Charts.Services.Indicators.Interfaces.ITrading
+    class Trading : TriggerBase, SolnoTix.Algo.Core.Interfaces.ITrading
     {
         public bool IsBuy { get; set; }
         public bool IsOpen { get; set; }

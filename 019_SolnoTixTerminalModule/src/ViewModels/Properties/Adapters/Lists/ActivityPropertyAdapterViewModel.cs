@@ -2,6 +2,7 @@ using IxneDor.Interfaces.Localization;
 using SolnoTix.UI.ViewModels.Properties.Adapters;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels;
+using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists
 {
