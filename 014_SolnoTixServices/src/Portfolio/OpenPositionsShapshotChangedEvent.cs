@@ -1,4 +1,5 @@
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.Services.Portfolio.Positions;
 
 namespace SolnoTix.Services.Portfolio
 {

@@ -17,5 +17,13 @@ namespace SolnoTix.Services.Portfolio.Positions {
 
         public OpenPosition() {
         }
+
+        /// <summary>
+        /// Propagates the new currency to every managed position after the base handling.
+        /// </summary>
+        protected override void OnCurrencyChanged() {
+            base.OnCurrencyChanged();
+            ManagedPositions.ForEach(p => { p.Currency = Currency; });
+        }
     }
 }

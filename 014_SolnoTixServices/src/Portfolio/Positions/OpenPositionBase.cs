@@ -22,6 +22,24 @@ namespace SolnoTix.Services.Portfolio.Positions
 
         public int CurrencyId { get; private set; }
 
+        private string _currency;
+
+        /// <summary>
+        /// Currency code of the position; a new value runs OnCurrencyChanged so subclasses can react.
+        /// </summary>
+        public string Currency
+        {
+            get { return _currency; }
+            internal set { Set(ref _currency, value, OnCurrencyChanged, nameof(Currency)); }
+        }
+
+        /// <summary>
+        /// Called after Currency has changed.
+        /// </summary>
+        protected virtual void OnCurrencyChanged()
+        {
+        }
+
         private TradeMarginDTO _tradeMargin;
 
         public TradeMarginDTO TradeMargin

@@ -1,4 +1,4 @@
-using SolnoTix.Algo.Core;
+using CompilationResults = SolnoTix.Algo.Core.CompilationResults;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators;

@@ -5,7 +5,7 @@ using IxneDor.Business.Events;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators;
 using CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO;
 using SolnoTix.Algo;
-using SolnoTix.Algo.Core;
+using CompilationResults = SolnoTix.Algo.Core.CompilationResults;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Algo.Data;
 using SolnoTix.Charts.Services.CodeRepository;

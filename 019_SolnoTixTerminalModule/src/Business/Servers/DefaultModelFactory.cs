@@ -7,7 +7,7 @@ using GALVENO.UI.Interfaces;
 using IxneDor.Collections;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Interfaces;
+using IPriceProvider = SolnoTix.Services.Interfaces.IPriceProvider;
 using SolnoTix.Services.Localization;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Performance;
@@ -20,10 +20,11 @@ using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.Business.Services;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels;
+using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.Positions;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.Trading;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList;
-using SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker;
+using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.ViewModels.Lists.Orders;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix;
@@ -259,10 +260,10 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// <summary>
         /// Create dealer action tracker.
         /// </summary> 
-        public virtual IDealerActionTracker CreateDealerActionTracker(IAsyncViewModel parentDialog = null)
+        public virtual IDealerActionTracker CreateDealerActionTracker(ITradeDialogViewModel parentDialog = null)
         {
             // parentDialog may be null when the tracker is not tied to a dialog.
-            return new DefaultDealerActionTracker(EventAggregator, InteractionService, parentDialog, LocalizationRegistry);
+            return new DealerActionTracker(EventAggregator, InteractionService, LocalizationRegistry) { ParentDialog = parentDialog };
         }
 
         /// <summary>

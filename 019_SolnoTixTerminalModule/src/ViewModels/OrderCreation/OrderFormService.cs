@@ -6,7 +6,7 @@ using IxneDor.Interfaces;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls.Commands;
 using SolnoTix.Services;
-using SolnoTix.Services.Interfaces;
+using IPriceProvider = SolnoTix.Services.Interfaces.IPriceProvider;
 using SolnoTix.Services.Localization;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Performance;

@@ -1,5 +1,5 @@
 using System;
-using SolnoTix.Algo.Core;
+using CompilationResults = SolnoTix.Algo.Core.CompilationResults;
 using SolnoTix.Charts.Services.CodeRepository;
 using Microsoft.Practices.Prism.Events;
 

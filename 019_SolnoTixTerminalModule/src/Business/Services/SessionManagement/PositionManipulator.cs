@@ -11,7 +11,7 @@ using SolnoTix.Services;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
-using SolnoTix.Services.Interfaces;
+using IPriceProvider = SolnoTix.Services.Interfaces.IPriceProvider;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;

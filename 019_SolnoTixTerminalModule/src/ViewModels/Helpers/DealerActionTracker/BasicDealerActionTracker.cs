@@ -7,12 +7,14 @@ using GALVENO.UI.Interfaces;
 using SolnoTix.TerminalModule.Business.Events;
 using SolnoTix.Services.Events;
 using GALVENO.Services.Localization;
+using SolnoTix.TerminalModule.Business.Services.DataObjects.Enums;
 using IxneDor.Monads;
 using System.Collections.Generic;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.TerminalModule.Views;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
+using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 using SolnoTix.Services.Notifications.Messages;
 using SolnoTix.Services.DataObjects.Enums;
 using SolnoTix.Services.Enums;
@@ -144,7 +146,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker
             IncrementResultCount(hasError || obj.Status == OrderStatus.Rejected);
 
             if (hasError && _parentDialog != null)
-                ((AsyncDialogViewModel)_parentDialog).ShowError(new OrderDeclinedMessage(obj.ReasonId));
+                ((AsyncDialogViewModel)_parentDialog).ShowError(new OrderDeclainedMessage(obj.ReasonId));
         }
 
         protected void ShowQuoteConfirmationDialog(NewTradeOrderRequestDTO request, ApiTradeOrderResponseDTO response, QuoteDTO quote)

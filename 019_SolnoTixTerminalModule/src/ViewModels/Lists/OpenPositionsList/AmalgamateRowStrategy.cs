@@ -4,6 +4,7 @@ using IxneDor.Collections;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Quotes;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;

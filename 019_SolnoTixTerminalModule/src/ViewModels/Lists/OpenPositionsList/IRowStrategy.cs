@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IxneDor.Collections;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.UI.DragAndDrop;
 

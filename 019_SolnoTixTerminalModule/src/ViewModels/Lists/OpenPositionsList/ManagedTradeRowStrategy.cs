@@ -1,7 +1,7 @@
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
 using IxneDor.Collections;
-using SolnoTix.Services.Interfaces;
+using IPriceProvider = SolnoTix.Services.Interfaces.IPriceProvider;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;

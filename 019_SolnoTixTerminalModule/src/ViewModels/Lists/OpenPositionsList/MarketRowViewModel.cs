@@ -8,6 +8,7 @@ using SolnoTix.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.News;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Services;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;

@@ -3,6 +3,7 @@ using IxneDor.Collections;
 using IxneDor.Extensions;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Markets;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;

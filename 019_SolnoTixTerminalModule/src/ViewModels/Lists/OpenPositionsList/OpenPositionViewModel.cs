@@ -15,6 +15,7 @@ using GALVENO.UI.ViewModels;
 using SolnoTix.Controls.Commands;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business;

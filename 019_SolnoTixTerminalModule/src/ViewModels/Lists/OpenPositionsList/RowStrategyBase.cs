@@ -6,6 +6,7 @@ using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Quotes;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;

@@ -48,6 +48,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using GALVENO.UI.ViewModels;
     using Microsoft.Practices.Prism.Events;
     using SolnoTix.Services.Portfolio.PendingOrders;
+    using SolnoTix.Services.Portfolio.Positions;
     using SolnoTix.Services.Queues;
     using SolnoTix.TerminalModule.Business.Instruments;
 
