@@ -4,7 +4,7 @@ using System.Windows.Data;
 using GALVENO.UI.Core;
 using GALVENO.UI.Docking;
 using GALVENO.UI.Interfaces;
-using IxneDor.Business.Events;
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using Prism.Events;
 using CydaFen.DeveloperModule.Business.CodeRepository;
 using CydaFen.DeveloperModule.Business.Events;

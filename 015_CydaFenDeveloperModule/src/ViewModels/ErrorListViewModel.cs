@@ -1,6 +1,6 @@
 using System.CodeDom.Compiler;
 using System.Linq;
-using IxneDor.Business.Events;
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;

@@ -1,4 +1,4 @@
-using IxneDor.Business.Events;
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using CydaFen.DeveloperModule.Business.Events;

@@ -13,6 +13,7 @@ using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers.Chart.ObjectDrawers;
 using SolnoTix.Charts.Templates.ChartObjects;
 using SolnoTix.Charts.Templates.Interfaces;
+using Symbol = SolnoTix.Charts.ChartObjects.Implementations.Symbol;
 
 namespace SolnoTix.Charts.ChartObjects.Visitors
 {

@@ -10,6 +10,7 @@ using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.ChartObjects;
+using Symbol = SolnoTix.Charts.ChartObjects.Implementations.Symbol;
 
 namespace SolnoTix.Charts.ChartObjects.Visitors
 {

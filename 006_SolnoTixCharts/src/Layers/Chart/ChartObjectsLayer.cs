@@ -5,6 +5,7 @@ using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers.Chart.ObjectDrawers;
 using SolnoTix.Charts.Templates.Interfaces;
+using Ellipse = SolnoTix.Charts.ChartObjects.Implementations.Ellipse;
 
 namespace SolnoTix.Charts.Layers.Chart
 {

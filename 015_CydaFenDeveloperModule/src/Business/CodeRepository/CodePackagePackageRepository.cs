@@ -14,6 +14,7 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Events;
 using Prism.Events;
+using CodePackage = SolnoTix.Algo.Core.CodePackage;
 
 namespace CydaFen.DeveloperModule.Business.CodeRepository
 {

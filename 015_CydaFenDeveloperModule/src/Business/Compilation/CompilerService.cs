@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Reflection;
-using IxneDor.Business.Events;
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using IxneDor.Interfaces;
 using GALVENO.Services;
 using CydaFen.DeveloperModule.Business.Events;

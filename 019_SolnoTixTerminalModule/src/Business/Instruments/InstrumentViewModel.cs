@@ -26,6 +26,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 using GALVENO.UI.Interfaces;
+using Subscription = SolnoTix.Services.Markets.PriceSubscription.Subscription;
 
 namespace SolnoTix.TerminalModule.Business.Instruments
 {

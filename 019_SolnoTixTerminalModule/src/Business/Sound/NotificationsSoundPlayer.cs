@@ -8,6 +8,7 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business.Sound;
 using Prism.Events;
+using StreamerAction = SolnoTix.Services.Streaming.Events.StreamerAction;
 
 namespace SolnoTix.TerminalModule.Business.Sound
 {

@@ -8,6 +8,7 @@ using Prism.Events;
 using IxneDor.Collections;
 using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
+using ISessionManager = SolnoTix.Services.Interfaces.ISessionManager;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 {

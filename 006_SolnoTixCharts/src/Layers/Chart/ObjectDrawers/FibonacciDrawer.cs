@@ -10,6 +10,7 @@ using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
+using Line = SolnoTix.Charts.ChartObjects.Visitors.Helpers.Line;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {

@@ -6,6 +6,7 @@ using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
+using Line = SolnoTix.Charts.ChartObjects.Visitors.Helpers.Line;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {

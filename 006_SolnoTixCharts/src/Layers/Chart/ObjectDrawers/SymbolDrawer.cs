@@ -7,6 +7,7 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
+using Symbol = SolnoTix.Charts.ChartObjects.Implementations.Symbol;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {

@@ -7,6 +7,7 @@ using SolnoTix.Charts.Templates.ChartObjects;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
+using Symbol = SolnoTix.Charts.ChartObjects.Implementations.Symbol;
 
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools
 {
