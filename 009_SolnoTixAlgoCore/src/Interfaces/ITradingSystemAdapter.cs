@@ -19,6 +19,8 @@ namespace SolnoTix.Algo.Core.Interfaces
 
         ITrading[] Trades { get; }
 
+        ITrading[] Tradings { get; }
+
         ITrend[] Trends { get; }
 
         IAlert[] Alerts { get; }

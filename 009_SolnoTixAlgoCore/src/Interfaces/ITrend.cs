@@ -13,6 +13,8 @@ namespace SolnoTix.Algo.Core.Interfaces
 
         FillPattern Pattern { get; }
 
+        FillPattern Patern { get; }
+
         OutputColor SymbolColor { get; }
 
         OutputColor BackgroundColor { get; }

@@ -29,5 +29,14 @@ namespace SolnoTix.Services.Events
             OrderType = orderType;
             IsAttachedOrder = isAttachedOrder;
         }
+
+        /// <summary>
+        /// Takes the order handlers' action type; its Placed, Modified and Removed map by name onto
+        /// StopLimitOrderActionType.
+        /// </summary>
+        public StopLimitOrderChangeEventArgs(bool isAttachedOrder, OrderType orderType, SolnoTix.TerminalModule.Business.Events.Arguments.OrderActionType actionType, bool isBuy)
+            : this(isAttachedOrder, orderType, (StopLimitOrderActionType)Enum.Parse(typeof(StopLimitOrderActionType), actionType.ToString()), isBuy)
+        {
+        }
     }
 }

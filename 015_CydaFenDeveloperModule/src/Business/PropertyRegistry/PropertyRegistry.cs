@@ -22,19 +22,18 @@ namespace CydaFen.DeveloperModule.Business.PropertyRegistry
         _properties = properties;
         }
 
-        ICommonPropertyViewModel ICommonPropertyRegistry.CommonProperties
+        /// <summary>
+        /// The view model itself when it is a T (common properties, resources), else its data
+        /// inspection settings when those are; null otherwise.
+        /// </summary>
+        public T GetProperies<T>()
         {
-            get { return _properties; }
-        }
+            if (_properties is T properties)
+            {
+                return properties;
+            }
 
-        IDataInspectionProperties ICommonPropertyRegistry.DataInspection
-        {
-            get { return _properties.DataInspection; }
-        }
-
-        object ICommonPropertyRegistry.PropertiesResources
-        {
-            get { return _properties; }
+            return _properties.DataInspection is T dataInspection ? dataInspection : default(T);
         }
 
         public PropertyViewModel Properties { get { return _properties; } }

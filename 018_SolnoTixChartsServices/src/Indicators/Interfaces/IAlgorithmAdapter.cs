@@ -10,6 +10,7 @@ namespace SolnoTix.Charts.Services.Indicators.Interfaces
     /// </summary>
     public interface IAlgorithmAdapter
     {
+        string NameKey { get; }
         Guid PackageId { get; }
         Guid Id { get; } 
         IEnumerable<IValidator> Validators { get; }       
@@ -26,5 +27,7 @@ namespace SolnoTix.Charts.Services.Indicators.Interfaces
         /// The number of bars beyond the last one that get calculated; see EvaluateAlgorithm.
         /// </summary>
         int BarsForward { get; }
+        bool IsSystem { get; }
+        IAlgorithm Algorithm { get; }
     }
 }

@@ -9,5 +9,6 @@ namespace GALVENO.UI.ViewModels
 	{
 		IDelegateCommand EditCommand { get; }
 		IDelegateCommand RestoreDefaultsCommand { get; }
+		bool RestoreDefault();
 	}
 }
