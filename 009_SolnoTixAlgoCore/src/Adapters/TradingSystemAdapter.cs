@@ -25,6 +25,11 @@ namespace SolnoTix.Algo.Core.Adapters
 
         public ITrading[] Trades { get; private set; }
 
+        /// <summary>
+        /// The same trading signals as Trades, under the name the chart side reads.
+        /// </summary>
+        public ITrading[] Tradings { get { return Trades; } }
+
         public ITrend[] Trends { get; private set; }
 
         public IAlert[] Alerts { get; set; }

@@ -20,6 +20,11 @@ namespace SolnoTix.Algo.Core.Adapters
 
         public FillPattern Pattern { get { return Attribute.Pattern; } }
 
+        /// <summary>
+        /// The same fill as Pattern, under the spelling the remoting copies read.
+        /// </summary>
+        public FillPattern Patern { get { return Pattern; } }
+
         public TrendAdapter(object obj, PropertyInfo property)
             : base(obj, property)
         {

@@ -48,6 +48,19 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
 
         public int BarsForward { get; set; }
 
+        public string NameKey { get; set; }
+
+        public bool IsSystem { get; set; }
+
+        /// <summary>
+        /// The algorithm object itself stays in the domain that runs it; the copy carries only its
+        /// description.
+        /// </summary>
+        IAlgorithm IAlgorithmAdapter.Algorithm
+        {
+            get { return null; }
+        }
+
         public IndicatorAdapterDto()
         {
         }
@@ -67,6 +80,8 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
             Description = obj.Description;
             BarsForward = obj.BarsForward;
             PackageId = obj.PackageId;
+            NameKey = obj.NameKey;
+            IsSystem = obj.IsSystem;
 
             LevelLines = obj.LevelLines.Select(e => new LevelLine
             {

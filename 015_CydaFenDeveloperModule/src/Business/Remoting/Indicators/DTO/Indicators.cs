@@ -82,6 +82,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     ITrigger[] ITradingSystemAdapter.Triggers { get { return Triggers.Cast<ITrigger>().ToArray(); } }
     IHighlight[] ITradingSystemAdapter.Highlights { get { return Highlights.Cast<IHighlight>().ToArray(); } }
     ITrading[] ITradingSystemAdapter.Tradings { get { return Tradings.Cast<ITrading>().ToArray(); } }
+    ITrading[] ITradingSystemAdapter.Trades { get { return Tradings.Cast<ITrading>().ToArray(); } }
     ITrend[] ITradingSystemAdapter.Trends { get { return Trends.Cast<ITrend>().ToArray(); } }
     IGraphics[] ITradingSystemAdapter.Graphics { get { return Graphics.Cast<IGraphics>().ToArray(); } }
     IAlert[] ITradingSystemAdapter.Alerts { get { return Alerts.Cast<IAlert>().ToArray(); } }

@@ -15,6 +15,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
         public bool ShowVerticalLines { get; set; }
         public Symbol Symbol { get; set; }
         public FillPattern Patern { get; set; }
+        FillPattern ITrend.Pattern { get { return Patern; } }
         public OutputColor SymbolColor { get; set; }
         public OutputColor BackgroundColor { get; set; }
 
