@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using GALVENO.UI.ViewModels;
 using IxneDor.Business.Events;
 using IxneDor.Collections;
 using IxneDor.Helpers;
