@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using SolnoTix.Charts.ChartObjects;
-using SolnoTix.Charts.EventHandlers.ChartObjects;
 using SolnoTix.Charts.Interfaces;
 using JetBrains.Annotations;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
-using SolnoTix.Charts.EventHandlers.ChartObjects;
 using SolnoTix.Charts.Interfaces;
 
 namespace SolnoTix.Charts.EventHandlers

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Portfolio.Positions;
 
 namespace SolnoTix.Services.Portfolio
 {

@@ -5,7 +5,9 @@ using GALVENO.Services.Localization;
 using SolnoTix.Services.DataObjects.Responses;
 using System.Collections.Generic;
 using SolnoTix.Services.DataObjects.Requests;
+using SolnoTix.TerminalModule.Business.Streaming.DataObjects;
 using SolnoTix.Services.Enums;
+using SolnoTix.TerminalModule.Business.Services.DataObjects.Enums;
 
 namespace SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker
 {
