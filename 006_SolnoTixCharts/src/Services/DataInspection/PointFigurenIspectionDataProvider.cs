@@ -3,7 +3,6 @@ using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Charts.Interfaces;
 using System.Collections.Generic;
-using SolnoTix.Charts.Services.Data;
 
 namespace SolnoTix.Charts.Services.DataInspection
 {
