@@ -5,6 +5,7 @@ using SolnoTix.Algo;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
+using SolnoTix.Services.Enums;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Requests;
@@ -42,7 +43,7 @@ namespace SolnoTix.Services
 		/// </summary>
 		void ChangePassword(string password, string newPassword, Action<bool> onResult, Action<ErrorDTO> onError);
 
-		void GetClientAccountMargin(Action<SolnoTix.TerminalModule.Business.Streaming.DataObjects.ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError);
+		void GetClientAccountMargin(Action<SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError);
 
 		void SubmitFeedback(FeedbackType feedbackType, string comments, Action<FeedbackSubmitResponseDTO> onResult, Action<ErrorDTO> onError);
 

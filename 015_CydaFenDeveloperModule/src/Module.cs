@@ -11,6 +11,8 @@ using GALVENO.Services.Localization;
 using GALVENO.Services.Logging;
 using GALVENO.Services.Settings;
 using GALVENO.Services.Storage;
+using AlgoAnalyzer = SolnoTix.Charts.Services.CodeRepository.AlgoAnalyzer;
+using Compiler = SolnoTix.Charts.Services.CodeRepository.Compiler;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Docking;
 using GALVENO.UI.Interfaces;

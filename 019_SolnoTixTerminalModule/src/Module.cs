@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Threading;
 using System.Xml.Serialization;
+using GALVENO.UI.Services;
+using GoogleAnalytics.Services.Requests;
 using IxneDor.Business.Storage;
 using IxneDor.Collections;
 using IxneDor.Core;
@@ -68,6 +70,7 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Notifications.Messages.Builders;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services;
+using ClientMessage = SolnoTix.TerminalModule.Business.Services.ClientMessages.ClientMessage;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Interception;
@@ -95,7 +98,6 @@ using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu;
 using SolnoTix.TerminalModule.ViewModels.Lists;
 using SolnoTix.TerminalModule.ViewModels.Lists.Activity;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList;
-using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.TerminalModule.ViewModels.Lists.Orders;
 using SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
@@ -126,7 +128,6 @@ using SolnoTix.UI.Views.Dialogs;
 using ChasingReturns.Services;
 using GoogleAnalytics.Services;
 using GoogleAnalytics.Services.Converters;
-using GoogleAnalytics.Services.Obsolete;
 using LightInject;
 using LightInject.Interception;
 using Prism.Events;
@@ -646,7 +647,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IIndicatorInfoProvider, IndicatorInfoProvider>(new PerContainerLifetime());
             // These categorizers are resolved eagerly in PreloadData, so they must be registered
             // before that call.
-            Container.Register<IIndicatorCategorizer, TerminalIndicatorCategorizer>(new PerContainerLifetime());
+            Container.Register<IIndicatorCategorizer, IndicatorCategorizer>(new PerContainerLifetime());
             Container.Register<ITradingSystemCategorizer, TerminalTradingSystemCategorizer>(new PerContainerLifetime());
 
             Container.RegisterMultiple<TerminalInteractionService, ITraderInteractionService, IInteractionService>(new PerContainerLifetime());

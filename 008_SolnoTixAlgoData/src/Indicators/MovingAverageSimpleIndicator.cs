@@ -1,6 +1,5 @@
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using IxneDor.Algo.Interfaces;

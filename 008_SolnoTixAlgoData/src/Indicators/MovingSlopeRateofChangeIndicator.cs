@@ -3,7 +3,6 @@ using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Algo.Attributes;
 using SolnoTix.Algo.Enums;
-using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Interfaces;
 
 // ReSharper disable All

@@ -1,3 +1,5 @@
+using SolnoTix.Charts.Services.Indicators.Interfaces;
+
 namespace SolnoTix.Algo.Core.Interfaces
 {
     /// <summary>
@@ -16,6 +18,8 @@ namespace SolnoTix.Algo.Core.Interfaces
         IHighlight[] Highlights { get; }
 
         ITrading[] Trades { get; }
+
+        ITrading[] Tradings { get; }
 
         ITrend[] Trends { get; }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SolnoTix.Algo.Core.Interfaces;
 using IxneDor.Algo;
 using SolnoTix.Enums;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services.Settings.EconomicCalendar;
 
 namespace SolnoTix.Services.Settings

@@ -1,3 +1,4 @@
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using CydaFen.DeveloperModule.Business.Events;

@@ -6,6 +6,8 @@ using System.Runtime.InteropServices;
 using IxneDor.Collections;
 using IxneDor.Helpers;
 using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
 namespace SolnoTix.Charts.Services.CodeRepository
 {
     /// <summary>

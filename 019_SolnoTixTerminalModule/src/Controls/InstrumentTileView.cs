@@ -1,8 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using GALVENO.UI.Helpers;
 using IxneDor.Monads;
 using SolnoTix.Controls.Helpers;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
+using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.ViewModels;
 using SolnoTix.TerminalModule.Views.Converters;
 

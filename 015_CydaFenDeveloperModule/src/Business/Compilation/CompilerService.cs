@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using PublishEventArgs = IxneDor.Business.Events.PublishEventArgs;
 using IxneDor.Interfaces;
 using GALVENO.Services;
 using CydaFen.DeveloperModule.Business.Events;
@@ -9,6 +10,7 @@ using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Events;
 using Prism.Events;
 using System.IO;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 
 namespace CydaFen.DeveloperModule.Business.Compilation
 {

@@ -1,4 +1,5 @@
 using System;
+using CompilationResults = SolnoTix.Algo.Core.CompilationResults;
 using SolnoTix.Charts.Services.CodeRepository;
 using Microsoft.Practices.Prism.Events;
 

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using IxneDor.Collections;
 using IxneDor.Extensions;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Markets;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
