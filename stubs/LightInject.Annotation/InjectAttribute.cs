@@ -1,5 +1,5 @@
-// Stand-in for LightInject.Annotation: LightInject.Annotation.InjectAttribute.
-namespace LightInject.Annotation
+// Stand-in for LightInject.Annotation: LightInject.InjectAttribute.
+namespace LightInject
 {
     using System;
 
