@@ -1,0 +1,20 @@
+using System;
+
+namespace IxneDor.Interfaces
+{
+    /// <summary>
+    /// A service that runs between Start and Stop; the application starts every registered one.
+    /// </summary>
+    public interface IRunnable : IDisposable
+    {
+        /// <summary>
+        /// Starts the work.
+        /// </summary>
+        void Start();
+
+        /// <summary>
+        /// Stops the work.
+        /// </summary>
+        void Stop();
+    }
+}

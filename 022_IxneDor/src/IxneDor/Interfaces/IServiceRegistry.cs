@@ -1,0 +1,9 @@
+namespace IxneDor.Interfaces
+{
+    /// <summary>
+    /// Registers services with the dependency container.
+    /// </summary>
+    public interface IServiceRegistry : LightInject.IServiceRegistry
+    {
+    }
+}
