@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GALVENO.Services.Localization;
+using IxneDor.Localization;
 
 namespace Calleria.Services
 {

@@ -1,6 +1,7 @@
 using System.Linq.Expressions;
 using IxneDor.Helpers;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels;
 using SolnoTix.UI.Business;
 using Microsoft.Practices.Prism.Events;

@@ -7,6 +7,7 @@ namespace GoogleAnalytics.Services.Requests
     using IxneDor.SystemEnvironment;
     using GALVENO.Services;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using GALVENO.Services.SystemEnvironment;
     using SolnoTix.Services.Enums;
     using SolnoTix.Services.Interfaces;

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using IxneDor;
+using IxneDor.Core;
 using IxneDor.Helpers;
 
 namespace SolnoTix.Charts.Services.CodeRepository

@@ -13,6 +13,7 @@ using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.UI.ViewModels;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using Microsoft.Practices.Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels

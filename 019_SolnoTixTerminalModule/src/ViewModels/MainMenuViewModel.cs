@@ -19,6 +19,7 @@ namespace SolnoTix.TerminalModule.ViewModels
     using IxneDor.Monads;
     using IxneDor.Tests.Core;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using GALVENO.Services.Storage;
     using GALVENO.UI.Commands;
     using GALVENO.UI.Controls;

@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI.ViewModels;
 using SolnoTix.Services.DataObjects;

@@ -1,6 +1,7 @@
 using IxneDor.Data;
 using IxneDor.Indicators.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Interfaces;
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 using SolnoTix.Charts.Templates.Interfaces;
 using System.Drawing;
 using IxneDor;
+using IxneDor.Core;
 
 namespace SolnoTix.Charts.Templates.Implementation
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Interfaces;
 using IxneDor.Collections;
 using SolnoTix.Services;

@@ -8,6 +8,7 @@ using IxneDor.Business.Formatting;
 using IxneDor.Core;
 using IxneDor.Monads;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.Services.Time;
 using SolnoTix.Enums;
 using GALVENO.UI.Core;

@@ -28,6 +28,7 @@ using GALVENO.UI.ViewModels;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Data;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists
 {

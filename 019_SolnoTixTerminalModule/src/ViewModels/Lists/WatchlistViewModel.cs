@@ -9,6 +9,7 @@ using IxneDor.Core;
 using IxneDor.Enums;
 using IxneDor.Helpers;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ErrorHandling;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls.Commands;

@@ -6,6 +6,7 @@ using IxneDor.Core;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;

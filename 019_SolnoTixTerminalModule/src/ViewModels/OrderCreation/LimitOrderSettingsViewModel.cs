@@ -2,6 +2,7 @@ using System.Windows;
 using IxneDor;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;

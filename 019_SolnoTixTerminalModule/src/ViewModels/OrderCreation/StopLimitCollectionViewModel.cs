@@ -9,6 +9,7 @@ using IxneDor.Interfaces;
 using IxneDor.Monads;
 using CI.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix;
 using SolnoTix.Enums;
 using System.Linq;

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;

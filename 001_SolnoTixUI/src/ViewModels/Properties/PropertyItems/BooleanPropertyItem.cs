@@ -5,6 +5,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 
     using IxneDor.Core;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
 
     /// <summary>
     /// A three-state boolean editor in which null means "not set". The two choices are localized

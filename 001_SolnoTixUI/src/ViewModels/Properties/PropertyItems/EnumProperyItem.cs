@@ -5,6 +5,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 
     using IxneDor.Core;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
 
     /// <summary>
     /// An editor for an enum value, boxed as Enum. The caller supplies the list of choices.

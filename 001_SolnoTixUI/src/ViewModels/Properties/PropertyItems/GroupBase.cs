@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using IxneDor.Collections;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 {

@@ -1,4 +1,5 @@
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 {

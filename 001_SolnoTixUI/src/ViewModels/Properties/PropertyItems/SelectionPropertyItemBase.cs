@@ -5,6 +5,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 
     using IxneDor.Core;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
 
     /// <summary>
     /// Base class for editors that pick from a fixed list. Derived classes supply the choices

@@ -3,6 +3,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
     using System;
 
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
 
     /// <summary>
     /// Represents view model type for single line string property

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Core;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 {

@@ -4,6 +4,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 
     using IxneDor.Core;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
 
     public class YesNoPropertyItem : BooleanPropertyItem
     {

@@ -102,7 +102,7 @@ namespace SolnoTix.UI.ViewModels
         /// </summary>
         /// <param name="localizationRegistry">The localization registry.</param>
         /// <param name="eventAggregator">The event aggregator.</param>
-        protected ListViewModel(Services.Localization.ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator = null)
+        protected ListViewModel(IxneDor.Interfaces.Localization.ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator = null)
             : base(localizationRegistry, eventAggregator)
         {
             Items = new ViewModelObservableCollection<TView>();

@@ -119,7 +119,7 @@ namespace SolnoTix.UI.ViewModels
         /// </summary>
         /// <param name="localizationRegistry">The localization registry.</param>
         /// <param name="eventAggregator">The event aggregator.</param>
-        protected StatefulGridViewModel(Services.Localization.ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator = null)
+        protected StatefulGridViewModel(IxneDor.Interfaces.Localization.ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator = null)
             : base(localizationRegistry, eventAggregator)
         {
             // The command's can-execute check follows whether a property model exists.

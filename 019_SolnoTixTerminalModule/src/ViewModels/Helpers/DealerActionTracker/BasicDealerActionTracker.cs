@@ -7,6 +7,7 @@ using GALVENO.UI.Interfaces;
 using SolnoTix.TerminalModule.Business.Events;
 using SolnoTix.Services.Events;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.TerminalModule.Business.Services.DataObjects.Enums;
 using IxneDor.Monads;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System;
 using Microsoft.Practices.Prism.Events;
 using GALVENO.UI.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects.Responses;
 using System.Collections.Generic;
 using SolnoTix.Services.DataObjects.Requests;

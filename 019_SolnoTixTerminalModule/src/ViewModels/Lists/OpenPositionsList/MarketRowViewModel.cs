@@ -4,6 +4,7 @@ using System.Linq;
 using IxneDor;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.News;
 using SolnoTix.TerminalModule.Business.Services;

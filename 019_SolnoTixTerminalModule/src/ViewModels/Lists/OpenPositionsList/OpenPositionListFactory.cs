@@ -4,6 +4,7 @@ using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.ApplicationState;
 using SolnoTix.Services.ApplicationState.Enums;
 using SolnoTix.Services.DataObjects;

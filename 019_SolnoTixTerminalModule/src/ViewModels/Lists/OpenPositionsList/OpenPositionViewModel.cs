@@ -9,6 +9,7 @@ using IxneDor.Collections;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;

@@ -4,6 +4,7 @@ using IxneDor.Collections;
 using IxneDor.Extensions;
 using IxneDor.Helpers;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Interfaces;
 using IxneDor.Interfaces;
 using SolnoTix.Services;

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects;
 using JetBrains.Annotations;
 using IxneDor.Helpers;

@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using LightInject.Annotation;
 using IxneDor.Helpers;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI;
 using GALVENO.UI.Interfaces;
 using SolnoTix.UI.ViewModels;

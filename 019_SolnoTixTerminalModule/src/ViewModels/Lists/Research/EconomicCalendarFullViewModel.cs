@@ -1,6 +1,7 @@
 using GALVENO.UI;
 using GALVENO.UI.Core;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.Views.Docking;
 using SolnoTix.UI.ViewModels;

@@ -10,6 +10,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor.Helpers;
     using IxneDor.Interfaces;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using GALVENO.UI.Interfaces;
     using SolnoTix.Services.DataObjects;
     using SolnoTix.UI.Business;

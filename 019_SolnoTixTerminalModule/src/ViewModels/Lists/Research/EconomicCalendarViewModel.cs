@@ -13,6 +13,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using SolnoTix.UI.ViewModels.Properties;
     using SolnoTix.UI.ViewModels;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using Microsoft.Practices.Prism.Events;
 
     #endregion Using

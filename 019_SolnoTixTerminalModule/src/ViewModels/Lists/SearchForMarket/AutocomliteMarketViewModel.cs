@@ -9,6 +9,7 @@ using IxneDor.Helpers;
 using IxneDor.Logging;
 using IxneDor.Monads;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI;
 using GALVENO.UI.ViewModels;

@@ -3,6 +3,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     #region Using
 
     using IxneDor;
+    using IxneDor.Core;
     using IxneDor.Helpers;
     using IxneDor.Interfaces;
     using GALVENO.Services.Localization;

@@ -16,6 +16,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using IxneDor.Monads;
     using IxneDor.Resources;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using SolnoTix.Entities;
     using SolnoTix.Interfaces;
     using GALVENO.UI;

@@ -1,4 +1,5 @@
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Controls.Commands;
 using Microsoft.Practices.Prism.Events;
 using GALVENO.UI.Interfaces;

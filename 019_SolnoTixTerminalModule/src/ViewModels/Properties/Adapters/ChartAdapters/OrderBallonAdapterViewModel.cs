@@ -1,4 +1,5 @@
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.UI.ViewModels.Properties;

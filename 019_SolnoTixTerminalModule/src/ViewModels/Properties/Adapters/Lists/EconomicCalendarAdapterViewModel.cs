@@ -3,6 +3,7 @@ using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using GALVENO.UI.Services;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists
 {

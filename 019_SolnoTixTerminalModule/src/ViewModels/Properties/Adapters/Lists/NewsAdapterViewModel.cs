@@ -1,6 +1,7 @@
 using SolnoTix.UI.ViewModels.Properties.Adapters;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists
 {

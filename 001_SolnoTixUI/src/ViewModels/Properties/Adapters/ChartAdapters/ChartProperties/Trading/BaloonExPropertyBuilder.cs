@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.UI.ViewModels.Properties.Helpers;

@@ -1,5 +1,6 @@
 using IxneDor.Business.Formatting;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Templates.ChartObjects;

@@ -1,4 +1,5 @@
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Templates.ChartObjects;
