@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using LightInject;
 using Microsoft.Practices.ServiceLocation;
+using ServiceLocator = Microsoft.Practices.ServiceLocation.ServiceLocator;
 using Prism.Events;
 using IxneDor;
 using IxneDor.Helpers;

@@ -26,6 +26,7 @@ namespace SolnoTix.Controls
     using SolnoTix.Controls.GridView;
     using SolnoTix.Controls.Helpers;
     using Microsoft.Practices.ServiceLocation;
+    using ServiceLocator = Microsoft.Practices.ServiceLocation.ServiceLocator;
     using Prism.Events;
     using Telerik.Windows;
     using Telerik.Windows.Controls;

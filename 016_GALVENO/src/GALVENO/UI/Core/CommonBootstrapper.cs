@@ -9,6 +9,7 @@ using GALVENO.Services.Core;
 using GALVENO.UI.Interfaces;
 using LightInject;
 using Microsoft.Practices.ServiceLocation;
+using ServiceLocator = Microsoft.Practices.ServiceLocation.ServiceLocator;
 using Prism.Logging;
 using Prism.Modularity;
 using Prism.Regions;
