@@ -1,0 +1,9 @@
+namespace IxneDor.Interfaces.Localization
+{
+    /// <summary>
+    /// Marks a property item whose value is chosen from a list of items.
+    /// </summary>
+    public interface ISelectionPropertyItem
+    {
+    }
+}
