@@ -163,7 +163,7 @@ namespace GoogleAnalytics.Services.Requests
 
             // Keeps frameworks with major version 4 or higher, reduced to major.minor and
             // de-duplicated; for example, 4.0, 4.5 and 4.5 give "4.0, 4.5".
-            var frameworksVersions = _environmentService.Environment.FrameworksVersions.Where(x => x.VersionObject.Major >= 4).Select(x => string.Format("{0}.{1}", x.VersionObject.Major, x.versionObject.Minor)).Distinct();
+            var frameworksVersions = _environmentService.Environment.FrameworksVersions.Where(x => x.VersionObject.Major >= 4).Select(x => string.Format("{0}.{1}", x.VersionObject.Major, x.VersionObject.Minor)).Distinct();
             request.Data.Add(new NetVersion(string.Join(", ", frameworksVersions)));
 
             var operatingSystem = _environmentService.Environment.OSVersion;

@@ -1,9 +1,9 @@
 namespace IxneDor.Core
 {
     /// <summary>
-    /// A value with the name it is shown or stored under.
+    /// A text value with its name.
     /// </summary>
-    public class NameValuePair<T> : INameValuePair<T>
+    public class NameValuePair : NameValuePair<string>
     {
         /// <summary>
         /// Initializes an empty pair, for serializers.
@@ -15,24 +15,9 @@ namespace IxneDor.Core
         /// <summary>
         /// Initializes a pair of the name and the value.
         /// </summary>
-        public NameValuePair(string name, T value)
+        public NameValuePair(string name, string value)
+            : base(name, value)
         {
-            this.Name = name;
-            this.Value = value;
-        }
-
-        /// <inheritdoc />
-        public string Name { get; set; }
-
-        /// <inheritdoc />
-        public T Value { get; set; }
-
-        /// <summary>
-        /// Returns the name.
-        /// </summary>
-        public override string ToString()
-        {
-            return this.Name;
         }
     }
 }

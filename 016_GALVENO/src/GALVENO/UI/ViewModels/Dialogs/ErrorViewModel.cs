@@ -69,7 +69,7 @@ namespace GALVENO.UI.ViewModels.Dialogs
 		/// </summary>
 		public void Init(Exception exception)
 		{
-            _errorReport = Common.SystemEnvironment.ErrorReport.CreateReport(exception, "Error report", _application.Version);
+            _errorReport = IxneDor.SystemEnvironment.ErrorReport.CreateReport(exception, "Error report", _application.Version);
             Date = DateTime.Now;
             ThreadId = Thread.CurrentThread.ManagedThreadId;
             // TargetSite can be null, for instance for an exception that was never thrown; Module
