@@ -1,6 +1,5 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
-using IxneDor.Core.Interfaces;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Panels;

@@ -3,7 +3,6 @@ namespace GoogleAnalytics.Services.Requests
     using System.Collections.Generic;
     using System.Linq;
     using IxneDor.Collections;
-    using IxneDor.Environment;
     using IxneDor.SystemEnvironment;
     using GALVENO.Services;
     using GALVENO.Services.Localization;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using IxneDor.Core;
-using IxneDor.Validation;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.SessionManagement;

@@ -4,7 +4,6 @@ namespace SolnoTix.Services.Portfolio
     using System.Collections.Concurrent;
     using System.Reflection;
 
-    using IxneDor.DI;
     using IxneDor.Logging;
     using GALVENO.Services.Core;
     using GALVENO.UI.Events;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
 using IxneDor.Collections;
-using IxneDor.DI;
 using GALVENO.Services;
 using SolnoTix;
 using SolnoTix.Enums;

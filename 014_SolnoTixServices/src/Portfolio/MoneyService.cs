@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
-using IxneDor.DI;
 using IxneDor.Logging;
 using GALVENO.Services.Core;
 using SolnoTix;

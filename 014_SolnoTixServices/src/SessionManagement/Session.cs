@@ -6,7 +6,6 @@ using IxneDor.Core;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
-using IxneDor.Theming;
 using GALVENO.Services.CiPrism;
 using GALVENO.Services.Localization.Xml.LocalizationMessages;
 using GALVENO.UI.Interfaces;

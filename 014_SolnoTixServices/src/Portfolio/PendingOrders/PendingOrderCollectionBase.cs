@@ -1,6 +1,5 @@
 using IxneDor.Collections;
 using IxneDor.Comparer;
-using IxneDor.Constants;
 using GALVENO.Services;
 using GALVENO.Services.CiPrism;
 using SolnoTix.Services.Enums;

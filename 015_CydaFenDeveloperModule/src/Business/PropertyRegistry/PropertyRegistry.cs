@@ -1,6 +1,5 @@
 using IxneDor.Interfaces;
 using IxneDor.Logging;
-using IxneDor.Settings;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Interfaces.Settings;
 using SolnoTix.Charts.Services.Interfaces;

@@ -1,4 +1,3 @@
-using IxneDor.Contracts;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 

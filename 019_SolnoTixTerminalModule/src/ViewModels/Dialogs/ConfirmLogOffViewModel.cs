@@ -1,6 +1,5 @@
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Mvvm;
 using SolnoTix.Interfaces;
 using GALVENO.UI;
 using GALVENO.UI.Interfaces;

@@ -2,7 +2,6 @@ using System.Linq;
 using IxneDor;
 using IxneDor.Collections;
 using IxneDor.Core;
-using IxneDor.Events;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Tasks;

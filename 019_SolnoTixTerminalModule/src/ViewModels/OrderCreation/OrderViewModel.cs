@@ -17,7 +17,6 @@ using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders;
-using IxneDor.Core.Data;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using IxneDor.Business.Analytics;
 using IxneDor.Collections;
 using SolnoTix;
 using SolnoTix.Enums;

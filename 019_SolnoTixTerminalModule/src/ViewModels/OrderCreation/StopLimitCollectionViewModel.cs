@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Collections.Generic;
-using IxneDor.Classes;
 using IxneDor.Collections;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;

@@ -1,5 +1,4 @@
 using IxneDor.Interfaces.Localization;
-using IxneDor.Utilities;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Performance;

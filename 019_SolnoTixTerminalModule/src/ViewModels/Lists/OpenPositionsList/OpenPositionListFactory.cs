@@ -1,5 +1,4 @@
 using System;
-using IxneDor.Business.Services;
 using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services;

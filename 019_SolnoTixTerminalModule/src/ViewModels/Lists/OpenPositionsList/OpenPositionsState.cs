@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Logging.Loggers;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Commands;
@@ -23,7 +22,7 @@ using SolnoTix.Services.QueueViews;
 using SolnoTix.TerminalModule.Business.Alerts;
 using SolnoTix.TerminalModule.ViewModels.Lists.DataSources;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
-using IContainer = IxneDor.Interfaces.Dependency.IContainer;
+using IContainer = IxneDor.Interfaces.IContainer;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 

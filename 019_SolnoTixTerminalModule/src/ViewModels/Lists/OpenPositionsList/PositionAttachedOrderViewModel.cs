@@ -1,7 +1,6 @@
 using System;
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Logging.Loggers;
 using GALVENO.Services.Localization;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
@@ -13,7 +12,7 @@ using SolnoTix.Services.MarketInformation;
 using SolnoTix.Services.Models;
 using SolnoTix.Services.Queues;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
-using IContainer = IxneDor.Interfaces.Dependency.IContainer;
+using IContainer = IxneDor.Interfaces.IContainer;
 using System.Text;
 using SolnoTix.Services.Origins;
 using SolnoTix.Services.Orders;

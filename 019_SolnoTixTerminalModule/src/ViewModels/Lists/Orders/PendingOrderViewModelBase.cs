@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using IxneDor.EventAggregator;
 using IxneDor.Interfaces.Localization;
 using GALVENO.Services;
 using SolnoTix;

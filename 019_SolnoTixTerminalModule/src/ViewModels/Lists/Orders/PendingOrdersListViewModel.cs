@@ -38,7 +38,6 @@ using SolnoTix.TerminalModule.Views.Alerts;
 using SolnoTix.TerminalModule.Views.Trading;
 using SolnoTix.TerminalModule.ViewModels.Lists.TradingAdvisorList;
 using GALVENO.UI.Business;
-using IxneDor.Context;
 using SolnoTix.Services.Performance;
 using SolnoTix.Services.Performance.Counters;
 using GALVENO.Services.Settings;

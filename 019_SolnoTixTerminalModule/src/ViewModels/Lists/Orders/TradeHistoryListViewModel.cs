@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using IxneDor.Business.Events;
 using IxneDor.Collections;
-using IxneDor.Context;
 using IxneDor.Extensions;
 using IxneDor.Interfaces.Localization;
 using GALVENO.Services.CiPrism;

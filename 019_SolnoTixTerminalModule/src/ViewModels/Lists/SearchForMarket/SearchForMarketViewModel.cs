@@ -14,7 +14,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using IxneDor.Interfaces;
     using IxneDor.Logging;
     using IxneDor.Monads;
-    using IxneDor.Resources;
     using GALVENO.Services.Localization;
     using IxneDor.Interfaces.Localization;
     using SolnoTix.Entities;

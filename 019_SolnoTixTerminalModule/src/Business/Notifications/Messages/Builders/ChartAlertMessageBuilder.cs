@@ -4,7 +4,6 @@ namespace SolnoTix.TerminalModule.Business.Notifications.Messages.Builders
     using System.Linq;
     using System.Text;
 
-    using IxneDor.Globalization;
     using SolnoTix.Interfaces;
 
     using SolnoTix.Charts.Alerts;

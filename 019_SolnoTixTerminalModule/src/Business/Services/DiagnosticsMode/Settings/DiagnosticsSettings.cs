@@ -1,7 +1,5 @@
 namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Settings
 {
-	using IxneDor.Attributes.ElementAttributes;
-	using IxneDor.Business.Attributes.ClassAttributes;
 
 	using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 

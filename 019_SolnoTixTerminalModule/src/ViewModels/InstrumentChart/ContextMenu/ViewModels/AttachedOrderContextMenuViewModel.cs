@@ -1,5 +1,3 @@
-using IxneDor.Aspects;
-using IxneDor.PostSharp;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;

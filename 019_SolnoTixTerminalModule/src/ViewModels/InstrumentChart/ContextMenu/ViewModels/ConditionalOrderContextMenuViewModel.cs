@@ -1,6 +1,4 @@
-using IxneDor.Aspects;
 using IxneDor.Collections;
-using IxneDor.PostSharp;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;

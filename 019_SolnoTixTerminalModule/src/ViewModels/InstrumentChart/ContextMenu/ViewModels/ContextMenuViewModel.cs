@@ -1,5 +1,4 @@
 using IxneDor.Interfaces.Localization;
-using IxneDor.Resources;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;

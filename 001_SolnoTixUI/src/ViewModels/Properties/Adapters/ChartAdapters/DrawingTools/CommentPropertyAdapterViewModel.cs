@@ -1,5 +1,4 @@
 using IxneDor.Interfaces.Localization;
-using IxneDor.Interfaces.Serialization;
 using GALVENO.UI.ViewModels.Properties;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts;
