@@ -1,9 +1,0 @@
-namespace GALVENO.Services.Logging
-{
-    /// <summary>
-    /// The named logger of the GoogleAnalytics classes.
-    /// </summary>
-    public interface IGoogleAnalyticsLogger : INamedLogger
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace GALVENO.Services.Logging
-{
-    /// <summary>
-    /// The named logger of the LightStreamer classes.
-    /// </summary>
-    public interface ILightStreamerLogger : INamedLogger
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace GALVENO.Services.Logging
-{
-    /// <summary>
-    /// The named logger of the QuoteStreamer classes.
-    /// </summary>
-    public interface IQuoteStreamerLogger : INamedLogger
-    {
-    }
-}

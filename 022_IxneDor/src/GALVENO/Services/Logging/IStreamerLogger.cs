@@ -1,9 +1,0 @@
-namespace GALVENO.Services.Logging
-{
-    /// <summary>
-    /// The named logger of the Streamer classes.
-    /// </summary>
-    public interface IStreamerLogger : INamedLogger
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace GALVENO.Services.Logging
-{
-    /// <summary>
-    /// The named logger of the TradeMarginStreamer classes.
-    /// </summary>
-    public interface ITradeMarginStreamerLogger : INamedLogger
-    {
-    }
-}
