@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using IxneDor.Interfaces;
+using IContainer = IxneDor.Interfaces.IContainer;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Events;
 using SolnoTix.Charts.Interfaces;
