@@ -1,7 +1,6 @@
 using IxneDor.Algo;
 using SolnoTix.Enums;
 using IxneDor.Algo.Interfaces;
-using IxneDor.Core.Interfaces;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Panels;

@@ -3,10 +3,10 @@ namespace GoogleAnalytics.Services.Requests
     using System.Collections.Generic;
     using System.Linq;
     using IxneDor.Collections;
-    using IxneDor.Environment;
     using IxneDor.SystemEnvironment;
     using GALVENO.Services;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using GALVENO.Services.SystemEnvironment;
     using SolnoTix.Services.Enums;
     using SolnoTix.Services.Interfaces;
@@ -162,7 +162,7 @@ namespace GoogleAnalytics.Services.Requests
 
             // Keeps frameworks with major version 4 or higher, reduced to major.minor and
             // de-duplicated; for example, 4.0, 4.5 and 4.5 give "4.0, 4.5".
-            var frameworksVersions = _environmentService.Environment.FrameworksVersions.Where(x => x.VersionObject.Major >= 4).Select(x => string.Format("{0}.{1}", x.VersionObject.Major, x.versionObject.Minor)).Distinct();
+            var frameworksVersions = _environmentService.Environment.FrameworksVersions.Where(x => x.VersionObject.Major >= 4).Select(x => string.Format("{0}.{1}", x.VersionObject.Major, x.VersionObject.Minor)).Distinct();
             request.Data.Add(new NetVersion(string.Join(", ", frameworksVersions)));
 
             var operatingSystem = _environmentService.Environment.OSVersion;

@@ -7,6 +7,7 @@ using System.Globalization;
 using IxneDor.Core;
 using IxneDor.Monads;
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using GALVENO.Services.Time;
 using SolnoTix.Enums;
 using GALVENO.UI.Core;

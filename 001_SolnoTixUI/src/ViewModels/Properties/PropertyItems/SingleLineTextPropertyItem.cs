@@ -4,6 +4,7 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 
     using GALVENO.Services.Localization;
     using GALVENO.UI.ViewModels.Properties.PropertyItems;
+    using IxneDor.Interfaces.Localization;
 
     /// <summary>
     /// Represents view model type for single line string property

@@ -5,6 +5,7 @@ using IxneDor;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.News;

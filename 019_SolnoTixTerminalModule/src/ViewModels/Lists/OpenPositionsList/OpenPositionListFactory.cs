@@ -1,10 +1,10 @@
 using System;
-using IxneDor.Business.Services;
 using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.ApplicationState;
 using SolnoTix.Services.ApplicationState.Enums;
 using SolnoTix.Services.DataObjects;

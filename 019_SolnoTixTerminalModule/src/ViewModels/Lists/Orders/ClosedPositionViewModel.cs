@@ -3,6 +3,7 @@ using IxneDor.Collections;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects;
 using JetBrains.Annotations;
 using IxneDor.Helpers;

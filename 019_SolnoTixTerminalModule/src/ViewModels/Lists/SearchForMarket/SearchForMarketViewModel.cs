@@ -14,8 +14,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using IxneDor.Interfaces;
     using IxneDor.Logging;
     using IxneDor.Monads;
-    using IxneDor.Resources;
     using GALVENO.Services.Localization;
+    using IxneDor.Interfaces.Localization;
     using SolnoTix.Entities;
     using SolnoTix.Interfaces;
     using GALVENO.UI;
