@@ -45,6 +45,23 @@ namespace IxneDor.Helpers
         }
 
         /// <summary>
+        /// The position of the first text equal to the given one ignoring case, or -1.
+        /// </summary>
+        public static int IndexOfIgnoreCase(this IEnumerable<string> texts, string text)
+        {
+            var index = 0;
+            foreach (var item in texts)
+            {
+                if (string.Equals(item, text, StringComparison.OrdinalIgnoreCase))
+                    return index;
+
+                index++;
+            }
+
+            return -1;
+        }
+
+        /// <summary>
         /// The values joined with the separator.
         /// </summary>
         public static string Join<T>(IEnumerable<T> values, string separator)
