@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using GALVENO.Services.Localization;
 using GALVENO.UI.ViewModels;
 using SolnoTix.UI.Business;

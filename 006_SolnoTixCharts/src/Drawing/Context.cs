@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using IxneDor;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Enums;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows;
 using IxneDor;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using Point = System.Windows.Point;
 
 namespace SolnoTix.Charts.Drawing

@@ -1,7 +1,6 @@
 namespace GoogleAnalytics.Services.Parameters
 {
     using System;
-    using IxneDor.Outcome;
     using IxneDor.Validation;
 
     /// <summary>

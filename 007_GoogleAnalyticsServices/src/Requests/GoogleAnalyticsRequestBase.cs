@@ -5,7 +5,6 @@ namespace GoogleAnalytics.Services.Requests
     using System.Linq;
     using System.Net;
     using System.Web;
-    using IxneDor.Arrays;
     using IxneDor.Collections;
     using IxneDor.IO;
     using IxneDor.Logging;

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Runtime.Serialization;
 using IxneDor.Helpers;
 using IxneDor.Logging;
-using IxneDor.Timing;
 using GALVENO.Services.Logging;
 using SolnoTix;
 using SolnoTix.Enums;

@@ -17,7 +17,6 @@ namespace SolnoTix.TerminalModule.ViewModels
     using IxneDor.Localization;
     using IxneDor.Logging;
     using IxneDor.Monads;
-    using IxneDor.Tests.Core;
     using GALVENO.Services.Localization;
     using GALVENO.Services.Storage;
     using GALVENO.UI.Commands;

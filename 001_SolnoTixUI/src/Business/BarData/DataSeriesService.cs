@@ -9,7 +9,6 @@ using IxneDor.Collections;
 using IxneDor.DateTimeManagement;
 using IxneDor.Interfaces;
 using IxneDor.Logging;
-using IxneDor.Threading;
 using GALVENO.Services;
 using GALVENO.Services.Execution;
 using GALVENO.Services.Time;

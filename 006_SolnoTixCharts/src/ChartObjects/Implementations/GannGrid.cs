@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Serialization;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Managers;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
 using SolnoTix.Charts.Enums;

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using IxneDor;
 using IxneDor.Monads;
-using IxneDor.Network;
 using GALVENO.Services;
 using SolnoTix.Interfaces;
 using SolnoTix.Services.BusinessLogic;

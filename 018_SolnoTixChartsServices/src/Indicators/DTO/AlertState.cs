@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using IxneDor.ObjectModel;
 
 namespace SolnoTix.Charts.Services.Indicators.DTO
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 
-using IxneDor.ObjectModel;
 
 using SolnoTix.Algo.Core.Interfaces;
 

@@ -1,4 +1,3 @@
-using IxneDor.ObjectModel.ComponentModel;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;

@@ -3,7 +3,6 @@ using System.Linq;
 using IxneDor.Algo;
 using IxneDor.Collections;
 using IxneDor.Logging;
-using IxneDor.ObjectModel.ComponentModel;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.Indicators.DTO;
 using SolnoTix.Charts.Services.Indicators.Interfaces;

@@ -11,6 +11,7 @@ using SolnoTix.UI.Business;
 using IxneDor.Business.ViewModels;
 using IxneDor.Collections;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.Views.Dialogs;

@@ -8,6 +8,7 @@ using IxneDor.Collections;
 using IxneDor.Core;
 using IxneDor.Enums;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using GALVENO.Services.Localization;
 using GALVENO.UI.ErrorHandling;
 using GALVENO.UI.Interfaces;

@@ -15,6 +15,24 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
         private const int RotatePointDistance = 50;
 
         /// <summary>
+        /// Tolerance below which two screen values (coordinates, slopes) count as equal.
+        /// </summary>
+        public const double Epsilon = 0.000001;
+
+        /// <summary>
+        /// A right angle (PI / 2) in radians.
+        /// </summary>
+        public const double PiPerTwo = Math.PI / 2;
+
+        /// <summary>
+        /// True when the value is within <see cref="Epsilon"/> of zero.
+        /// </summary>
+        public static bool IsZero(double value)
+        {
+            return Math.Abs(value) < Epsilon;
+        }
+
+        /// <summary>
         /// Returns the candidate nearest to start. A tie keeps the earlier point, because only a
         /// strictly smaller distance replaces the current best.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 
 namespace SolnoTix.Charts.ChartObjects.Visitors.Helpers
 {

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Linq;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using IxneDor.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;

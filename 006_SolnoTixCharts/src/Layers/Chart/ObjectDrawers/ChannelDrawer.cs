@@ -1,5 +1,6 @@
 using IxneDor.Algo.Interfaces;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;

@@ -1,7 +1,7 @@
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Computation;
-using IxneDor.SpanningTree;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Visitors;
 using SolnoTix.Charts.Drawing;

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using IxneDor.Computation;
+using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates;

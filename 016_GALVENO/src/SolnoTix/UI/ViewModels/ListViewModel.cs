@@ -1,5 +1,6 @@
 using System.Collections.Specialized;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using SolnoTix.UI.Business;
 using Microsoft.Practices.Prism.Events;
 

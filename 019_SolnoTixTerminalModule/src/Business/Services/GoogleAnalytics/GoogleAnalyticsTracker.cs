@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using IxneDor.Business.Events;
-using IxneDor.Disposables;
 using IxneDor.Enums;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;

@@ -7,7 +7,6 @@ using IxneDor.Algo.Interfaces;
 using IxneDor.Collections;
 using IxneDor.Extensions;
 using IxneDor.Helpers;
-using IxneDor.MarketHoursService;
 using SolnoTix.Interfaces;
 
 using SolnoTix.Algo;

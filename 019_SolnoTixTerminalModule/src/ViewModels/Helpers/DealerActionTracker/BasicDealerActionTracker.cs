@@ -22,7 +22,7 @@ using SolnoTix.Services.Mapping;
 using SolnoTix.Services.DataObjects.Commands;
 using SolnoTix.Services.Facades;
 using IxneDor.Helpers;
-using CI;
+using SolnoTix.Services.Streaming.Events;
 using IxneDor.Collections;
 
 namespace SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker

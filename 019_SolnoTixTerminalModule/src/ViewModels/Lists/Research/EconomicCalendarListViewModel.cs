@@ -8,6 +8,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using System.Linq;
     using IxneDor;
     using IxneDor.Helpers;
+    using GALVENO.UI.Business;
     using IxneDor.Interfaces;
     using GALVENO.Services.Localization;
     using GALVENO.UI.Interfaces;

@@ -1,4 +1,4 @@
-namespace IxneDor.Helpers
+namespace IxneDor.IO
 {
     using System.IO;
     using System.IO.Compression;
