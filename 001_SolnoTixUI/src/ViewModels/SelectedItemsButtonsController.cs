@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Collections;
+using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 
