@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using IxneDor.Collections;
 using IxneDor.Helpers;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels;

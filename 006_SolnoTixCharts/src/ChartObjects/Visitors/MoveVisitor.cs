@@ -9,6 +9,7 @@ using SolnoTix.Interfaces;
 using GALVENO.UI.Extensions;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
+using Geometry = SolnoTix.Charts.ChartObjects.Implementations.Helpers.Geometry;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;

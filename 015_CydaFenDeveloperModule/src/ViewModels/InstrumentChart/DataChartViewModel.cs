@@ -292,7 +292,7 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
         {
             foreach (var state in states)
             {
-                var name = TypeHelper.GetAssemblyName(state.TypeName);
+                var name = IxneDor.Helpers.TypeHelper.GetAssemblyName(state.TypeName);
                 if (name == MainAlgoAssembly)
                 {
                     continue;

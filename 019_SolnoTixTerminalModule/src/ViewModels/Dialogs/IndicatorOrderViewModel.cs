@@ -197,7 +197,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             this.InstrumentName = _instrument.Name;
             this.TriggerPriceFormatInfo = DataFormatter.GetNumberFormat(_instrument.DecimalPlaces);
             // The trigger step is one pip at the instrument's decimal places.
-            this.TriggerPriceIncrement = IxneDor.Helpers.PipsHelper.ToPipSize(_instrument.DecimalPlaces);
+            this.TriggerPriceIncrement = SolnoTix.PipsHelper.ToPipSize(_instrument.DecimalPlaces);
         }
         #endregion
 

@@ -1,5 +1,6 @@
 namespace IxneDor.Collections
 {
+    using System;
     using System.Collections.Generic;
     using System.Linq;
 
@@ -9,11 +10,11 @@ namespace IxneDor.Collections
     public static class ArrayExtension
     {
         /// <summary>
-        /// Joins the arrays, in order, into one array.
+        /// Joins the sequences, in order, into one array.
         /// </summary>
-        public static T[] Concat<T>(this IEnumerable<T[]> arrays)
+        public static T[] Concat<T>(this IEnumerable<IEnumerable<T>> sequences)
         {
-            return arrays == null ? new T[0] : arrays.Where(e => e != null).SelectMany(e => e).ToArray();
+            return sequences == null ? new T[0] : sequences.Where(e => e != null).SelectMany(e => e).ToArray();
         }
 
         /// <summary>
@@ -21,7 +22,23 @@ namespace IxneDor.Collections
         /// </summary>
         public static T[] Concat<T>(this T[] first, IEnumerable<T> second)
         {
-            return (first ?? new T[0]).Concat<T>(second ?? Enumerable.Empty<T>()).ToArray();
+            return Enumerable.Concat(first ?? new T[0], second ?? Enumerable.Empty<T>()).ToArray();
+        }
+
+        /// <summary>
+        /// The items of the array followed by one more item, as a new array.
+        /// </summary>
+        public static T[] Concat<T>(this T[] first, T item)
+        {
+            return Enumerable.Concat(first ?? new T[0], new[] { item }).ToArray();
+        }
+
+        /// <summary>
+        /// The position of the first item equal to the given one, or -1.
+        /// </summary>
+        public static int IndexOf<T>(this T[] array, T item)
+        {
+            return Array.IndexOf(array, item);
         }
 
         /// <summary>

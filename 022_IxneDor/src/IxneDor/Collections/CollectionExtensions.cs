@@ -34,6 +34,35 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
+        /// Removes the entries with the given keys from the dictionary.
+        /// </summary>
+        public static void RemoveRange<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, IEnumerable<TKey> keys)
+        {
+            if (keys == null)
+                return;
+
+            foreach (var key in keys.ToArray())
+                dictionary.Remove(key);
+        }
+
+        /// <summary>
+        /// A new dictionary holding the entries of the given keys only; keys named twice are taken
+        /// once and keys the dictionary lacks are left out.
+        /// </summary>
+        public static Dictionary<TKey, TValue> Clone<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, params TKey[] keys)
+        {
+            var result = new Dictionary<TKey, TValue>();
+            foreach (var key in keys)
+            {
+                TValue value;
+                if (dictionary.TryGetValue(key, out value))
+                    result[key] = value;
+            }
+
+            return result;
+        }
+
+        /// <summary>
         /// Replaces the items of the collection with the given ones.
         /// </summary>
         public static void Fill<T>(this ICollection<T> collection, IEnumerable<T> items)

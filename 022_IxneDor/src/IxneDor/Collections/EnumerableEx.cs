@@ -30,19 +30,20 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
-        /// True when the sequence is null or has no items.
+        /// The item followed by the items of the sequence.
         /// </summary>
-        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        public static IEnumerable<T> Concat<T>(this T item, IEnumerable<T> rest)
         {
-            return source == null || !source.Any();
+            return Enumerable.Concat(new[] { item }, rest ?? Enumerable.Empty<T>());
         }
 
         /// <summary>
-        /// True when the sequence has at least one item.
+        /// The items of the first sequence, then the item, then the items of the second sequence
+        /// (e.g. two groups of menu entries with a separator between them).
         /// </summary>
-        public static bool IsNotEmpty<T>(this IEnumerable<T> source)
+        public static IEnumerable<T> Concat<T>(this IEnumerable<T> first, T item, IEnumerable<T> second)
         {
-            return !IsEmpty(source);
+            return Enumerable.Concat(Enumerable.Concat(first ?? Enumerable.Empty<T>(), new[] { item }), second ?? Enumerable.Empty<T>());
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ namespace IxneDor.Helpers
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using System.Text;
     using System.Text.RegularExpressions;
 
     /// <summary>
@@ -62,11 +63,30 @@ namespace IxneDor.Helpers
         }
 
         /// <summary>
+        /// The UTF-8 text held in the bytes.
+        /// </summary>
+        public static string GetString(this byte[] bytes)
+        {
+            return bytes == null ? null : Encoding.UTF8.GetString(bytes);
+        }
+
+        /// <summary>
+        /// Adds the item to a list kept as text, one item per line.
+        /// </summary>
+        public static StringBuilder AppendListItem(this StringBuilder builder, string item)
+        {
+            if (builder.Length > 0)
+                builder.AppendLine();
+
+            return builder.Append(item);
+        }
+
+        /// <summary>
         /// The values joined with the separator.
         /// </summary>
-        public static string Join<T>(IEnumerable<T> values, string separator)
+        public static string Join(IEnumerable values, string separator)
         {
-            return values == null ? string.Empty : string.Join(separator, values);
+            return values == null ? string.Empty : string.Join(separator, values.Cast<object>());
         }
 
         /// <summary>
@@ -87,7 +107,7 @@ namespace IxneDor.Helpers
         /// <summary>
         /// The values, one per line.
         /// </summary>
-        public static string JoinInLines<T>(IEnumerable<T> values)
+        public static string JoinInLines(IEnumerable values)
         {
             return Join(values, Environment.NewLine);
         }

@@ -82,7 +82,7 @@ namespace IxneDor.Helpers
         /// <summary>
         /// The first attribute of the given type on the member, or null.
         /// </summary>
-        public static Attribute GetAttribute(MemberInfo member, Type attributeType, bool inherit = false)
+        public static Attribute GetAttribute(this MemberInfo member, Type attributeType, bool inherit = false)
         {
             return member == null ? null : Attribute.GetCustomAttribute(member, attributeType, inherit);
         }
@@ -91,9 +91,25 @@ namespace IxneDor.Helpers
         /// The first attribute of type <typeparamref name="T"/> on the member, assembly or other
         /// attribute holder, or null.
         /// </summary>
-        public static T GetAttribute<T>(this ICustomAttributeProvider provider, bool inherit = false) where T : Attribute
+        public static T GetAttribute<T>(this ICustomAttributeProvider provider, bool inherit = false) where T : class
         {
             return provider?.GetCustomAttributes(typeof(T), inherit).OfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>
+        /// All attributes of type <typeparamref name="T"/> on the member or other attribute holder.
+        /// </summary>
+        public static T[] GetAttributes<T>(this ICustomAttributeProvider provider, bool inherit = false) where T : Attribute
+        {
+            return provider == null ? new T[0] : provider.GetCustomAttributes(typeof(T), inherit).OfType<T>().ToArray();
+        }
+
+        /// <summary>
+        /// True when the member or other attribute holder carries a <typeparamref name="T"/>.
+        /// </summary>
+        public static bool HasAttribute<T>(this ICustomAttributeProvider provider, bool inherit = false) where T : Attribute
+        {
+            return provider != null && provider.IsDefined(typeof(T), inherit);
         }
 
         /// <summary>

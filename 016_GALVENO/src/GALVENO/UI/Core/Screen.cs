@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Interop;
 using IxneDor.Computation;
+using GALVENO.UI.Extensions;
 
 namespace GALVENO.UI.Core
 {

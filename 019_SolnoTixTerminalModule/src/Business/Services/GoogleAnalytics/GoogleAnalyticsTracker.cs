@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using IxneDor.Business.Events;
+using IxneDor.Collections;
 using IxneDor.Enums;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;

@@ -1,0 +1,27 @@
+namespace IxneDor.Collections
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Emptiness checks for sequences.
+    /// </summary>
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// True when the sequence is null or has no items.
+        /// </summary>
+        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        /// <summary>
+        /// True when the sequence has at least one item.
+        /// </summary>
+        public static bool IsNotEmpty<T>(this IEnumerable<T> source)
+        {
+            return !source.IsEmpty();
+        }
+    }
+}
