@@ -101,18 +101,13 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
-        /// Removes the given items and raises a single reset.
+        /// Removes the given items one by one, so derived classes see each removal and listeners get
+        /// a Remove notification per item.
         /// </summary>
         public void RemoveRange(IEnumerable<T> items)
         {
-            var array = items?.ToArray() ?? new T[0];
-            this.CheckReentrancy();
-            var removed = false;
-            foreach (var item in array)
-                removed |= this.Items.Remove(item);
-
-            if (removed)
-                this.OnReset();
+            foreach (var item in items?.ToArray() ?? new T[0])
+                this.Remove(item);
         }
 
         /// <inheritdoc />

@@ -22,6 +22,7 @@ using SolnoTix.Services.Mapping;
 using SolnoTix.Services.DataObjects.Commands;
 using SolnoTix.Services.Facades;
 using IxneDor.Helpers;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Streaming.Events;
 using IxneDor.Collections;
 
