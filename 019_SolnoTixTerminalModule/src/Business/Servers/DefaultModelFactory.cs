@@ -28,6 +28,8 @@ using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
+using SolnoTix.TerminalModule.ViewModels.Helpers;
+using SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker;
 using XS = SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.Business.Servers

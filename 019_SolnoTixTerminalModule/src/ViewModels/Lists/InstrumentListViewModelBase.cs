@@ -30,6 +30,7 @@ using GALVENO.UI.ViewModels;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Data;
 using GALVENO.Services.Localization;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists
 {

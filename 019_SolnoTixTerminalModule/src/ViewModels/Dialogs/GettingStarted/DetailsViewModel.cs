@@ -10,6 +10,7 @@ using GALVENO.UI.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using GALVENO.UI.Interfaces;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
 {
