@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels;

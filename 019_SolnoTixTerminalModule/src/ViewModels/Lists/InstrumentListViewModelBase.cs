@@ -12,7 +12,9 @@ using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business;
 using IxneDor.Business.ViewModels;
 using IxneDor.Collections;
+using IxneDor.Interfaces.Localization;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.Views.Dialogs;
@@ -31,6 +33,7 @@ using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Data;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists
 {

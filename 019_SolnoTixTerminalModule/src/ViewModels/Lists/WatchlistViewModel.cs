@@ -9,6 +9,7 @@ using IxneDor.Collections;
 using IxneDor.Core;
 using IxneDor.Enums;
 using IxneDor.Helpers;
+using GALVENO.UI.Business;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ErrorHandling;
