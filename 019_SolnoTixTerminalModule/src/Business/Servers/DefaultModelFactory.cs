@@ -32,9 +32,6 @@ using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using XS = SolnoTix.Services.DataObjects;
-using SolnoTix.TerminalModule.ViewModels.Helpers;
-using SolnoTix.TerminalModule.ViewModels.Helpers.DealerActionTracker;
-using XS = SolnoTix.TerminalModule.Business.Services.DataObjects;
 
 namespace SolnoTix.TerminalModule.Business.Servers
 {

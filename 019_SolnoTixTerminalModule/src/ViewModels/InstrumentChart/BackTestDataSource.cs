@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.ExceLinqProcessing;
 using IxneDor.Algo.Interfaces;
-using IxneDor.Indicators.Interfaces;
 using IxneDor.Logging;
 using SolnoTix.Algo.Core.Adapters;
 using SolnoTix.Algo.Core.Interfaces;

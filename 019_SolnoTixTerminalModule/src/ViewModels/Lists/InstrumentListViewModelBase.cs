@@ -12,7 +12,6 @@ using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business;
 using IxneDor.Business.ViewModels;
 using IxneDor.Collections;
-using IxneDor.Interfaces.Localization;
 using IxneDor.Helpers;
 using GALVENO.UI.Business;
 using SolnoTix.UI.ViewModels;
