@@ -1,0 +1,34 @@
+// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the dock states.
+namespace Telerik.Windows.Controls.Docking
+{
+    /// <summary>
+    /// Where a split container stands in the docking area.
+    /// </summary>
+    public enum DockState
+    {
+        /// <summary>
+        /// Docked on the left.
+        /// </summary>
+        DockedLeft,
+        /// <summary>
+        /// Docked at the bottom.
+        /// </summary>
+        DockedBottom,
+        /// <summary>
+        /// Docked on the right.
+        /// </summary>
+        DockedRight,
+        /// <summary>
+        /// Docked at the top.
+        /// </summary>
+        DockedTop,
+        /// <summary>
+        /// Floating.
+        /// </summary>
+        FloatingDockable,
+        /// <summary>
+        /// Floating, not dockable.
+        /// </summary>
+        FloatingOnly,
+    }
+}
