@@ -1,0 +1,30 @@
+// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the column width units.
+namespace Telerik.Windows.Controls
+{
+    /// <summary>
+    /// How a column width is given.
+    /// </summary>
+    public enum GridViewLengthUnitType
+    {
+        /// <summary>
+        /// Sized to content.
+        /// </summary>
+        Auto,
+        /// <summary>
+        /// Pixels.
+        /// </summary>
+        Pixel,
+        /// <summary>
+        /// Sized to the cells.
+        /// </summary>
+        SizeToCells,
+        /// <summary>
+        /// Sized to the header.
+        /// </summary>
+        SizeToHeader,
+        /// <summary>
+        /// A share of the rest.
+        /// </summary>
+        Star,
+    }
+}

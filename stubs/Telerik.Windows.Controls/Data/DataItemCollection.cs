@@ -1,0 +1,39 @@
+// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the grid's data item collection.
+namespace Telerik.Windows.Data
+{
+    using System.Collections;
+    using System.Windows.Controls;
+
+    /// <summary>
+    /// The items a grid shows, after filtering and sorting.
+    /// </summary>
+    public class DataItemCollection : IEnumerable
+    {
+        private readonly ItemCollection items;
+
+        internal DataItemCollection(ItemCollection items)
+        {
+            this.items = items;
+        }
+
+        /// <summary>
+        /// Number of items shown.
+        /// </summary>
+        public int Count => this.items.Count;
+
+        /// <summary>
+        /// The item at an index.
+        /// </summary>
+        public object this[int index] => this.items[index];
+
+        /// <summary>
+        /// The index of an item, or -1.
+        /// </summary>
+        public int IndexOf(object item) => this.items.IndexOf(item);
+
+        /// <summary>
+        /// The items shown.
+        /// </summary>
+        public IEnumerator GetEnumerator() => ((IEnumerable)this.items).GetEnumerator();
+    }
+}
