@@ -2,6 +2,8 @@
 namespace Telerik.Windows.Controls
 {
     using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Data;
     using Telerik.Windows.Controls.GridView;
 
     /// <summary>
@@ -106,6 +108,16 @@ namespace Telerik.Windows.Controls
         /// The value the column shows for an item; none for an unbound column.
         /// </summary>
         public virtual object GetValueForItem(object item) => null;
+
+        /// <summary>
+        /// The editor of a field filter's value; it binds to the filter's Value.
+        /// </summary>
+        public virtual FrameworkElement CreateFieldFilterEditor()
+        {
+            var box = new TextBox();
+            box.SetBinding(TextBox.TextProperty, new Binding("Value") { Mode = BindingMode.TwoWay });
+            return box;
+        }
 
         private static void OnShownChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

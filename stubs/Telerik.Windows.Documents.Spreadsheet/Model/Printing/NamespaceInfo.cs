@@ -1,0 +1,11 @@
+// Stand-in for Telerik Document Processing (Telerik.Windows.Documents.Spreadsheet): the namespace of print settings. The parts import it but use none of its types; this
+// internal marker only keeps the namespace in the assembly.
+namespace Telerik.Windows.Documents.Spreadsheet.Model.Printing
+{
+    /// <summary>
+    /// Marks the namespace.
+    /// </summary>
+    internal static class NamespaceInfo
+    {
+    }
+}
