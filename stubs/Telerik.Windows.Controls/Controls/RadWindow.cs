@@ -33,6 +33,22 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// Called when the window was minimized, maximized or restored.
+        /// </summary>
+        protected virtual void OnWindowStateChanged(EventArgs args)
+        {
+        }
+
+        /// <summary>
+        /// Calls OnWindowStateChanged.
+        /// </summary>
+        protected override void OnStateChanged(EventArgs e)
+        {
+            base.OnStateChanged(e);
+            this.OnWindowStateChanged(e);
+        }
+
+        /// <summary>
         /// Whether the window may close; true lets it close.
         /// </summary>
         protected virtual bool OnClosing() => true;

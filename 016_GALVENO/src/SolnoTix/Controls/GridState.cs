@@ -6,6 +6,7 @@ using IxneDor.Collections;
 using GALVENO.UI.Docking;
 using GALVENO.UI.Workspaces;
 using Telerik.Windows.Controls;
+using SortingState = GALVENO.UI.Workspaces.SortingState;
 
 namespace SolnoTix.Controls
 {
