@@ -20,8 +20,6 @@ namespace Lightstreamer.DotNet.Client
 
         private int lastKey;
 
-        private int batchSize;
-
         /// <summary>
         /// Sets where every client writes its log; null stops the logging.
         /// </summary>
@@ -112,11 +110,11 @@ namespace Lightstreamer.DotNet.Client
         }
 
         /// <summary>
-        /// Groups the next requests into batches of the given size.
+        /// Groups the next requests into batches of the given size. No request goes to a server
+        /// here, so there is nothing to group.
         /// </summary>
         public void BatchRequests(int batchSize)
         {
-            this.batchSize = batchSize;
         }
 
         private static ILogger Logger => loggerProvider?.GetLogger("com.lightstreamer.ls_client.actions");

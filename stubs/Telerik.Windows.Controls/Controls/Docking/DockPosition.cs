@@ -10,21 +10,5 @@ namespace Telerik.Windows.Controls.Docking
         /// In the target.
         /// </summary>
         Center,
-        /// <summary>
-        /// Left of it.
-        /// </summary>
-        Left,
-        /// <summary>
-        /// Above it.
-        /// </summary>
-        Top,
-        /// <summary>
-        /// Right of it.
-        /// </summary>
-        Right,
-        /// <summary>
-        /// Below it.
-        /// </summary>
-        Bottom,
     }
 }

@@ -7,14 +7,6 @@ namespace Telerik.Windows.Controls.Docking
     public enum DockState
     {
         /// <summary>
-        /// Docked on the left.
-        /// </summary>
-        DockedLeft,
-        /// <summary>
-        /// Docked at the bottom.
-        /// </summary>
-        DockedBottom,
-        /// <summary>
         /// Docked on the right.
         /// </summary>
         DockedRight,
@@ -22,13 +14,5 @@ namespace Telerik.Windows.Controls.Docking
         /// Docked at the top.
         /// </summary>
         DockedTop,
-        /// <summary>
-        /// Floating.
-        /// </summary>
-        FloatingDockable,
-        /// <summary>
-        /// Floating, not dockable.
-        /// </summary>
-        FloatingOnly,
     }
 }

@@ -26,9 +26,5 @@ namespace Telerik.Windows.Controls.Docking
         /// Waiting to close.
         /// </summary>
         WaitingForCloseTimer,
-        /// <summary>
-        /// Closing.
-        /// </summary>
-        Closing,
     }
 }

@@ -16,21 +16,11 @@ namespace Telerik.Windows.Controls
         public RadSplitContainer ParentContainer => this.Parent as RadSplitContainer ?? this.ParentOfType<RadSplitContainer>();
 
         /// <summary>
-        /// Adds a pane; anything but Center puts it into a new group beside this one.
+        /// Adds a pane to the group.
         /// </summary>
         public void AddItem(RadPane pane, DockPosition position)
         {
-            if (position == DockPosition.Center || this.ParentContainer == null)
-            {
-                this.Items.Add(pane);
-                return;
-            }
-
-            var group = new RadPaneGroup();
-            group.Items.Add(pane);
-            var container = this.ParentContainer;
-            var index = container.Items.IndexOf(this);
-            container.Items.Insert(position == DockPosition.Left || position == DockPosition.Top ? index : index + 1, group);
+            this.Items.Add(pane);
         }
     }
 }

@@ -18,10 +18,12 @@ namespace Telerik.Windows.Controls
         /// A header cell.
         /// </summary>
         HeaderCell,
+
         /// <summary>
         /// A row.
         /// </summary>
         Row,
+
         /// <summary>
         /// A cell.
         /// </summary>
@@ -30,13 +32,5 @@ namespace Telerik.Windows.Controls
         /// A group header row.
         /// </summary>
         GroupHeaderRow,
-        /// <summary>
-        /// A group footer row.
-        /// </summary>
-        GroupFooterRow,
-        /// <summary>
-        /// The footer row.
-        /// </summary>
-        FooterRow,
     }
 }

@@ -14,13 +14,5 @@ namespace Telerik.Windows.Controls
         /// Comma-separated values.
         /// </summary>
         Csv,
-        /// <summary>
-        /// Tab-separated text.
-        /// </summary>
-        Text,
-        /// <summary>
-        /// Excel XML.
-        /// </summary>
-        ExcelML,
     }
 }

@@ -16,6 +16,11 @@ namespace Telerik.Windows.Controls.GridView
         public Binding DataMemberBinding { get; set; }
 
         /// <summary>
+        /// The property of the edit element that DataMemberBinding is bound to.
+        /// </summary>
+        public DependencyProperty BindingTarget { get; set; } = TextBox.TextProperty;
+
+        /// <summary>
         /// The footer.
         /// </summary>
         public object Footer { get; set; }
@@ -43,7 +48,7 @@ namespace Telerik.Windows.Controls.GridView
             var box = new TextBox();
             if (this.DataMemberBinding != null)
             {
-                box.SetBinding(TextBox.TextProperty, this.DataMemberBinding);
+                box.SetBinding(this.BindingTarget, this.DataMemberBinding);
             }
 
             return box;

@@ -62,11 +62,6 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Name of the column, unique in its grid.
-        /// </summary>
-        public string UniqueName { get; set; }
-
-        /// <summary>
         /// Position of the column among the shown ones.
         /// </summary>
         public int DisplayIndex { get; set; } = -1;

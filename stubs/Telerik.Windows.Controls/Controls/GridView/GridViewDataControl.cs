@@ -170,7 +170,7 @@ namespace Telerik.Windows.Controls
             var writer = new StreamWriter(stream, options.Encoding ?? Encoding.UTF8, 4096, true);
             var columns = this.Columns.Where(c => c.IsVisible).OrderBy(c => c.DisplayIndex < 0 ? int.MaxValue : c.DisplayIndex).ToList();
             var html = options.Format == ExportFormat.Html;
-            var separator = options.Format == ExportFormat.Csv ? "," : "\t";
+            const string separator = ",";
             if (html)
             {
                 writer.Write("<table" + this.Exporting(ExportElement.Table, this, null, out _) + ">");
@@ -364,15 +364,15 @@ namespace Telerik.Windows.Controls
 
         private void WriteRow(TextWriter writer, bool html, string separator, ExportElement rowElement, ExportElement cellElement, object item, IEnumerable<(GridViewColumn Column, object Value)> cells)
         {
-            var values = new List<string>();
             var rowAttributes = this.Exporting(rowElement, item, null, out _);
+            var values = new List<string>();
             foreach (var cell in cells)
             {
                 var attributes = this.Exporting(cellElement, cell.Column, cell.Value, out var written);
                 var text = Convert.ToString(written, System.Globalization.CultureInfo.CurrentCulture) ?? string.Empty;
                 values.Add(html
                     ? $"<td{attributes}>{WebUtility.HtmlEncode(text)}</td>"
-                    : separator == "," && (text.Contains(",") || text.Contains("\"") || text.Contains("\n")) ? "\"" + text.Replace("\"", "\"\"") + "\"" : text);
+                    : text.Contains(separator) || text.Contains("\"") || text.Contains("\n") ? "\"" + text.Replace("\"", "\"\"") + "\"" : text);
             }
 
             writer.Write(html ? $"<tr{rowAttributes}>{string.Concat(values)}</tr>" : string.Join(separator, values) + Environment.NewLine);

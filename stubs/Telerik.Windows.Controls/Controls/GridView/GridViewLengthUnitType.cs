@@ -14,17 +14,5 @@ namespace Telerik.Windows.Controls
         /// Pixels.
         /// </summary>
         Pixel,
-        /// <summary>
-        /// Sized to the cells.
-        /// </summary>
-        SizeToCells,
-        /// <summary>
-        /// Sized to the header.
-        /// </summary>
-        SizeToHeader,
-        /// <summary>
-        /// A share of the rest.
-        /// </summary>
-        Star,
     }
 }

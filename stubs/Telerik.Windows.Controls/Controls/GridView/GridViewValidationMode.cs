@@ -14,13 +14,5 @@ namespace Telerik.Windows.Controls
         /// While a row is edited.
         /// </summary>
         InEditMode,
-        /// <summary>
-        /// While rows are shown.
-        /// </summary>
-        InViewMode,
-        /// <summary>
-        /// Both.
-        /// </summary>
-        Default,
     }
 }

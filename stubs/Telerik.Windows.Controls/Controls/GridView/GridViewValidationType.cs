@@ -14,13 +14,5 @@ namespace Telerik.Windows.Controls
         /// IDataErrorInfo only.
         /// </summary>
         IDataErrorInfo,
-        /// <summary>
-        /// INotifyDataErrorInfo only.
-        /// </summary>
-        INotifyDataErrorInfo,
-        /// <summary>
-        /// Data annotations only.
-        /// </summary>
-        DataAnnotations,
     }
 }
