@@ -82,6 +82,16 @@ namespace Telerik.Windows.Controls
         public bool IsResizable { get; set; } = true;
 
         /// <summary>
+        /// The width the column is shown with.
+        /// </summary>
+        public double ActualWidth => this.Shown?.ActualWidth ?? 0;
+
+        /// <summary>
+        /// The control that edits the column's filter.
+        /// </summary>
+        public FilteringControl FilteringControl { get; set; }
+
+        /// <summary>
         /// The column's filter.
         /// </summary>
         public IColumnFilterDescriptor ColumnFilterDescriptor { get; }
@@ -90,6 +100,8 @@ namespace Telerik.Windows.Controls
         /// The grid the column belongs to.
         /// </summary>
         public GridViewDataControl DataControl { get; internal set; }
+
+        internal DataGridColumn Shown { get; set; }
 
         /// <summary>
         /// Removes the column's filter.

@@ -229,6 +229,7 @@ namespace Telerik.Windows.Controls
                     shown.Width = new DataGridLength(column.Width.Value);
                 }
 
+                column.Shown = shown;
                 base.Columns.Add(shown);
             }
         }

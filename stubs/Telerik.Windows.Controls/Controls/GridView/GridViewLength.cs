@@ -44,6 +44,11 @@ namespace Telerik.Windows.Controls
         public GridViewLengthUnitType UnitType { get; }
 
         /// <summary>
+        /// Whether the width follows the content.
+        /// </summary>
+        public bool IsAuto => this.UnitType == GridViewLengthUnitType.Auto;
+
+        /// <summary>
         /// The width the content wants.
         /// </summary>
         public double DesiredValue { get; }
