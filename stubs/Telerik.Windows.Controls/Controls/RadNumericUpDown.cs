@@ -3,12 +3,11 @@ namespace Telerik.Windows.Controls
 {
     using System;
     using System.Windows;
-    using System.Windows.Controls.Primitives;
 
     /// <summary>
     /// A number with up and down buttons.
     /// </summary>
-    public class RadNumericUpDown : RangeBase
+    public class RadNumericUpDown : RadRangeBase
     {
         /// <summary>
         /// Raised when Value changes.

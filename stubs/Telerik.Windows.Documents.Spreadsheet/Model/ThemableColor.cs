@@ -4,7 +4,8 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
     using System.Windows.Media;
 
     /// <summary>
-    /// A fixed colour.
+    /// A fixed colour. It keeps the colour's channels, not the WPF colour itself, so writing a
+    /// workbook does not need the WPF assemblies.
     /// </summary>
     public class ThemableColor
     {
@@ -13,12 +14,9 @@ namespace Telerik.Windows.Documents.Spreadsheet.Model
         /// </summary>
         public ThemableColor(Color color)
         {
-            this.LocalValue = color;
+            this.Argb = System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
         }
 
-        /// <summary>
-        /// The colour.
-        /// </summary>
-        public Color LocalValue { get; }
+        internal System.Drawing.Color Argb { get; }
     }
 }

@@ -6,7 +6,7 @@ namespace Telerik.Windows.Controls.GridView
     /// <summary>
     /// A data row of a grid.
     /// </summary>
-    public class GridViewRow : RadRowItem
+    public class GridViewRow : GridViewRowItem
     {
         /// <summary>
         /// Whether the row's details are shown.

@@ -34,8 +34,7 @@ namespace Telerik.Windows.Documents.Spreadsheet.FormatProviders.OpenXml.Xlsx
 
                         if (used.Value.ForeColor != null)
                         {
-                            var color = used.Value.ForeColor.LocalValue;
-                            cell.Style.Font.Color.SetColor(Color.FromArgb(color.A, color.R, color.G, color.B));
+                            cell.Style.Font.Color.SetColor(used.Value.ForeColor.Argb);
                         }
                     }
 
