@@ -74,10 +74,7 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
         /// </summary>
         public EditorMacroRecording MacroRecording { get; } = new EditorMacroRecording();
 
-        /// <summary>
-        /// Whether typing overwrites.
-        /// </summary>
-        public bool IsOverwriteModeActive { get; private set; }
+        private bool IsOverwriteModeActive { get; set; }
 
         /// <summary>
         /// Gives the editor keyboard focus.

@@ -50,12 +50,13 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Raised before panes close; Handled cancels.
+        /// Raised before panes close; Handled cancels. The stand-in has no close buttons, so it
+        /// is not raised.
         /// </summary>
         public event EventHandler<StateChangeEventArgs> PreviewClose;
 
         /// <summary>
-        /// Raised when panes closed.
+        /// Raised when panes closed (not raised here, see PreviewClose).
         /// </summary>
         public event EventHandler<StateChangeEventArgs> Close;
 
@@ -177,23 +178,6 @@ namespace Telerik.Windows.Controls
         /// Sets the floating location of an element.
         /// </summary>
         public static void SetFloatingLocation(DependencyObject element, Point value) => element.SetValue(FloatingLocationProperty, value);
-
-        /// <summary>
-        /// Closes panes: raises PreviewClose, and unless handled removes them and raises Close.
-        /// </summary>
-        public void ClosePanes(IEnumerable<RadPane> panes)
-        {
-            var list = panes.ToList();
-            var preview = new StateChangeEventArgs(null, this, list);
-            this.PreviewClose?.Invoke(this, preview);
-            if (preview.Handled)
-            {
-                return;
-            }
-
-            list.ForEach(p => p.RemoveFromParent());
-            this.Close?.Invoke(this, new StateChangeEventArgs(null, this, list));
-        }
 
         /// <summary>
         /// Writes the layout: containers, groups and panes with their tags and states.
