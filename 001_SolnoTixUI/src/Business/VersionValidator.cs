@@ -30,7 +30,7 @@ namespace SolnoTix.UI.Business
         private const string ContinueKey = "VersionValidation_ButtonText_Continue";
         private const string VersionCheckErrorKey = "VersionValidation_VersionChekError";
         private const string ErrorTitleKey = "MessageBox_Error_Title";
-        private const string VersionErrorImageSource = "pack://application:,,,/SolnoTix.Controls;component/Themes/Images/Dialog/error.png";
+        private const string VersionErrorImageSource = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/Dialog/error.png";
         private string _installationPath;
         private readonly CommonPathBuilder _pathBuilder;
         private readonly Func<DownloadFileViewModel> _getDownloadFileViewModel;

@@ -90,7 +90,7 @@ namespace SolnoTix.UI.Core
 
         private static Color GetVersionColor()
         {
-            var resource = GetResourceStream(new Uri("pack://application:,,,/SolnoTix.BrandingResources;component/logo.png", UriKind.RelativeOrAbsolute));
+            var resource = GetResourceStream(new Uri("pack://application:,,,/SolnoTix.UI;component/logo.png", UriKind.RelativeOrAbsolute));
             // Without the logo resource the label defaults to white.
             if (resource == null) return Colors.White;
 

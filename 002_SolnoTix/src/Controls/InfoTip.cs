@@ -29,14 +29,14 @@ namespace SolnoTix.Controls
         /// <summary>
         /// Pack URI to an image resource inside the SolnoTix.Controls assembly.
         /// </summary>
-        public InfoTip() : base(@"pack://application:,,,/SolnoTix.Controls;component/Themes/Images/info.png")
+        public InfoTip() : base(@"pack://application:,,,/SolnoTix.UI;component/Themes/Images/info.png")
         {
         }
     }
 
     public class QuestionTip : InfoTipBase
     {
-        public QuestionTip() : base(@"pack://application:,,,/SolnoTix.Controls;component/Themes/Images/property-tooltip.png")
+        public QuestionTip() : base(@"pack://application:,,,/SolnoTix.UI;component/Themes/Images/property-tooltip.png")
         {
         }
     }

@@ -19,7 +19,7 @@ namespace SolnoTix.TerminalModule.Behaviors
     {
         #region Constants
 
-        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.Controls;component/Themes/Images/Dialog/Warning.png";
+        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/Dialog/Warning.png";
 
         #endregion
 

@@ -40,7 +40,7 @@ namespace SolnoTix.TerminalModule.Business
 			// Loads the terminal's own resource dictionary so property dialogs use module styles.
 			var view = new PropertiesView(model, new System.Windows.ResourceDictionary
 			{
-				Source = new Uri("pack://application:,,,/SolnoTix.TerminalModule;component/Views/PropertiesViewResources.xaml")
+				Source = new Uri("pack://application:,,,/SolnoTix.UI;component/Views/PropertiesViewResources.xaml")
 			});
 
 			return this.ShowDialog(view, model);

@@ -75,7 +75,7 @@ namespace SolnoTix.Charts.ChartObjects.Constants
         private static byte[] GetFontBytes()
         {
             // A missing resource gives an empty array.
-            var info = System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/SolnoTix.Charts;component/Themes/Fonts/SymbolsFont.ttf"));
+            var info = System.Windows.Application.GetResourceStream(new Uri("pack://application:,,,/SolnoTix.UI;component/Themes/Fonts/SymbolsFont.ttf"));
             if (info == null)
             {
                 return new byte[0];

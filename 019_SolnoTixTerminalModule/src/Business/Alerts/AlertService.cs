@@ -53,7 +53,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         internal const string AlreadyReachedMessageKey = "AlertLimitation_AlreadyReachedMessage";
         internal const string JustReachedLimitationMessageKey = "AlertLimitation_JustReachedMessage";
         private const string GoToAlertsButtonKey = "AlertLimitation_GoToAlertsButton";
-        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.Controls;component/Themes/Images/Dialog/Warning.png";
+        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/Dialog/Warning.png";
         private const string OkButtonKey = "Button_Ok";
         internal const string LimitationMessageTitleKey = "AlertList_Title";
         internal const string AlertsFileName = "Alerts";

@@ -17,7 +17,7 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
     {
         internal const int DemoAccountExpiryId = 0;
         internal const string DemoAccountExpiryName = "DemoAccountExpiry";
-        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.Controls;component/Themes/Images/Dialog/Warning.png";
+        internal const string WarningImageSource = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/Dialog/Warning.png";
 
         private readonly IInteractionService _interactionService;
         private readonly IGoogleAnalyticsFacade _googleAnalyticsFacade;

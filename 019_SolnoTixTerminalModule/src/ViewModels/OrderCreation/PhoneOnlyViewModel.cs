@@ -23,7 +23,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         {
             get
             {
-                string path = "pack://application:,,,/SolnoTix.TerminalModule;component/Themes/Images/Common/calltotrade.png";
+                string path = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/Common/calltotrade.png";
 
                 return path;
             }

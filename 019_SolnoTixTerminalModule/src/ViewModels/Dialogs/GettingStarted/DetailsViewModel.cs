@@ -26,7 +26,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
         /// The first placeholder is the language folder, the second the image file, for example
         /// GettingStarted/JPN/Trading02.png.
         /// </summary>
-        internal const string ImagePathTemplate = "pack://application:,,,/SolnoTix.TerminalModule;component/Themes/Images/GettingStarted/{0}/{1}";
+        internal const string ImagePathTemplate = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/GettingStarted/{0}/{1}";
         internal const string DefaultDetailsIndex = "1";
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
     /// </summary>
     public class GettingStartedPageNavigatorViewModel : ViewModelBase, IGettingStartedPageNavigatorViewModel
     {
-        internal const string ImageUriPrefix = "pack://application:,,,/SolnoTix.TerminalModule;component/Themes/Images/GettingStarted/getting-started-";
+        internal const string ImageUriPrefix = "pack://application:,,,/SolnoTix.UI;component/Themes/Images/GettingStarted/getting-started-";
         /// <summary>
         /// Pages run 0 to PagesCount - 1; moving past the last page submits instead of paging.
         /// </summary>
