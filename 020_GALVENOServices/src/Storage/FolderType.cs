@@ -1,0 +1,51 @@
+namespace GALVENO.Services.Storage
+{
+    /// <summary>
+    /// The folders an application keeps its files in; an IPathBuilder gives the path of each.
+    /// </summary>
+    public enum FolderType
+    {
+        Root,
+        ApplicationData,
+        Common,
+        CommonSettings,
+        Settings,
+        Data,
+        DataAndCache,
+        UserData,
+        UserSettings,
+        PredefinedUserData,
+        FirmSpecific,
+        Secure,
+        Workspaces,
+        DesktopWorkspaces,
+        WorkspaceBackups,
+        ChartTemplates,
+        Template,
+        ThemesMetadata,
+        Alerts,
+        Project,
+        Custom,
+        Indicators,
+        TradingSystems,
+        CustomIndicators,
+        CustomStrategies,
+        SignalProviders,
+        PublicData,
+        PublishedData,
+        AquaData,
+        BrokerData,
+        BrokerIndicators,
+        BrokerResources,
+        Backups,
+        ServerRootBackup,
+        Logs,
+        ErrorLogs,
+        Crash,
+        Diagnostic,
+        FixMessageLog,
+        Temp,
+        TempGeneral,
+        TempTimestampedFiles,
+    }
+}
