@@ -1,0 +1,10 @@
+namespace SolnoTix.Interfaces
+{
+    /// <summary>
+    /// An item that lists and caches find by its id.
+    /// </summary>
+    public interface IIdentified
+    {
+        object Id { get; }
+    }
+}
