@@ -1,0 +1,17 @@
+namespace ForexTrader.Services.AuthenticationServiceReference {
+    using System;
+
+    /// <summary>
+    /// The SOAP header that identifies the calling application to the authentication service.
+    /// </summary>
+    [SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="www.CyvaVia.com.WebServices")]
+    public class Authenticator {
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string UserName { get; set; }
+
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string Password { get; set; }
+    }
+}
