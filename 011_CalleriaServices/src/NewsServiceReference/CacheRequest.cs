@@ -1,0 +1,13 @@
+namespace Calleria.Services.NewsServiceReference
+{
+    using System;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// The cache header of a request.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://www.calleria.com/ns/2008/03/01/webservices/rkd/Cache_1")]
+    public class CacheRequest
+    {    }
+}

@@ -1,0 +1,31 @@
+namespace Calleria.Services.NewsServiceReference
+{
+    using System.ServiceModel;
+
+    /// <summary>
+    /// The message of a RetrieveHeadlineML_1 call: the headers and the request body.
+    /// </summary>
+    [MessageContract(IsWrapped = false)]
+    public class RetrieveHeadlineML_1_RequestMessage
+    {
+        [MessageHeader(Namespace = "http://www.calleria.com/ns/2008/03/01/webservices/rkd/Cache_1")]
+        public CacheRequest CacheRequest;
+
+        [MessageHeader(Namespace = "http://www.calleria.com/ns/2006/05/01/webservices/rkd/Common_1")]
+        public AuthorizationType Authorization;
+
+        [MessageBodyMember(Namespace = "http://www.calleria.com/ns/2006/05/01/webservices/rkd/News_1", Order = 0)]
+        public RetrieveHeadlineML_Request_1 RetrieveHeadlineML_Request_1;
+
+        public RetrieveHeadlineML_1_RequestMessage()
+        {
+        }
+
+        public RetrieveHeadlineML_1_RequestMessage(CacheRequest CacheRequest, AuthorizationType Authorization, RetrieveHeadlineML_Request_1 RetrieveHeadlineML_Request_1)
+        {
+            this.CacheRequest = CacheRequest;
+            this.Authorization = Authorization;
+            this.RetrieveHeadlineML_Request_1 = RetrieveHeadlineML_Request_1;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Calleria.Services.NewsServiceReference
+{
+    using System;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// The body of a RetrieveHeadlineML call.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://www.calleria.com/ns/2006/05/01/webservices/rkd/News_1")]
+    [XmlRoot(Namespace = "http://www.calleria.com/ns/2006/05/01/webservices/rkd/News_1", IsNullable = false)]
+    public class RetrieveHeadlineML_Request_1
+    {
+        [XmlElement(Order = 0)]
+        public NewsRequest HeadlineMLRequest { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Calleria.Services.NewsServiceReference
+{
+    using System.ServiceModel;
+
+    /// <summary>
+    /// The message of a RetrieveNewsML_1 reply: the headers and the reply body.
+    /// </summary>
+    [MessageContract(IsWrapped = false)]
+    public class RetrieveNewsML_1_ResponseMessage
+    {
+        [MessageHeader(Namespace = "http://www.calleria.com/ns/2008/03/01/webservices/rkd/Cache_1")]
+        public CacheResponse CacheResponse;
+
+        [MessageBodyMember(Namespace = "http://www.calleria.com/ns/2006/05/01/webservices/rkd/News_1", Order = 0)]
+        public RetrieveNewsML_Response_1 RetrieveNewsML_Response_1;
+
+        public RetrieveNewsML_1_ResponseMessage()
+        {
+        }
+
+        public RetrieveNewsML_1_ResponseMessage(CacheResponse CacheResponse, RetrieveNewsML_Response_1 RetrieveNewsML_Response_1)
+        {
+            this.CacheResponse = CacheResponse;
+            this.RetrieveNewsML_Response_1 = RetrieveNewsML_Response_1;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Calleria.Services.TokenManagementServiceReference
+{
+    using System;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// The cache header of a reply: warnings about how fresh the answer is.
+    /// </summary>
+    [Serializable]
+    [XmlType(Namespace = "http://www.calleria.com/ns/2008/03/01/webservices/rkd/Cache_1")]
+    public class CacheResponse
+    {
+        [XmlElement("Warning", Order = 0)]
+        public Warning[] Warning { get; set; }
+    }
+}
