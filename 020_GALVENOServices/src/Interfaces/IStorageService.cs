@@ -9,9 +9,9 @@ namespace GALVENO.Services.Interfaces
     public interface IStorageService
     {
         /// <summary>
-        /// The builder that gives the folders.
+        /// The builder that gives the folders; it can be switched (for instance to the shared folders).
         /// </summary>
-        IPathBuilder PathBuilder { get; }
+        IPathBuilder PathBuilder { get; set; }
 
         /// <summary>
         /// The text of the file, or null when there is no such file.

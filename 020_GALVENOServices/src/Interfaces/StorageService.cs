@@ -21,7 +21,7 @@ namespace GALVENO.Services.Interfaces
         }
 
         /// <inheritdoc/>
-        public IPathBuilder PathBuilder { get; }
+        public IPathBuilder PathBuilder { get; set; }
 
         protected IFileSystem FileSystem { get; }
 
