@@ -6,7 +6,9 @@ namespace GALVENO.Services.Storage
 
     /// <summary>
     /// The global folders: each FolderType is a subfolder of the brand folder, named after the
-    /// FolderType. Derived builders put the subfolders elsewhere by overriding GetSubfolderPath.
+    /// FolderType. A builder made for an assembly puts them in that application's folder (named
+    /// after the brand when the assembly carries AssemblyBrandedSettingsFolderAttribute, else after
+    /// the assembly). Derived builders put the subfolders elsewhere by overriding GetSubfolderPath.
     /// </summary>
     public class PathBuilder : IPathBuilder
     {
@@ -34,9 +36,10 @@ namespace GALVENO.Services.Storage
         /// <inheritdoc/>
         public string GetFolderPath(FolderType folderType)
         {
+            var root = this.GetApplicationPath();
             var path = folderType == FolderType.Root
-                ? this.PathProvider.BrokerPath
-                : this.FileSystem.Path.Combine(this.PathProvider.BrokerPath, this.GetSubfolderPath(folderType));
+                ? root
+                : this.FileSystem.Path.Combine(root, this.GetSubfolderPath(folderType));
             if (!this.FileSystem.Directory.Exists(path))
             {
                 this.FileSystem.Directory.CreateDirectory(path);
@@ -46,7 +49,23 @@ namespace GALVENO.Services.Storage
         }
 
         /// <summary>
-        /// The folder's path relative to the brand folder.
+        /// The brand folder, or the application's folder in it.
+        /// </summary>
+        protected string GetApplicationPath()
+        {
+            if (this.Assembly == null)
+            {
+                return this.PathProvider.BrokerPath;
+            }
+
+            var folder = this.Assembly.GetCustomAttribute<AssemblyBrandedSettingsFolderAttribute>() != null
+                ? this.PathProvider.Brand
+                : this.Assembly.GetName().Name;
+            return this.FileSystem.Path.Combine(this.PathProvider.BrokerPath, folder);
+        }
+
+        /// <summary>
+        /// The folder's path relative to the brand (or application) folder.
         /// </summary>
         protected virtual string GetSubfolderPath(FolderType folderType)
         {

@@ -4,11 +4,17 @@ namespace GALVENO.Services.Storage
     using System.IO;
 
     /// <summary>
-    /// Keeps the files under the user's application data folder, in a folder named after the brand,
-    /// or, when portable, in a Data folder beside the executable.
+    /// Keeps the files under the user's application data folder, or, when portable, in a Data
+    /// folder beside the executable: in the company folder, one folder per brand (the layout that
+    /// StorageUtility.DoFixes moves older installations to).
     /// </summary>
     public class PathProvider : IPathProvider
     {
+        /// <summary>
+        /// The company folder that holds the brand folders.
+        /// </summary>
+        public const string CompanyFolderName = "ATPro";
+
         private const string PortableFolderName = "Data";
         private const string LogsFolderName = "Logs";
         private const string ScheduledPackageFolderName = "ScheduledPackage";
@@ -19,16 +25,21 @@ namespace GALVENO.Services.Storage
         /// <inheritdoc/>
         public bool IsPortable { get; set; }
 
-        /// <inheritdoc/>
-        public string BrokerPath
+        /// <summary>
+        /// The folder that holds the company folder.
+        /// </summary>
+        public string RootPath
         {
             get
             {
                 return this.IsPortable
-                    ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, PortableFolderName, this.Brand ?? string.Empty)
-                    : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), this.Brand ?? string.Empty);
+                    ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, PortableFolderName)
+                    : Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             }
         }
+
+        /// <inheritdoc/>
+        public string BrokerPath => Path.Combine(this.RootPath, CompanyFolderName, this.Brand ?? string.Empty);
 
         /// <inheritdoc/>
         public string LogsFolderPath => Path.Combine(this.BrokerPath, LogsFolderName);
