@@ -3,7 +3,6 @@ namespace GALVENO.Services.Logging
     using System;
     using System.Globalization;
 
-    using IxneDor.Logging;
     using log4net;
     using log4net.Core;
 
@@ -11,7 +10,7 @@ namespace GALVENO.Services.Logging
     /// A log4net logger of a given name, so that a part's output can be routed to its own appender.
     /// Derived classes only name the log.
     /// </summary>
-    public abstract class LoggerBase : ILogger
+    public abstract class LoggerBase : IxneDor.Logging.ILogger
     {
         /// <summary>
         /// Passed with each entry, so that log4net records the caller above this class.
