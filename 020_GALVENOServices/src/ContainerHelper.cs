@@ -1,5 +1,6 @@
 namespace GALVENO.Services
 {
+    using IxneDor.Helpers;
     using IxneDor.Interfaces;
     using LightInject;
 

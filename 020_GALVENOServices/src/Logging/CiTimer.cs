@@ -24,10 +24,10 @@ namespace GALVENO.Services.Logging
         }
 
         /// <summary>
-        /// Sets the period and first delay in milliseconds (0 period: once) and the callback;
-        /// the timer runs from Start.
+        /// Sets the first delay and the period in milliseconds (a period of 0 runs the callback
+        /// once per Start) and the callback; the timer runs from Start.
         /// </summary>
-        public void Init(int period, int dueTime, Action callback)
+        public void Init(int dueTime, int period, Action callback)
         {
             this._period = period <= 0 ? Timeout.Infinite : period;
             this._dueTime = dueTime;

@@ -3,7 +3,7 @@ namespace GALVENO.Services.SystemEnvironment
     using System;
     using System.Net;
 
-    using IxneDor.Logging;
+    using IxneDor.SystemEnvironment;
 
     /// <summary>
     /// The process's own environment: the system description, WebRequest's proxies and the GC.

@@ -2,7 +2,7 @@ namespace GALVENO.Services.SystemEnvironment
 {
     using System.Net;
 
-    using IxneDor.Logging;
+    using IxneDor.SystemEnvironment;
 
     /// <summary>
     /// The machine the application runs on: its description, the web proxy and the memory.
