@@ -1,46 +1,45 @@
-using System;
-using System.IO;
-using System.Xml.Serialization;
-using GALVENO.Services.Interfaces;
-using GALVENO.Services.Storage;
-using IxneDor.Interfaces;
-
 namespace GALVENO.Services.Settings
 {
+    using System;
+    using System.IO;
+    using System.Xml.Serialization;
+
+    using GALVENO.Services.Interfaces;
+    using GALVENO.Services.Storage;
+    using IxneDor.Interfaces;
+
     /// <summary>
-    /// Keeps each setting as an XML file named after its key in the common folder of the storage.
+    /// Keeps each kind of settings in its own file, named after the settings type, in the Common
+    /// folder of the storage's path builder; objects are stored as XML.
     /// </summary>
     public class SettingsService : ISettingsService
     {
-        /// <summary>
-        /// Initializes the settings on the storage.
-        /// </summary>
         public SettingsService(IStorageService storageService)
         {
-            this.StorageService = storageService ?? throw new ArgumentNullException(nameof(storageService));
+            this.StorageService = storageService;
+        }
+
+        protected IStorageService StorageService { get; }
+
+        /// <summary>
+        /// The saved text, or null when nothing was saved.
+        /// </summary>
+        public virtual string LoadText(Enum dataType)
+        {
+            return this.StorageService.LoadText(dataType.ToString(), FolderType.Common);
+        }
+
+        public virtual void SaveText(Enum dataType, string text)
+        {
+            this.StorageService.SaveText(dataType.ToString(), FolderType.Common, text);
         }
 
         /// <summary>
-        /// Gets the storage the settings are kept in.
+        /// The saved object, or the default when nothing was saved.
         /// </summary>
-        protected IStorageService StorageService { get; }
-
-        /// <inheritdoc />
-        public virtual string LoadText(Enum key)
+        public T LoadData<T>(Enum dataType)
         {
-            return this.StorageService.LoadText(key.ToString(), FolderType.Common);
-        }
-
-        /// <inheritdoc />
-        public virtual void SaveText(Enum key, string text)
-        {
-            this.StorageService.SaveText(key.ToString(), FolderType.Common, text);
-        }
-
-        /// <inheritdoc />
-        public T LoadData<T>(Enum key)
-        {
-            var text = this.LoadText(key);
+            var text = this.LoadText(dataType);
             if (string.IsNullOrEmpty(text))
             {
                 return default(T);
@@ -52,19 +51,22 @@ namespace GALVENO.Services.Settings
             }
         }
 
-        /// <inheritdoc />
-        public void SaveData(Enum key, object data)
+        /// <summary>
+        /// Saves the object as XML; a null object empties the saved settings, so that loading
+        /// gives the default again.
+        /// </summary>
+        public void SaveData(Enum dataType, object data)
         {
             if (data == null)
             {
-                this.SaveText(key, null);
+                this.SaveText(dataType, string.Empty);
                 return;
             }
 
             using (var writer = new StringWriter())
             {
                 new XmlSerializer(data.GetType()).Serialize(writer, data);
-                this.SaveText(key, writer.ToString());
+                this.SaveText(dataType, writer.ToString());
             }
         }
     }
