@@ -12,6 +12,7 @@ using SolnoTix.TerminalModule.Business.Events;
 using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.UI.ViewModels;
+using GALVENO.UI.ViewModels.Dialogs;
 using GALVENO.Services.Localization;
 using Microsoft.Practices.Prism.Events;
 

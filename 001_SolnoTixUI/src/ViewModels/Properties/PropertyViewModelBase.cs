@@ -3,6 +3,7 @@ namespace SolnoTix.UI.ViewModels.Properties
     using System;
 
     using GALVENO.UI.Interfaces;
+    using GALVENO.UI.ViewModels.Dialogs;
 
     /// <summary>
     /// Represents base view model class for show adapters to easy set chart object properties.

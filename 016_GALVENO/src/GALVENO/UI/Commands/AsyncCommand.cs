@@ -3,6 +3,59 @@ using System.Threading.Tasks;
 
 namespace GALVENO.UI.Commands
 {
+    /// <summary>
+    /// Command running a Task-returning action; it cannot execute while a run is going on.
+    /// </summary>
+    public class AsyncCommand : AsyncCommandBase, IAsyncCommand
+    {
+        private readonly Func<bool> _canExecuteMethod;
+        private readonly Func<Task> _executeMethod;
+
+        public AsyncCommand(Func<Task> executeMethod, Func<bool> canExecuteMethod = null)
+        {
+            if (executeMethod == null)
+            {
+                throw new ArgumentNullException(nameof(executeMethod));
+            }
+
+            _canExecuteMethod = canExecuteMethod;
+            _executeMethod = executeMethod;
+        }
+
+        public override void Execute(object parameter)
+        {
+            Execute();
+        }
+
+        public override bool CanExecute(object parameter)
+        {
+            return CanExecute();
+        }
+
+        #region Implementation of IAsyncCommand
+
+        /// <summary>
+        /// async void: an exception from ExecuteAsync is raised on the calling synchronisation
+        /// context.
+        /// </summary>
+        public async void Execute()
+        {
+            await ExecuteAsync();
+        }
+
+        public Task ExecuteAsync()
+        {
+            return Execute(_executeMethod, null, _executeMethod);
+        }
+
+        public bool CanExecute()
+        {
+            return !InProcess && (_canExecuteMethod?.Invoke() ?? true);
+        }
+
+        #endregion
+    }
+
     public class AsyncCommand<T> : AsyncCommandBase, IAsyncCommand<T>
     {
         private readonly Func<T, bool> _canExecuteMethod;
