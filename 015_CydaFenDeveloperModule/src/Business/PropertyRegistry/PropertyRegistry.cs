@@ -11,12 +11,12 @@ namespace CydaFen.DeveloperModule.Business.PropertyRegistry
     /// Exposes a single PropertyViewModel through several registry interfaces and saves or loads
     /// its settings groups.
     /// </summary>
-    public class PropertyRegistry : SolnoTix.UI.Business.PropertyRegistry.PropertyRegistryBase, IPropertyRegistry
+    public class PropertyRegistry : GALVENO.UI.Services.PropertyRegistryBase, IPropertyRegistry
     {
         private readonly PropertyViewModel _properties;
 
         public PropertyRegistry(ISettingsService settingsService, PropertyViewModel properties, ILogger logger)
-            : base(settingsService, logger)
+            : base(settingsService, logger, properties)
         {
         _properties = properties;
         }
@@ -43,7 +43,7 @@ namespace CydaFen.DeveloperModule.Business.PropertyRegistry
             get { return _properties.ChartProperties; }
         }
 
-        public void SaveAll()
+        public override void SaveAll()
         {
             // Each property group is stored under its own settings type; SaveAll and LoadAll must
             // use the same pairing.
@@ -53,7 +53,7 @@ namespace CydaFen.DeveloperModule.Business.PropertyRegistry
             SaveProperty(_properties.GlobalSettings, Settings.SettingsDataType.GlobalSettings);
         }
 
-        public void LoadAll()
+        public override void LoadAll()
         {
             LoadProperty(_properties.PrintOptions, Settings.SettingsDataType.PrintOptions);
             LoadProperty(_properties.TextEditorProperties, Settings.SettingsDataType.TextEditorOptions);

@@ -23,7 +23,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
         private const string DefaultArrowDownColor = "#FF000000";
         private const string DefaultUnselectedKnockoutPriceColor = "#FFFFFFFF";
         private const string DefaultClosedMarketColor = "#FF000000";
-        protected const ChartType DefaultChartType = ChartType.Candlestick;
+        protected const ChartType DefaultChartType = ChartType.JapaneseCandlesticksFilled;
         #endregion
         /// <summary>
         /// Fixed at construction from branded colours, or from new CiColors and ForexJpCiColors

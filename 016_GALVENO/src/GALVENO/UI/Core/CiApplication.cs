@@ -14,6 +14,11 @@ namespace GALVENO.UI.Core
 	{
 		public const string CiAppKey = "CiAppKey";
 
+		/// <summary>
+		/// Gets the running application.
+		/// </summary>
+		public static CiApplication CiCurrent => (CiApplication)Current;
+
 		public abstract string ApplicationKey { get; }
 
         public abstract string Branch { get; }
