@@ -23,6 +23,7 @@ using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Views.Docking;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
+using SolnoTix.TerminalModule.ViewModels.Dialogs.Trading;
 using SolnoTix.Services.Performance;
 using SolnoTix.Services.Markets;
 
