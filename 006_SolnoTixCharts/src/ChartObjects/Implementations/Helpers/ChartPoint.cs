@@ -57,18 +57,18 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
             return new ChartPoint(DateTime.MinValue, decimal.MinValue);
         }
 
-        public Drawing.PointF ToPoint(IXTransformationService xTransformationService, IYTransformationService yTransformationService)
+        public System.Drawing.PointF ToPoint(IXTransformationService xTransformationService, IYTransformationService yTransformationService)
         {
-            return new Drawing.PointF(xTransformationService.GetScreenXByDate(Date), yTransformationService.GetYByValue(Value));
+            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date), yTransformationService.GetYByValue(Value));
         }
 
         /// <summary>
         /// The date is truncated to the current period first, so the point snaps to the start of
         /// its bar.
         /// </summary>
-        public Drawing.PointF ToPoint(IXTransformationService xTransformationService, IPeriodService periodService, IYTransformationService yTransformationService)
+        public System.Drawing.PointF ToPoint(IXTransformationService xTransformationService, IPeriodService periodService, IYTransformationService yTransformationService)
         {
-            return new Drawing.PointF(xTransformationService.GetScreenXByDate(Date.Truncate(periodService.GetPeriod())), yTransformationService.GetYByValue(Value));
+            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date.Truncate(periodService.GetPeriod())), yTransformationService.GetYByValue(Value));
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
             Value = yTransformationService.GetValueByY((decimal)(int)y);
         }
 
-        public void FromPointF(Drawing.PointF point, IXTransformationService xTransformationService, IYTransformationService yTransformationService)
+        public void FromPointF(System.Drawing.PointF point, IXTransformationService xTransformationService, IYTransformationService yTransformationService)
         {
             Date = xTransformationService.GetDateByScreenX(point.X);
             Value = yTransformationService.GetValueByY((decimal)point.Y);
@@ -100,7 +100,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
         /// Same as the two-service overload, but the resulting date is snapped to the start of the
         /// current period.
         /// </summary>
-        public void FromPointF(Drawing.PointF point, IXTransformationService xTransformationService, IPeriodService periodService, IYTransformationService yTransformationService)
+        public void FromPointF(System.Drawing.PointF point, IXTransformationService xTransformationService, IPeriodService periodService, IYTransformationService yTransformationService)
         {
             Date = xTransformationService.GetDateByScreenX(point.X).Truncate(periodService.GetPeriod());
             Value = yTransformationService.GetValueByY((decimal)point.Y);

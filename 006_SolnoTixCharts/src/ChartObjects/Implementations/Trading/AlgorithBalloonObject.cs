@@ -39,13 +39,13 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
         /// Serialized through BorderColorValue, because Color? does not serialize to XML directly.
         /// </summary>
         [XmlIgnore]
-        public Drawing.Color? BorderColor
+        public System.Drawing.Color? BorderColor
         {
             get;
             set;
         }
 
-        public Drawing.Color? LabelColor { get; set; }
+        public System.Drawing.Color? LabelColor { get; set; }
 
         public string BorderColorValue
         {
@@ -108,12 +108,12 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
         /// <summary>
         /// A null override falls back to the trade template's indicator balloon colour.
         /// </summary>
-        public override Drawing.Color GetBorderColor()
+        public override System.Drawing.Color GetBorderColor()
         {
             return BorderColor ?? TemplateService.GetTradeTemplate().IndicatorBalloon.BorderColor;
         }
 
-        public override Drawing.Color GetLabelColor()
+        public override System.Drawing.Color GetLabelColor()
         {
             return LabelColor ?? TemplateService.GetTradeTemplate().IndicatorBalloon.LabelColor;
         }

@@ -73,7 +73,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
         public double Height { get; set; }
 
         [XmlIgnore]
-        public Drawing.Color? LineColor { get; set; }
+        public System.Drawing.Color? LineColor { get; set; }
 
         public int? LineWidth { get; set; }
 
@@ -112,25 +112,25 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
 
         public abstract string GetDisplayText(ITradeTextBuilder tradeTextBuilder);
 
-        public abstract Drawing.Color GetLabelColor();
+        public abstract System.Drawing.Color GetLabelColor();
 
-        public abstract Drawing.Color GetBorderColor();
+        public abstract System.Drawing.Color GetBorderColor();
 
         protected abstract IBalloonBaseTemplate GetTemplate();
 
         /// <summary>
         /// Text size plus padding on each side; only the X/Y origin comes from stored state.
         /// </summary>
-        public Drawing.Rectangle GetBoundingRect(IGdiService gdiService, ITradeTextBuilder tradeTextBuilder)
+        public System.Drawing.Rectangle GetBoundingRect(IGdiService gdiService, ITradeTextBuilder tradeTextBuilder)
         {
-            Drawing.Font font = gdiService.CreateFont(GetFont());
-            Drawing.Size textSize = TextRenderer.MeasureText(GetDisplayText(tradeTextBuilder), font);
+            System.Drawing.Font font = gdiService.CreateFont(GetFont());
+            System.Drawing.Size textSize = TextRenderer.MeasureText(GetDisplayText(tradeTextBuilder), font);
             textSize.Width += 2 * BalloonDrawer.OrderBalloonPadding;
             textSize.Height += 2 * BalloonDrawer.OrderBalloonPadding;
-            return new Drawing.Rectangle((int)X, (int)Y, textSize.Width, textSize.Height);
+            return new System.Drawing.Rectangle((int)X, (int)Y, textSize.Width, textSize.Height);
         }
 
-        public Drawing.Color GetLineColor()
+        public System.Drawing.Color GetLineColor()
         {
             return LineColor ?? GetTemplate().Line.Color;
         }
@@ -256,13 +256,13 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
             }
         }
 
-        public Drawing.Color? LossBorderColor { get; set; }
+        public System.Drawing.Color? LossBorderColor { get; set; }
 
-        public Drawing.Color? LossLabelColor { get; set; }
+        public System.Drawing.Color? LossLabelColor { get; set; }
 
-        public Drawing.Color? ProfitBorderColor { get; set; }
+        public System.Drawing.Color? ProfitBorderColor { get; set; }
 
-        public Drawing.Color? ProfitLabelColor { get; set; }
+        public System.Drawing.Color? ProfitLabelColor { get; set; }
 
         public override bool HasCustomProperties
         {
@@ -297,7 +297,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
             return tradeTextBuilder.GetPositionText(GetAmalgamatePositionDetails());
         }
 
-        public override Drawing.Color GetLabelColor()
+        public override System.Drawing.Color GetLabelColor()
         {
             if (HasLoss(GetAmalgamatePositionDetails()))
             {
@@ -306,7 +306,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
             return ProfitLabelColor ?? TemplateService.GetTradeTemplate().PositionTemplate.ProfitLabelColor;
         }
 
-        public override Drawing.Color GetBorderColor()
+        public override System.Drawing.Color GetBorderColor()
         {
             if (HasLoss(GetAmalgamatePositionDetails()))
             {
@@ -433,12 +433,12 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
             return tradeTextBuilder.GetKnockoutLevelBalloonText(this);
         }
 
-        public override Drawing.Color GetLabelColor()
+        public override System.Drawing.Color GetLabelColor()
         {
             return Template.LabelColor;
         }
 
-        public override Drawing.Color GetBorderColor()
+        public override System.Drawing.Color GetBorderColor()
         {
             return Template.BorderColor;
         }
@@ -498,12 +498,12 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
             return tradeTextBuilder.GetRateBalloonText(this);
         }
 
-        public override Drawing.Color GetLabelColor()
+        public override System.Drawing.Color GetLabelColor()
         {
             return Template.LabelColor;
         }
 
-        public override Drawing.Color GetBorderColor()
+        public override System.Drawing.Color GetBorderColor()
         {
             return Template.BorderColor;
         }
