@@ -95,5 +95,13 @@ namespace SolnoTix.Charts.Layers.Factories
 		/// Each call builds the set of layers for one frame.
 		/// </summary>
 		public abstract IEnumerable<ILayer> Create();
+
+		/// <summary>
+		/// Lists the layers <see cref="Create"/> makes.
+		/// </summary>
+		public IEnumerable<ILayer> ListLayers()
+		{
+			return Create();
+		}
 	}
 }

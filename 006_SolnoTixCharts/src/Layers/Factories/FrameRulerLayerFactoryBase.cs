@@ -57,5 +57,13 @@ namespace SolnoTix.Charts.Layers.Factories
 		}
 
 		public abstract IEnumerable<ILayer> Create();
+
+		/// <summary>
+		/// Lists the layers <see cref="Create"/> makes.
+		/// </summary>
+		public IEnumerable<ILayer> ListLayers()
+		{
+			return Create();
+		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace SolnoTix.Charts.Interfaces
+{
+    /// <summary>
+    /// Creates the layers of a frame's value (Y) ruler.
+    /// </summary>
+    public interface IValueRulerLayerFactory : ILayerFactory
+    {
+    }
+}
