@@ -10,7 +10,7 @@ namespace SolnoTix.Charts.ViewModels
     /// Draws a pane's value (Y) ruler on the ruler template's background and passes the mouse
     /// input to the Y ruler's own event handlers.
     /// </summary>
-    internal class ValueRulerViewModel : HandledDrawingViewModel
+    public class ValueRulerViewModel : HandledDrawingViewModel
     {
         private readonly ITemplateService _templateService;
 

@@ -14,7 +14,7 @@ namespace SolnoTix.Charts.Views
     /// Draws a pane's value (Y) ruler; its content comes from the view model set as its data
     /// context, and the mouse input goes to that model in coordinates relative to the ruler.
     /// </summary>
-    internal class ValueRulerView : BitmapView, ISizeService
+    public class ValueRulerView : BitmapView, ISizeService
     {
         public ValueRulerViewModel Model
         {
