@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Data;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Enums;
+using CursorType = SolnoTix.Charts.Enums.CursorType;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 namespace SolnoTix.Charts.ChartObjects.Implementations
