@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using CydaFen.DeveloperModule.ViewModels;
+
+namespace CydaFen.DeveloperModule.Views
+{
+    /// <summary>
+    /// The compile errors of the active code package. Everything shown comes from the view model set as its data context.
+    /// </summary>
+    public class ErrorListView : UserControl
+    {
+        public ErrorListView(ErrorListViewModel model)
+        {
+            DataContext = model;
+        }
+    }
+}
