@@ -16,13 +16,5 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
         {
             Assembly.LoadFrom(path);
         }
-
-        /// <summary>
-        /// Keeps the loader alive for as long as its domain lives, instead of the default lease.
-        /// </summary>
-        public override object InitializeLifetimeService()
-        {
-            return null;
-        }
     }
 }
