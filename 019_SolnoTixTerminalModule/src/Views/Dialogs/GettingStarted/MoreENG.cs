@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace SolnoTix.TerminalModule.Views.Dialogs.GettingStarted
+{
+    /// <summary>
+    /// The "more information" page of the getting started details, in English.
+    /// </summary>
+    public class MoreENG : UserControl
+    {
+    }
+}
