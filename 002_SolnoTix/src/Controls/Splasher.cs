@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using SolnoTix.Controls.Views;
+using GALVENO.UI.Views;
 
 namespace SolnoTix.Controls
 {

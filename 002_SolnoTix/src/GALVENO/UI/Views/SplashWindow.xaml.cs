@@ -1,4 +1,6 @@
+using System;
 using System.Windows;
+using System.Windows.Media;
 using GALVENO.UI.Core;
 using SolnoTix.Controls.Helpers;
 
@@ -7,12 +9,19 @@ namespace GALVENO.UI.Views
     public partial class SplashWindow
     {
         public SplashWindow()
+            : this(CiApplication.CiCurrent.Version, CiApplication.CiCurrent.VersionLabelColor)
+        {
+        }
+
+        /// <summary>
+        /// Shows <paramref name="version"/> in <paramref name="versionLabelColor"/>.
+        /// </summary>
+        public SplashWindow(Version version, Color versionLabelColor)
         {
             InitializeComponent();
-            // versionLabel exists only after InitializeComponent; its text and colour come from
-            // the running CiApplication.
-            versionLabel.Text = CiApplication.CiCurrent.FullVersionText;
-            versionLabel.Foreground = CiApplication.CiCurrent.VersionLabelColor.ToBrush();
+            // versionLabel exists only after InitializeComponent.
+            versionLabel.Text = version.ToString();
+            versionLabel.Foreground = versionLabelColor.ToBrush();
         }
     }
 }
