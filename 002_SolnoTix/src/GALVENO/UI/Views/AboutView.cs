@@ -1,0 +1,16 @@
+using GALVENO.UI.Interfaces;
+using SolnoTix.Controls;
+
+namespace GALVENO.UI.Views
+{
+    /// <summary>
+    /// Window of the About box; the dialog model is its data context.
+    /// </summary>
+    public class AboutView : CiWindow
+    {
+        public AboutView(IDialogViewModel model)
+            : base(model)
+        {
+        }
+    }
+}

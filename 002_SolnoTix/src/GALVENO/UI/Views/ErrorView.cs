@@ -1,0 +1,16 @@
+using GALVENO.UI.Interfaces;
+using SolnoTix.Controls;
+
+namespace GALVENO.UI.Views
+{
+    /// <summary>
+    /// Window of an unhandled error report; the dialog model is its data context.
+    /// </summary>
+    public class ErrorView : CiWindow
+    {
+        public ErrorView(IDialogViewModel model)
+            : base(model)
+        {
+        }
+    }
+}

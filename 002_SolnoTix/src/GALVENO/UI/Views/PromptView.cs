@@ -1,0 +1,16 @@
+using GALVENO.UI.Interfaces;
+using SolnoTix.Controls;
+
+namespace GALVENO.UI.Views
+{
+    /// <summary>
+    /// Window of a prompt for a line of text; the dialog model is its data context.
+    /// </summary>
+    public class PromptView : CiWindow
+    {
+        public PromptView(IDialogViewModel model)
+            : base(model)
+        {
+        }
+    }
+}
