@@ -47,6 +47,7 @@ namespace SolnoTix.Controls
 
             // One WindowsManager per container.
             _container.Register<IWindowsManager, WindowsManager>(new PerContainerLifetime());
+            _container.Register<GALVENO.UI.Interfaces.ICurrentProcessManager, GALVENO.UI.Core.CurrentProcessManager>(new PerContainerLifetime());
         }
 
         /// <summary>
