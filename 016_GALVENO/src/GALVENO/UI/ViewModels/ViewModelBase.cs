@@ -239,6 +239,14 @@ namespace GALVENO.UI.ViewModels
 		}
 
 		/// <summary>
+		/// Stores <paramref name="value"/> and raises PropertyChanged for the property the expression names.
+		/// </summary>
+		protected bool Set<T>(ref T field, T value, Expression<Func<T>> property)
+		{
+			return this.Set(ref field, value, null, new[] { GetPropertyName(property.Body) });
+		}
+
+		/// <summary>
 		/// Same as <see cref="Set{T}(ref T, T, string)"/>.
 		/// </summary>
 		protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
@@ -305,9 +313,14 @@ namespace GALVENO.UI.ViewModels
 		{
 			foreach (var property in properties)
 			{
-				var body = property.Body is UnaryExpression unary ? unary.Operand : property.Body;
-				this.OnPropertyChanged(new PropertyChangedEventArgs(((MemberExpression)body).Member.Name));
+				this.OnPropertyChanged(new PropertyChangedEventArgs(GetPropertyName(property.Body)));
 			}
+		}
+
+		private static string GetPropertyName(Expression body)
+		{
+			var member = (body as UnaryExpression)?.Operand ?? body;
+			return ((MemberExpression)member).Member.Name;
 		}
 
 		/// <summary>
