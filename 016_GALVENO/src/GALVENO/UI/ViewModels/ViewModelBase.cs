@@ -317,7 +317,7 @@ namespace GALVENO.UI.ViewModels
 			}
 		}
 
-		private static string GetPropertyName(Expression body)
+		private static string GetPropertyName(System.Linq.Expressions.Expression body)
 		{
 			var member = (body as UnaryExpression)?.Operand ?? body;
 			return ((MemberExpression)member).Member.Name;
