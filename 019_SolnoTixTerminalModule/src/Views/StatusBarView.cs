@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using SolnoTix.TerminalModule.ViewModels;
+
+namespace SolnoTix.TerminalModule.Views
+{
+    /// <summary>
+    /// The terminal's status bar. Everything shown comes from the view model set as its data context.
+    /// </summary>
+    public class StatusBarView : UserControl
+    {
+        public StatusBarView(StatusBarViewModel model)
+        {
+            DataContext = model;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using SolnoTix.TerminalModule.ViewModels;
+
+namespace SolnoTix.TerminalModule.Views
+{
+    /// <summary>
+    /// The terminal's tool bar. Everything shown comes from the view model set as its data context.
+    /// </summary>
+    public class ToolBarView : UserControl
+    {
+        public ToolBarView(ToolBarViewModel model)
+        {
+            DataContext = model;
+        }
+    }
+}
