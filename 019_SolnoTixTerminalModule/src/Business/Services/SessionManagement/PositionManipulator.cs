@@ -14,6 +14,7 @@ using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
