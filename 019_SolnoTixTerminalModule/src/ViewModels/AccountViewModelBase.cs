@@ -1,6 +1,4 @@
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
+using GALVENO.UI.ViewModels;
 using SolnoTix.Interfaces;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using Prism.Events;
@@ -8,9 +6,10 @@ using Prism.Events;
 namespace SolnoTix.TerminalModule.ViewModels
 {
     /// <summary>
-    /// The margin figures of an account, for the account bar and the account dialogs.
+    /// The margin figures of one trading account in its currency, as the account bar, the account
+    /// details and the log-off confirmation show them.
     /// </summary>
-    public class AccountViewModelBase : INotifyPropertyChanged
+    public class AccountViewModelBase : ViewModelBase
     {
         private string _currencyValue;
         private decimal _cash;
@@ -21,99 +20,78 @@ namespace SolnoTix.TerminalModule.ViewModels
         private decimal _tradingResource;
 
         /// <summary>
-        /// The event aggregator may be null for a view model that is updated by its owner.
+        /// Creates the figures; they stay empty until the first margin arrives.
         /// </summary>
         public AccountViewModelBase(IDataFormatter dataFormatter, IEventAggregator eventAggregator)
+            : base(null, eventAggregator)
         {
-            DataFormatter = dataFormatter;
-            EventAggregator = eventAggregator;
+            this.DataFormatter = dataFormatter;
         }
 
-        /// <inheritdoc/>
-        public event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>Gets the formatter the view formats the figures with.</summary>
+        public IDataFormatter DataFormatter { get; }
 
-        protected IDataFormatter DataFormatter { get; }
-
-        protected IEventAggregator EventAggregator { get; }
-
-        /// <summary>
-        /// ISO code of the account currency.
-        /// </summary>
+        /// <summary>Gets or sets the ISO code of the account currency.</summary>
         public string CurrencyValue
         {
-            get { return _currencyValue; }
-            set { Set(ref _currencyValue, value); }
+            get { return this._currencyValue; }
+            set { this.Set(ref this._currencyValue, value); }
         }
 
+        /// <summary>Gets or sets the cash balance.</summary>
         public decimal Cash
         {
-            get { return _cash; }
-            set { Set(ref _cash, value); }
+            get { return this._cash; }
+            set { this.Set(ref this._cash, value); }
         }
 
+        /// <summary>Gets or sets the margin in use.</summary>
         public decimal Margin
         {
-            get { return _margin; }
-            set { Set(ref _margin, value); }
+            get { return this._margin; }
+            set { this.Set(ref this._margin, value); }
         }
 
+        /// <summary>Gets or sets the net equity.</summary>
         public decimal NetEquity
         {
-            get { return _netEquity; }
-            set { Set(ref _netEquity, value); }
+            get { return this._netEquity; }
+            set { this.Set(ref this._netEquity, value); }
         }
 
+        /// <summary>Gets or sets the profit or loss of the open trades.</summary>
         public decimal OpenTradeEquity
         {
-            get { return _openTradeEquity; }
-            set { Set(ref _openTradeEquity, value); }
+            get { return this._openTradeEquity; }
+            set { this.Set(ref this._openTradeEquity, value); }
         }
 
+        /// <summary>Gets or sets the margin indicator.</summary>
         public decimal MarginIndicator
         {
-            get { return _marginIndicator; }
-            set { Set(ref _marginIndicator, value); }
+            get { return this._marginIndicator; }
+            set { this.Set(ref this._marginIndicator, value); }
         }
 
+        /// <summary>Gets or sets the funds left to trade with.</summary>
         public decimal TradingResource
         {
-            get { return _tradingResource; }
-            set { Set(ref _tradingResource, value); }
+            get { return this._tradingResource; }
+            set { this.Set(ref this._tradingResource, value); }
         }
 
         /// <summary>
-        /// Shows the new margin of the account; a null margin leaves the figures as they are.
+        /// Takes every figure from the account margin just received.
         /// </summary>
-        public virtual void OnAccountMarginChanged(ClientAccountMarginDTO accountMargin)
+        public void OnAccountMarginChanged(ClientAccountMarginDTO accountMargin)
         {
-            if (accountMargin == null)
-            {
-                return;
-            }
-
-            CurrencyValue = accountMargin.CurrencyISO;
-            Cash = accountMargin.Cash;
-            Margin = accountMargin.Margin;
-            NetEquity = accountMargin.NetEquity;
-            OpenTradeEquity = accountMargin.OpenTradeEquity;
-            MarginIndicator = accountMargin.MarginIndicator;
-            TradingResource = accountMargin.TradingResource;
-        }
-
-        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-        }
-
-        private void Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(field, value))
-            {
-                return;
-            }
-
-            field = value;
-            OnPropertyChanged(propertyName);
+            this.CurrencyValue = accountMargin.CurrencyISO;
+            this.Cash = accountMargin.Cash;
+            this.Margin = accountMargin.Margin;
+            this.NetEquity = accountMargin.NetEquity;
+            this.OpenTradeEquity = accountMargin.OpenTradeEquity;
+            this.MarginIndicator = accountMargin.MarginIndicator;
+            this.TradingResource = accountMargin.TradingResource;
         }
     }
 }
