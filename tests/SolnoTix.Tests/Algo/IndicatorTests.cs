@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using IxneDor.Algo;
+using IxneDor.Algo.Interfaces;
+using SolnoTix.Algo;
+using SolnoTix.Algo.Data.Indicators;
+using SolnoTix.Algo.Data.TradingSystems;
+using SolnoTix.Algo.Enums;
+using SolnoTix.Algo.Interfaces;
+using SolnoTix.Algo.Utilities;
+using SolnoTix.Charts.Services.Indicators.Implementations;
+using Xunit;
+
+namespace SolnoTix.Tests.Algo
+{
+    /// <summary>
+    /// Indicators and trading systems of 008 run as the chart runner runs them: 018's SeriesManager
+    /// and AlgorithmFactory with the real AllUtility, every bar calculated from the oldest (highest
+    /// index) to the newest (index 0).
+    /// </summary>
+    public class IndicatorTests
+    {
+        private readonly SeriesManager _series = new SeriesManager();
+
+        /// <summary>
+        /// Builds the algorithm as AlgorithmRunnerBase does (null market gives 2 digits), then lets
+        /// <paramref name="setup"/> change parameters before Initialize.
+        /// </summary>
+        private T Run<T>(double[] closesOldestFirst, Action<T> setup) where T : IAlgorithm
+        {
+            _series.Bars = Enumerable.Reverse(closesOldestFirst)
+                .Select(c => (IDataBar)new PriceBar { Open = (decimal)c, High = (decimal)c, Low = (decimal)c, Close = (decimal)c })
+                .ToList();
+            var utility = AllUtility.Create(_series, new NullMarketUtility(), new NullTradingUtility());
+            var algo = (T)new AlgorithmFactory(_series, null, utility).Create(typeof(T));
+            setup(algo);
+            algo.Initialize();
+            for (var i = _series.Bars.Count - 1; i >= 0; i--)
+                algo.Calculate(i);
+            return algo;
+        }
+
+        [Fact]
+        public void RsiSmoothsGainsAndLossesTheWilderWay()
+        {
+            // Changes (newest first): -1, +1.5, -0.5, +1, and 0 for the first bar. Wilder over 2
+            // bars is an EMA over 3 (alpha 1/2) seeded by the SMA of the three oldest: gains
+            // 1/3, 11/12, 11/24; losses 1/6, 1/12, 13/24.
+            var rsi = Run<RelativeStrengthIndexIndicator>(new[] { 10, 11, 10.5, 12, 11 }, a => a.Tpr = 2);
+
+            Assert.Equal(100 * 11 / 24.0, rsi.RsIndex[0], 9);
+            Assert.Equal(100 - 100 / 12.0, rsi.RsIndex[1], 9);
+            Assert.Equal(100 - 100 / 3.0, rsi.RsIndex[2], 9);
+            Assert.True(double.IsNaN(rsi.RsIndex[3]));
+        }
+
+        [Fact]
+        public void MovingAveragesCrossGivesLongThenShortSignal()
+        {
+            // Fast = close, slow = SMA of 2: fast - slow is -0.5, -0.5, +0.5, +0.5, -0.5, -0.5
+            // from the second bar on, so the long cross is on the fourth bar (index 3) and the short
+            // one on the sixth (index 1).
+            var system = Run<MovingAveragesCrossSystem>(new double[] { 3, 2, 1, 2, 3, 2, 1 }, s =>
+            {
+                s.FastPeriod = 1;
+                s.FastMAType = MovingAverageType.Simple;
+                s.SlowPeriod = 2;
+                s.SlowMAType = MovingAverageType.Simple;
+            });
+
+            Assert.Equal(new[] { 3 }, Enumerable.Range(0, 7).Where(i => system.LongSignal[i]));
+            Assert.Equal(new[] { 1 }, Enumerable.Range(0, 7).Where(i => system.ShortSignal[i]));
+            Assert.True(system.OpenBuy[3] && system.OpenSell[1]);
+            Assert.False(system.CloseBuy[1] || system.CloseSell[3]);
+        }
+
+        [Fact]
+        public void CrossLooksPastEqualBarsAndStopsAtMissingData()
+        {
+            var utility = AllUtility.Create(_series, new NullMarketUtility(), new NullTradingUtility());
+            var touchThenRise = new IndicatorDataSeries(new[] { 2.0, 1, 0 });
+            var level = new IndicatorDataSeries(new[] { 1.0, 1, 1 });
+            var noHistory = new IndicatorDataSeries(new[] { 2.0, 1, double.NaN });
+
+            Assert.True(utility.Cross(touchThenRise, level, 0));
+            Assert.False(utility.Cross(noHistory, level, 0));
+            Assert.False(utility.Cross(level, touchThenRise, 0));
+        }
+    }
+}
