@@ -310,7 +310,7 @@ namespace SolnoTix.Algo.Utilities
 
             double result = double.NaN;
             int index = series.Count - period;
-            while (double.IsNaN(result) && index > 0)
+            while (double.IsNaN(result) && index >= 0)
             {
                 result = Mov(index, series, period, MovingAverageType.Simple);
                 index--;

@@ -55,6 +55,16 @@ namespace SolnoTix.Tests.Algo
         }
 
         [Fact]
+        public void ExponentialAverageStartsFromTheSimpleAverageOfTheFirstPeriod()
+        {
+            // With exactly Period bars the newest one is the seed: the SMA (1 + 2 + 6) / 3.
+            var ema = Run<MovingAverageExponentialIndicator>(new double[] { 1, 2, 6 }, a => a.Period = 3);
+
+            Assert.Equal(3, ema.Result[0], 9);
+            Assert.True(double.IsNaN(ema.Result[1]));
+        }
+
+        [Fact]
         public void MovingAveragesCrossGivesLongThenShortSignal()
         {
             // Fast = close, slow = SMA of 2: fast - slow is -0.5, -0.5, +0.5, +0.5, -0.5, -0.5
