@@ -10,7 +10,7 @@ namespace SolnoTix.UI.ViewModels
     /// one side, the other algorithms on the other; submitting stores the new quick list.
     /// </summary>
     public abstract class AlgoQuickListViewModel<T> : SelectedItemsViewModel<T>
-        where T : class, SolnoTix.Algo.Core.Interfaces.IAlgorithmAdapter
+        where T : class, IAlgorithmAdapter
     {
         private readonly IAlgorithmCategorizer<T> _repository;
 
