@@ -5,6 +5,7 @@ using IxneDor.Business.Events;
 using IxneDor.Monads;
 using GALVENO.Services.Localization;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
+using SolnoTix.TerminalModule.Controls.InstrumentTiles;
 using SolnoTix.TerminalModule.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
@@ -12,7 +13,7 @@ using Microsoft.Practices.ServiceLocation;
 namespace SolnoTix.TerminalModule.Controls
 {
     /// <summary>
-    /// Variant tile that hands price rendering to InstrumentTileViewPrice children and also reacts
+    /// Variant tile that hands price rendering to PriceVisual children and also reacts
     /// to global settings and language changes.
     /// </summary>
     public class InstrumentTileViewDrawingVisual : Control
@@ -28,8 +29,8 @@ namespace SolnoTix.TerminalModule.Controls
         #region Visual Children Elements
 
         private QuantityView _boxQuantity;
-        private InstrumentTileViewPrice _cntBidPrice;
-        private InstrumentTileViewPrice _cntOfferPrice;
+        private PriceVisual _cntBidPrice;
+        private PriceVisual _cntOfferPrice;
         private TextBlock _lblLowValue;
         private TextBlock _lblHighValue;
         private TextBlock _textSpreadValue;
@@ -64,8 +65,8 @@ namespace SolnoTix.TerminalModule.Controls
             base.OnApplyTemplate();
 
             _boxQuantity = GetTemplateChild("boxQuantity") as QuantityView;
-            _cntBidPrice = GetTemplateChild("cntBidPrice") as InstrumentTileViewPrice;
-            _cntOfferPrice = GetTemplateChild("cntOfferPrice") as InstrumentTileViewPrice;
+            _cntBidPrice = GetTemplateChild("cntBidPrice") as PriceVisual;
+            _cntOfferPrice = GetTemplateChild("cntOfferPrice") as PriceVisual;
 
             _lblLowValue = GetTemplateChild("lblLowValue") as TextBlock;
             _lblHighValue = GetTemplateChild("lblHighValue") as TextBlock;
