@@ -13,7 +13,7 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.Services;
 using GALVENO.UI.ViewModels.Panels;
-using GALVENO.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Controls.Services;
