@@ -87,10 +87,7 @@ namespace GALVENO.UI.Core
 		/// <summary>
 		/// Creates the logger; Run fails without one.
 		/// </summary>
-		protected virtual ILoggerFacade CreateLogger()
-		{
-			return new TextLogger();
-		}
+		protected abstract ILoggerFacade CreateLogger();
 
 		/// <summary>
 		/// Creates the module catalog; Run fails without one.

@@ -175,11 +175,11 @@ namespace GALVENO.UI.ViewModels
 		}
 
 		/// <summary>
-		/// Gets the localized string of <paramref name="key"/>, passing the provider's flag on.
+		/// Gets the localized string of <paramref name="key"/>; with <paramref name="nullIfMissing"/> a missing key gives null.
 		/// </summary>
-		protected string GetString(string key, bool flag)
+		protected string GetString(string key, bool nullIfMissing)
 		{
-			return this.LocalizationRegistry == null ? key : this.LocalizationRegistry.CurrentProvider.GetString(key, flag);
+			return this.LocalizationRegistry == null ? key : this.LocalizationRegistry.CurrentProvider.GetString(key, nullIfMissing);
 		}
 
 		/// <summary>
