@@ -29,6 +29,7 @@ using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using XS = SolnoTix.TerminalModule.Business.Services.DataObjects;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.Business.Servers
 {

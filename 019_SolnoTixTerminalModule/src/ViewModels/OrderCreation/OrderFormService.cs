@@ -21,6 +21,7 @@ using SolnoTix.TerminalModule.ViewModels.Dialogs.Trading;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.Views.OrderCreation;
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 {

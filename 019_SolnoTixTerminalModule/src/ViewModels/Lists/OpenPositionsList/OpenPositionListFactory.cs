@@ -24,6 +24,7 @@ using SolnoTix.UI.Business.Interaction;
 using SolnoTix.UI.ViewModels;
 using JetBrains.Annotations;
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
