@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SolnoTix.TerminalModule.Business.Instruments;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
 using GALVENO.UI.Interfaces;
@@ -29,7 +30,6 @@ using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using XS = SolnoTix.TerminalModule.Business.Services.DataObjects;
-using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.Business.Servers
 {
