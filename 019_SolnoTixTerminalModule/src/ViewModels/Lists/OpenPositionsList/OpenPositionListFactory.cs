@@ -25,6 +25,7 @@ using SolnoTix.UI.Business.Extensibility;
 using SolnoTix.UI.ViewModels;
 using JetBrains.Annotations;
 using Microsoft.Practices.Prism.Events;
+using SolnoTix.TerminalModule.Business.Instruments;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
