@@ -64,9 +64,9 @@ namespace SolnoTix.Shell
         {
             get
             {
-                // The resource path is built from the full assembly name that GetName() returns,
-                // in the WPF pack form "/Name;component/ModuleCatalog.xaml".
-                return string.Format(@"/{0};component/ModuleCatalog.xaml", this.GetType().Assembly.GetName());
+                // The resource path is built from the assembly's simple name, in the WPF pack form
+                // "/Name;component/ModuleCatalog.xaml".
+                return string.Format(@"/{0};component/ModuleCatalog.xaml", this.GetType().Assembly.GetName().Name);
             }
         }
 
