@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Enums;
-using SolnoTix.Extensions;
 using SolnoTix.Interfaces;
 using Distance = SolnoTix.Enums.DistanceUnit;
 using OrderDirection = SolnoTix.Enums.OrderDirection;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using GALVENO.Services.Localization;
 using SolnoTix.Enums;
-using SolnoTix.Extensions;
 using SolnoTix.Interfaces;
 
 namespace SolnoTix

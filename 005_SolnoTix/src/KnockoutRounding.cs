@@ -1,4 +1,3 @@
-using SolnoTix.Helpers;
 using SolnoTix.Interfaces;
 using System;
 

@@ -1,8 +1,6 @@
 using IxneDor.Algo.Interfaces;
 using IxneDor.Logging;
-using SolnoTix.Helpers;
 using SolnoTix.Interfaces;
-using SolnoTix.Rules;
 using System;
 using System.Linq;
 

@@ -7,6 +7,7 @@ namespace GoogleAnalytics.Services
     using GALVENO.UI.Core;
     using SolnoTix.Services;
     using SolnoTix.Services.Enums;
+    using SolnoTix.Services.Performance.Counters;
     using SolnoTix.Services.Queues;
     using SolnoTix.Services.Queues.Requests;
     using GoogleAnalytics.Services.Enums;
@@ -109,19 +110,25 @@ namespace GoogleAnalytics.Services
         /// Tracks the exception.
         /// </summary>
         /// <param name="message">The description.</param>
-        public void TrackException(string message)
+        /// <param name="isFatal">Whether the exception was fatal.</param>
+        public void TrackException(string message, bool isFatal)
         {
-            Enqueue(_requestFactory.GetExceptionRequest(message));
+            var request = _requestFactory.GetExceptionRequest(message);
+            request.IsFatal = isFatal;
+            Enqueue(request);
         }
 
         /// <summary>
         /// Tracking timing events.
         /// </summary>
         /// <param name="timing">Event name</param>
+        /// <param name="timingCategory">The kind of counter, sent as the timing category.</param>
         /// <param name="miliseconds">timing in miliseconds</param>
-        public void TrackTiming(EventActions timing, long miliseconds)
+        public void TrackTiming(object timing, PerformanceCounterType timingCategory, long miliseconds)
         {
-            Enqueue(_requestFactory.GetTimingRequest(timing, miliseconds));
+            var request = _requestFactory.GetTimingRequest(timing, miliseconds);
+            request.Category = timingCategory.Name;
+            Enqueue(request);
         }
 
         /// <summary>

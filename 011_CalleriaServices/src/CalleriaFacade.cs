@@ -3,6 +3,7 @@ using IxneDor.Logging;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Queues;
+using SolnoTix.Services.Queues.Requests;
 using LightInject;
 using Calleria.Services.NewsServiceReference;
 using Calleria.Services.Requests;

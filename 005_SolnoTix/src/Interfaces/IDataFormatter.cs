@@ -2,7 +2,7 @@ namespace SolnoTix.Interfaces
 {
     using System;
     using System.Globalization;
-    using Trader.Enums;
+    using SolnoTix.Enums;
 
     /// <summary>
     /// Provides methods for converting raw data into properly formatted strings.

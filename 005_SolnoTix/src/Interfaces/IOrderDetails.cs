@@ -1,6 +1,5 @@
 namespace SolnoTix.Interfaces
 {
-    using Common.Interfaces;
 
     /// <summary>
     /// IOrderDetails Model

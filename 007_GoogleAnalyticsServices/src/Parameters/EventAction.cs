@@ -1,7 +1,6 @@
 namespace GoogleAnalytics.Services.Parameters
 {
     using System;
-    using IxneDor.Outcome;
 
     /// <summary>
     /// <a href="https://developers.google.com/analytics/devguides/collection/protocol/v1/parameters#ea">API parameter instance</a>

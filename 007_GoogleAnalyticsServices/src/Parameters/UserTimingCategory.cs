@@ -21,8 +21,7 @@ namespace GoogleAnalytics.Services.Parameters
         {
             get
             {
-                // Required; TimingRequest always passes "System", so every timing hit falls into
-                // one group.
+                // Required; TimingRequest passes the kind of performance counter.
                 return "utc";
             }
         }

@@ -11,7 +11,7 @@ namespace GoogleAnalytics.Services.Parameters
         /// Initializes a new instance of the <see cref="UserTimingVariableName"/> class.
         /// </summary>
         /// <param name="value">The value.</param>
-        public UserTimingVariableName(EventActions value) : base(value.ToString())
+        public UserTimingVariableName(object value) : base(value.ToString())
         {
             
         }

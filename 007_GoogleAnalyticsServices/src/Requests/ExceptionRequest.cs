@@ -20,6 +20,8 @@ namespace GoogleAnalytics.Services.Requests
         /// </value>
         public string Description { get; set; }
 
+        public bool IsFatal { get; set; }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="ExceptionRequest"/> class.
         /// </summary>
@@ -53,8 +55,7 @@ namespace GoogleAnalytics.Services.Requests
             // The description is added at send time; it is optional, so a null message still
             // sends.
             Data.Add(new ExceptionDescription(Description));
-            // Every exception hit is reported as fatal, whatever produced it.
-            Data.Add(new IsExceptionFatal(true));
+            Data.Add(new IsExceptionFatal(IsFatal));
             // The base adds the hit type, checks the required fields and posts the hit.
             return base.InvokeService(client);
         }

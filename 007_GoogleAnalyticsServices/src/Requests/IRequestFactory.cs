@@ -38,7 +38,7 @@ namespace GoogleAnalytics.Services.Requests
         /// <param name="timing">The timing.</param>
         /// <param name="miliseconds">The miliseconds.</param>
         /// <returns>Request for timings</returns>
-        TimingRequest GetTimingRequest(EventActions timing, long miliseconds);
+        TimingRequest GetTimingRequest(object timing, long miliseconds);
 
         /// <summary>
         /// Sets the client id.

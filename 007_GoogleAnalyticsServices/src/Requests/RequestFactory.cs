@@ -135,7 +135,7 @@ namespace GoogleAnalytics.Services.Requests
         /// <param name="timing">Event name</param>
         /// <param name="miliseconds">timing in miliseconds</param>
         /// <returns>Request to track timing</returns>
-        public TimingRequest GetTimingRequest(EventActions timing, long miliseconds)
+        public TimingRequest GetTimingRequest(object timing, long miliseconds)
         {
             // The timing name and duration become required fields when the request is sent.
             return new TimingRequest(_logger, GetCommonParameters())

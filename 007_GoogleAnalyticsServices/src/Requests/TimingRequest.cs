@@ -19,7 +19,9 @@ namespace GoogleAnalytics.Services.Requests
         /// <value>
         /// The timing.
         /// </value>
-        public EventActions Timing { get; set; }
+        public object Timing { get; set; }
+
+        public string Category { get; set; }
         
         /// <summary>
         /// Gets or sets the time.
@@ -60,12 +62,11 @@ namespace GoogleAnalytics.Services.Requests
         /// <returns>Data from service</returns>
         protected override byte[] InvokeService(WebClient client)
         {
-            // The timing name, duration and fixed category are added at send time. All three are
-            // required, and the enum name and number conversions always produce non-empty values,
-            // so they never cause the hit to be dropped.
+            // The timing name, duration and category are added at send time. All three are
+            // required, so a hit without a category is dropped.
             Data.Add(new UserTimingVariableName(Timing));
             Data.Add(new UserTimingTime(Milliseconds));
-            Data.Add(new UserTimingCategory("System"));
+            Data.Add(new UserTimingCategory(Category));
             // The base adds the hit type, checks the required fields and posts the hit.
             return base.InvokeService(client);
         }

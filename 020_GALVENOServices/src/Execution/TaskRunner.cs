@@ -35,7 +35,7 @@ namespace GALVENO.Services.Execution
             // Completes when all tasks end or the token is cancelled, whichever comes first.
             // Cancelling doesn't stop the tasks, and their exceptions aren't rethrown by the
             // returned task.
-            return Task.WhenAny(Task.WhenAll(tasks), token.AsTask());
+            return Task.WhenAny(Task.WhenAll(tasks), Task.Delay(Timeout.Infinite, token));
         }
     }
 }

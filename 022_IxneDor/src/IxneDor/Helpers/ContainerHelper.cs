@@ -10,25 +10,27 @@ namespace IxneDor.Helpers
         /// <summary>
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes both service
         /// types resolve to that same registration (so a per-container lifetime gives one shared
-        /// instance).
+        /// instance). The service types are registered under the implementation's name, so that
+        /// several implementations of one service (e.g. IRunnable) all stay listed; a service with
+        /// only this registration still resolves without a name.
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime)
             where TImplementation : TService1, TService2
         {
             container.Register<TImplementation>(lifetime);
-            container.Register<TService1>(factory => factory.GetInstance<TImplementation>());
-            container.Register<TService2>(factory => factory.GetInstance<TImplementation>());
+            container.Register<TService1>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
+            container.Register<TService2>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
         }
 
         /// <summary>
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes all three
         /// service types resolve to that same registration.
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(this IServiceRegistry container, ILifetime lifetime)
             where TImplementation : TService1, TService2, TService3
         {
             RegisterMultiple<TImplementation, TService1, TService2>(container, lifetime);
-            container.Register<TService3>(factory => factory.GetInstance<TImplementation>());
+            container.Register<TService3>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
         }
     }
 }

@@ -17,6 +17,14 @@ namespace IxneDor.Helpers
         }
 
         /// <summary>
+        /// The value rounded to the given number of decimal places, halves away from zero, e.g. 1.235 to 2 places is 1.24.
+        /// </summary>
+        public static decimal Round(this decimal value, int decimals)
+        {
+            return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
         /// The value rounded to the nearest whole number, clamped to the range of <see cref="int"/>.
         /// </summary>
         public static int ToInt(this decimal value)

@@ -6,7 +6,7 @@ namespace IxneDor.Logging
     /// <summary>
     /// Base of the services the application starts after login and stops at logout or shutdown.
     /// </summary>
-    public abstract class RunnableServiceBase : ServiceBase, IRunnable
+    public abstract class RunnableServiceBase : ServiceBase, IRunnable, IDisposable
     {
         /// <summary>
         /// Initializes the service with its logger.

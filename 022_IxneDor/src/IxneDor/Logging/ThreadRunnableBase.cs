@@ -8,7 +8,7 @@ namespace IxneDor.Logging
     /// Base of the runnables that loop on a thread of their own: <see cref="Process"/> runs, then the
     /// thread sleeps <see cref="SleepInterval"/> milliseconds, until Stop.
     /// </summary>
-    public abstract class ThreadRunnableBase : IRunnable
+    public abstract class ThreadRunnableBase : IRunnable, IDisposable
     {
         /// <summary>
         /// How long Stop waits for the loop to end before aborting the thread.

@@ -8,7 +8,7 @@ namespace IxneDor.Logging
     /// Base of the runnables that do their work every <see cref="Interval"/> milliseconds on a
     /// thread-pool timer. A tick starts only after the previous one finished.
     /// </summary>
-    public abstract class TimerRunnableBase : IRunnable
+    public abstract class TimerRunnableBase : IRunnable, IDisposable
     {
         private readonly object _syncRoot = new object();
         private Timer _timer;
