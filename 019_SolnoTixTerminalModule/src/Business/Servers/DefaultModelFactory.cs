@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SolnoTix.TerminalModule.Business.Instruments;
 using IxneDor.Interfaces;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
