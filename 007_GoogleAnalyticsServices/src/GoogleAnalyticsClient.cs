@@ -2,6 +2,7 @@ namespace GoogleAnalytics.Services
 {
     using System;
     using System.Collections.Specialized;
+    using System.Configuration;
     using System.Threading.Tasks;
 
     using GALVENO.Services;
@@ -11,7 +12,11 @@ namespace GoogleAnalytics.Services
     /// </summary>
     public class GoogleAnalyticsClient : IGoogleAnalyticsClient
     {
-        internal const string GoogleAnalyticsUrl = "https://google-analytics.com/collect";
+        /// <summary>
+        /// The application setting holding the address hits are posted to.
+        /// </summary>
+        public const string UrlSettingKey = "GoogleAnalyticsUrl";
+
         private readonly Func<IWebClient> _factoryWebClient;
 
         public GoogleAnalyticsClient(Func<IWebClient> factoryWebClient)
@@ -24,10 +29,18 @@ namespace GoogleAnalytics.Services
         /// still be running.
         /// </summary>
         public Task<byte[]> SendAnalyticsAsync(NameValueCollection collection)
-        {            
+        {
+            // The address comes from the application settings; without it the send fails.
+            var googleAnalyticsUrl = ConfigurationManager.AppSettings[UrlSettingKey];
+            if (string.IsNullOrEmpty(googleAnalyticsUrl))
+            {
+                return ExceptionWrappingBehavior.WithExceptionWrapping(Task.FromException<byte[]>(
+                    new InvalidOperationException("Google Analytics address is not configured (" + UrlSettingKey + ").")));
+            }
+
             using (var webClient = _factoryWebClient())
             {
-                return ExceptionWrappingBehavior.WithExceptionWrapping(webClient.UploadValuesTask(GoogleAnalyticsUrl, collection));
+                return ExceptionWrappingBehavior.WithExceptionWrapping(webClient.UploadValuesTask(googleAnalyticsUrl, collection));
             }
         }
     }

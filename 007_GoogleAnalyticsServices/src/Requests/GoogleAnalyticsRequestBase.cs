@@ -2,6 +2,7 @@ namespace GoogleAnalytics.Services.Requests
 {
     using System.Collections.Generic;
     using System.Collections.Specialized;
+    using System.Configuration;
     using System.Linq;
     using System.Net;
     using System.Web;
@@ -18,9 +19,9 @@ namespace GoogleAnalytics.Services.Requests
     public abstract class GoogleAnalyticsRequestBase : ServerRequestBase<byte[], WebClient>
     {
         /// <summary>
-        /// The Google Analytics URL
+        /// The application setting holding the address hits are posted to.
         /// </summary>
-        private const string GoogleAnalyticsUrl = "https://ssl.google-analytics.com/collect";
+        public const string UrlSettingKey = "GoogleAnalyticsUrl";
 
         /// <summary>
         /// Gets the type of the hit.
@@ -68,6 +69,14 @@ namespace GoogleAnalytics.Services.Requests
                 return new byte[] { };
             }
 
+            // The address comes from the application settings; without it the hit is dropped.
+            var googleAnalyticsUrl = ConfigurationManager.AppSettings[UrlSettingKey];
+            if (string.IsNullOrEmpty(googleAnalyticsUrl))
+            {
+                Logger.Warning("Google Analytics address is not configured (" + UrlSettingKey + ").");
+                return new byte[] { };
+            }
+
             var values = new NameValueCollection();
             // Values are assigned by name, so a later parameter with the same name replaces an
             // earlier one.
@@ -76,11 +85,11 @@ namespace GoogleAnalytics.Services.Requests
             // The logged URL is only a readable copy. The real send posts the same values as a
             // form.
             Logger.Trace("Sending Google Analytics:"
-                + GoogleAnalyticsUrl
+                + googleAnalyticsUrl
                 + "?"
                 + string.Join("&", values.AllKeys.Select(a => a + "=" + HttpUtility.UrlEncode(values[a]))));
 
-            return client.UploadValues(GoogleAnalyticsUrl, values);
+            return client.UploadValues(googleAnalyticsUrl, values);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 namespace GALVENO.Services.Storage
 {
+    using GALVENO.Services.Interfaces;
     using GALVENO.Services.Storage.Branding;
     using IxneDor.IO;
 
