@@ -69,7 +69,7 @@ namespace GoogleAnalytics.Services.Requests
             // Action, category and label are added at send time, so properties set after the
             // factory built the request still take effect. A null or empty action throws here.
             Data.Add(new EventAction(Action));
-            Data.Add(new Parameters.EventCategory(Category.ToString()));
+            Data.Add(new GoogleAnalytics.Services.Parameters.EventCategory(Category.ToString()));
             // An empty label is left out rather than sent blank.
             if (!string.IsNullOrEmpty(Label))
             {

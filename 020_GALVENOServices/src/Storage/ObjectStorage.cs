@@ -3,7 +3,7 @@ using IxneDor.Helpers;
 namespace GALVENO.Services.Storage
 {
     /// <summary>
-    /// Store accepts any object, not only a T.
+    /// Store takes the value as an object; it must be a T.
     /// </summary>
     public class ObjectStorage<T> : IObjectStorage<T>
     {
@@ -14,7 +14,7 @@ namespace GALVENO.Services.Storage
 
         public void Store(string fileName, object value)
         {
-            TypeSerializer<T>.ToXmlFile(fileName, value);
+            TypeSerializer<T>.ToXmlFile(fileName, (T)value);
         }
     }
 }

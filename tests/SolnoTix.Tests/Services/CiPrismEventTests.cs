@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using GALVENO.Services.CiPrism;
+using Prism.Events;
+using Xunit;
+
+namespace SolnoTix.Tests.Services
+{
+    /// <summary>
+    /// 020's CiPubSubEvent: a published payload reaches each subscriber on the thread option it asked
+    /// for, and no longer once unsubscribed.
+    /// </summary>
+    public class CiPrismEventTests
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+        [Fact]
+        public void PublisherThreadSubscribersRunInsidePublishAndAHandlerFaultStaysThere()
+        {
+            var e = new CiPubSubEvent<int>();
+            var seen = new List<string>();
+            int publisherThread = Thread.CurrentThread.ManagedThreadId;
+            e.Subscribe(p => throw new InvalidOperationException("handler fault"), ThreadOption.PublisherThread, true);
+            e.Subscribe(p => seen.Add(p + "@" + (Thread.CurrentThread.ManagedThreadId == publisherThread)), ThreadOption.PublisherThread, true);
+            e.Subscribe(p => seen.Add("even " + p), ThreadOption.PublisherThread, true, p => p % 2 == 0);
+
+            e.Publish(3);
+            e.Publish(4);
+
+            Assert.Equal(new[] { "3@True", "4@True", "even 4" }, seen);
+        }
+
+        [Fact]
+        public void BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
+        {
+            var e = new CiPubSubEvent<string>();
+            var gate = new ManualResetEventSlim();
+            var done = new TaskCompletionSource<int>();
+            e.Subscribe(p => { gate.Wait(Wait); done.SetResult(Thread.CurrentThread.ManagedThreadId); }, ThreadOption.BackgroundThread, true);
+
+            e.Publish("x");
+            Assert.False(done.Task.IsCompleted);
+            gate.Set();
+
+            Assert.True(done.Task.Wait(Wait));
+            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, done.Task.Result);
+        }
+
+        [Fact]
+        public void UiThreadSubscribersRunWhenTheUiContextRunsThePost()
+        {
+            var ui = new QueueContext();
+            var e = new CiPubSubEvent<int> { SynchronizationContext = ui };
+            var seen = new List<int>();
+            e.Subscribe(seen.Add, ThreadOption.UIThread, true);
+
+            e.Publish(7);
+            Assert.Empty(seen);
+            ui.RunPosted();
+            Assert.Equal(new[] { 7 }, seen);
+
+            // An event made off the UI thread has no context to post to.
+            Assert.Throws<InvalidOperationException>(() => new CiPubSubEvent<int>().Subscribe(seen.Add, ThreadOption.UIThread, true));
+        }
+
+        [Fact]
+        public async Task UnsubscribedHandlersGetNothing()
+        {
+            var e = new CiPubSubEvent<int>();
+            var seen = new List<string>();
+            Action<int> byAction = p => seen.Add("action " + p);
+            Func<int, Task> byTask = p => { seen.Add("task " + p); return Task.CompletedTask; };
+            var token = e.Subscribe(p => seen.Add("token " + p), ThreadOption.PublisherThread, true);
+            e.Subscribe(byAction, ThreadOption.PublisherThread, true);
+            e.SubscribeTask(byTask);
+            e.SubscribeTask(byTask);
+
+            e.Publish(1);
+            e.Unsubscribe(token);
+            e.Unsubscribe(byAction);
+            e.UnsubscribeTask(byTask);
+            e.Publish(2);
+            await Task.Yield();
+
+            Assert.Equal(new[] { "token 1", "action 1", "task 1" }, seen);
+            Assert.False(e.Contains(token));
+            Assert.False(e.Contains(byAction));
+        }
+
+        /// <summary>
+        /// A UI context whose posts run when the test says.
+        /// </summary>
+        private sealed class QueueContext : SynchronizationContext
+        {
+            private readonly Queue<Tuple<SendOrPostCallback, object>> _posted = new Queue<Tuple<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state) => this._posted.Enqueue(Tuple.Create(d, state));
+
+            public void RunPosted()
+            {
+                while (this._posted.Count > 0)
+                {
+                    var post = this._posted.Dequeue();
+                    post.Item1(post.Item2);
+                }
+            }
+        }
+    }
+}
