@@ -33,9 +33,10 @@ namespace SolnoTix.Tests.Services
         }
 
         [Fact]
-        public void BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
+        public async Task BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
         {
             var e = new CiPubSubEvent<string>();
+            int publisherThread = Thread.CurrentThread.ManagedThreadId;
             var gate = new ManualResetEventSlim();
             var done = new TaskCompletionSource<int>();
             e.Subscribe(p => { gate.Wait(Wait); done.SetResult(Thread.CurrentThread.ManagedThreadId); }, ThreadOption.BackgroundThread, true);
@@ -44,8 +45,8 @@ namespace SolnoTix.Tests.Services
             Assert.False(done.Task.IsCompleted);
             gate.Set();
 
-            Assert.True(done.Task.Wait(Wait));
-            Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, done.Task.Result);
+            Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(Wait)));
+            Assert.NotEqual(publisherThread, await done.Task);
         }
 
         [Fact]
