@@ -28,7 +28,7 @@ namespace GALVENO.Services.Localization
         private LanguageInfo _currentLanguage;
 
         /// <summary>
-        /// Creates the service; the task queue is taken for the subclasses' use.
+X
         /// </summary>
         public LocalizationService(ISettingsService settingsService, IEventAggregator eventAggregator, ILogger logger, ITaskQueue taskQueue, IDispatcher dispatcher)
         {
