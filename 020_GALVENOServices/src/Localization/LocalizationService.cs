@@ -28,7 +28,7 @@ namespace GALVENO.Services.Localization
         private LanguageInfo _currentLanguage;
 
         /// <summary>
-X
+        /// Creates the service. The task queue is part of the signature the branded service passes on; nothing here queues work.
         /// </summary>
         public LocalizationService(ISettingsService settingsService, IEventAggregator eventAggregator, ILogger logger, ITaskQueue taskQueue, IDispatcher dispatcher)
         {
