@@ -9,6 +9,7 @@ using GALVENO.Services;
 using GALVENO.Services.Execution;
 using GALVENO.Services.Localization;
 using GALVENO.Services.Logging;
+using GALVENO.Services.SystemEnvironment;
 using SolnoTix.Services.AppCenter;
 using SolnoTix.Services.Diagnostics.Tasks;
 using SolnoTix.Services.Feedback;
@@ -157,6 +158,7 @@ namespace SolnoTix.Services
             Container.RegisterRunnable<RequestProcessor>();
 			Container.RegisterRunnable<MultithreadRequestProcessor>();
 
+			Container.Register<ITaskQueue, TaskQueue>(new PerContainerLifetime());
 			Container.RegisterRunnable<TasksProcessor>();
 
 			Container.RegisterRunnable<AppCenterService>();
@@ -171,6 +173,8 @@ namespace SolnoTix.Services
 			Container.Register<Server.Contracts.ISessionService, SessionServiceClient>(new PerContainerLifetime());
 
 			Container.Register<ITaskRunner, TaskRunner>(new PerContainerLifetime());
+
+			Container.Register<IEnvironmentService, EnvironmentService>(new PerContainerLifetime());
 
 			Container.Register<ISession, Session>(new PerContainerLifetime());
 		}

@@ -21,6 +21,8 @@ namespace SolnoTix.Services
 		TradingSystemsInfo,
 		IndicatorInfo,
 		LookupCache,
-		UserKvp
+		UserKvp,
+		ColorScheme,
+		Localization
 	}
 }

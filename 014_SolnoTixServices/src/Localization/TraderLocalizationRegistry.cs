@@ -9,7 +9,6 @@ using IxneDor.Tasks;
 using GALVENO.Services.Localization;
 using GALVENO.Services.Time;
 using SolnoTix.Services.DataObjects.Responses;
-using SolnoTix.Services.DataObjects.ViewModel;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Server;

@@ -5,6 +5,7 @@ namespace SolnoTix.Services.Markets
     using System.Linq;
 
     using IxneDor.Collections;
+    using SolnoTix.Services.Markets.PriceSubscription;
 
     /// <summary>
     /// Reference-counts price subscriptions per market: the queue is unsubscribed from a market

@@ -12,7 +12,6 @@ using SolnoTix.Services.Enums;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Server.Clients;
-using Calleria.Services.Helpers;
 using Calleria.Services.NewsServiceReference;
 
 namespace SolnoTix.Services.News

@@ -11,9 +11,7 @@ namespace SolnoTix.Services.Portfolio
     using Prism.Events;
 
     using SolnoTix.Services.Events;
-    using SolnoTix.Services.Extensions;
     using SolnoTix.Services.Interfaces;
-    using SolnoTix.Services.Logging;
     using SolnoTix.Services.Queues.Mappers.DataObjects;
     using SolnoTix.Services.SessionManagement;
 

@@ -331,7 +331,7 @@ namespace SolnoTix.Services.Portfolio
         {
             switch (status.NewStatus)
             {
-                case SessionStatus.LoggedOff:
+                case SessionStatus.LoggedOut:
                     // Logging off falls back to the default factory so no trading-advisor factory
                     // outlives its session.
                     MessageFactory = new DefaultTradeMessageFactory(_marketsService);

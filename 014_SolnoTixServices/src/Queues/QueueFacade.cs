@@ -12,7 +12,7 @@ using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Queues.Requests;
 using SolnoTix.Services.Queues.Requests.Trade;
-using SolnoTix.TerminalModule.Business.Services.Clients;
+using SolnoTix.Services.Server.Clients;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using LightInject;
 using Microsoft.Practices.ServiceLocation;
@@ -656,7 +656,7 @@ namespace SolnoTix.Services.Queues
             this._queue.Enqueue(request);
         }
 
-        public void GetClientAccountMargin(Action<ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError)
+        public void GetClientAccountMargin(Action<SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO> onResult, Action<ErrorDTO> onError)
         {
             var request = this._container.GetInstance<GetClientAccountMarginRequest>();
             request.OnResult = onResult;

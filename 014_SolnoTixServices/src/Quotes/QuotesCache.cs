@@ -79,7 +79,7 @@ namespace SolnoTix.Services.Quotes
 
         private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus == SessionStatus.Disconnected)
+            if (obj.NewStatus == SessionManagement.SessionStatus.LoggedOut)
             {
                 QuotesDictionary.Clear();
             }

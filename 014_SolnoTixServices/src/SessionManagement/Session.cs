@@ -7,12 +7,10 @@ using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.Services.CiPrism;
-using GALVENO.Services.Localization.Xml.LocalizationMessages;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
-using SolnoTix.Services.Messages;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.Settings;
@@ -34,7 +32,7 @@ namespace SolnoTix.Services.SessionManagement
         private int _clientAccountId;
         
         [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-        public class SessionManager : ISessionManager
+        public class SessionManager : Interfaces.ISessionManager
         {
             private readonly ILocalizationRegistry _localizationService;
             private readonly ITradingApiService _tradingApiService;

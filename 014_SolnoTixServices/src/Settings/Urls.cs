@@ -132,12 +132,12 @@ namespace SolnoTix.Services.Settings
         public string FundamentalUrl { get; internal set; }
         public string TechnicalUrl { get; internal set; }
         public string TechnicalSupportForum { get; internal set; }
-        public UrlInfoPattern[] ResearchPatterns { get; internal set; }
-        public UrlInfoPattern[] FaradayPatterns { get; internal set; }
-        public UrlInfoPattern[] RecogniaPatterns { get; internal set; }
-        public UrlInfoPattern[] AutochartistPatterns { get; internal set; }
+        public TitledUrlPattern[] ResearchPatterns { get; internal set; }
+        public TitledUrlPattern[] FaradayPatterns { get; internal set; }
+        public TitledUrlPattern[] RecogniaPatterns { get; internal set; }
+        public TitledUrlPattern[] AutochartistPatterns { get; internal set; }
         public string TwoFactorAuthenticationPattern { get; internal set; }
-        public UrlInfoPattern DmaWidgetPattern { get; internal set; }
+        public TitledUrlPattern DmaWidgetPattern { get; internal set; }
         public KeyInformationDocument[] Kids { get; internal set; }
         public string GettingStartedUrl { get; internal set; }
         public string MyAccountPiiUrl { get; internal set; }

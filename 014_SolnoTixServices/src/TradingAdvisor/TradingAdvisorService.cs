@@ -145,7 +145,7 @@ namespace SolnoTix.Services.TradingAdvisor
 
 		public async Task LoadProfiles()
 		{
-			var dto = await _tradingApi.GetExistingProfiles();
+			var dto = await _tradingApi.GetExistingProfiles(_session.ActiveTradingAccount?.TradingAccountId);
 			var profiles = new System.Collections.Generic.List<Profile>();
 			if (dto?.AllocationProfiles != null)
 			{
@@ -176,7 +176,7 @@ namespace SolnoTix.Services.TradingAdvisor
 		private void OnSessionStatusChanged(Events.SessionStatusChangedEventArgs obj)
 		{
 			// Logging out clears all cached advisor data so the next session starts empty.
-			if (obj.NewStatus == SessionManagement.SessionStatus.NotAuthenticated)
+			if (obj.NewStatus == SessionManagement.SessionStatus.LoggedOut)
 			{
 				_profiles = ArrayUtility<Profile>.Empty;
 				_tradingAccounts = ArrayUtility<TradingAccount>.Empty;
@@ -203,7 +203,7 @@ namespace SolnoTix.Services.TradingAdvisor
 		{
 			try
 			{
-				var dto = await _tradingApi.GetManagedClients();
+				var dto = await _tradingApi.GetManagedClients(_session.ActiveTradingAccount?.TradingAccountId);
 				SetManagedAccounts(dto);
 			}
 			catch (Exception e)

@@ -10,14 +10,14 @@ namespace GALVENO.Services.Logging
     /// A log4net logger of a given name, so that a part's output can be routed to its own appender.
     /// Derived classes only name the log.
     /// </summary>
-    public abstract class LoggerBase : IxneDor.Logging.ILogger
+    public class LoggerBase : IxneDor.Logging.ILogger
     {
         /// <summary>
         /// Passed with each entry, so that log4net records the caller above this class.
         /// </summary>
         private static readonly Type DeclaringType = typeof(LoggerBase);
 
-        protected LoggerBase(string name)
+        public LoggerBase(string name)
         {
             this.Logger = LogManager.GetLogger(name).Logger;
         }

@@ -158,22 +158,22 @@ namespace SolnoTix.Services.DataObjects.Extensions
 		/// <summary>
 		/// Converts pair value to url info pattern
 		/// </summary>
-		public static UrlInfoPattern GetUrlInfoPattern(this IEnumerable<INameValuePair<string>> pairs, string key)
+		public static TitledUrlPattern GetUrlInfoPattern(this IEnumerable<INameValuePair<string>> pairs, string key)
 		{
 			var value = GetValue(pairs, key);
-			return !string.IsNullOrEmpty(value) ? new UrlInfoPattern(value) : null;
+			return !string.IsNullOrEmpty(value) ? new TitledUrlPattern(value) : null;
 		}
 
-		public static IEnumerable<UrlInfoPattern> GetUrlInfoPatterns(this INameValuePair<string>[] pairs, IEnumerable<string> keys)
+		public static IEnumerable<TitledUrlPattern> GetUrlInfoPatterns(this INameValuePair<string>[] pairs, IEnumerable<string> keys)
 		{
-			var result = new List<UrlInfoPattern>();
+			var result = new List<TitledUrlPattern>();
 			foreach (var key in keys)
 			{
 				var value = GetValue(pairs, key);
 				if (string.IsNullOrEmpty(value))
 					continue;
 
-				var pattern = new UrlInfoPattern(value);
+				var pattern = new TitledUrlPattern(value);
 				// A pattern is kept only when its URL is absolute and it has a title; invalid
 				// entries are skipped silently.
 				if (!UrlInfo.IsValidUri(pattern.Url, UriKind.Absolute) || string.IsNullOrEmpty(pattern.Title))
@@ -181,7 +181,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
 
 				// A second instance is built from the same value rather than reusing the checked
 				// one.
-				result.Add(new UrlInfoPattern(value));
+				result.Add(new TitledUrlPattern(value));
 			}
 			return result;
 		}

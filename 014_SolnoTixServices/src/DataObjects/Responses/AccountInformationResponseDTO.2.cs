@@ -1,7 +1,6 @@
 using IxneDor.Core;
 using IxneDor.Extensions;
 using IxneDor.Monads;
-using SolnoTix.Services.DataObjects.FeatureFlag;
 using SolnoTix.Services.DataObjectsV2.Responses;
 
 namespace SolnoTix.Services.DataObjects.Responses

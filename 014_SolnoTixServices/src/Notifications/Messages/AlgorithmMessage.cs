@@ -25,7 +25,7 @@ namespace SolnoTix.Services.Notifications.Messages
         public AlgorithmMessage(MessageType type, string text)
         {
             // Only Error maps to an error; every other MessageType is shown as informational.
-            Type = type == MessageType.Error ? ActivityMessageType.Error : ActivityMessageType.Informational;
+            Type = type == MessageType.Error ? ActivityMessageType.Error : ActivityMessageType.Information;
             Text = text ?? string.Empty;
         }
 

@@ -48,7 +48,7 @@ namespace SolnoTix.Services.Notifications.Messages
             TicketId = order.TicketId;
             Amount = order.Amount;
         }
-        protected TradeMessage(IBasicDmaOrderDetails order, ApiMarketInformationDTO market) : this(market)
+        protected TradeMessage(IBasicDmaOrderDetails order, SolnoTix.Services.DataObjects.ApiMarketInformationDTO market) : this(market)
         {
             IsBuy = order.IsBuy;
             // DMA orders use the client order id as their ticket id.

@@ -9,6 +9,7 @@ namespace SolnoTix.Services.Portfolio.OrderHandlers
     using SolnoTix.Services.Markets;
     using SolnoTix.Services.Notifications.Messages;
     using SolnoTix.Services.Portfolio.Positions;
+    using SolnoTix.Services.Queues.Mappers.DataObjects;
     using SolnoTix.TerminalModule.Business.Events;
     using SolnoTix.TerminalModule.Business.Events.Arguments;
 

@@ -1,5 +1,4 @@
 using System;
-using SolnoTix.Services.Portfolio.Utils;
 
 namespace SolnoTix.Services.Portfolio.Positions
 {

@@ -1,5 +1,4 @@
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Portfolio.Utils;
 
 namespace SolnoTix.Services.Portfolio.Positions
 {

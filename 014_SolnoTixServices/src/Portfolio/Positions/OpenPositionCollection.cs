@@ -8,7 +8,6 @@ using IxneDor;
 using IxneDor.Monads;
 using GALVENO.Services;
 using SolnoTix.Interfaces;
-using SolnoTix.Services.BusinessLogic;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
@@ -16,7 +15,6 @@ using SolnoTix.Services.Notifications;
 using SolnoTix.Services.Notifications.Messages;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.BuildMessages;
-using SolnoTix.Services.Portfolio.RiskManagement;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Settings;
 using log4net;
@@ -137,6 +135,55 @@ namespace SolnoTix.Services.Portfolio.Positions
                 var cancel = _cancellation.FirstOrDefault(e => e.OrderId == position.OrderId);
                 _cancellation.Remove(cancel);
                 return cancel != null;
+            }
+        }
+
+        /// <summary>
+        /// Brings the collection to the server's snapshot: known positions are updated, new ones
+        /// added and missing ones closed. The initial read fills it without trading activity
+        /// messages. The snapshot event and the messages go out after the write lock is released.
+        /// </summary>
+        public void UpdatePositions(ApiTradeOrderDTO[] positionsDto, bool initialRead, Dictionary<int, ApiMarketInformationDTO> markets)
+        {
+            if (_isDisposed)
+            {
+                return;
+            }
+
+            var needNotification = !initialRead;
+            OpenPosition[] snapshot;
+            Message[] messages;
+            _locker.EnterWriteLock();
+            try
+            {
+                _tradingActivityMessages.Clear();
+                ProcessClosePositions(positionsDto, needNotification);
+                foreach (var dto in positionsDto)
+                {
+                    var position = _storage.FirstOrDefault(e => e.OrderId == dto.OrderId);
+                    if (position == null)
+                    {
+                        ProcessNewPosition(markets, dto, needNotification);
+                    }
+                    else
+                    {
+                        ProcessUpdatePosition(position, dto, needNotification);
+                    }
+                }
+
+                snapshot = _storage.ToArray();
+                messages = _tradingActivityMessages.ToArray();
+                _tradingActivityMessages.Clear();
+            }
+            finally
+            {
+                _locker.ExitWriteLock();
+            }
+
+            RaisePositionChangedEvent(snapshot);
+            foreach (var message in messages)
+            {
+                _tradingActivityChangedEvent.Publish(message);
             }
         }
 

@@ -2,7 +2,7 @@ using System;
 using IxneDor.Logging;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;
-using SolnoTix.TerminalModule.Business.Services.Clients;
+using SolnoTix.Services.Server.Clients;
 
 namespace SolnoTix.Services.Queues.Requests
 {

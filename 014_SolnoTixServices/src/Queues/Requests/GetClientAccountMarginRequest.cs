@@ -1,6 +1,7 @@
 using IxneDor.Logging;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
 
 namespace SolnoTix.Services.Queues.Requests
 {

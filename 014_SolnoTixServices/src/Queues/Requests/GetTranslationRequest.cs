@@ -3,7 +3,6 @@ using GALVENO.Services;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects.Extensions;
 using SolnoTix.Services.DataObjects.Requests;
-using SolnoTix.Services.Extensions;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;

@@ -5,7 +5,6 @@ namespace SolnoTix.Services.Queues.Requests
     using SolnoTix.Services.DataObjects.Responses;
     using SolnoTix.Services.Server;
     using SolnoTix.Services.Server.Contracts;
-    using SolnoTix.Services.Server.QueryParams;
 
     /// <summary>
     /// Runs a tagged market search using a single parameter object together with the session's

@@ -70,7 +70,7 @@ namespace SolnoTix.Services.Queues.Requests
         {
             get
             {
-                return SessionManager.Status != SessionStatus.Logout
+                return SessionManager.Status != SessionManagement.SessionStatus.LoggedOut
                        && !string.IsNullOrEmpty(_sessionId)
                        && string.CompareOrdinal(_sessionId, SessionManager.SessionId) == 0;
             }

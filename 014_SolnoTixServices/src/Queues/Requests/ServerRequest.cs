@@ -98,7 +98,7 @@ namespace SolnoTix.Services.Queues.Requests
                 catch (Exception e)
                 {
                     PerformanceService.Abort(PerformanceCounterType.Requests, timeId, hashCode);
-                    this.PerformanceService.AddHit(PerformanceCounterType.RequestsFailed, timeId, hashCode);
+                    this.PerformanceService.AddHit(PerformanceCounterType.RequestsFailed, timeId, hashCode, 0L);
 
                     Logger.Warning(e.ToString());
 

@@ -31,7 +31,7 @@ namespace SolnoTix.Services.Queues.Requests
         {
             base.OnOrderUpdated();
             // A null order leaves the origin info null instead of throwing.
-            OriginInfo = Order.Return(e => e.TradeOriginInfo, null);
+            OriginInfo = Order.Return(e => e.OriginInfo, null);
         }
 
         protected override ApiTradeOrderResponseDTO InvokeService(IFenvaRexService client)

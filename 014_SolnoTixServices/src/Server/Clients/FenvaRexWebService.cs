@@ -5,6 +5,7 @@ using SolnoTix.Services.DataObjects.Alerts;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
+using ClientAccountMarginDTO = SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO;
 
 namespace SolnoTix.Services.Server.Clients
 {
@@ -237,6 +238,20 @@ namespace SolnoTix.Services.Server.Clients
       return SendPostRequest<ListMarketInformationResponseDTO>("market/information", request);
     }
 
+
+    /// <summary>
+    /// Searches market information by market code and/or market name.
+    /// </summary>
+    public ListMarketInformationResponseDTO ListMarketInformationSearch(bool searchByMarketCode, bool searchByMarketName, bool spreadProductType, bool cfdProductType, bool binaryProductType, string query, int maxResults, int? tradingAccountId)
+    {
+      string urlQuery = string.Format("SearchByMarketCode={0}&SearchByMarketName={1}&SpreadProductType={2}&CfdProductType={3}&BinaryProductType={4}&Query={5}&MaxResults={6}", searchByMarketCode, searchByMarketName, spreadProductType, cfdProductType, binaryProductType, Uri.EscapeDataString(query ?? string.Empty), maxResults);
+
+      if (tradingAccountId.HasValue)
+      {
+        urlQuery = string.Format("{0}&TradingAccountId={1}", urlQuery, tradingAccountId.Value);
+      }
+      return SendGetRequest<ListMarketInformationResponseDTO>("market/informationsearch", urlQuery);
+    }
 
     /// <summary>
     /// Searches with tags.

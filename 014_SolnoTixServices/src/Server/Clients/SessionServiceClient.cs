@@ -7,6 +7,7 @@ using System.ServiceModel.Security;
 using System.ServiceModel.Web;
 using System.Threading.Tasks;
 using GALVENO.Services;
+using IxneDor;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Server.Behaviors;

@@ -10,7 +10,6 @@ using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Alerts;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
-using SolnoTix.Services.DataObjects.TradingChart;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
@@ -29,7 +28,7 @@ namespace SolnoTix.Services.Server.Clients
 {
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling",
         Justification = "It's facade class")]
-    public class TradingApiClient : TradingApiClientBase<ITradingApiClient>, Server.ITradingApiService
+    public class TradingApiClient : TradingApiClientBase<ITradingApiClient>, Server.Clients.ITradingApiService
     {
         /// <summary>
         /// Direct-market order creation, update, cancel and listing are delegated to this client,
@@ -265,7 +264,7 @@ namespace SolnoTix.Services.Server.Clients
         {
             // Market and search filters are passed as null, so this lists every CFD market for the
             // account, capped at 500 results.
-            return Channel.ListCfdMarkets(null, null, clientAccountId, 500).WithExceptionWrapping();
+            return Channel.ListCfdMarkets(null, null, clientAccountId, 500, false, false, Session.ActiveTradingAccount?.TradingAccountId).WithExceptionWrapping();
         }
 
         public Task<MarketInformationTagLookupResponseDTO> TagLookup()

@@ -9,7 +9,7 @@ namespace SolnoTix.Services.Server.Contracts
     using SolnoTix.Services.DataObjects.Requests;
     using SolnoTix.Services.DataObjects.Responses;
     using SolnoTix.TerminalModule.Business.Services;
-    using SolnoTix.TerminalModule.Business.Services.Behaviors;
+    using SolnoTix.Services.Server.Behaviors;
     using SolnoTix.TerminalModule.Business.Services.DataObjects;
 
     /// <summary>

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using GALVENO.Services.Logging;
 using SolnoTix.Models;
-using SolnoTix.Models.Constants;
-using SolnoTix.Models.Streaming;
-using SolnoTix.Services.Infrastructure.System;
 using SolnoTix.Services.Interfaces;
-using SolnoTix.Services.Server.Messages;
 using SolnoTix.Services.Streaming.Adapters;
 using Lightstreamer.DotNet.Client;
 using Prism.Events;
-using SolnoTix.Services.DataObjects.Messages;
 using SolnoTix.Services.Server;
 
 namespace SolnoTix.Services.Streaming.Streamers

@@ -22,11 +22,14 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
-        /// Runs the action on every item; a null sequence does nothing. Same as <see cref="ForEach{T}"/>.
+        /// Runs the action on every item at once and returns the items, so calls can be chained; a
+        /// null sequence does nothing and gives null.
         /// </summary>
-        public static void Foreach<T>(this IEnumerable<T> source, Action<T> action)
+        public static IEnumerable<T> Foreach<T>(this IEnumerable<T> source, Action<T> action)
         {
-            ForEach(source, action);
+            var items = source?.ToList();
+            ForEach(items, action);
+            return items;
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace IxneDor.Helpers
         /// <summary>
         /// The values joined with the separator.
         /// </summary>
-        public static string Join(IEnumerable values, string separator)
+        public static string Join(this IEnumerable values, string separator)
         {
             return values == null ? string.Empty : string.Join(separator, values.Cast<object>());
         }

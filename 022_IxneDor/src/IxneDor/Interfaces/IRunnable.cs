@@ -1,11 +1,9 @@
-using System;
-
 namespace IxneDor.Interfaces
 {
     /// <summary>
     /// A service that runs between Start and Stop; the application starts every registered one.
     /// </summary>
-    public interface IRunnable : IDisposable
+    public interface IRunnable
     {
         /// <summary>
         /// Starts the work.

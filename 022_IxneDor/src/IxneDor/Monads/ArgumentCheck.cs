@@ -8,12 +8,13 @@ namespace IxneDor.Monads
     public static class ArgumentCheck
     {
         /// <summary>
-        /// Throws <see cref="ArgumentNullException"/> when the argument is null.
+        /// Throws <see cref="ArgumentNullException"/> when the argument is null; otherwise returns it.
         /// </summary>
-        public static void CheckNull(object value, string name)
+        public static T CheckNull<T>(T value, string name)
         {
             if (value == null)
                 throw new ArgumentNullException(name);
+            return value;
         }
 
         /// <summary>

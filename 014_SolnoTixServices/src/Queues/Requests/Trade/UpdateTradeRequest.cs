@@ -30,7 +30,7 @@ namespace SolnoTix.Services.Queues.Requests.Trade
         {
             base.OnOrderUpdated();
             // A null order gives null origin info rather than an exception.
-            OriginInfo = Order.Return(e => e.TradeOriginInfo, null);
+            OriginInfo = Order.Return(e => e.OriginInfo, null);
         }
 
         protected override DataObjects.Responses.ApiTradeOrderResponseDTO InvokeService(IFenvaRexService client)
