@@ -144,7 +144,7 @@ namespace SolnoTix.Services
 			Container.Register<IMapper<QuoteDTO>, QuoteMapper>();
 			Container.Register<IMapper<DataObjects.Alerts.PriceAlertDTO>, PriceAlertMapper>();
 
-			Container.Register<ITimer, CiTimer>();
+			Container.Register<ITimer, IxneDor.Diagnostics.CiTimer>();
 
 			Container.Register<IServerRegistry, ServerRegistry>(new PerContainerLifetime());
 

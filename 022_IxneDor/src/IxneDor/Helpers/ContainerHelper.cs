@@ -12,7 +12,7 @@ namespace IxneDor.Helpers
         /// types resolve to that same registration (so a per-container lifetime gives one shared
         /// instance).
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime)
             where TImplementation : TService1, TService2
         {
             container.Register<TImplementation>(lifetime);
@@ -24,11 +24,33 @@ namespace IxneDor.Helpers
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes all three
         /// service types resolve to that same registration.
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(this IServiceRegistry container, ILifetime lifetime)
             where TImplementation : TService1, TService2, TService3
         {
             RegisterMultiple<TImplementation, TService1, TService2>(container, lifetime);
             container.Register<TService3>(factory => factory.GetInstance<TImplementation>());
         }
-    }
+    
+        /// <summary>
+        /// Registers <typeparamref name="TImplementation"/> as one more implementation of
+        /// <typeparamref name="TService"/>, named by its full type name, so that a parameter marked
+        /// with <see cref="InjectTypeAttribute"/> of that type can ask for it.
+        /// </summary>
+        public static void RegisterNamed<TService, TImplementation>(this IServiceRegistry container)
+            where TImplementation : TService
+        {
+            container.Register<TService, TImplementation>(typeof(TImplementation).FullName);
+        }
+
+        /// <summary>
+        /// Registers one instance per container of <typeparamref name="TImplementation"/> as a
+        /// runnable, named by its full type name, so that it is started and stopped with the
+        /// application beside the other runnables.
+        /// </summary>
+        public static void RegisterRunnable<TImplementation>(this IServiceRegistry container)
+            where TImplementation : IxneDor.Interfaces.IRunnable
+        {
+            container.Register<IxneDor.Interfaces.IRunnable, TImplementation>(typeof(TImplementation).FullName, new PerContainerLifetime());
+        }
+}
 }
