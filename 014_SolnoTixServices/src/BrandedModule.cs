@@ -4,6 +4,7 @@ using GALVENO.Services;
 using SolnoTix.Services.Info;
 using SolnoTix.Services.Localization;
 using SolnoTix.Services.Markets;
+using LightInject;
 using Prism.Modularity;
 
 namespace SolnoTix.Services

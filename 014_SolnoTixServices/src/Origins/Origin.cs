@@ -87,7 +87,7 @@ namespace SolnoTix.Services.Origins
 					return string.Empty;
 				}
 
-				return TradingSystemOrigins.GetTradingSystemOrigin(TradingSystemId.Value);
+				return TradeOrigins.TradingSystemOrigins.GetTradingSystemOrigin(TradingSystemId.Value);
 			}
 			return Origin.Value.OriginId(IsHedge);
 		}
@@ -101,7 +101,7 @@ namespace SolnoTix.Services.Origins
 					return string.Empty;
 				}
 
-				return TradingSystemOrigins.GetTradingSystemName(TradingSystemId.Value);
+				return TradeOrigins.TradingSystemOrigins.GetTradingSystemName(TradingSystemId.Value);
 			}
 		
 			return Origin + (IsHedge ? " Hedge" : string.Empty);

@@ -33,6 +33,14 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
+        /// The items of the sequence followed by the item.
+        /// </summary>
+        public static IEnumerable<T> Concat<T>(this IEnumerable<T> source, T item)
+        {
+            return Enumerable.Concat(source ?? Enumerable.Empty<T>(), new[] { item });
+        }
+
+        /// <summary>
         /// The item followed by the items of the sequence.
         /// </summary>
         public static IEnumerable<T> Concat<T>(this T item, IEnumerable<T> rest)

@@ -4,6 +4,7 @@ using SolnoTix.Services.Localization;
 using System;
 
 using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.Services.Notifications.Messages.Builders
 {

@@ -23,7 +23,15 @@ namespace IxneDor.Interfaces.Localization
         /// </summary>
         public static NameValuePair<T>[] GetModels<T>(this ILocalizationProvider provider, params T[] items)
         {
-            return provider.GetModels(items, null);
+            return provider.GetModels(items, (string)null);
+        }
+
+        /// <summary>
+        /// Returns the text of the enumeration value, looked up under the key "TypeName_Value".
+        /// </summary>
+        public static string GetString(this ILocalizationProvider provider, Enum id)
+        {
+            return provider.GetString(id.GetType().Name + "_" + id);
         }
 
         private static NameValuePair<T>[] GetModels<T>(this ILocalizationProvider provider, T[] items, string prefix)
