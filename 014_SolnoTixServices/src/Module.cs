@@ -118,6 +118,7 @@ namespace SolnoTix.Services
             Container.Register<IFeedbackService, FeedbackService>();
 
 			Container.Register<ILightStreamerQueueFacade, LightStreamerQueueFacade>();
+			Container.Register<IQueueFacade, QueueFacade>(new PerContainerLifetime());
 
 			// Named handlers sit beside the default unnamed OrderHandler that plain resolution
 			// returns.
@@ -210,6 +211,56 @@ namespace SolnoTix.Services
 			Container.Register<SubscribeMarketsRequest>();
 			Container.Register<UnSubscribeMarketRequest>();
 			Container.Register<UnSubscribeMarketsRequest>();
+
+			// The queue facade takes its requests from the container, a new one for each call.
+			Container.Register<Queues.Requests.Trade.CancelOrderRequest>();
+			Container.Register<ChangePasswordRequest>();
+			Container.Register<ClientMessageReplyRequest>();
+			Container.Register<DeletePriceAlertRequest>();
+			Container.Register<DeleteProfileRequest>();
+			Container.Register<DeleteWatchlistRequest>();
+			Container.Register<FullSearchWithTagsRequest>();
+			Container.Register<GetClientAccountMarginRequest>();
+			Container.Register<GetClientAndTradingAccountRequest>();
+			Container.Register<GetClientMessagesRequest>();
+			Container.Register<GetClientPreferenceRequest>();
+			Container.Register<GetClientPreferencesRequest>();
+			Container.Register<GetExistingProfilesRequest>();
+			Container.Register<GetLookupsRequest>();
+			Container.Register<GetManagedClientAccountsMarginRequest>();
+			Container.Register<GetManagedClientsRequest>();
+			Container.Register<GetNewsDetailRequest>();
+			Container.Register<GetOpenPositionRequest>();
+			Container.Register<GetOrderRequest>();
+			Container.Register<GetPriceAlertsRequest>();
+			Container.Register<GetPriceBarsRequest>();
+			Container.Register<GetPriceTicksRequest>();
+			Container.Register<GetServerSettingsRequest>();
+			Container.Register<GetTranslationRequest>();
+			Container.Register<GetVersionInformationRequest>();
+			Container.Register<GetWatchlistsRequest>();
+			Container.Register<ListActiveOrdersRequest>();
+			Container.Register<ListCfdMarketsRequest>();
+			Container.Register<ListMarketInformationSearchRequest>();
+			Container.Register<ListNewsHeadlinesRequest>();
+			Container.Register<ListOpenPositionsRequest>();
+			Container.Register<ListStopLimitOrderHistoryRequest>();
+			Container.Register<ListTradeHistoryRequest>();
+			Container.Register<LoadMissingMarketsRequest>();
+			Container.Register<LoginRequest>();
+			Container.Register<LogoutRequest>();
+			Container.Register<Queues.Requests.Trade.OrderRequest>();
+			Container.Register<SaveClientPreferenceRequest>();
+			Container.Register<SavePriceAlertRequest>();
+			Container.Register<SaveProfileRequest>();
+			Container.Register<SaveWatchlistRequest>();
+			Container.Register<SearchWithTagsRequest>();
+			Container.Register<SimulateTradeRequest>();
+			Container.Register<SubmitFeedbackRequest>();
+			Container.Register<TagLookupRequest>();
+			Container.Register<TradeRequest>();
+			Container.Register<Queues.Requests.Trade.UpdateOrderRequest>();
+			Container.Register<Queues.Requests.Trade.UpdateTradeRequest>();
 
 			// Diagnostic tasks are registered by name so they can be picked out one at a time.
 			Container.Register<IDiagnosticTask, CommonNetStatisticsTask>("CommonNetStatisticsTask");
