@@ -22,11 +22,22 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
-        /// Runs the action on every item; a null sequence does nothing. Same as <see cref="ForEach{T}"/>.
+        /// Runs the action on every item at once and returns the items, so calls can be chained; a
+        /// null sequence does nothing and gives null.
         /// </summary>
-        public static void Foreach<T>(this IEnumerable<T> source, Action<T> action)
+        public static IEnumerable<T> Foreach<T>(this IEnumerable<T> source, Action<T> action)
         {
-            ForEach(source, action);
+            var items = source?.ToList();
+            ForEach(items, action);
+            return items;
+        }
+
+        /// <summary>
+        /// The items of the sequence followed by the item.
+        /// </summary>
+        public static IEnumerable<T> Concat<T>(this IEnumerable<T> source, T item)
+        {
+            return Enumerable.Concat(source ?? Enumerable.Empty<T>(), new[] { item });
         }
 
         /// <summary>
