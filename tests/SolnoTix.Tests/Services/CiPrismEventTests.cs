@@ -33,7 +33,7 @@ namespace SolnoTix.Tests.Services
         }
 
         [Fact]
-        public async Task BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
+        public void BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
         {
             var e = new CiPubSubEvent<string>();
             int publisherThread = Thread.CurrentThread.ManagedThreadId;
@@ -45,8 +45,9 @@ namespace SolnoTix.Tests.Services
             Assert.False(done.Task.IsCompleted);
             gate.Set();
 
-            Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(Wait)));
-            Assert.NotEqual(publisherThread, await done.Task);
+            // The test thread blocks here, so the pool cannot hand it the subscriber's work.
+            Assert.True(done.Task.Wait(Wait));
+            Assert.NotEqual(publisherThread, done.Task.Result);
         }
 
         [Fact]
