@@ -14,8 +14,6 @@ namespace SolnoTix.Shell
     using GALVENO.UI.Interfaces;
     using GALVENO.UI.ViewModels;
     using GALVENO.UI.ViewModels.Dialogs;
-    using SolnoTix.Business.Asset;
-    using SolnoTix.Business.Services;
     using SolnoTix.Controls;
     using SolnoTix.Services;
     using SolnoTix.Services.Interfaces;
@@ -201,7 +199,7 @@ namespace SolnoTix.Shell
 
                 // A scheduled package is imported only by the first instance, so two running
                 // copies never import the same package.
-                appInstanceName.ImportScheduledPackageIfNeeded();
+                MigrationServiceExtensions.ImportScheduledPackageIfNeeded(appInstanceName);
             }
             else
             {
@@ -287,11 +285,11 @@ namespace SolnoTix.Shell
 
             switch (commandLineService.LaunchType)
             {
-                case LaunchType.NotSpecified:
+                case LaunchType.Normal:
                     this.ShowNormalLogin(string.Empty);
                     break;
 
-                case LaunchType.Passive:
+                case LaunchType.Parameterized:
                     var passiveLoginViewModel = this.Container.GetInstance<PassiveLoginViewModel>();
                     passiveLoginViewModel.StartLogin();
                     // Here a null result counts as failure, just like false, and shuts the
@@ -317,7 +315,7 @@ namespace SolnoTix.Shell
 
                     break;
 
-                case LaunchType.Help:
+                case LaunchType.CommandLineHelp:
                     // Passing "DebugMode" asks the help text to include the debug-only parameters.
                     // A null value leaves them out.
                     var debugMode = (this.Container.GetInstance<IBrandedApplication>().Configuration.IsDebugMode) ? "DebugMode" : null;

@@ -23,6 +23,19 @@ namespace IxneDor.Helpers
         }
 
         /// <summary>
+        /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes both service
+        /// types resolve to that same registration under <paramref name="serviceName"/>, so a later
+        /// registration of the same name replaces it (e.g. a fake adapter in place of the real one).
+        /// </summary>
+        public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime, string serviceName)
+            where TImplementation : TService1, TService2
+        {
+            container.Register<TImplementation>(lifetime);
+            container.Register<TService1>(factory => factory.GetInstance<TImplementation>(), serviceName);
+            container.Register<TService2>(factory => factory.GetInstance<TImplementation>(), serviceName);
+        }
+
+        /// <summary>
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes all three
         /// service types resolve to that same registration.
         /// </summary>
