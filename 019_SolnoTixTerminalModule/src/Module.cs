@@ -50,7 +50,6 @@ using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
-using SolnoTix.Services.Storage;
 using SolnoTix.Services.Streaming.Adapters;
 using SolnoTix.Services.Tasks;
 using SolnoTix.TerminalModule.Behaviors;
@@ -70,6 +69,7 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Notifications.Messages.Builders;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services;
+using SolnoTix.TerminalModule.Business.Services.Clients;
 using ClientMessage = SolnoTix.TerminalModule.Business.Services.ClientMessages.ClientMessage;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
@@ -168,7 +168,6 @@ namespace SolnoTix.TerminalModule
             // The base module runs first, so anything it registers is there before this module
             // adds or replaces registrations.
             base.Initialize();
-            ((ServiceContainer)Container).Invalidate();
 
             // The serializer is replaced before any registration, so every service built during
             // start-up sees this instance.
@@ -693,6 +692,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<ISoundService, TerminalSoundService>(new PerContainerLifetime());
 
             Container.Register<ILoginFlowManager, LoginFlowManager>(new PerContainerLifetime());
+            Container.Register<SaveClientPreferenceRequest>();
 
             // Builds a ClientMessage from the DTO the caller passes in. Session, interaction, API
             // and event services come from the container at that moment.

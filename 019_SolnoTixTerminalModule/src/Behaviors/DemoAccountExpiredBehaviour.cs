@@ -6,6 +6,7 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Enums;
+using SolnoTix.Services.Events;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 

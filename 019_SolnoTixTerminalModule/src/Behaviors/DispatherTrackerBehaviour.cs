@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Globalization;
 using GALVENO.Services;
 using SolnoTix.Services;
+using SolnoTix.Services.Events;
 using SolnoTix.Services.SessionManagement;
 using Microsoft.Practices.Prism.Events;
 using IxneDor.Interfaces;

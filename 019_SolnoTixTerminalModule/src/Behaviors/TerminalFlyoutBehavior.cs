@@ -1,6 +1,6 @@
 namespace SolnoTix.TerminalModule.Behaviors
 {
-	using Controls.Behaviors;
+	using SolnoTix.Controls.Behaviors;
 	using GALVENO.UI.Docking;
 	using Views.Lists.Instruments;
 	using Telerik.Windows.Controls;

@@ -2,7 +2,6 @@ namespace SolnoTix.TerminalModule.Business
 {
 	using System;
 	using System.Linq;
-	using SolnoTix.Charts.Controls;
 	using SolnoTix.Controls;
 	using SolnoTix.Services.Events;
 	using SolnoTix.Services.Settings;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using IxneDor.Tasks;
-using GALVENO.Services.Overlays;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;

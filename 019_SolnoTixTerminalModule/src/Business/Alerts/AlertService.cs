@@ -16,10 +16,7 @@ using SolnoTix.Services.DataObjectsV2.Requests;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
-using SolnoTix.Services.Requests;
-using SolnoTix.Services.Responses;
 using SolnoTix.Services.Server.Clients;
-using SolnoTix.Services.Server.RequestStates;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.Services.Settings;
 using SolnoTix.Services.Streaming.Events;
@@ -37,7 +34,6 @@ using SolnoTix.Services;
 using SolnoTix.Services.Origins;
 using GoogleAnalytics.Services;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
-using SolnoTix.Services.Utils;
 
 
 namespace SolnoTix.TerminalModule.Business.Alerts

@@ -1,6 +1,5 @@
 using System;
 using SolnoTix.Services.DataObjects.Alerts;
-using SolnoTix.Services.Utils;
 using SolnoTix.TerminalModule.Business.Notifications.Messages;
 
 namespace SolnoTix.TerminalModule.Business.Alerts

@@ -1,4 +1,3 @@
-using GALVENO.Services.ProductOptions;
 using SolnoTix.Services.Analytics;
 
 namespace SolnoTix.TerminalModule.Business.Analytics

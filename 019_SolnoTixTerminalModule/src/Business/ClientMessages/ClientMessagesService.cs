@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using IxneDor.Collections;
-using GALVENO.Services.Infrastructure;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.ClientMessages;
 using SolnoTix.Services.DataObjects;

@@ -4,7 +4,6 @@ using SolnoTix.Services.Interfaces;
 
 namespace SolnoTix.TerminalModule.Business.ClientMessages
 {
-    using Messages;
 
     /// <summary>
     /// Produces the demo-expiry message only while the account is inside the server's warning
@@ -54,7 +53,7 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
             }
         }
 
-        private bool IsDemoExpired(Services.Settings.IServerSettings settings)
+        private bool IsDemoExpired(SolnoTix.Services.Settings.IServerSettings settings)
         {
             // Side effect both callers rely on: the truncated count fills the {0} of
             // DemoAccountExpiryMessage, so this must run before Format. Example: 4.7 days becomes

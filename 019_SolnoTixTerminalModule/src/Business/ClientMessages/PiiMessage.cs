@@ -1,5 +1,4 @@
 using IxneDor.Interfaces.Localization;
-using GALVENO.Services.Infrastructure;
 using GALVENO.Services.Time;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;

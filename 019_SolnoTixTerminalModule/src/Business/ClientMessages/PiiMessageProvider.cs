@@ -6,7 +6,6 @@ using GALVENO.Services.Time;
 
 namespace SolnoTix.TerminalModule.Business.ClientMessages
 {
-    using Messages;
 
     /// <summary>
     /// Chooses the identity-confirmation prompt by account age: under 30 days a proposition, under

@@ -8,7 +8,6 @@ using SolnoTix.UI;
 using GALVENO.UI.Services;
 using SolnoTix.UI.ViewModels.Dialogs;
 using SolnoTix.UI.Views.Dialogs;
-using SolnoTix.Controls.Interactions;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.Info;
 using SolnoTix.Services.Interfaces;

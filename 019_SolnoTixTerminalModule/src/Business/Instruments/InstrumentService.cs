@@ -5,7 +5,6 @@ using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.Services.Core;
 using SolnoTix.Algo.Utilities;
-using SolnoTix.Controls.Core.Helpers;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
@@ -15,20 +14,14 @@ using SolnoTix.Services.Settings;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.TerminalModule.Helpers;
 using SolnoTix.TerminalModule.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
-using SolnoTix.TerminalModule.ViewModels.OrderData;
-using SolnoTix.TerminalModule.ViewModels.Positions;
-using SolnoTix.TerminalModule.ViewModels.Prices;
 using SolnoTix.TerminalModule.ViewModels.Properties.Helpers;
 using Prism.Events;
 using IxneDor.Business.Events;
 using SolnoTix.Interfaces;
 using GALVENO.Services.Localization;
 using SolnoTix.Charts.Services;
-using SolnoTix.TerminalModule.Business.Orders;
-using SolnoTix.TerminalModule.Business.PriceSubscription;
 
 
 namespace SolnoTix.TerminalModule.Business.Instruments

@@ -36,7 +36,7 @@ using Prism.Events;
 namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 {
     using System.Collections.Generic;
-    using GoogleAnalytics.Services;
+    using global::GoogleAnalytics.Services;
     using SolnoTix.Services.Enums;
     using Counters = SolnoTix.Services.Performance.Counters;
 

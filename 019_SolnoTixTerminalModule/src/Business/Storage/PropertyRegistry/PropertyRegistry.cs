@@ -11,8 +11,6 @@ using SolnoTix.Services.Settings;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Storage.Settings;
 using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels;
-using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.Helpers;
-using SolnoTix.TerminalModule.ViewModels.Trading.PriceSummary;
 using System;
 using System.Linq;
 using IxneDor.Annotation;

@@ -1,4 +1,3 @@
-using IxneDor.Constants;
 using GALVENO.Services.Interfaces;
 using GALVENO.Services.Storage;
 using GALVENO.UI.Interfaces;
