@@ -1,5 +1,4 @@
 using GALVENO.Services.Branding;
-using SolnoTix.BrandingResources.Workspaces;
 
 namespace SolnoTix.TerminalModule.Services
 {
@@ -11,7 +10,7 @@ namespace SolnoTix.TerminalModule.Services
         {
             // Workspaces are read through the branding assembly's resource manager, with the
             // resource type passed alongside.
-            SystemWorkspaces = new SystemWorkspacesInfo(SolnoTix.BrandingResources.Workspaces.SystemWorkspaces.ResourceManager, typeof(SolnoTix.BrandingResources.Workspaces.SystemWorkspaces));
+            SystemWorkspaces = new SystemWorkspacesInfo(SolnoTix.Services.SystemWorkspaces.ResourceManager, typeof(SolnoTix.Services.SystemWorkspaces));
         }
     }
 }

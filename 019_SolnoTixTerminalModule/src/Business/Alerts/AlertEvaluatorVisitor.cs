@@ -399,23 +399,21 @@ namespace SolnoTix.TerminalModule.Business.Alerts
       {
          switch (condition)
          {
-            case AlertCondition.Cross:
+            case AlertCondition.CrossesLevel:
                // Touching the level exactly does not count; with a level of 10, moving from 9 to
                // 10 is no cross, and the following move from 10 to 11 is none either.
                return prevPrice < level && curPrice > level || prevPrice > level && curPrice < level;
-            case AlertCondition.CrossDown:
-               // As written, CrossDown matches a rise through the level and CrossUp a fall through
-               // it, for example prev 9, level 10, cur 11 matches CrossDown.
-               return prevPrice < level && level < curPrice;
-            case AlertCondition.CrossUp:
+            case AlertCondition.CrossesUnderLevel:
                return prevPrice > level && level > curPrice;
-            case AlertCondition.GreaterEqual:
+            case AlertCondition.CrossesOverLevel:
+               return prevPrice < level && level < curPrice;
+            case AlertCondition.GreaterOrEqualToLevel:
                return curPrice >= level;
-            case AlertCondition.Greater:
+            case AlertCondition.GreaterThenLevel:
                return curPrice > level;
-            case AlertCondition.LessEqual:
+            case AlertCondition.LessOrEqualToLevel:
                return curPrice <= level;
-            case AlertCondition.Less:
+            case AlertCondition.LessThanLevel:
                return curPrice < level;
             default:
                return false;

@@ -1,4 +1,5 @@
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.ClientMessages;
 
 namespace SolnoTix.TerminalModule.Business.Services.ClientMessages
 {

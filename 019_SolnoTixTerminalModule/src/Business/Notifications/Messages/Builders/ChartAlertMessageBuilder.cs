@@ -23,38 +23,38 @@ namespace SolnoTix.TerminalModule.Business.Notifications.Messages.Builders
         private static readonly Dictionary<AlertCondition, string> ConditionMap = new Dictionary<AlertCondition, string>
                                                                                       {
                                                                                           {
-                                                                                              AlertCondition.Crossed,
+                                                                                              AlertCondition.CrossesLevel,
                                                                                               AlertMessage.ConditionCrossedKey
                                                                                           },
                                                                                           {
-                                                                                              AlertCondition.CheckBelow,
+                                                                                              AlertCondition.CrossesUnderLevel,
                                                                                               AlertMessage
                                                                                               .ConditionCrossedBelowKey
                                                                                           },
                                                                                           {
-                                                                                              AlertCondition.CheckAbove,
+                                                                                              AlertCondition.CrossesOverLevel,
                                                                                               AlertMessage
                                                                                               .ConditionCrossedAboveKey
                                                                                           },
                                                                                           {
-                                                                                              AlertCondition.CheckHigher,
+                                                                                              AlertCondition.GreaterThenLevel,
                                                                                               AlertMessage
                                                                                               .ConditionHigherKey
                                                                                           },
                                                                                           {
                                                                                               AlertCondition
-                                                                                              .CheckHigherOrEqual,
+                                                                                              .GreaterOrEqualToLevel,
                                                                                               AlertMessage
                                                                                               .ConditionHigherOrEqualKey
                                                                                           },
                                                                                           {
-                                                                                              AlertCondition.CheckLower,
+                                                                                              AlertCondition.LessThanLevel,
                                                                                               AlertMessage
                                                                                               .ConditionLowerKey
                                                                                           },
                                                                                           {
                                                                                               AlertCondition
-                                                                                              .CheckLowerOrEqual,
+                                                                                              .LessOrEqualToLevel,
                                                                                               AlertMessage
                                                                                               .ConditionLowerOrEqualKey
                                                                                           }
