@@ -759,6 +759,20 @@ namespace SolnoTix.TerminalModule
             Container.RegisterInstance<IColorProvider>(Config.Default);
 
             Container.Register<IChasingReturnsApiClient, ChasingReturnsApiClient>();
+
+            // Framework services the terminal's classes take and no other module registers.
+            Container.Register<IFileSystem, FileSystem>(new PerContainerLifetime());
+            Container.Register<GALVENO.Services.Core.IConfigFile, GALVENO.Services.Core.ConfigFile>(new PerContainerLifetime());
+            Container.Register<GALVENO.Services.SystemEnvironment.IEnvironmentService, GALVENO.Services.SystemEnvironment.EnvironmentService>(new PerContainerLifetime());
+            Container.Register<IGridSettingService, GridSettingService>(new PerContainerLifetime());
+            Container.Register<IPackageFactory, PackageFactory>(new PerContainerLifetime());
+            Container.Register<UI.Business.ChartTemplates.IChartTemplateService, UI.Business.ChartTemplates.ChartTemplateService>(new PerContainerLifetime());
+            Container.Register<IListItemFactory, ListItemFactory>(new PerContainerLifetime());
+            Container.Register<IBarSeriesTrackerLogger, BarSeriesTrackerLogger>(new PerContainerLifetime());
+            Container.Register<ISoundPlayer, SoundPlayer>(new PerContainerLifetime());
+            // Transient: every caller gets its own client and its own timer.
+            Container.Register<IWebClient, WebClient>();
+            Container.Register<GALVENO.Services.Time.IDispatcherTimer, GALVENO.Services.Time.CiDispatcherTimer>();
         }
 
         /// <summary>
