@@ -68,6 +68,14 @@ namespace GALVENO.Services.Logging
 
         public void Debug(string format, params object[] args) => this.Log(LevelDebug, Format(format, args), null);
 
+        public void Debug(object message)
+        {
+            if (this.IsEnabledFor(LevelDebug))
+            {
+                this.Logger.Log(DeclaringType, LevelDebug, message, null);
+            }
+        }
+
         public void Info(string message) => this.Log(LevelInfo, message, null);
 
         public void Info(string message, Exception exception) => this.Log(LevelInfo, message, exception);

@@ -28,6 +28,11 @@ namespace IxneDor.Logging
         void Debug(string message, Exception exception);
 
         /// <summary>
+        /// Writes a debug entry whose message is the object itself, for layouts that read it.
+        /// </summary>
+        void Debug(object message);
+
+        /// <summary>
         /// Writes an information message; the arguments fill the format.
         /// </summary>
         void Info(string format, params object[] args);
