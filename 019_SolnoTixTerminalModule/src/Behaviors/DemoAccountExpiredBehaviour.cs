@@ -52,7 +52,7 @@ namespace SolnoTix.TerminalModule.Behaviors
         /// <param name="obj">The <see cref="SessionStatusChangedEventArgs"/> instance containing the event data.</param>
         private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus != SessionStatus.SessionStarted)
+            if (obj.NewStatus != SessionStatus.LoggedIn)
             {
                 return;
             }

@@ -79,10 +79,10 @@ namespace SolnoTix.TerminalModule.Behaviors
             {
                 switch (args.NewStatus)
                 {
-                    case SessionStatus.Anonymous:
+                    case SessionStatus.LoggedIn:
                     {
                         // The path is expected to end in a separator; the user name is appended as
-                        // a subfolder. Each Anonymous status appends again, nesting folders.
+                        // a subfolder. Each LoggedIn status appends again, nesting folders.
                         _trackingPath = string.Format(CultureInfo.InvariantCulture, "{0}{1}\\", _trackingPath, _sessionManager.LogOnUserName);
                         _fileSystem.Directory.CreateDirectory(_trackingPath);
                         _dispatcherDiagnostics.Start(null);

@@ -79,13 +79,13 @@ namespace SolnoTix.TerminalModule.Behaviors
             {
                 switch (args.NewStatus)
                 {
-                    case SessionStatus.SessionStarted:
+                    case SessionStatus.LoggedIn:
                         _trackingPath = String.Format(CultureInfo.InvariantCulture, "{0}{1}\\", _basePath, _sessionManager.LogonUserName);
                         _fileSystem.Directory.CreateDirectory(_trackingPath);
                         _dispatcherDiagnostics.Start();
 
                         break;
-                    case SessionStatus.SessionClosed:
+                    case SessionStatus.LoggedOut:
                         // Path must be set before Stop. The name uses local time to the minute, so
                         // two closes in the same minute give the same file name. A close with no
                         // prior start writes into the base directory.

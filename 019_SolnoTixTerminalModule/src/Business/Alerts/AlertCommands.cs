@@ -78,7 +78,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         private bool CanChangePriceCommand(ChangePriceParams arg)
         {
 
-            return _session.Status == SessionStatus.Open && arg != null;
+            return _session.Status == SessionStatus.LoggedIn && arg != null;
         }
 
         private void OnAddCommand(IAlertParameters obj)
@@ -94,7 +94,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private bool CanDeleteAllCommand()
         {
-            return _session.Status == SessionStatus.Open;
+            return _session.Status == SessionStatus.LoggedIn;
         }
 
         private Task OnDeleteAllCommand()
@@ -131,7 +131,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private bool CanDeleteCommand(Alert arg)
         {
-            return _session.Status == SessionStatus.Open && arg != null;
+            return _session.Status == SessionStatus.LoggedIn && arg != null;
         }
 
     }

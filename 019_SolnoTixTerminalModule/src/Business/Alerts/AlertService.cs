@@ -413,10 +413,10 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         {
             switch (args.NewStatus)
             {
-                case SessionStatus.Open:
+                case SessionStatus.LoggedIn:
                     LoadAlerts();
                     break;
-                case SessionStatus.LogoffPending:
+                case SessionStatus.LogoutInProgress:
                     // Saving must happen before clearing, or the stored file would be written with
                     // an empty list.
                     SaveAlerts();

@@ -125,8 +125,8 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
         {
             switch (obj.NewStatus)
             {
-                case SessionStatus.Active:
-                    // Dictionary.Add throws on a duplicate key. This relies on Inactive clearing
+                case SessionStatus.LoggedIn:
+                    // Dictionary.Add throws on a duplicate key. This relies on LoggedOut clearing
                     // the map before the next Active status, and on linked accounts not repeating
                     // the active account.
                     _linkedAccounts.Add(_session.ActiveClientAccount.ClientAccountId, false);
@@ -139,7 +139,7 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
                     // separate from the list dialog.
                     _demoAccountMessageProvider.ShowMessage();
                     break;
-                case SessionStatus.Inactive:
+                case SessionStatus.LoggedOut:
                     // Resets the per-session state so that banners, zero-funds and the disclaimer
                     // are evaluated again at the next login.
                     _showedBannersAccounts.Clear();

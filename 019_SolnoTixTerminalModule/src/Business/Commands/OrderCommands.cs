@@ -330,7 +330,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             // netting against existing positions.
             if (isHedge)
             {
-                _submitOrder.PositionMethodId = Services.Enums.OrderPositionMethodType.Pairing;
+                _submitOrder.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
             }
 
             // Must be set before awaiting the API so the tracker expects the single response or
@@ -385,7 +385,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             if (isHedge)
             {
-                order.Order.PositionMethodId = Services.Enums.OrderPositionMethodType.Pairing;
+                order.Order.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
             }
 
             _actionTracker.SetExpectedResultCount(1);
@@ -625,7 +625,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
         private void CloseMultiplePosition(int marketId, bool isBuy, decimal? koLevel = null)
         {
-            IEnumerable<Services.Portfolio.Positions.OpenPosition> position;
+            IEnumerable<SolnoTix.Services.Portfolio.Positions.OpenPosition> position;
             if (koLevel.HasValue)
             {
                 // Selection by knockout level ignores direction; isBuy only labels the closing

@@ -77,9 +77,9 @@ namespace SolnoTix.TerminalModule.Business.Commands
         public GALVENO.UI.Interfaces.IDelegateCommand TechnicalSupportForumsCommand { get; private set; }
         public GALVENO.UI.Interfaces.IDelegateCommand GettingStartedCommand { get; private set; }
         /// <summary>
-        /// Drives most CanExecute checks here; only the Established status counts as logged in.
+        /// Drives most CanExecute checks here; only the LoggedIn status counts as logged in.
         /// </summary>
-        public bool IsLoggedIn => _session.Status == SessionStatus.Established;
+        public bool IsLoggedIn => _session.Status == SessionStatus.LoggedIn;
         public bool IsGettingStartedVisible => IsGettingStartedDialogAvailable || IsGettingStartedUrlAvailable;
         /// <summary>
         /// The null-conditional chain makes this false before server settings arrive, rather than
@@ -178,7 +178,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             // enabled.
             UpdateLoginAwareCommands();
 
-            if (args.NewStatus != SessionStatus.Established)
+            if (args.NewStatus != SessionStatus.LoggedIn)
             {
                 return;
             }

@@ -62,14 +62,14 @@ namespace SolnoTix.TerminalModule.Business.Execution
 			{
 				// Shutdown cannot finish mid-logout, so the window is hidden and shutdown resumes
 				// once the session turns idle.
-				case SessionStatus.LoggingOut:
+				case SessionStatus.LogoutInProgress:
 					{
 						this.Application.MainWindow.Visibility = Visibility.Collapsed;
 						_safeShutdownInProgress = true;
 					}
 					break;
 				// Other statuses, such as authenticated, are ignored here.
-				case SessionStatus.Idle:
+				case SessionStatus.LoggedOut:
 					base.SafeShutdown();
 					break;
 			}
@@ -77,7 +77,7 @@ namespace SolnoTix.TerminalModule.Business.Execution
 
 		protected override bool OnShutdown()
 		{
-			if (this.Session.Status == SessionStatus.Authenticated)
+			if (this.Session.Status == SessionStatus.LoggedIn)
 			{
 				var settings = _propertyRegistry.Properties.GlobalSettings.Workspaces;
 				// When saving on logout is on, the workspace is saved there, so the backup is only
@@ -97,13 +97,13 @@ namespace SolnoTix.TerminalModule.Business.Execution
 
 		private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
 		{
-			if (args.NewStatus == SessionStatus.Authenticated)
+			if (args.NewStatus == SessionStatus.LoggedIn)
 			{
 				_workspaceService.ActivatePreloaded();
 			}
 
 			// Completes a shutdown deferred during logout.
-			if (args.NewStatus == SessionStatus.Idle && _safeShutdownInProgress)
+			if (args.NewStatus == SessionStatus.LoggedOut && _safeShutdownInProgress)
 			{
 				base.SafeShutdown();
 			}

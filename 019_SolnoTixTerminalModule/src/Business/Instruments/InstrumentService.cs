@@ -238,14 +238,14 @@ namespace SolnoTix.TerminalModule.Business.Instruments
         {
             switch (obj.NewStatus)
             {
-                case SessionStatus.Initializing:
+                case SessionStatus.LoginInProgress:
                     // A new session starts with no cached models and no per-market values. If the
                     // dictionaries are shared with the preferences, this clears those as well.
                     _instrumentCache.Clear();
                     _tradeSizePreferences.Clear();
                     _priceTolerancePreferences.Clear();
                     break;
-                case SessionStatus.Loaded:
+                case SessionStatus.LoggedIn:
                     // Hands the live dictionaries to the client preferences, so anything saved
                     // during this session is written out with them.
                     _propertyRegistry.Properties.ClientPreference.MarketQuantities = _tradeSizePreferences;

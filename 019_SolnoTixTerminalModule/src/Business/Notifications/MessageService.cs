@@ -109,7 +109,7 @@ namespace SolnoTix.TerminalModule.Business.Notifications
 
             // If the session was already initialized before this service was built, the status
             // event has passed, so the saved notices are loaded here instead.
-            if (session.Status == SessionStatus.Initialized)
+            if (session.Status == SessionStatus.LoggedIn)
             {
                 LoadMessages();
             }
@@ -257,11 +257,11 @@ namespace SolnoTix.TerminalModule.Business.Notifications
         /// <param name="args">Event arguments.</param>
         private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
-            if (args.NewStatus == SessionStatus.Disposed)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 SaveMessages();
             }
-            else if (args.NewStatus == SessionStatus.Initialized)
+            else if (args.NewStatus == SessionStatus.LoggedIn)
             {
                 LoadMessages();
             }

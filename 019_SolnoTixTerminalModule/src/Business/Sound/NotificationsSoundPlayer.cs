@@ -70,7 +70,7 @@ namespace SolnoTix.TerminalModule.Business.Sound
         /// </summary>
         private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
-            if (args.NewStatus != Services.SessionManagement.SessionStatus.Login)
+            if (args.NewStatus != SolnoTix.Services.SessionManagement.SessionStatus.LoggedIn)
                 return;
 
             var sound = _propertyRegistry.Properties.GlobalSettings.Sounds.Login;

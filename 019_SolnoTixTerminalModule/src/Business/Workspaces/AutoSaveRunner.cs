@@ -61,7 +61,7 @@ namespace SolnoTix.TerminalModule.Business.Workspaces
         protected override void OnTimerElapsed()
         {
             // Ticks outside a logged-in session are skipped, so no backup is written.
-            if (_session.Status == Services.SessionManagement.SessionStatus.Login)
+            if (_session.Status == SolnoTix.Services.SessionManagement.SessionStatus.LoggedIn)
             {
                 _backupWorkspaceEvent.Publish(null);
             }

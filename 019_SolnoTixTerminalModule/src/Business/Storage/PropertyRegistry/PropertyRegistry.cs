@@ -148,7 +148,7 @@ namespace SolnoTix.TerminalModule.Business.Storage.PropertyRegistry
 
         private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus == SessionStatus.Logout)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 // Logout saves every panel, so changes made during the session are written even
                 // when the user does not exit the application.

@@ -39,7 +39,7 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
         public override void Stop()
         {
             // A backup needs the logged-on user's name, so none is made after logoff.
-            if (_session.Status == SessionStatus.LoggedOn)
+            if (_session.Status == SessionStatus.LoggedIn)
             {
                 CreateBackup();
             }
