@@ -39,7 +39,7 @@ namespace SolnoTix.TerminalModule.Behaviors
             _sessionManager = sessionManager;
             _googleAnalyticsFacade = googleAnalyticsFacade;
 
-            // The handler gets every status change and filters for SessionStarted itself, so the
+            // The handler gets every status change and filters for LoggedIn itself, so the
             // dialog can appear again on each new session.
             eventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(OnSessionStatusChangedEvent);
         }

@@ -183,7 +183,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
                 return;
             }
 
-            // Getting Started opens automatically only when a status change reaches Established
+            // Getting Started opens automatically only when a status change reaches LoggedIn
             // and one of the on-login conditions holds.
             if (ShowGettingStartedUrlOnLogin || ShowGettingStartedDialogOnLogin)
             {
