@@ -773,6 +773,16 @@ namespace SolnoTix.TerminalModule
             // Transient: every caller gets its own client and its own timer.
             Container.Register<IWebClient, WebClient>();
             Container.Register<GALVENO.Services.Time.IDispatcherTimer, GALVENO.Services.Time.CiDispatcherTimer>();
+
+            // Services and factories the terminal's view models take and nothing else registers.
+            Container.Register<IAppInfoProvider, TerminalAppInfoProvider>(new PerContainerLifetime());
+            Container.Register<ITerminalViewModelFactory, Business.Servers.DefaultModelFactory>(new PerContainerLifetime());
+            Container.Register<IPositionManipulator, PositionManipulator>(new PerContainerLifetime());
+            Container.Register<IOpenPositionListFactory, OpenPositionListFactory>(new PerContainerLifetime());
+            Container.Register<IOrderFormService, OrderFormService>(new PerContainerLifetime());
+            Container.Register<ISelectableTextblockFactory, SelectableTextblockFactory>(new PerContainerLifetime());
+            Container.Register<UI.Business.Printing.IPrintingService, UI.Business.Printing.PrintingService>(new PerContainerLifetime());
+            Container.Register<SolnoTix.Controls.GridView.IGridExporter, SolnoTix.Controls.GridView.GridExporter>();
         }
 
         /// <summary>
