@@ -206,8 +206,8 @@ namespace SolnoTix.TerminalModule.Controls
             // A missing setting counts as false, which gives multi-line pricing.
             var priceMode =
                 _propertyRegistry.Properties.GlobalSettings.OneLineFxPricing.GetValueOrDefault()
-                    ? DisplayPriceMode.SingleLine
-                    : DisplayPriceMode.MultiLine;
+                    ? DisplayPriceMode.OneLine
+                    : DisplayPriceMode.TwoLine;
 
             _cntBidPrice.Do(e => e.UpdatePriceMode(priceMode));
             _cntOfferPrice.Do(e => e.UpdatePriceMode(priceMode));

@@ -202,8 +202,8 @@ namespace SolnoTix.TerminalModule.Controls.InstrumentTiles
 
         private void UpdateDisplayMode()
         {
-            // A null setting counts as false and selects the ticks mode.
-            var mode = _propertyRegistry.Properties.GlobalSettings.OneLineFxPricing == true ? DisplayPriceMode.FullMargin : DisplayPriceMode.PriceTicks;
+            // A null setting counts as false and selects the two-line mode.
+            var mode = _propertyRegistry.Properties.GlobalSettings.OneLineFxPricing == true ? DisplayPriceMode.OneLine : DisplayPriceMode.TwoLine;
             _cntBidPrice?.UpdatePriceMode(mode);
             _cntOfferPrice?.UpdatePriceMode(mode);
         }

@@ -459,7 +459,7 @@ namespace SolnoTix.TerminalModule.Controls.InstrumentTiles
 
             if (_price.FxFormattingEnabled)
             {
-                if (_priceMode == DisplayPriceMode.Fractional)
+                if (_priceMode == DisplayPriceMode.OneLine)
                 {
                     DrawHighMiddleLowPrice(high, middle, low);
                 }
