@@ -70,7 +70,7 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages.Builders;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services;
 using SolnoTix.TerminalModule.Business.Services.Clients;
-using ClientMessage = SolnoTix.TerminalModule.Business.Services.ClientMessages.ClientMessage;
+using ClientMessage = SolnoTix.TerminalModule.Business.ClientMessages.ClientMessage;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Interception;
