@@ -156,7 +156,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
          var lines = fan.GetMinorLines(XTransformationService, GetYTransformation(fan), template);
          // The fan has only an on or off extension flag, mapped to extending right without limit
          // or not at all.
-         VisitAlertHolder(fan, lines.Select(e => EnumLines(e, (fan.IsExtendLines ?? template.IsExtendLines) ? LineExtendings.RightInfinity : LineExtendings.NoExtending)));
+         VisitAlertHolder(fan, lines.Select(e => EnumLines(e, (fan.IsExtendLines ?? template.IsExtendLines) ? LineExtendings.Right : LineExtendings.None)));
       }
 
       public override void VisitFibonacciArc(FibonacciArc arc)
