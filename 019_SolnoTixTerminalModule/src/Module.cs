@@ -50,7 +50,6 @@ using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
-using SolnoTix.Services.Storage;
 using SolnoTix.Services.Streaming.Adapters;
 using SolnoTix.Services.Tasks;
 using SolnoTix.TerminalModule.Behaviors;
@@ -70,7 +69,8 @@ using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Notifications.Messages.Builders;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
 using SolnoTix.TerminalModule.Business.Services;
-using ClientMessage = SolnoTix.TerminalModule.Business.Services.ClientMessages.ClientMessage;
+using SolnoTix.TerminalModule.Business.Services.Clients;
+using ClientMessage = SolnoTix.TerminalModule.Business.ClientMessages.ClientMessage;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Interception;
@@ -168,7 +168,6 @@ namespace SolnoTix.TerminalModule
             // The base module runs first, so anything it registers is there before this module
             // adds or replaces registrations.
             base.Initialize();
-            ((ServiceContainer)Container).Invalidate();
 
             // The serializer is replaced before any registration, so every service built during
             // start-up sees this instance.
@@ -693,6 +692,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<ISoundService, TerminalSoundService>(new PerContainerLifetime());
 
             Container.Register<ILoginFlowManager, LoginFlowManager>(new PerContainerLifetime());
+            Container.Register<SaveClientPreferenceRequest>();
 
             // Builds a ClientMessage from the DTO the caller passes in. Session, interaction, API
             // and event services come from the container at that moment.
@@ -759,6 +759,30 @@ namespace SolnoTix.TerminalModule
             Container.RegisterInstance<IColorProvider>(Config.Default);
 
             Container.Register<IChasingReturnsApiClient, ChasingReturnsApiClient>();
+
+            // Framework services the terminal's classes take and no other module registers.
+            Container.Register<IFileSystem, FileSystem>(new PerContainerLifetime());
+            Container.Register<GALVENO.Services.Core.IConfigFile, GALVENO.Services.Core.ConfigFile>(new PerContainerLifetime());
+            Container.Register<GALVENO.Services.SystemEnvironment.IEnvironmentService, GALVENO.Services.SystemEnvironment.EnvironmentService>(new PerContainerLifetime());
+            Container.Register<IGridSettingService, GridSettingService>(new PerContainerLifetime());
+            Container.Register<IPackageFactory, PackageFactory>(new PerContainerLifetime());
+            Container.Register<UI.Business.ChartTemplates.IChartTemplateService, UI.Business.ChartTemplates.ChartTemplateService>(new PerContainerLifetime());
+            Container.Register<IListItemFactory, ListItemFactory>(new PerContainerLifetime());
+            Container.Register<IBarSeriesTrackerLogger, BarSeriesTrackerLogger>(new PerContainerLifetime());
+            Container.Register<ISoundPlayer, SoundPlayer>(new PerContainerLifetime());
+            // Transient: every caller gets its own client and its own timer.
+            Container.Register<IWebClient, WebClient>();
+            Container.Register<GALVENO.Services.Time.IDispatcherTimer, GALVENO.Services.Time.CiDispatcherTimer>();
+
+            // Services and factories the terminal's view models take and nothing else registers.
+            Container.Register<IAppInfoProvider, TerminalAppInfoProvider>(new PerContainerLifetime());
+            Container.Register<ITerminalViewModelFactory, Business.Servers.DefaultModelFactory>(new PerContainerLifetime());
+            Container.Register<IPositionManipulator, PositionManipulator>(new PerContainerLifetime());
+            Container.Register<IOpenPositionListFactory, OpenPositionListFactory>(new PerContainerLifetime());
+            Container.Register<IOrderFormService, OrderFormService>(new PerContainerLifetime());
+            Container.Register<ISelectableTextblockFactory, SelectableTextblockFactory>(new PerContainerLifetime());
+            Container.Register<UI.Business.Printing.IPrintingService, UI.Business.Printing.PrintingService>(new PerContainerLifetime());
+            Container.Register<SolnoTix.Controls.GridView.IGridExporter, SolnoTix.Controls.GridView.GridExporter>();
         }
 
         /// <summary>

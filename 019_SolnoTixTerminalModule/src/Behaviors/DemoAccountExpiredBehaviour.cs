@@ -6,6 +6,7 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Enums;
+using SolnoTix.Services.Events;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 
@@ -38,7 +39,7 @@ namespace SolnoTix.TerminalModule.Behaviors
             _sessionManager = sessionManager;
             _googleAnalyticsFacade = googleAnalyticsFacade;
 
-            // The handler gets every status change and filters for SessionStarted itself, so the
+            // The handler gets every status change and filters for LoggedIn itself, so the
             // dialog can appear again on each new session.
             eventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(OnSessionStatusChangedEvent);
         }
@@ -51,7 +52,7 @@ namespace SolnoTix.TerminalModule.Behaviors
         /// <param name="obj">The <see cref="SessionStatusChangedEventArgs"/> instance containing the event data.</param>
         private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus != SessionStatus.SessionStarted)
+            if (obj.NewStatus != SessionStatus.LoggedIn)
             {
                 return;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using IxneDor.Tasks;
-using GALVENO.Services.Overlays;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
@@ -79,7 +78,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         private bool CanChangePriceCommand(ChangePriceParams arg)
         {
 
-            return _session.Status == SessionStatus.Open && arg != null;
+            return _session.Status == SessionStatus.LoggedIn && arg != null;
         }
 
         private void OnAddCommand(IAlertParameters obj)
@@ -95,7 +94,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private bool CanDeleteAllCommand()
         {
-            return _session.Status == SessionStatus.Open;
+            return _session.Status == SessionStatus.LoggedIn;
         }
 
         private Task OnDeleteAllCommand()
@@ -132,7 +131,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private bool CanDeleteCommand(Alert arg)
         {
-            return _session.Status == SessionStatus.Open && arg != null;
+            return _session.Status == SessionStatus.LoggedIn && arg != null;
         }
 
     }

@@ -16,10 +16,7 @@ using SolnoTix.Services.DataObjectsV2.Requests;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
-using SolnoTix.Services.Requests;
-using SolnoTix.Services.Responses;
 using SolnoTix.Services.Server.Clients;
-using SolnoTix.Services.Server.RequestStates;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.Services.Settings;
 using SolnoTix.Services.Streaming.Events;
@@ -37,7 +34,6 @@ using SolnoTix.Services;
 using SolnoTix.Services.Origins;
 using GoogleAnalytics.Services;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
-using SolnoTix.Services.Utils;
 
 
 namespace SolnoTix.TerminalModule.Business.Alerts
@@ -417,10 +413,10 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         {
             switch (args.NewStatus)
             {
-                case SessionStatus.Open:
+                case SessionStatus.LoggedIn:
                     LoadAlerts();
                     break;
-                case SessionStatus.LogoffPending:
+                case SessionStatus.LogoutInProgress:
                     // Saving must happen before clearing, or the stored file would be written with
                     // an empty list.
                     SaveAlerts();

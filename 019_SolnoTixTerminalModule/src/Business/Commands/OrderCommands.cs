@@ -15,7 +15,6 @@ using GALVENO.UI.Commands;
 using GALVENO.UI.Events;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Dialogs;
-using SolnoTix.Resources;
 using SolnoTix.Services;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.DataObjects;
@@ -23,7 +22,6 @@ using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Events;
-using SolnoTix.Services.Extensions;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Notifications.Messages;
 using SolnoTix.Services.Origins;
@@ -36,7 +34,6 @@ using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Queues.Requests;
-using SolnoTix.TerminalModule.Business.Storage.Instruments;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.Positions;
@@ -333,7 +330,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             // netting against existing positions.
             if (isHedge)
             {
-                _submitOrder.PositionMethodId = Services.Enums.OrderPositionMethodType.Pairing;
+                _submitOrder.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
             }
 
             // Must be set before awaiting the API so the tracker expects the single response or
@@ -388,7 +385,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             if (isHedge)
             {
-                order.Order.PositionMethodId = Services.Enums.OrderPositionMethodType.Pairing;
+                order.Order.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
             }
 
             _actionTracker.SetExpectedResultCount(1);
@@ -628,7 +625,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
         private void CloseMultiplePosition(int marketId, bool isBuy, decimal? koLevel = null)
         {
-            IEnumerable<Services.Portfolio.Positions.OpenPosition> position;
+            IEnumerable<SolnoTix.Services.Portfolio.Positions.OpenPosition> position;
             if (koLevel.HasValue)
             {
                 // Selection by knockout level ignores direction; isBuy only labels the closing

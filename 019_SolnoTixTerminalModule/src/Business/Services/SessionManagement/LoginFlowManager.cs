@@ -36,7 +36,7 @@ using Prism.Events;
 namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 {
     using System.Collections.Generic;
-    using GoogleAnalytics.Services;
+    using global::GoogleAnalytics.Services;
     using SolnoTix.Services.Enums;
     using Counters = SolnoTix.Services.Performance.Counters;
 
@@ -176,7 +176,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
             // The workspace name is saved in session state so the next login in this session
             // reopens it.
             SessionManager.State[SessionKeys.ActiveWorkspace] = _workspaceService.CurrentWorkspaceName;
-            SessionManager.Status = SessionStatus.LoggedOff;
+            SessionManager.Status = SessionStatus.LoggedOut;
 
             // The workspace is saved before it and the docking layout are cleared, or there would
             // be nothing left to save.

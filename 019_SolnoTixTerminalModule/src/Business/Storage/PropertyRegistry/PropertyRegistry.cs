@@ -11,8 +11,6 @@ using SolnoTix.Services.Settings;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Storage.Settings;
 using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels;
-using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.Helpers;
-using SolnoTix.TerminalModule.ViewModels.Trading.PriceSummary;
 using System;
 using System.Linq;
 using IxneDor.Annotation;
@@ -150,7 +148,7 @@ namespace SolnoTix.TerminalModule.Business.Storage.PropertyRegistry
 
         private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus == SessionStatus.Logout)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 // Logout saves every panel, so changes made during the session are written even
                 // when the user does not exit the application.
