@@ -139,7 +139,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// Session status changes can alter what the commands allow, so CanExecute is refreshed
         /// after the base handling.
         /// </summary>
-        protected override void OnSessionStatusChange(Services.Events.SessionStatusChangedEventArgs args)
+        protected override void OnSessionStatusChange(SolnoTix.Services.Events.SessionStatusChangedEventArgs args)
         {
             base.OnSessionStatusChange(args);
             RiseAllCanExecute();

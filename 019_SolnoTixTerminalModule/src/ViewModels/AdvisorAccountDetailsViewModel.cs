@@ -13,7 +13,6 @@ using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using GALVENO.UI.Workspaces;
-using SolnoTix.Services.Application;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Queues.Mappers.DataObjects;

@@ -21,7 +21,6 @@ namespace SolnoTix.TerminalModule.ViewModels
     using IxneDor.Interfaces.Localization;
     using GALVENO.Services.Storage;
     using GALVENO.UI.Commands;
-    using GALVENO.UI.Controls;
     using GALVENO.UI.Core;
     using GALVENO.UI.Events;
     using GALVENO.UI.Interfaces;

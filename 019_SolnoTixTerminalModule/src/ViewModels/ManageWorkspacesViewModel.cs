@@ -14,7 +14,6 @@ using GALVENO.UI.ViewModels.Panels;
 using GALVENO.UI.Workspaces;
 using SolnoTix.Controls.Services;
 using SolnoTix.Services.Analytics;
-using SolnoTix.Services.Analytics.Primitives.Driven;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Events;
 using SolnoTix.TerminalModule.Business.Workspaces;

@@ -12,7 +12,6 @@ using IxneDor.Extensions;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;
-using CI.Panels.Properties;
 using GALVENO.Services.Localization;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Core;
@@ -26,8 +25,6 @@ using SolnoTix.Services.Analytics;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Info;
 using SolnoTix.Services.Interfaces;
-using SolnoTix.Services.PopularMarkets;
-using SolnoTix.Services.Sentiment;
 using SolnoTix.Services.SessionManagement;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.TradingAdvisor;
@@ -39,7 +36,6 @@ using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.ViewModels.InstrumentChart;
 using SolnoTix.TerminalModule.ViewModels.Properties;
 using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels;
-using SolnoTix.TerminalModule.Views.Base;
 using SolnoTix.TerminalModule.Views.Docking;
 using SolnoTix.TerminalModule.Views.Dialogs;
 using SolnoTix.UI.ViewModels.Dialogs.Algorithms;
@@ -48,8 +44,6 @@ using SolnoTix.Enums;
 using Prism.Events;
 using ItemModel = IxneDor.Core.ItemModel<bool?>;
 using Screens = SolnoTix.TerminalModule.Views.Docking.TerminalViews;
-using SolnoTix.Services.DisplayItem;
-using SolnoTix.Helpers;
 
 namespace SolnoTix.TerminalModule.ViewModels
 {

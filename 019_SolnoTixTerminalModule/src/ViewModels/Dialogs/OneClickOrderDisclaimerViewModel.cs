@@ -97,7 +97,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         /// Other product types map to null and are dropped by the HasValue filter, so they add no
         /// document.
         /// </summary>
-        private static KeyInformationDocumentType? Convert(Enums.ProductType type)
+        private static KeyInformationDocumentType? Convert(SolnoTix.Enums.ProductType type)
         {
             switch (type)
             {

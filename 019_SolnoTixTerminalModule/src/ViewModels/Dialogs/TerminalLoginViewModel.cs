@@ -12,7 +12,6 @@ using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Performance;
 using SolnoTix.Services.Server;
 using SolnoTix.Services.SessionManagement;
-using SolnoTix.TerminalModule.ViewModels.Dialogs.Performance;
 using SolnoTix.TerminalModule.Views.Dialogs;
 using SolnoTix.UI.ViewModels.Dialogs;
 using Prism.Events;

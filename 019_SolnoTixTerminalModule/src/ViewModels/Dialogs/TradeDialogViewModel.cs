@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using IxneDor.Collections;
-using SolnoTix.Services.DataObjects.Requests.Orders;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Notifications.Messages;
-using SolnoTix.Services.Server.Recovery;
 using Prism.Events;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.Business.Notifications;
@@ -47,7 +45,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             ShowError(EventAggregator.SendRedCardNotification(response));
         }
 
-        protected virtual void OnSubmitError(Services.DataObjects.ErrorDTO errorDto)
+        protected virtual void OnSubmitError(SolnoTix.Services.DataObjects.ErrorDTO errorDto)
         {
             ShowError(EventAggregator.SendTradeErrorNotification(errorDto));
         }

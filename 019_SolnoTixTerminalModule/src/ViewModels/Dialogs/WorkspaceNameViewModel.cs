@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolnoTix;
-using GALVENO.UI.Communication;
-using GALVENO.UI.Dialogs;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls;
 using IxneDor.Interfaces.Localization;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
-using SolnoTix.Services.Core;
 using GALVENO.Services;
 using GALVENO.UI.Interfaces;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;

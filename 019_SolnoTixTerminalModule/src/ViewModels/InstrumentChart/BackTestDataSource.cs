@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IxneDor.ExceLinqProcessing;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Logging;
 using SolnoTix.Algo.Core.Adapters;

@@ -1,4 +1,3 @@
-using SolnoTix.Charts.Models;
 
 namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 {

@@ -3,7 +3,6 @@
 using IxneDor.Interfaces.Localization;
 using IxneDor.Collections;
 using GALVENO.UI.Interfaces;
-using GALVENO.UI.Resources;
 using GALVENO.UI.ViewModels.Dialogs;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations;
@@ -16,7 +15,6 @@ using SolnoTix.Services.Origins;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.TerminalModule.Localization.Tokens;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.Views.Dialogs;
 using SolnoTix.UI.Business.Workspace;

@@ -12,7 +12,6 @@ using IxneDor.Helpers;
 using GALVENO.UI.Business;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
-using GALVENO.UI.ErrorHandling;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls.Commands;
 using SolnoTix.Controls.GridView;
@@ -288,7 +287,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
             SetSelectedWatchList();
         }
 
-        protected override void OnError(Services.DataObjects.ErrorDTO obj)
+        protected override void OnError(SolnoTix.Services.DataObjects.ErrorDTO obj)
         {
             base.OnError(obj);
             // Any error reported to this view model also closes its panel.
@@ -343,7 +342,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
             return CreateBinding(PanelTitlePropertyName);
         }
 
-        protected override void SetDefaultGridState(GridState state, GALVENO.UI.GridView.IGridView grid)
+        protected override void SetDefaultGridState(SolnoTix.Controls.GridState state, GALVENO.UI.GridView.IGridView grid)
         {
             base.SetDefaultGridState(state, grid);
 
@@ -475,7 +474,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
             Instruments.Init(viewModels);
         }
 
-        private InstrumentViewModel CreateModel(Services.DataObjects.ApiMarketInformationDTO arg)
+        private InstrumentViewModel CreateModel(SolnoTix.Services.DataObjects.ApiMarketInformationDTO arg)
         {
             return _instrumentService.GetModel(arg);
         }
@@ -528,7 +527,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
 
         #region Inner classes
 
-        public class DraggableCollection : ViewModelObservableCollection<InstrumentViewModel>, IDragableCollection
+        public class DraggableCollection : ViewModelObservableCollection<InstrumentViewModel>, IDraggableCollection
         {
             private readonly Action _saveAction;
 

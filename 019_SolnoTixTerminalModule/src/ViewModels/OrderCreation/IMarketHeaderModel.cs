@@ -2,7 +2,6 @@ using System.Windows;
 using IxneDor.Core;
 using GALVENO.UI.Interfaces;
 using SolnoTix.TerminalModule.Views.OrderCreation;
-using SolnoTix.UI.MVVMResources.Interfaces;
 using Telerik.Windows.Data;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation

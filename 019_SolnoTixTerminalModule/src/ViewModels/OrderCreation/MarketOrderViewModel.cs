@@ -6,7 +6,6 @@ using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.Services.Queues.Interfaces.Models;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using Prism.Events;
 using System;

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using SolnoTix;
 using SolnoTix.Interfaces;
 using JetBrains.Annotations;
@@ -14,6 +15,7 @@ using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
+using SolnoTix.Services.Origins;
 using SolnoTix.Services.TradeOrigins;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business;
@@ -37,10 +39,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
     {
         private readonly IAccountMarginService _accountMarginService;
         /// <summary>
-        /// Held as a factory and called in CreateModel, so each order form receives the tracker
-        /// instance current at the moment the form is opened.
+        /// Held as a factory and called in CreateModel, so each order form is a new instance.
         /// </summary>
-        private readonly Func<IDelayedOrdersTracker> _getDelayedOrdersTracker;
+        private readonly Func<OrderFormViewModel> _getOrderFormViewModel;
         private readonly IPerformanceService _performanceService;
         private readonly ITradingCalculationsService _calculationsService;
         private readonly IPortfolioService _portfolioService;
@@ -68,7 +69,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             IInteractionService interactionService, IEventAggregator eventAggregator,
             ITerminalMessageVisitor terminalMessageVisitor, ITerminalViewModelFactory objectFactory,
             [NotNull] ITradingAdvisorService tradingAdvisorService,
-            Func<IInstrumentService> getInstrumentService, IAccountMarginService accountMarginService, Func<IDelayedOrdersTracker> getDelayedOrdersTracker,
+            Func<IInstrumentService> getInstrumentService, IAccountMarginService accountMarginService, Func<OrderFormViewModel> getOrderFormViewModel,
             [NotNull] IPerformanceService performanceService, [NotNull] ITradingCalculationsService calculationsService)
         {
             if (portfolioService == null) throw new ArgumentNullException("portfolioService");
@@ -99,11 +100,11 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             _objectFactory = objectFactory;
             _tradingAdvisorService = tradingAdvisorService;
             _getInstrumentService = getInstrumentService;
-            // accountMarginService, getDelayedOrdersTracker and terminalMessageVisitor are stored
+            // accountMarginService, getOrderFormViewModel and terminalMessageVisitor are stored
             // without a null check. A null factory here only fails later, when CreateModel invokes
             // it.
             _accountMarginService = accountMarginService;
-            _getDelayedOrdersTracker = getDelayedOrdersTracker;
+            _getOrderFormViewModel = getOrderFormViewModel;
             _performanceService = performanceService;
             _calculationsService = calculationsService;
 
@@ -253,13 +254,13 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         /// attacherOrderId and attacherOrderPrice are null when the whole position is amended. When
         /// reached from ChangeAttachedOrder, they select the attached order to edit.
         /// </summary>
-        private void ChangePosition(OpenPositionBase position, int? attacherOrderId = null, decimal? attacherOrderPrice = null)
+        private async void ChangePosition(OpenPositionBase position, int? attacherOrderId = null, decimal? attacherOrderPrice = null)
         {
             if (position == null)
                 return;
 
-            var model = CreateModel(position.MarketId);
-            model.SetPosition(position, attacherOrderId, attacherOrderPrice);
+            var model = await CreateModel(position.MarketId);
+            model.SetPosition(position, attacherOrderId, attacherOrderPrice, false);
             ShowOrderDialog(model);
         }
 
@@ -267,9 +268,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         /// order must not be null; callers check before calling. The type defaults to Market
         /// because amending reuses the market form layout.
         /// </summary>
-        private void ChangeOrder(PendingOrder order, decimal? triggerPrice, int? attacherOrderId = null, decimal? attacherOrderPrice = null)
+        private async void ChangeOrder(PendingOrder order, decimal? triggerPrice, int? attacherOrderId = null, decimal? attacherOrderPrice = null)
         {
-            var model = CreateModel(order.MarketId);
+            var model = await CreateModel(order.MarketId);
             model.SetPendingOrder(order, attacherOrderId, attacherOrderPrice);
 
             // Applied after SetPendingOrder so an explicit price overrides the one loaded from the
@@ -279,9 +280,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ShowOrderDialog(model);
         }
 
-        private void CreateOrder(OrderFormType type, int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice,TradeOrigin tradeOrigin =TradeOrigin.UserUI)
+        private async void CreateOrder(OrderFormType type, int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice,TradeOrigin tradeOrigin =TradeOrigin.UserUI)
         {
-            var model = CreateModel(marketId, type,tradeOrigin);
+            var model = await CreateModel(marketId, type,tradeOrigin);
             model.IsBuy = isBuy;
             model.Amount = amount;
             // AfterModelInitialized runs after side and amount are set, and before the trigger
@@ -295,12 +296,11 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ShowOrderDialog(model);
         }
 
-        private OrderFormViewModel CreateModel(int marketId, OrderFormType type = OrderFormType.Market,TradeOrigin tradeOrigin = TradeOrigin.UserUI)
+        private async Task<OrderFormViewModel> CreateModel(int marketId, OrderFormType type = OrderFormType.Market,TradeOrigin tradeOrigin = TradeOrigin.UserUI)
         {
-            return new OrderFormViewModel(marketId, _marketsService, _sessionManager, _portfolioService,
-                _propertyRegistry, _dataFormatter, _localizationRegistry, _priceProvider, _interactionService, _eventAggregator, _objectFactory,
-                _getDelayedOrdersTracker(), _tradingAdvisorService, _getInstrumentService(), _accountMarginService,_terminalMessageVisitor,
-                _performanceService, _calculationsService, type,tradeOrigin);
+            var model = _getOrderFormViewModel();
+            await model.Initialize(new OrderFormSettings(), marketId, type, Origin.Unknown);
+            return model;
         }
 
         private void ShowOrderDialog(OrderFormViewModel model)

@@ -1,8 +1,6 @@
 using GALVENO.UI.ViewModels;
-using SolnoTix.Services.Dealing;
 using SolnoTix.Services.Info;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.Services.PriceTolerance;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation

@@ -5,7 +5,6 @@ using IxneDor.Core;
 using IxneDor.Helpers;
 using IxneDor.Monads;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.DataObjects.Const;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Enums;

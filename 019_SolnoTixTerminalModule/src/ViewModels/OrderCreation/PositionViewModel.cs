@@ -4,19 +4,16 @@ using IxneDor.Collections;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
-using GALVENO.UI.PubSub;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Requests;
-using GoogleAnalytics.Services.DataObjects;
 using Prism.Events;
 using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.Localization;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Server.Clients;
-using SolnoTix.Services.Portfolio.Orders;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 {
@@ -39,7 +36,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         public override string Name => GetString(TitleKey);
 
-        public override Services.Enums.TradingEventAction TradingAction => Services.Enums.TradingEventAction.Update;
+        public override SolnoTix.Services.Enums.TradingEventAction TradingAction => SolnoTix.Services.Enums.TradingEventAction.Update;
 
         public int OrderId
         {
@@ -54,7 +51,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         #region Constructors
 
         public PositionViewModel(
-            Services.DataObjects.ApiMarketInformationDTO market,
+            SolnoTix.Services.DataObjects.ApiMarketInformationDTO market,
             IDataFormatter dataFormatter,
             IEventAggregator eventAggregator,
             ITraderLocalizationRegistry localizationRegistry,
@@ -142,21 +139,21 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         public override async System.Threading.Tasks.Task SubmitRequest(
             Guid requestId,
             Action onSuccess,
-            Action<Services.DataObjects.ErrorDTO> onError,
-            Action<Services.DataObjects.Responses.ApiTradeOrderResponseDTO> onRedCard)
+            Action<SolnoTix.Services.DataObjects.ErrorDTO> onError,
+            Action<SolnoTix.Services.DataObjects.Responses.ApiTradeOrderResponseDTO> onRedCard)
         {
             try
             {
                 var isAssociatedStopDeleted = false;
                 var isAssociatedLimitDeleted = false;
-                Services.DataObjects.Responses.ApiTradeOrderResponseDTO response = null;
+                SolnoTix.Services.DataObjects.Responses.ApiTradeOrderResponseDTO response = null;
 
                 if (Settings.IsAssociatedOrdersEnabled)
                 {
                     var attached = AttachedOrders.Models.FirstOrDefault();
                     if (attached != null)
                     {
-                        Services.DataObjects.ApiIfDoneDTO associated = PortfolioService.FindAssociatedOrders(MarketId);
+                        SolnoTix.Services.DataObjects.ApiIfDoneDTO associated = PortfolioService.FindAssociatedOrders(MarketId);
                         if (associated != null)
                         {
                             // Disabling the stop or limit checkbox on an associated order cancels
@@ -202,7 +199,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                         ifDone = null;
                     }
 
-                    var request = new Services.DataObjects.Requests.UpdateTradeOrderRequestDTO
+                    var request = new SolnoTix.Services.DataObjects.Requests.UpdateTradeOrderRequestDTO
                     {
                         MarketId = Market.MarketId,
                         AuditId = Quote.AuditId,
@@ -234,8 +231,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
                 // A partial success counts as success. Any other status is shown to the user as a
                 // red card.
-                if ((response.Status != Services.Enums.InstructionStatus.Succeeded)
-                    && (response.Status != Services.Enums.InstructionStatus.PartiallySucceeded))
+                if ((response.Status != SolnoTix.Services.Enums.InstructionStatus.Succeeded)
+                    && (response.Status != SolnoTix.Services.Enums.InstructionStatus.PartiallySucceeded))
                 {
                     onRedCard.Invoke(response);
                     return;

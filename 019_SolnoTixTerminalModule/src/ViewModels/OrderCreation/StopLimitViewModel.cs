@@ -11,7 +11,6 @@ using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.UI.Managing;
 using JetBrains.Annotations;
 using Microsoft.Practices.Prism.Events;
 

@@ -11,8 +11,6 @@ using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.TerminalModule.Managing;
-using SolnoTix.UI.Managing;
 using JetBrains.Annotations;
 using Microsoft.Practices.Prism.Events;
 using IxneDor.Helpers;

@@ -22,7 +22,6 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Enums;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
-using SolnoTix.Charts.Services.Recommendation;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.ViewModels;
 using SolnoTix.Services.DataObjects;

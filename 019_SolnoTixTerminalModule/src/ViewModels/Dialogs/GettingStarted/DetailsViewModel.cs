@@ -116,6 +116,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
             SetCurrentImage();
         }
 
+        void ILocalizationDepended.OnLocalizationChangedEvent(EventArgs obj) => OnLocalizationChangedEvent(obj);
+
         #endregion
 
         #region Private functions.

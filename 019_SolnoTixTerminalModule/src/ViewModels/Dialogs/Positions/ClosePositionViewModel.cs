@@ -43,7 +43,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
                                      , Prism.Events.IEventAggregator eventAggregator
                                      , ITerminalMessageVisitor terminalMessageVisitor
                                      , IDealerActionTracker actionTracker
-                                     , Services.Portfolio.IPortfolioService portfolioService
+                                     , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                      , IInstrumentService instrumentService
                                      , IPerformanceService performanceService
                                      , ITradingApiService tradingApiService
@@ -88,7 +88,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
                                      , Prism.Events.IEventAggregator eventAggregator
                                      , ITerminalMessageVisitor terminalMessageVisitor
                                      , IDealerActionTracker actionTracker
-                                     , Services.Portfolio.IPortfolioService portfolioService
+                                     , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                      , IInstrumentService instrumentService
                                      , IPerformanceService performanceService
                                      , ITradingApiService tradingApiService
@@ -151,7 +151,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
         public ReverseMarketPositionsViewModel(IPriceProvider priceProvider
                                              , IDataFormatter dataFormatter
                                              , ILocalizationRegistry localizationRegistry
-                                             , Services.Portfolio.IPortfolioService portfolioService
+                                             , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                              , Prism.Events.IEventAggregator eventAggregator
                                              , ITerminalMessageVisitor terminalMessageVisitor
                                              , IDealerActionTracker actionTracker
@@ -210,7 +210,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
         public ReversePositionViewModel(IPriceProvider priceProvider
                                       , IDataFormatter dataFormatter
                                       , ILocalizationRegistry localizationRegistry
-                                      , Services.Portfolio.IPortfolioService portfolioService
+                                      , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                       , Prism.Events.IEventAggregator eventAggregator
                                       , ITerminalMessageVisitor terminalMessageVisitor
                                       , IDealerActionTracker actionTracker
@@ -370,7 +370,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
 
         public CloseAllPositionsViewModel(IPriceProvider priceProvider
                                         , ILocalizationRegistry localizationRegistry
-                                        , Services.Portfolio.IPortfolioService portfolioService
+                                        , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                         , Prism.Events.IEventAggregator eventAggregator
                                         , ITerminalMessageVisitor terminalMessageVisitor
                                         , IDealerActionTracker actionTracker
@@ -430,7 +430,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
 
         public CloseMarketPositionsViewModel(IPriceProvider priceProvider
                                            , ILocalizationRegistry localizationRegistry
-                                           , Services.Portfolio.IPortfolioService portfolioService
+                                           , SolnoTix.Services.Portfolio.IPortfolioService portfolioService
                                            , Prism.Events.IEventAggregator eventAggregator
                                            , ITerminalMessageVisitor terminalMessageVisitor
                                            , IDealerActionTracker actionTracker

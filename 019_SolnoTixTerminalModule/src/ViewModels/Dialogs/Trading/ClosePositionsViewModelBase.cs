@@ -28,7 +28,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
         private readonly ITradingApiService _tradingApiService;
 
         protected abstract IEnumerable<OpenPosition> GetPositionsToClose();
-        protected abstract Services.Origins.Origin Origin { get; }
+        protected abstract SolnoTix.Services.Origins.Origin Origin { get; }
 
         protected IPortfolioService PortfolioService { get; }
 
@@ -111,7 +111,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
                                            OfferPrice = price.Offer,
                                            Quantity = positionArray.Sum(p => p.Amount),
                                            Close = positionArray.Select(p => p.OrderId).ToArray(),
-                                           OriginInfo = new Services.Origins.OriginInfo(this.Origin),
+                                           OriginInfo = new SolnoTix.Services.Origins.OriginInfo(this.Origin),
                                            Direction = position.IsBuy ? OrderDirection.Sell : OrderDirection.Buy,
                                            IsDmaMarket = isDMAMarket
                                        };

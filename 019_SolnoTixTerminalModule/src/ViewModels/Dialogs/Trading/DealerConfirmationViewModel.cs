@@ -6,7 +6,6 @@ using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Queues.Mappers;
 using SolnoTix.Services.Queues.Requests;
-using SolnoTix.Services.Streaming.Connection;
 using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using Prism.Events;

@@ -79,7 +79,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.Selectors
             return watchlistMenuItem;
         }
 
-        private async Task<ViewModelBase[]> GetMarketsMenuItems(Services.DataObjects.ApiClientAccountWatchlistItemDTO[] items)
+        private async Task<ViewModelBase[]> GetMarketsMenuItems(SolnoTix.Services.DataObjects.ApiClientAccountWatchlistItemDTO[] items)
         {
             // An empty watchlist gets no submenu, so its Items are null rather than a header with
             // nothing under it.
@@ -114,7 +114,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.Selectors
             return null;
         }
 
-        private ViewModelBase CreateItem(Dictionary<int, Services.DataObjects.ApiMarketInformationDTO> markets, Services.DataObjects.ApiClientAccountWatchlistItemDTO i)
+        private ViewModelBase CreateItem(Dictionary<int, SolnoTix.Services.DataObjects.ApiMarketInformationDTO> markets, SolnoTix.Services.DataObjects.ApiClientAccountWatchlistItemDTO i)
         {
             // A market id that the lookup did not return is skipped, so a watchlist may show fewer
             // markets than it holds.

@@ -2,9 +2,7 @@ using System;
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.Notifications;
 using SolnoTix.Services.Notifications.Messages;
-using SolnoTix.Services.Utility;
 using SolnoTix.TerminalModule.Business.Notifications;
-using SolnoTix.TerminalModule.Interfaces.ViewModels;
 using LightInject;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Activity

@@ -1,9 +1,6 @@
 using System.Windows;
 using SolnoTix.Services;
-using SolnoTix.Services.Charting.WebServices;
-using SolnoTix.TerminalModule.ViewModels.Charts;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
-using SolnoTix.TerminalModule.ViewModels.Shared;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
 using SolnoTix.Services.Performance;

@@ -6,7 +6,6 @@ using System.Windows;
 using GALVENO.Services;
 using GALVENO.Services.Time;
 using GALVENO.UI.GridView;
-using GALVENO.UI.Helpers.Localization;
 using SolnoTix.Services;
 using Prism.Events;
 using Telerik.Windows.Controls;

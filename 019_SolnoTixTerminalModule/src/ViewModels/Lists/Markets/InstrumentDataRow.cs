@@ -1,6 +1,5 @@
 using System;
 using IxneDor.Interfaces.Localization;
-using SolnoTix.BusinessLogic.Markets;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
@@ -8,7 +7,6 @@ using SolnoTix.Services.Markets.PriceSubscription;
 using SolnoTix.Services.Origins;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Instruments;
-using SolnoTix.TerminalModule.Utilities;
 using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets

@@ -12,7 +12,6 @@ using SolnoTix.Services;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.TerminalModule.Business.Commands;
-using SolnoTix.TerminalModule.Business.Data;
 using SolnoTix.TerminalModule.Business.Events;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
@@ -20,7 +19,6 @@ using SolnoTix.TerminalModule.Views.Dialogs;
 using IxneDor.Business.Events;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Settings;
-using SolnoTix.TerminalModule.Utilities;
 using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets

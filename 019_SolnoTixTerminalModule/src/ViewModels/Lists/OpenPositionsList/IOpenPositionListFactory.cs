@@ -1,8 +1,5 @@
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {
-    using CI.Applications.GarriRen.Model;
-    using CI.ConfigurationManagement.TypedApi;
-    using SolnoTix.TerminalModule.ViewModels.Lists.ViewModels.Lists.OpenPositionsList.ListStructure.TradeType;
 
     /// <summary>
     /// Builds one open-positions row, picks its behaviour strategy, and supplies that row's data

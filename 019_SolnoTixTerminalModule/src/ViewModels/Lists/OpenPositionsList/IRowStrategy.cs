@@ -3,7 +3,6 @@ using IxneDor.Collections;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
-using SolnoTix.UI.DragAndDrop;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {

@@ -16,7 +16,6 @@ using SolnoTix.TerminalModule.Business.Services.DataObjects;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Quotes;
-using SolnoTix.Services.Utils;
 using SolnoTix.TerminalModule.Business;
 using SolnoTix.TerminalModule.Business.Storage.Settings;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;

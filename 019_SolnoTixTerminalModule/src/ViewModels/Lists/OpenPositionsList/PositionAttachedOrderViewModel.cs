@@ -8,15 +8,11 @@ using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Localization;
-using SolnoTix.Services.MarketInformation;
-using SolnoTix.Services.Models;
 using SolnoTix.Services.Queues;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
 using IContainer = IxneDor.Interfaces.IContainer;
 using System.Text;
 using SolnoTix.Services.Origins;
-using SolnoTix.Services.Orders;
-using SolnoTix.Services.Routing;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {

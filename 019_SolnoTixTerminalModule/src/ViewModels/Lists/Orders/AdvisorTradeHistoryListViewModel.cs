@@ -10,6 +10,7 @@ using IxneDor.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Markets;
+using SolnoTix.Services.Info;
 using SolnoTix.Services.Performance;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business;

@@ -7,7 +7,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 	using IxneDor.Collections;
 	using GALVENO.Services.CiPrism;
 	using SolnoTix;
-	using SolnoTix.DTO;
 	using SolnoTix.Enums;
 	using SolnoTix.Interfaces;
 	using GALVENO.UI;

@@ -2,11 +2,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 {
 	using System;
 	using SolnoTix;
-	using SolnoTix.DTO;
 	using SolnoTix.Enums;
 	using SolnoTix.Interfaces;
 	using GALVENO.UI.ViewModels;
-	using CI.Utilities;
 	using SolnoTix.Interfaces;
 	using SolnoTix.Services.DataObjects;
 	using SolnoTix.Services.Enums;

@@ -19,7 +19,6 @@ using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Performance;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.TerminalModule.Models;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix.Services.Enums;
 

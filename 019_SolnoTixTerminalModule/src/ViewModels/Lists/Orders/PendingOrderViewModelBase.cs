@@ -21,7 +21,6 @@ using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using GALVENO.UI.Commands;
 using EventArgs = System.EventArgs;
 using OrderType = SolnoTix.Services.Enums.OrderType;
-using GALVENO.UI.ViewModels.Alerts;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 {

@@ -6,6 +6,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor;
     using IxneDor.Helpers;
     using IxneDor.Interfaces;
+    using GALVENO.Services.Localization;
 
     using ForexTrader.Services.Data;
     using SolnoTix.Interfaces;

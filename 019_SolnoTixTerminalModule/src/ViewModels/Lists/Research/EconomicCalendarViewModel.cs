@@ -8,6 +8,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor.Helpers;
     using GALVENO.UI.Docking;
     using GALVENO.UI.Interfaces;
+    using GALVENO.UI.Commands;
     using SolnoTix.Controls.Commands;
     using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
     using SolnoTix.TerminalModule.Views.Lists;

@@ -13,7 +13,6 @@ using IxneDor.Interfaces.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI;
 using GALVENO.UI.ViewModels;
-using SolnoTix.Algo.Tools;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;

@@ -14,8 +14,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using SolnoTix.Services.Markets;
     using SolnoTix.Services.Queues.Mappers.DataObjects;
     using SolnoTix.TerminalModule.Business.Instruments;
-    using SolnoTix.UI.ViewModels.Instruments;
-    using SolnoTix.UI.ViewModels.Instruments.Cdf;
 
     #endregion Using
 

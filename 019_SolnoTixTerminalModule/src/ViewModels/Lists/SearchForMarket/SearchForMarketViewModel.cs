@@ -16,7 +16,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
     using IxneDor.Monads;
     using GALVENO.Services.Localization;
     using IxneDor.Interfaces.Localization;
-    using SolnoTix.Entities;
     using SolnoTix.Interfaces;
     using GALVENO.UI;
     using GALVENO.UI.Docking;

@@ -4,7 +4,6 @@ using System.Linq;
 using IxneDor.Collections;
 using SolnoTix;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.TerminalModule.ViewModels.Portfolio;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
 {

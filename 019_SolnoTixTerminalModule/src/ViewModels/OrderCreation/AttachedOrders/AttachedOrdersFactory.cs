@@ -2,7 +2,6 @@ using SolnoTix;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.TerminalModule.ViewModels.Portfolio;
 using Prism.Events;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using IxneDor.Interfaces.Localization;

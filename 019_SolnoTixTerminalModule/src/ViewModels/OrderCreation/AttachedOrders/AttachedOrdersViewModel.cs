@@ -14,13 +14,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
     using GALVENO.UI.Interfaces;
     using SolnoTix.Services.Queues.Mappers.DataObjects;
     using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-    using SolnoTix.TerminalModule.Enum;
     using Prism.Events;
-    using Services.DataObjects;
-    using Services.Enums;
-    using Services.Portfolio;
-    using Services.Queues.Mappers.Extensions;
-    using SolnoTix.TerminalModule.ViewModels.WatchlistItem;
+    using SolnoTix.Services.DataObjects;
+    using SolnoTix.Services.Enums;
+    using SolnoTix.Services.Portfolio;
 
     /// <summary>
     /// Holds the stop/limit pairs attached to one parent order. The enabled quantities of each

@@ -4,7 +4,6 @@ using System.Windows;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Tests.Core;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;

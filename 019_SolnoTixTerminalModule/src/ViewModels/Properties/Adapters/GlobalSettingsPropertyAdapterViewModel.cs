@@ -24,7 +24,6 @@ using SolnoTix.TerminalModule.ViewModels.Properties.ViewModels;
 using SolnoTix.TerminalModule.Views.Dialogs;
 using SolnoTix.UI.ViewModels.Properties;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
-using SolnoTix.UI.ViewModels.Properties.ViewModels;
 using JetBrains.Annotations;
 using Prism.Events;
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using SolnoTix.UI.ViewModels.Properties;
 using SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists;
-using SolnoTix.UI.ViewModels.Results;
-using SolnoTix.Views.Properties;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.Services;
 using Microsoft.Practices.Prism.Events;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 
 using IxneDor.Collections;
 using IxneDor.Core;
-using SolnoTix.Views;
 using SolnoTix.TerminalModule.ViewModels;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest;
 using Telerik.Windows.Controls;

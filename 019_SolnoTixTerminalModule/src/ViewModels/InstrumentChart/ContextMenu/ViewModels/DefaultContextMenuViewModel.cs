@@ -2,7 +2,6 @@ using System;
 using IxneDor;
 using IxneDor.Collections;
 using IxneDor.Interfaces.Localization;
-using IxneDor.Resources;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Commands;
@@ -14,16 +13,13 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Performance;
-using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ViewModels;
 using SolnoTix.UI.Business.ChartTemplates;
-using SolnoTix.UI.Enums;
 using Prism.Events;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Alerts;
 using SolnoTix.Services.Origins;
 using System.Windows.Input;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Controls.Views.Behaviors;
 
 namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewModels
 {

@@ -3,10 +3,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 	using System.Linq;
 
 	using SolnoTix.Charts.ChartObjects.Implementations.Trading;
-	using SolnoTix.Charts.ChartObjects.Implementations.Trading.BaseClasses;
 	using SolnoTix.Charts.Interfaces;
 	using SolnoTix.Services.Analytics;
-	using SolnoTix.Services.Context;
 	using SolnoTix.Services.Interfaces;
 	using SolnoTix.Services.Origins;
 	using SolnoTix.Services.Portfolio;

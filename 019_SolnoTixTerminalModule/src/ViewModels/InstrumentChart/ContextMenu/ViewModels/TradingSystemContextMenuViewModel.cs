@@ -7,7 +7,6 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 	using SolnoTix.Services.Analytics;
 	using SolnoTix.UI.ViewModels.InstrumentChart.ContextMenu;
 
-	using global::GALVENO.UI.Analytics.Enums;
 	using global::GALVENO.UI.Commands;
 	using global::GALVENO.UI.Interfaces;
 

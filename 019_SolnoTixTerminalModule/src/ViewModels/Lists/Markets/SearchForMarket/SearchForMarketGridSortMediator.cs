@@ -3,7 +3,6 @@ using System.ComponentModel;
 using SolnoTix.Services;
 using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Portfolio.Positions;
-using SolnoTix.UI.ViewModels.Lists;
 using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket

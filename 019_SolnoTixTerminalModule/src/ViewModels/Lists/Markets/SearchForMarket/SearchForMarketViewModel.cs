@@ -478,7 +478,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket
             }
         }
 
-        protected override void SetDefaultGridState(Controls.GridState state, IGridView grid)
+        protected override void SetDefaultGridState(SolnoTix.Controls.GridState state, IGridView grid)
         {
             base.SetDefaultGridState(state, grid);
 

@@ -15,22 +15,18 @@ using IxneDor.Logging;
 using IxneDor.Tasks;
 using GALVENO.Services;
 using SolnoTix.Enums;
-using SolnoTix.Tags;
 using GALVENO.UI.Business;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Core;
 using GALVENO.UI.GridView;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
-using SolnoTix.Business.Markets.Analytics;
 using SolnoTix.Controls;
 using SolnoTix.Controls.GridView;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Indices;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
-using SolnoTix.Services.Server.API;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Commands;
@@ -38,11 +34,9 @@ using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using ChangePricingExposureCommand = SolnoTix.TerminalModule.Business.Commands.ChangePricingExposureCommand;
 using SolnoTix.TerminalModule.Views.Docking;
-using SolnoTix.TerminalModule.Views.Markets.Watchlists;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket;
 using Prism.Events;
-using TagDataSourceFactory = SolnoTix.Tags.TagDataSourceFactory;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.Watchlists
 {

@@ -8,7 +8,6 @@ using GALVENO.UI.Commands;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.Origins;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.TerminalModule.Infrastructure.Constants;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;

@@ -15,7 +15,6 @@ using SolnoTix.Services.Origins;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
-using SolnoTix.Services.Queues.Mappers.DataObjects.Prices;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Instruments;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IxneDor.Collections;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Extensions;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;

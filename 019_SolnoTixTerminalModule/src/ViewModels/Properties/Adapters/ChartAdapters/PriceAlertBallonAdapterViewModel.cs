@@ -1,4 +1,3 @@
-using SolnoTix.BrandingResources.Properties;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.UI.ViewModels.Properties.Helpers;

@@ -1,0 +1,19 @@
+using SolnoTix.Controls;
+
+namespace SolnoTix.TerminalModule.Views.Dialogs
+{
+    /// <summary>
+    /// Window to edit a trading advisor profile. The view model is its data context.
+    /// </summary>
+    public class ProfileEditorView : CiWindow
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ProfileEditorView"/> class.
+        /// </summary>
+        /// <param name="model">The view model.</param>
+        public ProfileEditorView(object model)
+            : base(model)
+        {
+        }
+    }
+}
