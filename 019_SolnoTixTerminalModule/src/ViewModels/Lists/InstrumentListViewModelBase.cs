@@ -10,7 +10,7 @@ using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business;
-using SolnoTix.TerminalModule.ViewModels.Lists.Markets;
+using IxneDor.Business.ViewModels;
 using IxneDor.Collections;
 using IxneDor.Helpers;
 using GALVENO.UI.Business;

@@ -180,6 +180,14 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         public Task SubmitRequest(Guid requestId, Action onSuccess, Action<ErrorDTO> onError, Action<ApiTradeOrderResponseDTO> onRedCard) =>
             Order.SubmitRequest(requestId, OcoOrder.CreateDto<NewStopLimitOrderRequestDTO>(requestId), onSuccess, onError, onRedCard, this);
 
+        /// <summary>
+        /// OCO orders are not offered on DMA markets.
+        /// </summary>
+        public Task SubmitDmaRequest(Action onSuccess, Action<ErrorDTO> onError, Action<DmaOrderResponseDTO> onRedCard)
+        {
+            throw new NotSupportedException();
+        }
+
         public override TradingEventAction TradingAction => TradingEventAction.MultipleOco;
 
         public decimal? KnockoutLevel { get; set; }

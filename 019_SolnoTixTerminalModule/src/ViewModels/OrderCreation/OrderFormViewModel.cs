@@ -40,7 +40,6 @@ using SolnoTix;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using SolnoTix.Enums;
-//TVMCONST using static SolnoTix.TerminalModule.ViewModels.TerminalViewModelConst;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 {

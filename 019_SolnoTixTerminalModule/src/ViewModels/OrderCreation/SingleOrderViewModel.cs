@@ -263,6 +263,14 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             Action<ErrorDTO> onError,
             Action<ApiTradeOrderResponseDTO> onRedCard);
 
+        /// <summary>
+        /// Places the order on a DMA market; only the order types that DMA markets take override it.
+        /// </summary>
+        public virtual Task SubmitDmaRequest(Action onSuccess, Action<ErrorDTO> onError, Action<DmaOrderResponseDTO> onRedCard)
+        {
+            throw new NotSupportedException();
+        }
+
         #region public methods
 
         public virtual void AfterModelInitialized()

@@ -657,6 +657,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 
         #region Methods
 
+        void ILocalizationDepended.OnLocalizationChangedEvent(EventArgs obj) => OnLocalizationChangedEvent(obj);
+
         public override void OnClose()
         {
             Items.CollectionChanged -= OnItemsCollectionChanged;
