@@ -1,0 +1,39 @@
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Input;
+
+namespace SolnoTix.TerminalModule.Views.Instruments
+{
+    /// <summary>
+    /// Search bar of the market search panel: an editable box for the search mask that drops down the
+    /// autocomplete names, Enter runs the search and Escape clears it. Its data context is the panel's
+    /// dockable model, whose content is the search view model.
+    /// </summary>
+    public class SearchForMarketToolBarView : UserControl
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SearchForMarketToolBarView"/> class.
+        /// </summary>
+        public SearchForMarketToolBarView()
+        {
+            this.BoxSearch = new ComboBox { IsEditable = true, MinWidth = 200, DisplayMemberPath = "Name" };
+            this.BoxSearch.SetBinding(ComboBox.TextProperty, new Binding("Content.SearchMask") { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            this.BoxSearch.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Content.AutocompleteMarket.AutoComplete"));
+            this.BoxSearch.SetBinding(ComboBox.IsDropDownOpenProperty, new Binding("Content.AutocompleteMarket.IsDropDownOpen"));
+
+            var search = new KeyBinding { Key = Key.Enter };
+            BindingOperations.SetBinding(search, InputBinding.CommandProperty, new Binding("Content.SearchCommand"));
+            var clear = new KeyBinding { Key = Key.Escape };
+            BindingOperations.SetBinding(clear, InputBinding.CommandProperty, new Binding("Content.ClearSearchCommand"));
+            this.BoxSearch.InputBindings.Add(search);
+            this.BoxSearch.InputBindings.Add(clear);
+
+            this.Content = this.BoxSearch;
+        }
+
+        /// <summary>
+        /// Gets the box the search mask is typed in.
+        /// </summary>
+        public ComboBox BoxSearch { get; }
+    }
+}
