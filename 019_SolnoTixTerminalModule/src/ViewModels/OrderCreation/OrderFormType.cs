@@ -11,6 +11,11 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         Oco,
 
-        Knockout
+        Knockout,
+
+        /// <summary>
+        /// An existing order or position amended; reported by the analytics, never offered as a type to pick.
+        /// </summary>
+        Amend
     }
 }

@@ -72,6 +72,14 @@ namespace IxneDor.Helpers
         }
 
         /// <summary>
+        /// True when no bit of the flags value is set.
+        /// </summary>
+        public static bool IsNone<T>(this T value) where T : struct, Enum
+        {
+            return Convert.ToUInt64(value) == 0;
+        }
+
+        /// <summary>
         /// The value with the bits of the flag cleared.
         /// </summary>
         public static T Unset<T>(this T value, T flag) where T : struct, Enum

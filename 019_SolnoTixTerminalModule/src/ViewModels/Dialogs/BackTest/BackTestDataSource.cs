@@ -119,12 +119,12 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
                             // implements INotAlwaysInTheMarket: buy actions when it does not, sell
                             // actions when it does.
                             if (myCurrent.TradeActions.IsSet(notAlwaysInTheMarket == null ? 
-                                TradeActions.BuyOpen : TradeActions.SellOpen))
+                                TradeActions.OpenBuy : TradeActions.OpenSell))
                             {
                                 myCurrent.MadeLost = ConvertPrice(myCurrent.Price - myPreviousDay.Price);
                             }
                             else if (myCurrent.TradeActions.IsSet(notAlwaysInTheMarket == null ? 
-                                TradeActions.BuyClose : TradeActions.SellClose))
+                                TradeActions.CloseBuy : TradeActions.CloseSell))
                             {
                                 myCurrent.MadeLost = ConvertPrice(myPreviousDay.Price - myCurrent.Price);
                             }

@@ -62,7 +62,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
         grossProfit,
         grossLoss,
         new Metric(TradeMetric.ExpectedPayoff, Round(SafeDiv(netProfit.AllTrade, countOfTrade.AllTrade)), Round(SafeDiv(netProfit.ShortTrade, countOfTrade.ShortTrade)), Round(SafeDiv(netProfit.LongTrade, countOfTrade.LongTrade))),
-        new Metric(TradeMetric.DrawdownFromTheInitialDeposit, startingCash - trades.SafeMin(e => e.EquityCurve)),
+        new Metric(TradeMetric.AbsoluteDrawdown, startingCash - trades.SafeMin(e => e.EquityCurve)),
         new Metric(TradeMetric.MaximalDrawdown, maximalDrawdown),
         new Metric(TradeMetric.RelativeDrawdown, maximalRelativeDrawdown),
         countOfTrade,

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using IxneDor.Collections;
 using IxneDor.Extensions;
+using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
+using IxneDor.Interfaces.Localization;
+using Prism.Events;
 using GALVENO.UI.ViewModels;
 using GALVENO.UI.ViewModels.Panels;
 using SolnoTix.Services.Portfolio;
@@ -43,6 +46,33 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
         private readonly IPendingOrdersFactory _pendingOrdersFactory;
         private readonly ISession _session;
         private readonly IMarketsService _marketsService;
+
+        /// <summary>
+        /// Builds the list and follows the portfolio's pending order snapshots and the price snapshots;
+        /// the rows are filled on load.
+        /// </summary>
+        public PendingOrdersListViewModel(ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator,
+            ISession session, IInteractionService interactionService,
+            Func<CancelAllOrdersViewModel> getCancelAllOrdersViewModel, IPortfolioService portfolioService,
+            IPropertyRegistry propertyRegistry, IAlertCommands alertCommands, IPendingOrdersFactory pendingOrdersFactory,
+            IBrandedApplication application, IMarketsService marketsService)
+            : base(localizationRegistry, eventAggregator)
+        {
+            _session = session;
+            _interactionService = interactionService;
+            _getCancelAllOrdersViewModel = getCancelAllOrdersViewModel;
+            _portfolioService = portfolioService;
+            _pendingOrdersFactory = pendingOrdersFactory;
+            _marketsService = marketsService;
+            AlertCommands = alertCommands;
+            Grid = new PendingOrderGrid(propertyRegistry, session);
+
+            CancelAllOrdersCommand = new DelegateCommandEx(OnCancelAllOrdersCommand, () => HasItems && CanDeal);
+            ShowMarketInfoCommand = new DelegateCommandEx<int>(OnShowMarketInfoCommand);
+
+            EventAggregator.GetEvent<PendingOrdersSnapshotChangedEvent>().Subscribe(OnPendingOrdersSnapshotChanged, ThreadOption.UIThread);
+            EventAggregator.GetEvent<PricesSnapshotChangedEvent>().Subscribe(OnPricesChanged, ThreadOption.UIThread);
+        }
 
         public IAlertCommands AlertCommands { get; }
 
