@@ -12,12 +12,9 @@ using SolnoTix.Enums;
 using SolnoTix.Interfaces;
 using Prism.Events;
 using IxneDor.Interfaces.Localization;
-using GoogleAnalytics.Services.DataObjects;
-using SolnoTix.Services.Queues.Mappers.DataObjects.Attributes;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.Services.Settings;
-using SolnoTix.Services.Portfolio.Orders;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
@@ -265,6 +262,14 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             Action onSuccess,
             Action<ErrorDTO> onError,
             Action<ApiTradeOrderResponseDTO> onRedCard);
+
+        /// <summary>
+        /// Places the order on a DMA market; only the order types that DMA markets take override it.
+        /// </summary>
+        public virtual Task SubmitDmaRequest(Action onSuccess, Action<ErrorDTO> onError, Action<DmaOrderResponseDTO> onRedCard)
+        {
+            throw new NotSupportedException();
+        }
 
         #region public methods
 

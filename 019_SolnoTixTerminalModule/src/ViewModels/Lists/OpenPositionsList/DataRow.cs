@@ -7,25 +7,13 @@ using IxneDor.Interfaces.Localization;
 using GALVENO.Services.Localization;
 using SolnoTix.Interfaces;
 using GALVENO.UI.Commands;
-using GALVENO.UI.CustomCells;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
-using SolnoTix.Charts.ViewModels.Exports;
-using SolnoTix.Services.Buttons.Buy;
-using SolnoTix.Services.Buttons.MarketPositions.Single;
-using SolnoTix.Services.Buttons.MarketPositions.Specified;
-using SolnoTix.Services.Buttons.Sell;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.MarketInformation;
-using SolnoTix.Services.Models;
-using SolnoTix.Services.Orders;
 using SolnoTix.Services.Origins;
 using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
-using SolnoTix.Services.Queues.UpdaterInfo;
-using SolnoTix.Services.QueueViews;
 using SolnoTix.TerminalModule.Business.Alerts;
-using SolnoTix.TerminalModule.ViewModels.Lists.DataSources;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
 using IContainer = IxneDor.Interfaces.IContainer;
 using System.ComponentModel.DataAnnotations;
@@ -668,6 +656,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
         #endregion //Constructors
 
         #region Methods
+
+        void ILocalizationDepended.OnLocalizationChangedEvent(EventArgs obj) => OnLocalizationChangedEvent(obj);
 
         public override void OnClose()
         {

@@ -2,53 +2,35 @@ using System;
 using System.Collections.Generic;
 using IxneDor.Collections;
 using IxneDor.Extensions;
+using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
+using IxneDor.Interfaces.Localization;
+using Prism.Events;
 using GALVENO.UI.ViewModels;
 using GALVENO.UI.ViewModels.Panels;
-using SolnoTix.Services.Extensions;
-using SolnoTix.Services.Management.Login;
-using SolnoTix.Services.Management.Metadata;
-using SolnoTix.Services.Management.Positions;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.Services.Queues.UpdateQueue;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business.Alerts;
-using SolnoTix.TerminalModule.Business.FeatureRestriction;
-using SolnoTix.TerminalModule.Business.LimitWizard;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using SolnoTix.TerminalModule.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.ViewModels.Dialogs.Trading;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
-using SolnoTix.TerminalModule.ViewModels.Lists.ModuleLists;
 using SolnoTix.UI.ViewModels.Dialogs;
-using SolnoTix.UI.ViewModels.Extensions;
 using SolnoTix.UI.Views.Dialogs;
 using GALVENO.Services.CiPrism;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Info;
-using SolnoTix.Services.TradingAdvisor.DataObjects;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Controls;
-using SolnoTix.TerminalModule.ViewModels.Lists.PositionList;
-using SolnoTix.TerminalModule.Views.Alerts;
-using SolnoTix.TerminalModule.Views.Trading;
-using SolnoTix.TerminalModule.ViewModels.Lists.TradingAdvisorList;
 using GALVENO.UI.Business;
 using SolnoTix.Services.Performance;
 using SolnoTix.Services.Performance.Counters;
 using GALVENO.Services.Settings;
-using SolnoTix.Algo.Core.DTO;
-using SolnoTix.Services.DMAPortfolioManagement.Enums;
-using SolnoTix.UI.GridCommon.AlertButton;
-using GALVENO.UI.Localization;
 using Telerik.Windows.Controls;
-using SolnoTix.TerminalModule.ViewModels.Grid.Commands;
 using GALVENO.UI;
-using SolnoTix.UI.Views.Grid;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 {
@@ -64,6 +46,33 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
         private readonly IPendingOrdersFactory _pendingOrdersFactory;
         private readonly ISession _session;
         private readonly IMarketsService _marketsService;
+
+        /// <summary>
+        /// Builds the list and follows the portfolio's pending order snapshots and the price snapshots;
+        /// the rows are filled on load.
+        /// </summary>
+        public PendingOrdersListViewModel(ILocalizationRegistry localizationRegistry, IEventAggregator eventAggregator,
+            ISession session, IInteractionService interactionService,
+            Func<CancelAllOrdersViewModel> getCancelAllOrdersViewModel, IPortfolioService portfolioService,
+            IPropertyRegistry propertyRegistry, IAlertCommands alertCommands, IPendingOrdersFactory pendingOrdersFactory,
+            IBrandedApplication application, IMarketsService marketsService)
+            : base(localizationRegistry, eventAggregator)
+        {
+            _session = session;
+            _interactionService = interactionService;
+            _getCancelAllOrdersViewModel = getCancelAllOrdersViewModel;
+            _portfolioService = portfolioService;
+            _pendingOrdersFactory = pendingOrdersFactory;
+            _marketsService = marketsService;
+            AlertCommands = alertCommands;
+            Grid = new PendingOrderGrid(propertyRegistry, session);
+
+            CancelAllOrdersCommand = new DelegateCommandEx(OnCancelAllOrdersCommand, () => HasItems && CanDeal);
+            ShowMarketInfoCommand = new DelegateCommandEx<int>(OnShowMarketInfoCommand);
+
+            EventAggregator.GetEvent<PendingOrdersSnapshotChangedEvent>().Subscribe(OnPendingOrdersSnapshotChanged, ThreadOption.UIThread);
+            EventAggregator.GetEvent<PricesSnapshotChangedEvent>().Subscribe(OnPricesChanged, ThreadOption.UIThread);
+        }
 
         public IAlertCommands AlertCommands { get; }
 
