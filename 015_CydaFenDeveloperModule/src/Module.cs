@@ -37,7 +37,6 @@ using CydaFen.DeveloperModule.ViewModels.InstrumentChart;
 using CydaFen.DeveloperModule.ViewModels.Properties;
 using CydaFen.DeveloperModule.ViewModels.PropertyAdapters;
 using CydaFen.DeveloperModule.Views;
-using CydaFen.DeveloperModule.Views.Dialogs;
 using SolnoTix;
 using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Core.Interfaces;

@@ -1,4 +1,3 @@
-using CydaFen.DeveloperModule.Services;
 
 namespace CydaFen.DeveloperModule.Core
 {

@@ -1,7 +1,6 @@
 using IxneDor.Interfaces.Localization;
 using CydaFen.DeveloperModule.Business.CodeRepository;
 using CydaFen.DeveloperModule.Business.Docking;
-using CydaFen.DeveloperModule.Business.Models;
 using CydaFen.DeveloperModule.Business.PropertyRegistry;
 using Prism.Events;
 

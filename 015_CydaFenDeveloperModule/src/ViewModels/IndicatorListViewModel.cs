@@ -2,7 +2,6 @@ using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Interfaces;
 using CydaFen.DeveloperModule.Business.CodeRepository;
 using CydaFen.DeveloperModule.Business.Docking;
-using CydaFen.DeveloperModule.Business.Models;
 using CydaFen.DeveloperModule.Business.PropertyRegistry;
 using SolnoTix.Algo.Core.Interfaces;
 using Prism.Events;

@@ -1,7 +1,6 @@
 using System;
 using GALVENO.UI.ViewModels.Dialogs;
 using CydaFen.DeveloperModule.Business.QuoteStorage;
-using CydaFen.DeveloperModule.ViewModels.Interfaces;
 using SolnoTix.Charts.Interfaces;
 using IxneDor.Interfaces.Localization;
 

@@ -10,7 +10,6 @@ using SolnoTix.Charts.Services.Indicators;
 using SolnoTix.Charts.Services.Indicators.DTO;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
-using SolnoTix.Charts.Services.Repository;
 
 namespace CydaFen.DeveloperModule.Business.Indicators
 {
@@ -28,6 +27,16 @@ namespace CydaFen.DeveloperModule.Business.Indicators
         public ProxyIndicatorRunner(IRemoteService remoteService, ILogger logger) : base(remoteService, logger)
         {
         }
+
+        /// <summary>
+        /// Not raised by the proxy: failures in the remote runtime come back as exceptions of the call.
+        /// </summary>
+        public event EventHandler<SolnoTix.Charts.Services.Indicators.Implementations.AlgorithmFailedEventArgs<string>> InitializationFailed { add { } remove { } }
+
+        /// <summary>
+        /// Not raised by the proxy: failures in the remote runtime come back as exceptions of the call.
+        /// </summary>
+        public event EventHandler<SolnoTix.Charts.Services.Indicators.Implementations.AlgorithmFailedEventArgs<IIndicatorAdapter>> CalculationFailed { add { } remove { } }
 
         public bool HasAlgorithm
         {

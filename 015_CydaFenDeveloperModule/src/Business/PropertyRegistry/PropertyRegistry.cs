@@ -1,7 +1,6 @@
 using IxneDor.Interfaces;
 using IxneDor.Logging;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Interfaces.Settings;
 using SolnoTix.Charts.Services.Interfaces;
 using SolnoTix.Services.Interfaces;
 

@@ -1,4 +1,3 @@
-using CI;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.Services;
 using GALVENO.UI.ViewModels;

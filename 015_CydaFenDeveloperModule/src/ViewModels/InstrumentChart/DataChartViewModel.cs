@@ -19,7 +19,6 @@ using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Enums;
-using SolnoTix.Charts.Extension;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Indicators.DTO;

@@ -12,8 +12,6 @@ using IxneDor.Algo.Interfaces;
 using IxneDor.Helpers;
 using CydaFen.DeveloperModule.Business.Data.Common;
 using CydaFen.DeveloperModule.Business.QuoteStorage;
-using CydaFen.Infrastructure;
-using CydaFen.Infrastructure.Infrastructure;
 using IxneDor.Logging;
 using GALVENO.Services.Storage;
 using SolnoTix.Interfaces;

@@ -1,0 +1,9 @@
+namespace CydaFen.DeveloperModule.Business.Compilation
+{
+    /// <summary>
+    /// Compile strategy for trading-system packages (every package type other than AnalysisTechnique).
+    /// </summary>
+    public interface ITradingSystemCompileStrategy : ICompileStrategy
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CydaFen.DeveloperModule.Business.Indicators
+{
+    /// <summary>
+    /// Compiles, displays and publishes indicator packages (package type AnalysisTechnique).
+    /// </summary>
+    public interface IIndicatorManager : IAlgoManager
+    {
+    }
+}
