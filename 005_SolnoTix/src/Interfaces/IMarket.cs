@@ -1,8 +1,8 @@
 namespace SolnoTix.Interfaces
 {
     using System;
-    using Trader.Enums;
-    using Trader.Models;
+    using SolnoTix.Enums;
+    using SolnoTix.Models;
 
     /// <summary>
     /// Market

@@ -48,11 +48,11 @@ namespace CydaFen.DeveloperModule.ViewModels
         #region Constructors
 
         /// <summary>
-        /// PackageType.TradingSystem and StudioViews.TradingSystemEditor make this list handle only
+        /// PackageType.Strategy and StudioViews.TradingSystemEditor make this list handle only
         /// trading systems and open them in the trading-system editor.
         /// </summary>
         public TradingSystemListViewModel(ICodePackageRepository codePackageRepository, IStudioDockingService dockingService, IInteractionService interactionService, ILocalizationRegistry registry, IEventAggregator eventAggregator, IPropertyRegistry propertyRegistry, ICodePackageCommands codePackageCommands)
-            : base(codePackageRepository, dockingService, interactionService, registry, PackageType.TradingSystem, StudioViews.TradingSystemEditor, eventAggregator, propertyRegistry, codePackageCommands)
+            : base(codePackageRepository, dockingService, interactionService, registry, PackageType.Strategy, StudioViews.TradingSystemEditor, eventAggregator, propertyRegistry, codePackageCommands)
         {
         }
 

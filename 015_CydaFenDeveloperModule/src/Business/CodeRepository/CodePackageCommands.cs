@@ -95,8 +95,8 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
 				editor.SaveCommand.Execute();
 			}
 
-			// Every type other than AnalysisTechnique goes to the trading-system manager.
-			return obj.Type == PackageType.AnalysisTechnique
+			// Every type other than Indicator goes to the trading-system manager.
+			return obj.Type == PackageType.Indicator
 				? (IAlgoManager)_indicatorManager
 				: _tradingSystemManager;
 		}

@@ -87,14 +87,14 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
 
             _info = new AlgorithmInfo(type, localizationRegistry);
 
-			Type = _info.IsIndicator ? PackageType.AnalysisTechnique : PackageType.TradingSystem;
+			Type = _info.IsIndicator ? PackageType.Indicator : PackageType.Strategy;
 
 			// Source is expected at path/Indicators/Name.cs or path/TradingSystems/Name.cs, chosen
 			// by package type.
-			_filePath = Path.Combine(path, Type == PackageType.AnalysisTechnique ? "Indicators" : "TradingSystems", type.Name + ".cs");
+			_filePath = Path.Combine(path, Type == PackageType.Indicator ? "Indicators" : "TradingSystems", type.Name + ".cs");
 
 			// Set property to false.
-			dirty = false;
+			ResetDirty();
 
 			// Set property to true.
 			IsPublished = true;

@@ -5,7 +5,7 @@ using SolnoTix.Algo.Core.Interfaces;
 namespace CydaFen.DeveloperModule.Business.Compilation
 {
     /// <summary>
-    /// Picks a compile strategy by package type; every type other than AnalysisTechnique is treated
+    /// Picks a compile strategy by package type; every type other than Indicator is treated
     /// as a trading system.
     /// </summary>
     public class CompileStrategyProvider : ICompileStrategyProvider
@@ -23,7 +23,7 @@ namespace CydaFen.DeveloperModule.Business.Compilation
         public ICompileStrategy GetStrategy(ICodePackage package)
         {
             // The cast gives both branches of the conditional the shared ICompileStrategy type.
-            return package.Type == PackageType.AnalysisTechnique ? _indicatorCompileStrategy : (ICompileStrategy)_tradingSystemCompileStrategy;
+            return package.Type == PackageType.Indicator ? _indicatorCompileStrategy : (ICompileStrategy)_tradingSystemCompileStrategy;
         }
     }
 }

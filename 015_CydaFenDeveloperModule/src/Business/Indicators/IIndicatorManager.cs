@@ -1,7 +1,7 @@
 namespace CydaFen.DeveloperModule.Business.Indicators
 {
     /// <summary>
-    /// Compiles, displays and publishes indicator packages (package type AnalysisTechnique).
+    /// Compiles, displays and publishes indicator packages (package type Indicator).
     /// </summary>
     public interface IIndicatorManager : IAlgoManager
     {

@@ -38,7 +38,7 @@ namespace CydaFen.DeveloperModule.Business.QuoteStorage
         /// </summary>
         public DateTime? ExpiryUtc => null;
 
-        public ProductType ProductType => ProductType.CFD;
+        public ProductType ProductType => ProductType.ContractForDifference;
 
         /// <summary>
         /// The market name is the symbol, so renaming Symbol renames the market too.
@@ -136,9 +136,9 @@ namespace CydaFen.DeveloperModule.Business.QuoteStorage
         public MarketUnderlyingType UnderlyingType => throw new NotSupportedException();
 
         /// <summary>
-        /// FX formatting applies to FX markets except MioUsOilMarket.
+        /// FX formatting applies to FX markets except options (as DataFormatter does).
         /// </summary>
-        public bool FxFormattingEnabled => IsFxMarket && MarketType != MarketType.MioUsOilMarket;
+        public bool FxFormattingEnabled => IsFxMarket && MarketType != MarketType.Option;
         #endregion
 
         /// <summary>

@@ -14,6 +14,16 @@ namespace IxneDor.Helpers
     public static class StringUtility
     {
         /// <summary>
+        /// The line of the text at the zero-based index (lines split at CR/LF), or an empty string
+        /// when the text has fewer lines.
+        /// </summary>
+        public static string GetLine(this string text, int index)
+        {
+            var lines = text.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+            return index >= 0 && index < lines.Length ? lines[index] : string.Empty;
+        }
+
+        /// <summary>
         /// The text in round brackets, e.g. "Sell" becomes "(Sell)".
         /// </summary>
         public static string WrapWithBrackets(this string text)

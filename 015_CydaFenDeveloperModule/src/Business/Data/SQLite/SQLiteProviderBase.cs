@@ -127,7 +127,7 @@ namespace CydaFen.DeveloperModule.Business.Data.SQLite
         {
             if (exception.ErrorCode == (int)SQLiteErrorCode.Constraint)
             {
-                // Only the first line of the message is kept for the not-unique case; other
+                // Only the second line of the message (the one naming the column) is kept for the not-unique case; other
                 // constraint failures keep the full message.
                 return exception.Message.EndsWith(" not unique")
                     ? new NotUniqueException(exception.Message.GetLine(1), exception)

@@ -13,6 +13,14 @@ namespace IxneDor.Business.Events {
             Package = package.Id;
         }
 
+        /// <summary>
+        /// For packages of the studio's code repository, which come as <see cref="SolnoTix.Algo.Core.Interfaces.ICodePackage"/>.
+        /// </summary>
+        public PublishEventArgs(CompilationResults results, SolnoTix.Algo.Core.Interfaces.ICodePackage package) {
+            Results = results;
+            Package = package.Id;
+        }
+
         public Guid Package { get; private set; }
 
         public CompilationResults Results { get; private set; }
