@@ -1,7 +1,7 @@
 namespace CydaFen.DeveloperModule.Business.Compilation
 {
     /// <summary>
-    /// Compile strategy for indicator packages (package type Indicator).
+    /// Compiles the code packages of indicators (analysis techniques).
     /// </summary>
     public interface IIndicatorCompileStrategy : ICompileStrategy
     {

@@ -1,7 +1,7 @@
 namespace CydaFen.DeveloperModule.Business.Compilation
 {
     /// <summary>
-    /// Compile strategy for trading-system packages (every package type other than Indicator).
+    /// Compiles the code packages of trading systems.
     /// </summary>
     public interface ITradingSystemCompileStrategy : ICompileStrategy
     {
