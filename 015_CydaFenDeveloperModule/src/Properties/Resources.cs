@@ -34,11 +34,20 @@ namespace CydaFen.DeveloperModule.Properties
         internal static CultureInfo Culture { get; set; }
 
         /// <summary>
-        /// Gets the empty trade data database that a new studio data folder starts from.
+        /// Gets the empty trade data database that a new studio data folder starts from, or null
+        /// when the assembly carries no packed database (the store is then built from its script).
         /// </summary>
         internal static byte[] TradeData_db
         {
-            get { return (byte[])ResourceManager.GetObject("TradeData_db", Culture); }
+            get
+            {
+                if (typeof(Resources).Assembly.GetManifestResourceInfo("CydaFen.DeveloperModule.Properties.Resources.resources") == null)
+                {
+                    return null;
+                }
+
+                return (byte[])ResourceManager.GetObject("TradeData_db", Culture);
+            }
         }
     }
 }

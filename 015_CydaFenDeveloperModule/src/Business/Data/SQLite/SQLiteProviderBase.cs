@@ -77,15 +77,15 @@ namespace CydaFen.DeveloperModule.Business.Data.SQLite
         }
 
         /// <summary>
-        /// Only the first branch can run from the constructor, since the file was deleted just
-        /// before; the script branch runs when the file already exists.
+        /// A new file is unpacked from the packed database when the assembly carries one; otherwise
+        /// (or when the file already exists) the schema script builds it.
         /// </summary>
         private void CreateDataBase()
         {
-            if (!File.Exists(_databaseFile))
+            Directory.CreateDirectory(Path.GetDirectoryName(_databaseFile));
+            if (!File.Exists(_databaseFile) && Resources.TradeData_db != null)
             {
                 Logger.Trace("Exctract db from resource");
-                Directory.CreateDirectory(Path.GetDirectoryName(_databaseFile));
 
                 using (var stream = new MemoryStream(Resources.TradeData_db))
                     GZip.Decompress(stream, _databaseFile);

@@ -662,8 +662,8 @@ DELETE FROM [Instrumets];
 
         public void DeleteData(DataSeries series)
         {
-            // Only OneSecond is treated as tick data; every other type deletes interval bars.
-            if (series.Type == PeriodType.Second)
+            // A tick series deletes its ticks; every other type deletes interval bars.
+            if (series.Type == PeriodType.Tick)
             {
                 DeleteTickData(series.SeriesId);
             }
