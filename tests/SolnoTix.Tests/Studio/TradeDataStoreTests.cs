@@ -107,6 +107,15 @@ namespace SolnoTix.Tests.Studio
             Assert.NotEqual(kept.InstrumentId, removed.InstrumentId);
         }
 
+        [Fact]
+        public void ASecondInstrumentOfTheSameSymbolIsRefusedAsAConstraintFailure()
+        {
+            AddInstrument("EUR/GBP");
+
+            Assert.ThrowsAny<CydaFen.DeveloperModule.Business.Data.Common.ConstraintException>(() => AddInstrument("EUR/GBP"));
+            Assert.Single(_store.GetInstruments());
+        }
+
         private sealed class FolderPathBuilder : IPathBuilder
         {
             private readonly string _folder;
