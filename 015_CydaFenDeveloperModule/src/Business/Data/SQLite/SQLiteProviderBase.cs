@@ -77,15 +77,15 @@ namespace CydaFen.DeveloperModule.Business.Data.SQLite
         }
 
         /// <summary>
-        /// Only the first branch can run from the constructor, since the file was deleted just
-        /// before; the script branch runs when the file already exists.
+        /// A new file is unpacked from the packed database when the assembly carries one; otherwise
+        /// (or when the file already exists) the schema script builds it.
         /// </summary>
         private void CreateDataBase()
         {
-            if (!File.Exists(_databaseFile))
+            Directory.CreateDirectory(Path.GetDirectoryName(_databaseFile));
+            if (!File.Exists(_databaseFile) && Resources.TradeData_db != null)
             {
                 Logger.Trace("Exctract db from resource");
-                Directory.CreateDirectory(Path.GetDirectoryName(_databaseFile));
 
                 using (var stream = new MemoryStream(Resources.TradeData_db))
                     GZip.Decompress(stream, _databaseFile);
@@ -127,7 +127,7 @@ namespace CydaFen.DeveloperModule.Business.Data.SQLite
         {
             if (exception.ErrorCode == (int)SQLiteErrorCode.Constraint)
             {
-                // Only the first line of the message is kept for the not-unique case; other
+                // Only the second line of the message (the one naming the column) is kept for the not-unique case; other
                 // constraint failures keep the full message.
                 return exception.Message.EndsWith(" not unique")
                     ? new NotUniqueException(exception.Message.GetLine(1), exception)

@@ -12,8 +12,6 @@ using IxneDor.Algo.Interfaces;
 using IxneDor.Helpers;
 using CydaFen.DeveloperModule.Business.Data.Common;
 using CydaFen.DeveloperModule.Business.QuoteStorage;
-using CydaFen.Infrastructure;
-using CydaFen.Infrastructure.Infrastructure;
 using IxneDor.Logging;
 using GALVENO.Services.Storage;
 using SolnoTix.Interfaces;
@@ -664,8 +662,8 @@ DELETE FROM [Instrumets];
 
         public void DeleteData(DataSeries series)
         {
-            // Only OneSecond is treated as tick data; every other type deletes interval bars.
-            if (series.Type == PeriodType.Second)
+            // A tick series deletes its ticks; every other type deletes interval bars.
+            if (series.Type == PeriodType.Tick)
             {
                 DeleteTickData(series.SeriesId);
             }
