@@ -22,7 +22,6 @@ using SolnoTix.Charts.Events;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ContextMenus;
 using SolnoTix.Charts.Drawing;
-using SolnoTix.Charts.FrameObjects;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers;
 using SolnoTix.Charts.Layers.DateRuler;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using SolnoTix.Charts.Providers.Core.Indicator;
 
 namespace SolnoTix.Charts.Alerts
 {

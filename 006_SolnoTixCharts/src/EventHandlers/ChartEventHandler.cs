@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using SolnoTix.Charts.Base;
-using SolnoTix.Charts.Charts.Bars;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Visitors;
 using SolnoTix.Charts.Enums;

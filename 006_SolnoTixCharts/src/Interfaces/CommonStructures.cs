@@ -3,6 +3,7 @@ using IxneDor.Algo.Interfaces;
 using IxneDor.Helpers;
 using SolnoTix.Algo.Core;
 using SolnoTix.Charts.ChartObjects;
+using JetBrains.Annotations;
 
 namespace SolnoTix.Charts.Interfaces
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using SolnoTix.Charts.Charts;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 
 namespace SolnoTix.Charts.Services

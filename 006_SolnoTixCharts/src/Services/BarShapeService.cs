@@ -1,7 +1,5 @@
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Templates.Implementation.ChartObjects;
-using SolnoTix.Controls.Accounts;
-using SolnoTix.Charts.Charts;
 using SolnoTix.Interfaces;
 
 namespace SolnoTix.Charts.Services

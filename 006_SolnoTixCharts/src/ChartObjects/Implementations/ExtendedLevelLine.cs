@@ -1,4 +1,3 @@
-using SolnoTix.Charts.Templates.Interfaces.Implementations;
 
 namespace SolnoTix.Charts.ChartObjects.Implementations
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using IxneDor.Computation;
-using SolnoTix.Charts.ChartObjects.Enums;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.ChartObjects.Implementations.Helpers;

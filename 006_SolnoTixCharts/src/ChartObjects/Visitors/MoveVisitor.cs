@@ -13,7 +13,6 @@ using Geometry = SolnoTix.Charts.ChartObjects.Implementations.Helpers.Geometry;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Models;
 
 namespace SolnoTix.Charts.ChartObjects.Visitors
 {

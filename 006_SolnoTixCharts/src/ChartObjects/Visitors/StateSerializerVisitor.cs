@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using IxneDor.Collections;
 using GALVENO.Services;
-using GALVENO.UI.Models;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 

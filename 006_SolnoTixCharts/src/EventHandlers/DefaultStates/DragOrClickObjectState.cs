@@ -9,7 +9,6 @@ using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.EventHandlers.Crosshair;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.ChartObjects.Visitors;
-using SolnoTix.Charts.Model;
 using JetBrains.Annotations;
 using Microsoft.Practices.Prism.Events;
 

@@ -1,4 +1,3 @@
-using SolnoTix.Charts.Algorithmic;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.ChartObjects.Visitors;

@@ -4,6 +4,7 @@ using SolnoTix.Interfaces;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace SolnoTix.Charts.Layers.Chart
 {

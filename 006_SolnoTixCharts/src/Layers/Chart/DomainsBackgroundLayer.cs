@@ -1,6 +1,7 @@
 using System.Drawing;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace SolnoTix.Charts.Layers.Chart
 {

@@ -1,4 +1,3 @@
-using SolnoTix.Charts.Algorithmic;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Visitors;
 using SolnoTix.Charts.Drawing;

@@ -28,7 +28,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             _tradeTextBuilder = tradeTextBuilder;
         }
 
-        public void Draw(Context graphics)
+        public void Draw(IDrawingContext graphics)
         {
             var template = TemplateService.GetTradeTemplate().CurrentRate;
             // Only the ruler placement is drawn here; other placements are left to other layers.

@@ -1,7 +1,6 @@
 namespace SolnoTix.Charts.Layers.ValueRuler
 {
     using IxneDor.Helpers;
-    using SolnoTix.Trading;
     using SolnoTix.Charts.Drawing;
     using SolnoTix.Charts.Interfaces;
     using SolnoTix.Charts.Services.Enums;

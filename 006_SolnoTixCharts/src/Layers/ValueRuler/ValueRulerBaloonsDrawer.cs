@@ -4,7 +4,6 @@ using IxneDor.Interfaces;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers.Drawing.Values;
-using SolnoTix.Charts.Model;
 using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.Interfaces;

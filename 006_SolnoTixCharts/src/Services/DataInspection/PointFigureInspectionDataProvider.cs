@@ -7,7 +7,6 @@ namespace SolnoTix.Charts.Services.DataInspection
     using SolnoTix.Charts.Services.Data;
     using SolnoTix.Charts.Services.Enums;
     using SolnoTix.Interfaces;
-    using SolnoTix.Charts.Properties;
 
     /// <summary>
     /// Inspection data for point-and-figure charts: bar text shows date, top and bottom price, and

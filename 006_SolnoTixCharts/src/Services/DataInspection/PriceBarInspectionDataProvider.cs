@@ -9,14 +9,12 @@ namespace SolnoTix.Charts.Services.DataInspection
     using SolnoTix.Charts.Services.Indicators.Interfaces;
     using SolnoTix.Interfaces;
     using SolnoTix.Algo.Core.Interfaces;
-    using SolnoTix.Charts.ChartObjects.Abstract.Interfaces;
     using SolnoTix.Charts.ChartObjects.Implementations;
     using SolnoTix.Charts.Helpers;
     using SolnoTix.Charts.Interfaces;
     using SolnoTix.Charts.Services.Data;
     using SolnoTix.Charts.Services.Enums;
     using SolnoTix.Interfaces;
-    using SolnoTix.Charts.Properties;
 
     public class PriceBarInspectionDataProvider : ValuableInspectionDataProviderBase
     {

@@ -6,7 +6,6 @@ using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers.Chart.ObjectDrawers;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Interfaces;
-using SolnoTix.Charts.Templates.Templates;
 using System;
 using System.Linq;
 using System.Windows.Forms;

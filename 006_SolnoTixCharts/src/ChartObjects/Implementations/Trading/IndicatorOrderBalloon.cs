@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Xml.Serialization;
 using GALVENO.UI.Helpers.Serialization;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Providers.Core.Indicator;
 using SolnoTix.Charts.Templates.Interfaces;
 
 namespace SolnoTix.Charts.ChartObjects.Implementations.Trading

@@ -1,5 +1,4 @@
 using SolnoTix.Interfaces;
-using SolnoTix.Services.Trading;
 using System.Xml.Serialization;
 
 namespace SolnoTix.Charts.ChartObjects.Implementations.Trading

@@ -7,8 +7,6 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Helpers;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.ModelEvents;
-using SolnoTix.Charts.ModelEvents.EventArgs;
 using SolnoTix.Charts.Templates.ChartObjects;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using SolnoTix.Utility.Extensions;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Charts.ChartObjects.Constants;
 using SolnoTix.Charts.ChartObjects.Implementations;

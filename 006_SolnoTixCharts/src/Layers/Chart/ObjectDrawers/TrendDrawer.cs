@@ -11,6 +11,8 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Charts.Interfaces;
+using JetBrains.Annotations;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {

@@ -1,5 +1,4 @@
 using SolnoTix.Algo.Core;
-using SolnoTix.Algo.Core.Drawing;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;

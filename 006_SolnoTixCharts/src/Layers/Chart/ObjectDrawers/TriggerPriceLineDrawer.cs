@@ -6,6 +6,7 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
+using JetBrains.Annotations;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {

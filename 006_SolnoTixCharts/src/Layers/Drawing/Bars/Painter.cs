@@ -3,7 +3,6 @@ using System.Drawing;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Layers.Drawing.Bars.Helpers;
 using SolnoTix.Charts.Templates;
 
 namespace SolnoTix.Charts.Layers.Drawing.Bars
