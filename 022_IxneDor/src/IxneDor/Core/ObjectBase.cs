@@ -87,7 +87,7 @@ namespace IxneDor.Core
         /// </summary>
         protected bool Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
-            return this.Set(ref field, value, null, new[] { propertyName });
+            return this.Set(ref field, value, (Action)null, new[] { propertyName });
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace IxneDor.Core
         /// </summary>
         protected bool Set<T>(ref T field, T value, string propertyName, params string[] otherPropertyNames)
         {
-            return this.Set(ref field, value, null, Concat(propertyName, otherPropertyNames));
+            return this.Set(ref field, value, (Action)null, Concat(propertyName, otherPropertyNames));
         }
 
         /// <summary>
