@@ -41,7 +41,7 @@ namespace SolnoTix.Charts.ContextMenus
                     menuItem.Icon = image;
                 }
 
-                menuItem.Items.AddRange(item.Children.BuildItems());
+                foreach (var child in item.Children.BuildItems()) menuItem.Items.Add(child);
                 menuItems.Add(menuItem);
             }
 

@@ -87,7 +87,7 @@ namespace SolnoTix.Charts.EventHandlers
             {   // Start drag chart mode or click processing.
                 // Candles are hit-tested only in the main frame; other frames always start
                 // dragging the chart.
-                var bar = Frame.Type == FrameType.Main ? _candlesLayer().GetBarShape(point) : null;
+                var bar = Frame.Type == FrameType.Bars ? _candlesLayer().GetBarShape(point) : null;
 
                 if (bar != null)
                 {   // Click on the candle.
@@ -142,7 +142,7 @@ namespace SolnoTix.Charts.EventHandlers
             // Dragging the chart clears the bar selection and deselects every chart object first.
             Model.SelectedBar = null;
             _cursorService.SetCursor(CursorType.Drag);
-            ChartObjectService.ForEach(p => p.IsSelected, p => p.IsSelected = false);
+            ChartObjectService.ForEach<IChartObject>(p => p.IsSelected, p => p.IsSelected = false);
             var handler = _getDragChartHandler();
             // Seed the drag handler with the press position so the first move computes a correct
             // delta.

@@ -72,7 +72,7 @@ namespace SolnoTix.Charts.Layers
 
         private void UpdateName()
         {
-            Name = GetString(Layer);
+            Name = GetString(Layer.ToString());
         }
         #endregion
     }

@@ -51,7 +51,7 @@ namespace SolnoTix.Charts.Services
         /// </summary>
         public BarType BarType
         {
-            get { return ChartType == ChartType.PointFigures ? BarType.PointFigure : ChartType == ChartType.Renko ? BarType.Renko : BarType.Time; }
+            get { return ChartType == ChartType.PointFigures ? BarType.PointFigures : ChartType == ChartType.Renko ? BarType.Renko : BarType.PriceBar; }
         }
 
         public IBarConverter BarConverter { get; private set; }
@@ -78,8 +78,8 @@ namespace SolnoTix.Charts.Services
             {
                 switch (BarType)
                 {
-                    case BarType.Time: return _getIPriceDataExporter();
-                    case BarType.PointFigure: return _getIPointFiguresExporter();
+                    case BarType.PriceBar: return _getIPriceDataExporter();
+                    case BarType.PointFigures: return _getIPointFiguresExporter();
                     case BarType.Renko: return _getIRenkoDataExporter();
                     default:
                         throw new NotSupportedException();

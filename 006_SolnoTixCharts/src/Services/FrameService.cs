@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using IxneDor.Interfaces;
 using IContainer = IxneDor.Interfaces.IContainer;
+using LightInject;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Events;
 using SolnoTix.Charts.Interfaces;
@@ -67,7 +68,7 @@ namespace SolnoTix.Charts.Services
             // The standard bar type shows every frame; any other bar type keeps only bar frames,
             // so the published set depends on BarType even though the trigger is a ChartType
             // change.
-            if (_chartTypeService.BarType == BarType.Default)
+            if (_chartTypeService.BarType == BarType.PriceBar)
             {
                 _visibleFrames = _frames.ToArray();
             }
@@ -85,7 +86,7 @@ namespace SolnoTix.Charts.Services
         }
         public T Resolve<T>(string name)
         {
-            return _container.GetInstance<T>();
+            return _container.GetInstance<T>(name);
         }
         public T Resolve<T>(Guid frameId)
         {

@@ -127,7 +127,7 @@ namespace SolnoTix.Charts.Services
             // list; Dispose removes these handlers again.
             this._model.Layers.ForEach(e => e.PropertyChanged += this.LayerPropertyChanged);
             this._layerVisibilityService.UpdateIsGridLinesVisible(this._model.IsGridLinesVisible);
-            this._layerVisibilityService.UpdateIsCrossHairVisible(this._model.EventHandler == Enums.EventHandlerType.Crosshair);
+            this._layerVisibilityService.UpdateIsCrossHairVisible(this._model.EventHandler == SolnoTix.Charts.Enums.EventHandlerType.Crosshair);
             this._layerVisibilityService.UpdateIsHorizontalLinePriceLevelVisible(this._model.IsHorizontalLinePriceLevelVisible);
 
             this._domainPeriodService.SetDomainPeriod(this._model.HighLowPeriod);
@@ -315,7 +315,7 @@ namespace SolnoTix.Charts.Services
         {
             // A selected bar is only tracked in crosshair mode; otherwise SelectedBar is left
             // unchanged.
-            if (this.Model.EventHandler != Enums.EventHandlerType.Crosshair)
+            if (this.Model.EventHandler != SolnoTix.Charts.Enums.EventHandlerType.Crosshair)
             {
                 return;
             }

@@ -109,7 +109,7 @@ namespace SolnoTix.Charts.Services
 		}
 		private decimal GetPrice(IDataBar bar)
 		{
-			return _market.ToPoints(bar.GetValue((DataSeriesType)_priceType));
+			return _market.ToPoints((decimal)bar.GetValue((DataSeriesType)_priceType));
 		}
 
 		private void CreateBoxes(decimal diff, decimal price, DateTime date)

@@ -80,7 +80,7 @@ namespace SolnoTix.Charts.Services
 
 		private decimal GetPrice(IDataBar bar)
 		{
-			return _market.ToPoints(bar.GetValue(DataSeriesType.Close));
+			return _market.ToPoints((decimal)bar.GetValue(DataSeriesType.Close));
 		}
 		private void CreateBoxes(List<IDataBar> result, decimal diff, decimal price, DateTime date)
 		{

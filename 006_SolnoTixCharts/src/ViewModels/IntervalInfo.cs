@@ -44,7 +44,7 @@ namespace SolnoTix.Charts.ViewModels
             int span = 0;
 
             // Interval and Span are taken from the period, not given separately.
-            period.GetIntervalInfo(ref interval, ref span);
+            period.GetIntervalInfo(out interval, out span);
 
             Interval = interval;
             Span = span;

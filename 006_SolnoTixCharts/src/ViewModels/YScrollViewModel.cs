@@ -96,7 +96,7 @@ namespace SolnoTix.Charts.ViewModels
             else
             {
                 // Only the main frame shows the bar; other frames keep its space hidden.
-                Visibility = _frame.Type == FrameType.Main 
+                Visibility = _frame.Type == FrameType.Bars 
                     ? Visibility.Visible 
                     : Visibility.Hidden;
                 MinValue = min;

@@ -123,7 +123,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
 
                 LoadAssembliesForType(path, PackageType.Indicator);
 
-                LoadAssembliesForType(path, PackageType.TradingSystem);
+                LoadAssembliesForType(path, PackageType.Strategy);
             }
             catch (Exception ex)
             {
@@ -419,7 +419,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
                 case PackageType.Indicator:
                     return FolderType.Indicators;
 
-                case PackageType.TradingSystem:
+                case PackageType.Strategy:
                     return FolderType.TradingSystems;
 
                 default:

@@ -25,6 +25,14 @@ namespace IxneDor
         }
 
         /// <summary>
+        /// Returns the registered instance of the service; throws when the locator cannot give one.
+        /// </summary>
+        public static T GetInstance<T>()
+        {
+            return Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<T>();
+        }
+
+        /// <summary>
         /// Returns the field, first filling it from the locator when it is null.
         /// </summary>
         public static T Get<T>(ref T field)

@@ -29,7 +29,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
                 ChartPointParts[i] = new ChartObjectPart(this);
             }
             // One rotate handle per shape, whatever the number of anchor points.
-            RotatingPointPart = new ChartObjectPart(this, cursorType: Enums.CursorType.Rotate);
+            RotatingPointPart = new ChartObjectPart(this, false, SolnoTix.Charts.Enums.CursorType.Rotate);
         }
 
         /// <summary>

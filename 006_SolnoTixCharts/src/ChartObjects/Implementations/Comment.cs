@@ -37,8 +37,8 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
             CenterChartPoint = point;
             // Comment has its own rotate and resize handles because it does not derive from
             // ChartShapeBase.
-            RotatingPointPart = new ChartObjectPart(this, cursorType: Enums.CursorType.Rotate);
-            ResizePointPart = new ChartObjectPart(this, cursorType: Enums.CursorType.SizeNWSE);
+            RotatingPointPart = new ChartObjectPart(this, false, SolnoTix.Charts.Enums.CursorType.Rotate);
+            ResizePointPart = new ChartObjectPart(this, false, SolnoTix.Charts.Enums.CursorType.SizeNWSE);
         }
 
         #endregion

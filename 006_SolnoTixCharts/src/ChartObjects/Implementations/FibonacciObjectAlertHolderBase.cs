@@ -23,7 +23,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 			: base(firstDate, firstValue, secondDate, secondValue)
 		{
 			// Only level-crossing conditions are offered: either direction, under, or over.
-			this.Alert = new AlertInfo(AlertCondition.CrossesLevel, AlertCondition.CrossesUnderLevel, AlertCondition.CrossesOverLevel);
+			this.Alert = new AlertInfo(new[] { AlertCondition.CrossesLevel, AlertCondition.CrossesUnderLevel, AlertCondition.CrossesOverLevel });
 		}
 
 		public abstract IAlertHolderTemplate GetAlertTemplate(IChartTemplate chartTemplate);

@@ -138,7 +138,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
             // Shifts X by half a bar so the truncating run count rounds to the nearest bar instead
             // of down.
             point.X += (float)xTransformationService.GetEffectiveItemWidth()/2; // Move point to center. 
-            Run = CalcRun(startPoint.X, point.X, xTransformationService.GetEffectiveItemWidth());
+            Run = CalcRun(startPoint.X, point.X, (double)xTransformationService.GetEffectiveItemWidth());
             var dy = (yTransformationService.GetValueByY((decimal) point.Y) - yTransformationService.GetValueByY((decimal) startPoint.Y));
             // A zero run stores the whole price difference as the scale, which matches the
             // one-step rise in GetEndPoint.

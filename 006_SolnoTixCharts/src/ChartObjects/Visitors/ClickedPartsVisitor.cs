@@ -287,9 +287,9 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 
             var line = fan.GetMajorLine(XTransformationService, YTransformationService);
             // The ?? binds tighter than ?:, so the object's own flag, or the template flag when
-            // that is null, picks forward-infinity extension or none.
+            // that is null, picks extension to the right or none.
             var extendingOption = fan.IsExtendLines ?? TemplateService.GetChartObjectTemplates().FibonacciObjects.FibonacciFan.IsExtendLines
-                ? LineExtendings.ForwardInfinity : LineExtendings.None;
+                ? LineExtendings.Right : LineExtendings.None;
             // The major line is stretched to the chart size before the hit test, so clicks on the
             // extended part still select the fan.
             LineExtension.Extend(line, extendingOption, SizeService.GetWidth(), SizeService.GetHeight());

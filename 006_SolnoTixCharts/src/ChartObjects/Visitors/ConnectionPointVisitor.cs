@@ -89,7 +89,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 
         public override void VisitSymbol(Symbol symbol)
         {
-            var point = new PointF(_xTransformationService.GetScreenXByDate(symbol.Date), _yTransformationService.GetYByValue(symbol.Value));
+            var point = new PointF(_xTransformationService.GetScreenXByDate(symbol.Date), (float)_yTransformationService.GetYByValue(symbol.Value));
             
             // The symbol's own size overrides the template default.
             SymbolSize size = symbol.Size ?? Templates.Symbol.Size;
@@ -282,7 +282,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 
         private PointF ToPoint(DateTime date, decimal value)
         {
-            return new PointF(_xTransformationService.GetScreenXByDate(date), _yTransformationService.GetYByValue(value));
+            return new PointF(_xTransformationService.GetScreenXByDate(date), (float)_yTransformationService.GetYByValue(value));
         }
 
         private void SetGanConnection(GannObjectBase gannObject)
@@ -313,7 +313,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
         private void SetPriceLevelConnection(decimal triggerPrice, float? minX)
         {
             int ration = BalloonDrawer.NormalAngleRation;
-            var priceLineY = _yTransformationService.GetYByValue(triggerPrice);
+            var priceLineY = (float)_yTransformationService.GetYByValue(triggerPrice);
 
             // Max and Min throw on an empty CommentPoints array.
             var maxCommentY = CommentPoints.Max(p => p.Y);

@@ -126,7 +126,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
         public override void VisitSymbol(Symbol symbol)
         {
             double x = _xTransformationService.GetScreenXByDate(symbol.Date);
-            double y = _yTransformationService.GetYByValue(symbol.Value);
+            double y = (double)_yTransformationService.GetYByValue(symbol.Value);
 
             x += DeltaX;
             y += DeltaY;
@@ -705,7 +705,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 
         public override void VisitHorizontalLine(HorizontalLine line)
         {
-            var y = _yTransformationService.GetYByValue(line.Value);
+            var y = (double)_yTransformationService.GetYByValue(line.Value);
             y += DeltaY;
 
             // The Y value is truncated to a whole pixel before it is converted back into a value.
@@ -723,7 +723,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
                 return;
             }
 
-            var x = _xTransformationService.GetScreenXByDate(line.Date);
+            double x = _xTransformationService.GetScreenXByDate(line.Date);
             x += DeltaX;
             line.Date = _xTransformationService.GetDateByScreenX(x);
         }

@@ -255,9 +255,9 @@ namespace SolnoTix.Charts.Layers.Chart
         /// <param name="balloon">The balloon</param>
         public override void VisitRateBalloon(RateBalloon balloon)
         {
-            // Rate balloons with type None are drawn regardless of the high/low zone; High and Low
+            // Current rate balloons are drawn regardless of the high/low zone; High and Low
             // balloons only while that zone is visible.
-            if (balloon.RateType != RateType.None && !_layerVisibilityService.IsHighLowZoneVisible())
+            if (balloon.RateType != RateType.Current && !_layerVisibilityService.IsHighLowZoneVisible())
             {
                 return;
             }

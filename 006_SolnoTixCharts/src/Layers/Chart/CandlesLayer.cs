@@ -4,7 +4,6 @@ using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.Events;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Layers.Drawing.Bars;
-using SolnoTix.Charts.Layers.Drawing.Bars.Painters;
 using Prism.Events;
 using System.Linq;
 using System.Windows;

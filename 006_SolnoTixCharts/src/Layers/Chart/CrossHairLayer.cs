@@ -84,7 +84,7 @@ namespace SolnoTix.Charts.Layers.Chart
             // The bar count is the absolute index distance, so dragging left or right gives the
             // same number.
             var bars = Math.Abs(_xTransformationService.GetIndexByScreenX((int)keyDownPoint.Value.X) - _xTransformationService.GetIndexByScreenX((int)positionPoint.Value.X));
-            if (_frameHolder.Frame.Type != FrameType.Price)
+            if (_frameHolder.Frame.Type != FrameType.Bars)
                 return bars.ToString();
             var market = _modelTracker.Model.Market;
             // Both prices are cut (not rounded) to the market's decimal places before the

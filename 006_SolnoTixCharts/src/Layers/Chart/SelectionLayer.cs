@@ -44,7 +44,7 @@ namespace SolnoTix.Charts.Layers.Chart
             // nothing.
             if (selection.Type == SelectionType.Rectangle)
                 graphics.DrawRectangle(pen, rect);
-            else if (selection.Type == SelectionType.XRange)
+            else if (selection.Type == SelectionType.Range)
             {
                 var size = _chartSizeService.GetHeight();
                 graphics.DrawLine(pen, rect.Left, 0, rect.Left, size);

@@ -3,6 +3,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
     using SolnoTix.Charts.Drawing;
     using SolnoTix.Charts.Interfaces;
     using SolnoTix.Charts.Services.Enums;
+    using SolnoTix.Charts.Templates.Interfaces;
 
     public class ExtremasBaloonsLayer : BaloonsDrawerBase, ILayer
     {
@@ -23,7 +24,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
         public void Draw(IDrawingContext graphics)
         {
             // Extremum balloons are drawn only for the normal bar type.
-            if (_chartTypeService.BarType != BarType.Normal) return;
+            if (_chartTypeService.BarType != BarType.PriceBar) return;
 
             var minMax = _extremasCalculator.GetMinMax();
             // An empty min/max means there is nothing to mark, so both balloons are skipped.
@@ -33,12 +34,12 @@ namespace SolnoTix.Charts.Layers.ValueRuler
 
             // Low and high each have their own placement setting, so either can be shown without
             // the other.
-            if (template.LowLine.Placement == Placement.Visible)
+            if (template.LowLine.Placement == BalloonPlacement.YAxis)
             {
                 DrawBaloon(graphics, template.LowLine, minMax.Min);
             }
             
-            if (template.HighLine.Placement == Placement.Visible)
+            if (template.HighLine.Placement == BalloonPlacement.YAxis)
             {
                 DrawBaloon(graphics, template.HighLine, minMax.Max);
             }

@@ -32,7 +32,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
         {
             var template = TemplateService.GetTradeTemplate().CurrentRate;
             // Only the ruler placement is drawn here; other placements are left to other layers.
-            if (template.Placement != SolnoTix.Charts.Templates.Interfaces.BalloonPlacement.Ruler)
+            if (template.Placement != SolnoTix.Charts.Templates.Interfaces.BalloonPlacement.YAxis)
             {
                 return;
             }

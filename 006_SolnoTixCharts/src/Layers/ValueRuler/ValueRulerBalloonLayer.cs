@@ -4,6 +4,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
     using SolnoTix.Charts.Drawing;
     using SolnoTix.Charts.Interfaces;
     using SolnoTix.Charts.Services.Enums;
+    using SolnoTix.Charts.Templates.Interfaces;
     using SolnoTix.Services.Portfolio;
     using SolnoTix.Services.Portfolio.Positions;
     using System.Linq;
@@ -66,7 +67,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             var market = positions[0].Market;
             var template = TemplateService.GetTradeTemplate().KnockoutLevelRulerBalloon;
 
-            if (template.Placement != Placement.Visible || ModelTracker.Model.ShowNoData) return;
+            if (template.Placement != BalloonPlacement.YAxis || ModelTracker.Model.ShowNoData) return;
 
             // Positions without a knockout level count as level 0, and positions that share a
             // level are grouped so each level is drawn once. For example, levels 1.10, 1.10 and
@@ -90,7 +91,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             var template = TemplateService.GetTradeTemplate().CurrentRate;
 
             // When the model shows no data, no rate balloon is drawn.
-            if (template.Placement != Placement.Visible || ModelTracker.Model.ShowNoData) return;
+            if (template.Placement != BalloonPlacement.YAxis || ModelTracker.Model.ShowNoData) return;
 
             var tick = _tickService.GetLatestTick();
             // Before the first tick arrives there is no rate to show, so nothing is drawn.

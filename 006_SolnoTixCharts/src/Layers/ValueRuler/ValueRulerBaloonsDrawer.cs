@@ -87,7 +87,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
         /// Draws a rounded, filled and bordered box, with text drawn from its top edge at the given
         /// horizontal offset.
         /// </summary>
-        protected void DrawBaloon(Context graphics, int x, int y, int width, int height, int cornerRadius, int textOffset,string text, Font font, Color textColor, Color fillingColor, Color borderColor)
+        protected void DrawBaloon(IDrawingContext graphics, int x, int y, int width, int height, int cornerRadius, int textOffset,string text, Font font, Color textColor, Color fillingColor, Color borderColor)
         {
             var brush = GdiService.CreateBrush(fillingColor);
             var pen = GdiService.CreatePen(borderColor);

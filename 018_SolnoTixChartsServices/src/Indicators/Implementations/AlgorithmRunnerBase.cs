@@ -41,7 +41,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
         public void Initialize(ITradingInfoUtility tradingInfoUtility, ITradingUtility tradingUtility)
         {
             _allUtility = AllUtility.Create(_seriesManager, tradingInfoUtility, tradingUtility);
-            _factory = new AlgorithmFactory(_seriesManager,  _allUtility);
+            _factory = new AlgorithmFactory(_seriesManager, null, _allUtility);
         }
 
         public void ClearActiveSeries()

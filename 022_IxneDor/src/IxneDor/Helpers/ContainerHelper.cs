@@ -12,7 +12,7 @@ namespace IxneDor.Helpers
         /// types resolve to that same registration (so a per-container lifetime gives one shared
         /// instance).
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime = null)
             where TImplementation : TService1, TService2
         {
             container.Register<TImplementation>(lifetime);
@@ -24,7 +24,7 @@ namespace IxneDor.Helpers
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes all three
         /// service types resolve to that same registration.
         /// </summary>
-        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(IServiceRegistry container, ILifetime lifetime)
+        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(this IServiceRegistry container, ILifetime lifetime = null)
             where TImplementation : TService1, TService2, TService3
         {
             RegisterMultiple<TImplementation, TService1, TService2>(container, lifetime);

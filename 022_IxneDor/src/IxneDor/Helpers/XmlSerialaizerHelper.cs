@@ -103,7 +103,7 @@ namespace IxneDor.Helpers
         /// <summary>
         /// A deep copy made by writing the object to XML and reading it back.
         /// </summary>
-        public static T CloneByXml<T>(T value)
+        public static T CloneByXml<T>(this T value)
         {
             if (value == null)
                 return default(T);

@@ -59,7 +59,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
 
         public System.Drawing.PointF ToPoint(IXTransformationService xTransformationService, IYTransformationService yTransformationService)
         {
-            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date), yTransformationService.GetYByValue(Value));
+            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date), (float)yTransformationService.GetYByValue(Value));
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
         /// </summary>
         public System.Drawing.PointF ToPoint(IXTransformationService xTransformationService, IPeriodService periodService, IYTransformationService yTransformationService)
         {
-            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date.Truncate(periodService.GetPeriod())), yTransformationService.GetYByValue(Value));
+            return new System.Drawing.PointF(xTransformationService.GetScreenXByDate(Date.Truncate(periodService.GetPeriod())), (float)yTransformationService.GetYByValue(Value));
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
         public void Move(double dx, double dy, IXTransformationService xTransformationService, IYTransformationService yTransformationService)
         {
             var x = xTransformationService.GetScreenXByDate(Date) + dx;
-            var y = yTransformationService.GetYByValue(Value) + dy;
+            var y = (double)yTransformationService.GetYByValue(Value) + dy;
 
             Date = xTransformationService.GetDateByScreenX(x);
             Value = yTransformationService.GetValueByY((decimal)(int)y);

@@ -189,7 +189,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
         {
             // A near-vertical line would make the slope blow up, so the horizontal offset is used
             // instead.
-            if (Math.Abs(p1.X - p2.X) < Line.Epsilon)
+            if (Math.Abs(p1.X - p2.X) < Epsilon)
             {
                 return Math.Abs(p1.X - point.X);
             }

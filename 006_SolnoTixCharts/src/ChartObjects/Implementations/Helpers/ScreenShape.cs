@@ -163,7 +163,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Helpers
 
         private static PointF CreatePoint(IXTransformationService xTransformationService, IYTransformationService yTransformationService, ChartPoint chartPoint)
         {
-            return new PointF(xTransformationService.GetScreenXByDate(chartPoint.Date), yTransformationService.GetYByValue(chartPoint.Value));
+            return new PointF(xTransformationService.GetScreenXByDate(chartPoint.Date), (float)yTransformationService.GetYByValue(chartPoint.Value));
         }
     }
 }

@@ -190,8 +190,8 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
 		public void Draw(RateBalloon baloon)
 		{
-			// Placement Off hides the rate balloon completely.
-			if (baloon.Placement == RateBalloonPlacement.Off)
+			// A rate balloon placed on the Y axis is drawn by the ruler, not on the chart.
+			if (baloon.Placement != BalloonPlacement.Chart)
 			{
 				return;
 			}
@@ -201,18 +201,18 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 		}
 
 		/// <summary>
-		/// Close price uses the trigger price directly; other rate types snap to the top (or, for
+		/// The current rate uses the trigger price directly; other rate types snap to the top (or, for
 		/// Low, the bottom) of the extremes area under the balloon's connector X, falling back to
 		/// the trigger price when no area covers it.
 		/// </summary>
 		private int GetTriggerY(RateBalloon balloon)
 		{
-			if (balloon.RateType == RateType.ClosePrice)
+			if (balloon.RateType == RateType.Current)
 			{
 				return DecimalHelper.ToInt(_yTransformationService.GetYByValue(balloon.TriggerPrice));
 			}
 			int balloonConnectorX = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
-			foreach (Rectangle current in _extremasCalculator.CreateAreas(_yTransformationService))
+			foreach (System.Drawing.Rectangle current in _extremasCalculator.CreateAreas(_yTransformationService))
 			{
 				if (current.X <= balloonConnectorX && current.X + current.Width >= balloonConnectorX)
 				{
@@ -344,7 +344,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 				// on.
 				balloon.Width = width + OrderBalloonPadding*2;
 				balloon.Height = height + OrderBalloonPadding*2;
-				var rectangle = new Rectangle(balloonX + OrderBalloonPadding, balloonY + OrderBalloonPadding, width, height);
+				var rectangle = new System.Drawing.Rectangle(balloonX + OrderBalloonPadding, balloonY + OrderBalloonPadding, width, height);
 				_graphics.DrawString(balloonText, _font.Font, textBrush, rectangle);
 			}
 		}
@@ -367,7 +367,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
 		private static Brush CreateBalloonBrush(int balloonX, int balloonY, Color labelColor, SizeF size)
 		{
-			return new LinearGradientBrush(new Rectangle(balloonX, balloonY, (int) size.Width + OrderBalloonPadding*2, (int) size.Height + OrderBalloonPadding*2), labelColor, GdiService.ToLightColor(labelColor), System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+			return new LinearGradientBrush(new System.Drawing.Rectangle(balloonX, balloonY, (int) size.Width + OrderBalloonPadding*2, (int) size.Height + OrderBalloonPadding*2), labelColor, GdiService.ToLightColor(labelColor), System.Drawing.Drawing2D.LinearGradientMode.Vertical);
 		}
 
 		private void DrawKoLevelConnector(decimal level, BalloonObject balloon, int balloonConnectorX, DateTime lastChangeDate)

@@ -14,6 +14,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using Line = SolnoTix.Charts.ChartObjects.Visitors.Helpers.Line;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {
@@ -139,7 +140,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
             // Minor lines extend away from the third point, to the left when the centre lies at or
             // right of it, otherwise to the right.
-            extending = data.CenterPoint.X >= data.ThirdPoint.X ? LineExtendings.FromStartPointToBegining : LineExtendings.FromStartPointToEnd;
+            extending = data.CenterPoint.X >= data.ThirdPoint.X ? LineExtendings.Left : LineExtendings.Right;
 
             DrawAndrewsMinorLine(data, color, width, style, extending, value);
             // Each level is drawn mirrored on both sides of the centre, with the label showing the
@@ -177,7 +178,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             var posX = firstPoint.X + (firstPoint.X - secondPoint.X >= 0 ? 0 : -textWidth);
             var posY = firstPoint.Y + (firstPoint.Y - secondPoint.Y >= 0 ? 0 : -textHeight);
 
-            Graphics.DrawString(text, font, brush, posX, posY, useContrast: false);
+            Graphics.DrawString(text, font, brush, posX, posY);
         }
 
         private void DrawChannelObject(ChannelObjectBase channelObject, IChannelObjectTemplate template)

@@ -92,7 +92,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             location = Geometry.RotateToAngle(new PointF(0, 0), location, -comment.Angle);
             // Casting to int truncates the corner, so text may shift by up to a pixel from the
             // path.
-            var rectangle = new Rectangle((int)location.X, (int)location.Y, comment.Size.Width, comment.Size.Height);
+            var rectangle = new System.Drawing.Rectangle((int)location.X, (int)location.Y, comment.Size.Width, comment.Size.Height);
 
             var backgroundBrush = GdiService.CreateBrush(color);
             var textBrush = GdiService.CreateBrush(comment.Font ?? template.Font);

@@ -116,7 +116,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
         /// </summary>
         private void DrawLevelLine(Pen linePen, decimal price, float startX = 0)
         {
-            var startY = _yTransformationService.GetYByValue(price);
+            var startY = (float)_yTransformationService.GetYByValue(price);
             _graphics.DrawLine(linePen, startX, startY, _sizeService.GetWidth(), startY);
         }
     }

@@ -19,7 +19,7 @@ namespace SolnoTix.Charts.Templates.Implementation.ChartObjects
         public SymbolTemplate()
         {
             Color = Color.Red;
-            Size = SymbolSize.Medium;
+            Size = SymbolSize.Normal;
         }
 
         /// <summary>
