@@ -15,6 +15,7 @@ using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.ViewModels;
 using Microsoft.Practices.ServiceLocation;
 using Prism.Events;
+using LightInject;
 using Telerik.Windows.Controls;
 
 namespace SolnoTix.Charts.Views

@@ -67,8 +67,8 @@ namespace SolnoTix.Charts.Views
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
+            // The ruler keeps no balloon positions of its own; the chart pane moves them.
             base.OnRenderSizeChanged(sizeInfo);
-            Model.OnRenderSizeChanged(sizeInfo.NewSize, sizeInfo.PreviousSize);
         }
     }
 }

@@ -321,7 +321,7 @@ namespace SolnoTix.Charts.Services.CodeRepository
             package.Code = package.Code.Replace("namespace SolnoTix.Algo.Indicators", "namespace SolnoTix.Algo.Data.Indicators");
             package.Code = package.Code.Replace("namespace SolnoTix.Algo.TradingSystem", "namespace SolnoTix.Algo.Data.TradingSystem");
 
-            CompilationParameters parameters = package.ToParameters();
+            CompilationParameters parameters = CompilationParameters.Create(package);
             // Output path is still set so the compiled dll is written under the recompile folder.
             parameters.GenerateInMemory = true;
             parameters.OutputAssembly = Path.Combine(recompileDirectory, fileName);

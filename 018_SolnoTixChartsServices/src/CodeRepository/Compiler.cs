@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Linq;
 using IxneDor.Collections;
 using IxneDor.Helpers;
+using SolnoTix.Algo.Core;
 using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Charts.Services.CodeRepository
@@ -11,9 +12,9 @@ namespace SolnoTix.Charts.Services.CodeRepository
     /// Compiles algorithm source through CodeDOM, always referencing the algorithm interface
     /// assembly, System and System.Core.
     /// </summary>
-    public class Compiler
+    public class Compiler : ICompiler
     {
-        public CompilerResults Compile(CompilationParameters p)
+        public CompilationResults Compile(CompilationParameters p)
         {
             // Overwrites any references the caller set, so callers cannot add their own
             // assemblies.
@@ -63,7 +64,14 @@ namespace SolnoTix.Charts.Services.CodeRepository
 
                 results.Output.Add(status);
 
-                return results;
+                // The output path is given only when the build succeeded.
+                var compilation = new CompilationResults(results);
+                if (compilation.IsSuccess)
+                {
+                    compilation.OutputAssemblyPath = p.OutputAssembly;
+                }
+
+                return compilation;
             }
         }
     }

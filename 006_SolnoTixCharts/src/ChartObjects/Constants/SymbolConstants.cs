@@ -88,14 +88,11 @@ namespace SolnoTix.Charts.ChartObjects.Constants
                 var bytes = new byte[1024];
                 int read;
 
-                // Copies in 1 KB chunks and stops after the first read that does not fill the
-                // buffer.
-                do
+                // Copies in 1 KB chunks until the stream is at its end.
+                while ((read = resStream.Read(bytes, 0, bytes.Length)) > 0)
                 {
-                    read = resStream.Read(bytes, 0, bytes.Length);
                     output.Write(bytes, 0, read);
                 }
-                while (read == bytes.Length);
 
                 return output.ToArray();
             }
