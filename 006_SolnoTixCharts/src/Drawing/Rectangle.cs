@@ -18,10 +18,10 @@ namespace SolnoTix.Charts.Drawing
 
 	    public override bool InBound(Point point)
 	    {
-            // The box is shifted up-left by the offset but grows by only one offset, so the margin
-            // falls on the left and top edges only.
+            // The box is widened by the offset on every side, so a press just outside any edge
+            // still hits.
             var p = new PointF(Point.X - InBoundOffset, Point.Y - InBoundOffset);
-            var size = new SizeF(Size.Width + InBoundOffset, Size.Height + InBoundOffset);
+            var size = new SizeF(Size.Width + 2 * InBoundOffset, Size.Height + 2 * InBoundOffset);
             var rect = new RectangleF(p, size);
             return rect.Contains((float)point.X, (float)point.Y);
 	    }

@@ -1,4 +1,4 @@
-using IxneDor.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.Algo.Core.Interfaces
 {
