@@ -28,11 +28,11 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             _tradeTextBuilder = tradeTextBuilder;
         }
 
-        public void Draw(Context graphics)
+        public void Draw(IDrawingContext graphics)
         {
             var template = TemplateService.GetTradeTemplate().CurrentRate;
             // Only the ruler placement is drawn here; other placements are left to other layers.
-            if (template.Placement != SolnoTix.Charts.Templates.Interfaces.BalloonPlacement.Ruler)
+            if (template.Placement != SolnoTix.Charts.Templates.Interfaces.BalloonPlacement.YAxis)
             {
                 return;
             }

@@ -6,6 +6,7 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
 using SolnoTix.Charts.Drawing;
 using SolnoTix.Charts.Interfaces;
+using JetBrains.Annotations;
 
 namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 {
@@ -115,7 +116,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
         /// </summary>
         private void DrawLevelLine(Pen linePen, decimal price, float startX = 0)
         {
-            var startY = _yTransformationService.GetYByValue(price);
+            var startY = (float)_yTransformationService.GetYByValue(price);
             _graphics.DrawLine(linePen, startX, startY, _sizeService.GetWidth(), startY);
         }
     }
