@@ -22,7 +22,7 @@ namespace SolnoTix.Tests.Algo
             var package = new CodePackage { Title = "Test", Code = code };
             var parameters = CompilationParameters.Create(package);
             parameters.GenerateInMemory = true;
-            return new CompilationResults(new Compiler().Compile(parameters));
+            return new Compiler().Compile(parameters);
         }
 
         private static string IndicatorCode(string typeName, string id)
@@ -67,12 +67,11 @@ namespace SolnoTix.Tests.Algo
         [Fact]
         public void SourceThatDoesNotCompileReportsErrorWithLine()
         {
-            var results = new Compiler().Compile(CompilationParameters.Create(new CodePackage { Code = "public class Broken\n{\n  int x = ;\n}\n" }));
-            var res = new CompilationResults(results);
+            var res = new Compiler().Compile(CompilationParameters.Create(new CodePackage { Code = "public class Broken\n{\n  int x = ;\n}\n" }));
 
             Assert.False(res.IsSuccess);
             Assert.Null(res.CompiledAssembly);
-            Assert.Contains(results.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning && e.Line == 3);
+            Assert.Contains(res.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning && e.Line == 3);
             Assert.EndsWith("Build failed", res.Output.Cast<string>().Last());
         }
     }

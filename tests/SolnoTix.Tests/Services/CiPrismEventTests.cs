@@ -26,10 +26,23 @@ namespace SolnoTix.Tests.Services
             e.Subscribe(p => seen.Add(p + "@" + (Thread.CurrentThread.ManagedThreadId == publisherThread)), ThreadOption.PublisherThread, true);
             e.Subscribe(p => seen.Add("even " + p), ThreadOption.PublisherThread, true, p => p % 2 == 0);
 
-            e.Publish(3);
-            e.Publish(4);
+            // The fault goes to the subscriptions' exception handler (here one that records it, so it
+            // is not raised on the context another test's aggregator captured).
+            var handled = new RecordingExceptionHandler();
+            var previous = SubscriptionExceptionHandler.Default;
+            SubscriptionExceptionHandler.Default = handled;
+            try
+            {
+                e.Publish(3);
+                e.Publish(4);
+            }
+            finally
+            {
+                SubscriptionExceptionHandler.Default = previous;
+            }
 
             Assert.Equal(new[] { "3@True", "4@True", "even 4" }, seen);
+            Assert.Equal(2, handled.Faults.Count);
         }
 
         [Fact]
@@ -107,6 +120,16 @@ namespace SolnoTix.Tests.Services
                     var post = this._posted.Dequeue();
                     post.Item1(post.Item2);
                 }
+            }
+        }
+    
+        private sealed class RecordingExceptionHandler : SubscriptionExceptionHandler
+        {
+            public List<Exception> Faults { get; } = new List<Exception>();
+
+            public override void Handle(Exception exception)
+            {
+                this.Faults.Add(exception);
             }
         }
     }

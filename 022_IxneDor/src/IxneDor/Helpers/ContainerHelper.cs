@@ -14,11 +14,7 @@ namespace IxneDor.Helpers
         /// several implementations of one service (e.g. IRunnable) all stay listed; a service with
         /// only this registration still resolves without a name.
         /// </summary>
-<<<<<<< HEAD
-        public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime)
-=======
         public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime = null)
->>>>>>> charts
             where TImplementation : TService1, TService2
         {
             container.Register<TImplementation>(lifetime);
@@ -43,11 +39,7 @@ namespace IxneDor.Helpers
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes all three
         /// service types resolve to that same registration.
         /// </summary>
-<<<<<<< HEAD
-        public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(this IServiceRegistry container, ILifetime lifetime)
-=======
         public static void RegisterMultiple<TImplementation, TService1, TService2, TService3>(this IServiceRegistry container, ILifetime lifetime = null)
->>>>>>> charts
             where TImplementation : TService1, TService2, TService3
         {
             RegisterMultiple<TImplementation, TService1, TService2>(container, lifetime);
