@@ -5,7 +5,6 @@ using System.Windows.Data;
 using Telerik.Windows.Controls;
 
 using IxneDor.Helpers;
-using SolnoTix.UI.Converters.Helpers;
 
 namespace SolnoTix.UI.Converters
 {

@@ -72,7 +72,7 @@ namespace SolnoTix.UI.Converters
             }
 
             // These fallback rules apply only when no mapping matched.
-            if (this.FallbackBehavior == FallbackBehavior.UseNull)
+            if (this.FallbackBehavior == FallbackBehavior.ReturnUnsetValue)
             {
                 return DependencyProperty.UnsetValue;
             }
@@ -105,7 +105,7 @@ namespace SolnoTix.UI.Converters
 
             // Uses the same fallback rules as Convert, so the two directions behave the same for
             // unmatched values.
-            if (this.FallbackBehavior == FallbackBehavior.UseNull)
+            if (this.FallbackBehavior == FallbackBehavior.ReturnUnsetValue)
             {
                 return DependencyProperty.UnsetValue;
             }

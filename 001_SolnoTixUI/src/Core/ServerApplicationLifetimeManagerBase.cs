@@ -8,6 +8,7 @@ using SolnoTix.UI.Core;
 using GALVENO.Services;
 using Prism.Events;
 using GALVENO.UI.Interfaces;
+using GALVENO.UI.Core;
 
 namespace SolnoTix.UI.Core
 {

@@ -111,7 +111,7 @@ namespace SolnoTix.Controls
             // in case we are running inside visual studio designer
             // exit gracefully as this class expects Prism container
             // to be initialized, which won't happen inside visual studio designer.
-            if (this.IsDesignMode())
+            if (DependencyObjectExtensions.IsDesignMode(this))
             {
                 return;
             }
@@ -750,7 +750,7 @@ namespace SolnoTix.Controls
         {
             DragDropManager.AddDragOverHandler(this, this.OnGridDragOver);
             DragDropManager.AddDragInitializeHandler(this, this.OnDragInitialize);
-            DragDropManager.AddGiveFeedbackHandler(this, this.OnGiveFeedback);
+            DragDropManager.AddGiveFeedbackHandler(this, OnGiveFeedback);
             DragDropManager.AddDropHandler(this, this.OnDrop);
             DragDropManager.AddDragDropCompletedHandler(this, this.OnDropCompleted);
             DragDropManager.AddDragLeaveHandler(this, this.OnDragLeave);
@@ -763,7 +763,7 @@ namespace SolnoTix.Controls
         {
             DragDropManager.RemoveDragOverHandler(this, this.OnGridDragOver);
             DragDropManager.RemoveDragInitializeHandler(this, this.OnDragInitialize);
-            DragDropManager.RemoveGiveFeedbackHandler(this, this.OnGiveFeedback);
+            DragDropManager.RemoveGiveFeedbackHandler(this, OnGiveFeedback);
             DragDropManager.RemoveDropHandler(this, this.OnDrop);
             DragDropManager.RemoveDragDropCompletedHandler(this, this.OnDropCompleted);
             DragDropManager.RemoveDragLeaveHandler(this, this.OnDragLeave);
@@ -1258,7 +1258,7 @@ namespace SolnoTix.Controls
             }
 
             var sizeCommand = new RadMenuItem();
-            sizeCommand.SetLocalization(HeaderedItemsControl.HeaderProperty, "Text_SizeColumnFit");
+            DependencyObjectExtensions.SetLocalization(sizeCommand, HeaderedItemsControl.HeaderProperty, "Text_SizeColumnFit");
             sizeCommand.Command = this._sizeColumnFitCommand;
             // The menu itself is the parameter so the command can find which header cell was
             // clicked.
@@ -1266,7 +1266,7 @@ namespace SolnoTix.Controls
             menu.Items.Add(sizeCommand);
 
             var sizeAllCommand = new RadMenuItem();
-            sizeAllCommand.SetLocalization(HeaderedItemsControl.HeaderProperty, "Text_SizeAllColumnsFit");
+            DependencyObjectExtensions.SetLocalization(sizeAllCommand, HeaderedItemsControl.HeaderProperty, "Text_SizeAllColumnsFit");
             sizeAllCommand.Command = this.SizeAllColumnsFitCommand;
             sizeAllCommand.CommandParameter = this;
             menu.Items.Add(sizeAllCommand);
@@ -1295,7 +1295,7 @@ namespace SolnoTix.Controls
             {
                 var items = menu.Items.OfType<RadMenuItem>().Take(3).ToArray();
                 menu.Items.Clear();
-                menu.Items.AddRange(items);
+                Array.ForEach(items, item => menu.Items.Add(item));
             }
 
             this.CreateColumnVisibilityContextMenu(menu);

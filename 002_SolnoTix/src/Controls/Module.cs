@@ -8,6 +8,7 @@ using SolnoTix.Controls.Views;
 using SolnoTix.UI.Views.Dialogs;
 using LightInject;
 using Prism.Modularity;
+using GALVENO.UI.Views;
 
 namespace SolnoTix.Controls
 {

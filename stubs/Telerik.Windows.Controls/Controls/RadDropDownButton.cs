@@ -38,6 +38,15 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// Closes the drop-down and lets go of its content.
+        /// </summary>
+        public void Dispose()
+        {
+            this.IsOpen = false;
+            this.popup.Child = null;
+        }
+
+        /// <summary>
         /// Raised when the drop-down closes.
         /// </summary>
         public event RoutedEventHandler DropDownClosed

@@ -23,8 +23,8 @@ namespace Telerik.Windows.Controls
         public double? OldValue { get; }
 
         /// <summary>
-        /// The value now.
+        /// The value now; handlers may coerce it.
         /// </summary>
-        public double? NewValue { get; }
+        public double? NewValue { get; set; }
     }
 }

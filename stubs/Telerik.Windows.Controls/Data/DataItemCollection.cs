@@ -22,6 +22,11 @@ namespace Telerik.Windows.Data
         public int Count => this.items.Count;
 
         /// <summary>
+        /// Whether the grid shows no item.
+        /// </summary>
+        public bool IsEmpty => this.items.IsEmpty;
+
+        /// <summary>
         /// The item at an index.
         /// </summary>
         public object this[int index] => this.items[index];

@@ -41,7 +41,7 @@ namespace SolnoTix.UI.Business.BarData
 
             switch (interval)
             {
-                case IntervalType.Minutely:
+                case IntervalType.Minute:
                     {
                         // Floors the minute to a multiple of span, e.g. 10:47 with span 15 gives
                         // 10:45; only correct when span divides 60.
@@ -49,26 +49,26 @@ namespace SolnoTix.UI.Business.BarData
                         return new DateTime(tickDate.Year, tickDate.Month, tickDate.Day, tickDate.Hour, minuteBucket,
                                             0, tickDate.Kind);
                     }
-                case IntervalType.Hourly:
+                case IntervalType.Hour:
                     {
                         return GetHourBarDateThatTickIsIn(tickDate, span);
                     }
-                case IntervalType.Daily:
+                case IntervalType.Day:
                     {
                         var startOfEstDay = StartOfDay(tickDate);
                         return new DateTime(startOfEstDay.Year, startOfEstDay.Month, startOfEstDay.Day, startOfEstDay.Hour, 0, 0, startOfEstDay.Kind);
                     }
-                case IntervalType.Weekly:
+                case IntervalType.Week:
                     {
                         var startOfWeek = StartOfWeek(tickDate, DayOfWeek.Sunday);
                         return new DateTime(startOfWeek.Year, startOfWeek.Month, startOfWeek.Day, startOfWeek.Hour, 0, 0, startOfWeek.Kind);
                     }
-                case IntervalType.Monthly:
+                case IntervalType.Month:
                     {
                         var startOfMonth = StartOfMonth(tickDate);
                         return new DateTime(startOfMonth.Year, startOfMonth.Month, startOfMonth.Day, startOfMonth.Hour, 0, 0, startOfMonth.Kind);
                     }
-                case IntervalType.Yearly:
+                case IntervalType.Year:
                     {
                         var startOfYear = StartOfYear(tickDate);
                         return new DateTime(startOfYear.Year, startOfYear.Month, startOfYear.Day, startOfYear.Hour, 0, 0, startOfYear.Kind);
@@ -87,27 +87,27 @@ namespace SolnoTix.UI.Business.BarData
 
             switch (interval)
             {
-                case IntervalType.Minutely:
+                case IntervalType.Minute:
                     {
                         return tickDate.AddMinutes(span);
                     }
-                case IntervalType.Hourly:
+                case IntervalType.Hour:
                     {
                         return GetEndHourPeriod(tickDate, span);
                     }
-                case IntervalType.Daily:
+                case IntervalType.Day:
                     {
                         return EndOfDay(tickDate, span);
                     }
-                case IntervalType.Weekly:
+                case IntervalType.Week:
                     {
                         return EndOfWeek(tickDate, span);
                     }
-                case IntervalType.Monthly:
+                case IntervalType.Month:
                     {
                         return EndOfMonth(tickDate, span);
                     }
-                case IntervalType.Yearly:
+                case IntervalType.Year:
                     {
                         return EndOfYear(tickDate, span);
                     }

@@ -13,8 +13,6 @@ using IxneDor.Logging;
 using GALVENO.Services;
 using GALVENO.Services.Execution;
 using GALVENO.Services.Time;
-using GALVENO.UI.Business.BarData.Trackers;
-using GALVENO.UI.Business.Events;
 using GALVENO.UI.Interfaces;
 using Prism.Events;
 using SolnoTix.Charts.Interfaces;
@@ -26,10 +24,8 @@ using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Queues.Requests;
-using SolnoTix.Services.Server.Api;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
-using SolnoTix.Services.Threading;
 
 namespace SolnoTix.UI.Business.BarData
 {

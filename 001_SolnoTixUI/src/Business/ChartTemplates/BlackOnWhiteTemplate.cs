@@ -2,7 +2,6 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Implementation.ChartObjects;
-using SolnoTix.Charts.Templates.Implementation.ChartObjects.ChartTypes;
 using Brush = System.Drawing.Brush;
 using Color = System.Drawing.Color;
 using DashStyle = System.Drawing.Drawing2D.DashStyle;

@@ -1,7 +1,6 @@
 using System;
 using IxneDor.Collections;
 using IxneDor.Logging;
-using GALVENO.UI.Core.Extensions;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Panels;
 using SolnoTix.Charts.Services.ChartHistory;

@@ -7,8 +7,8 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Docking;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.Views;
-using SolnoTix.UI.Views.Panels;
 using Prism.Events;
+using LightInject;
 
 namespace SolnoTix.UI.Business.Docking
 {

@@ -9,7 +9,6 @@ namespace SolnoTix.UI.Business.Workspace
     using GALVENO.Services;
     using SolnoTix.Algo;
     using SolnoTix.Algo.Core;
-    using SolnoTix.Algo.Interfaces.Domain;
     using SolnoTix.Charts;
     using SolnoTix.Charts.ChartObjects;
     using SolnoTix.Charts.Enums;

@@ -8,6 +8,7 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Dialogs;
 using IDispatcher = GALVENO.Services.IDispatcher;
+using WebClient = System.Net.WebClient;
 
 namespace SolnoTix.UI.ViewModels.Dialogs
 {

@@ -7,7 +7,6 @@ using IxneDor.Extensions;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Localization;
-using GALVENO.Services.Extensions;
 using GALVENO.Services.Localization;
 using GALVENO.Services.SystemEnvironment;
 using GALVENO.UI;

@@ -50,8 +50,6 @@ using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Services.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.Charts.ViewModels;
-using SolnoTix.Charts.ViewModels.Container;
-using SolnoTix.Common.Utils;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Origins;
 using SolnoTix.UI.Business;
@@ -63,7 +61,6 @@ using SolnoTix.UI.ViewModels.Dialogs;
 using SolnoTix.UI.ViewModels.InstrumentChart.ChildModels;
 using SolnoTix.UI.ViewModels.Properties;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters;
-using SolnoTix.UI.ViewModels.ProviderHelpers;
 using SolnoTix.UI.Views.Dialogs;
 using LightInject;
 using Prism.Events;
@@ -79,7 +76,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 	/// Base class for InstrumentChartViewModel
 	/// </summary>
 	public abstract partial class InstrumentChartViewModelBase : StatefulViewModel<ChartState>,
-			IInstrumentChartViewModel
+			IInstrumentChartViewModel, IAlertRuntime
 	{
 		#region Fields
 

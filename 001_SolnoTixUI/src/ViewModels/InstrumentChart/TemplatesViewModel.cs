@@ -10,7 +10,6 @@ using SolnoTix.Charts;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
-using SolnoTix.Charts.ChartObjects.State;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Indicators.DTO;
 using SolnoTix.Charts.Templates.Implementation;

@@ -3,7 +3,6 @@ using GALVENO.UI.ViewModels.Properties;
 using Prism.Events;
 using GALVENO.UI.Services;
 using SolnoTix.UI.ViewModels.Properties.Adapters;
-using SolnoTix.BrandingResources;
 using SolnoTix.Charts.Services.Interfaces;
 
 namespace SolnoTix.UI.ViewModels.Properties

@@ -69,7 +69,7 @@ namespace SolnoTix.UI.ViewModels.Properties
         /// <summary>
         /// Returns whether the user confirmed, so callers can skip follow-up work on decline.
         /// </summary>
-        protected bool RestoreDefault()
+        public bool RestoreDefault()
         {
             bool restore = InteractionService.ShowConfirmationBoxForKey(RestoreDefaultsQuestion);
 

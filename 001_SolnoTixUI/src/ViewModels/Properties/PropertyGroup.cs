@@ -1,4 +1,5 @@
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
+using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties
 {

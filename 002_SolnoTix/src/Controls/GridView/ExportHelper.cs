@@ -102,7 +102,7 @@ namespace SolnoTix.Controls.GridView
                 stream,
                 new GridViewExportOptions
                 {
-                    Format = exportFormat,
+                    Format = (Telerik.Windows.Controls.ExportFormat)Enum.Parse(typeof(Telerik.Windows.Controls.ExportFormat), exportFormat.ToString()),
                     ShowColumnFooters = grid.ShowColumnFooters,
                     ShowColumnHeaders = grid.ShowColumnHeaders,
                     ShowGroupFooters = grid.ShowGroupFooters,
@@ -133,7 +133,7 @@ namespace SolnoTix.Controls.GridView
                 () => task.TrySetResult(stream),
                 new GridViewExportOptions
                 {
-                    Format = exportFormat,
+                    Format = (Telerik.Windows.Controls.ExportFormat)Enum.Parse(typeof(Telerik.Windows.Controls.ExportFormat), exportFormat.ToString()),
                     ShowColumnFooters = grid.ShowColumnFooters,
                     ShowColumnHeaders = grid.ShowColumnHeaders,
                     ShowGroupFooters = grid.ShowGroupFooters,

@@ -3,6 +3,8 @@ using Telerik.Windows.Data;
 
 namespace SolnoTix.Controls.GridView
 {
+    using FieldFilter = GALVENO.UI.Workspaces.FieldFilter;
+
     /// <summary>
     /// Plain settable data holder with no behaviour. Every reference member may be null.
     /// </summary>

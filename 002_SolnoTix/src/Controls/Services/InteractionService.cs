@@ -21,21 +21,18 @@ using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using GALVENO.UI.ViewModels.Dialogs;
 using GALVENO.UI.Views;
-using GALVENO.UI.Views.Dialogs;
-using GALVENO.UI.Views.Properties;
 using SolnoTix.UI.Dialogs;
 using SolnoTix.UI.Views.Dialogs;
 using Microsoft.Win32;
 using Prism.Events;
 using Telerik.Windows.Controls;
-using CommandBase = GALVENO.UI.Commands.CommandBase;
-using Prompt = GALVENO.UI.Events.Prompt;
 using System.Threading.Tasks;
 using SolnoTix.Controls.Views;
 using Forms = System.Windows.Forms;
 using IxneDor.Helpers;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;
+using LightInject;
 
 namespace SolnoTix.Controls.Services
 {

@@ -62,6 +62,20 @@ namespace IxneDor.Core
         }
 
         /// <summary>
+        /// Runs the action on each child added through AddChild that is a T.
+        /// </summary>
+        protected void ForEachChild<T>(Action<T> action)
+        {
+            foreach (var child in this._children)
+            {
+                if (child is T typed)
+                {
+                    action(typed);
+                }
+            }
+        }
+
+        /// <summary>
         /// Raises PropertyChanged for the property and marks the object dirty when tracking.
         /// </summary>
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

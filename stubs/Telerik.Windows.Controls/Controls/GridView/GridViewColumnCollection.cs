@@ -2,11 +2,16 @@
 namespace Telerik.Windows.Controls
 {
     using System.Collections.ObjectModel;
+    using System.Linq;
 
     /// <summary>
     /// The columns of a grid.
     /// </summary>
     public class GridViewColumnCollection : ObservableCollection<GridViewColumn>
     {
+        /// <summary>
+        /// The column whose tag is the given name; null when there is none.
+        /// </summary>
+        public GridViewColumn this[string name] => this.FirstOrDefault(c => Equals(c.Tag as string, name));
     }
 }

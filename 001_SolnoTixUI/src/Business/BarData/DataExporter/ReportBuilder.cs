@@ -4,11 +4,7 @@ using IxneDor.Logging;
 using GALVENO.Services.Execution;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Services.Mappers;
-using SolnoTix.Charts.Services.Reporting;
-using SolnoTix.Services.Charts;
 using SolnoTix.Services.DataObjects;
-using SolnoTix.Services.Extensions;
 using SolnoTix.Services.Queues;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Queues.Requests;
@@ -47,7 +43,7 @@ namespace SolnoTix.UI.Business.BarData.DataExporter
 		{
 			// Sets the worker thread's culture so that numbers, dates and localized headers follow
 			// the user's language, not the culture the queue thread started with.
-			Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = _localizationRegistry.CurrentProvider.Culture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture = _localizationRegistry.CurrentProvider.Culture;
 
 			strategy.PrepareReport();
 			strategy.BuildHeader(_headerBuilder.GetHeaders(source, strategy.AddTriggerPrefix));

@@ -5,8 +5,6 @@ using IxneDor.Localization;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Services.Reporting;
-using SolnoTix.Services.Charts;
 
 namespace SolnoTix.UI.Business.BarData.DataExporter
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using IxneDor.Algo.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Services.Reporting;
 
 namespace SolnoTix.UI.Business.BarData.DataExporter
 {

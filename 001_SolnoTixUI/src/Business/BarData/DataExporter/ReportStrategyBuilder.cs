@@ -2,7 +2,6 @@ using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.Services;
 using GALVENO.UI.Interfaces;
-using SolnoTix.Charts.Services.Reporting;
 
 namespace SolnoTix.UI.Business.BarData.DataExporter
 {

@@ -3,8 +3,6 @@ using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using SolnoTix.Algo;
-using SolnoTix.Algo.Core.Extensions;
-using SolnoTix.Algo.Core.Indicators;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Enums;
 using SolnoTix.Charts.Interfaces;

@@ -39,7 +39,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
             var fontModel = new FontModel
             {
                 Color = obj.Color.ToMediaColor(),
-                Family = obj.Family.CreateFontFamily(),
+                Family = FontHelper.CreateFontFamily(obj.Family),
                 Size = obj.Size,
                 Weight = obj.IsBold ? FontWeights.Bold : FontWeights.Normal,
                 Style = obj.IsItalic ? FontStyles.Italic : FontStyles.Normal,

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using IxneDor.Collections;
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
+using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 {

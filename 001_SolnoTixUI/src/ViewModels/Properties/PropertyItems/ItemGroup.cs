@@ -1,5 +1,6 @@
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
+using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
 {

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Media;
 using GALVENO.UI.Core;
 using SolnoTix.Controls.Helpers;
+using GALVENO.UI.Helpers;
 
 namespace GALVENO.UI.Views
 {

@@ -9,6 +9,7 @@ using Prism.Logging;
 using Prism.Modularity;
 using Prism.Regions;
 using Prism.Regions.Behaviors;
+using LightInject;
 
 namespace GALVENO.UI.Core
 {

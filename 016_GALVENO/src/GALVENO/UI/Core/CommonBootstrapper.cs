@@ -223,7 +223,7 @@ namespace GALVENO.UI.Core
         {
             Logger.Log("AddingUnityBootstrapperExtensionToContainer", Category.Debug, Priority.Low);
 
-            Container.RegisterInstance<IApplication>(Application, new PerContainerLifetime());
+            Container.RegisterInstance<IApplication>(Application);
             Container.RegisterInstance(Logger);
             Container.RegisterInstance(ModuleCatalog);
 
@@ -264,7 +264,14 @@ namespace GALVENO.UI.Core
             RegisterTypeIfMissing(typeof(IModuleManager), typeof(ModuleManager), true);
             RegisterTypeIfMissing(typeof(RegionAdapterMappings), typeof(RegionAdapterMappings), true);
             RegisterTypeIfMissing(typeof(IRegionManager), typeof(RegionManager), true);
-            RegisterTypeIfMissing(typeof(Prism.Events.IEventAggregator), typeof(Prism.Events.EventAggregator), true);
+            // One aggregator serves the current and the old-generation interface, so events published
+            // through either reach the subscribers of both.
+            if (Container.AvailableServices.All(x => x.ServiceType != typeof(Prism.Events.IEventAggregator)))
+            {
+                var eventAggregator = new Microsoft.Practices.Prism.Events.EventAggregator();
+                Container.RegisterInstance<Prism.Events.IEventAggregator>(eventAggregator);
+                Container.RegisterInstance<Microsoft.Practices.Prism.Events.IEventAggregator>(eventAggregator);
+            }
             RegisterTypeIfMissing(typeof(IRegionViewRegistry), typeof(RegionViewRegistry), true);
             RegisterTypeIfMissing(typeof(IRegionBehaviorFactory), typeof(RegionBehaviorFactory), true);
             // Journal entry, journal and navigation service get a new instance on each resolve.

@@ -22,6 +22,7 @@ using Prism.Events;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Docking;
+using SolnoTix.UI.Business.WorkSpace;
 using Application = System.Windows.Application;
 
 namespace GALVENO.UI.Docking

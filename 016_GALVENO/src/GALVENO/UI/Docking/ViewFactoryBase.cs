@@ -12,6 +12,7 @@ namespace GALVENO.UI.Docking
     using System;
     using System.Collections.Generic;
     using System.Windows.Controls;
+    using LightInject;
 
     /// <summary>
     /// Maps each ViewType to a factory that builds its Control. Subclasses fill the map through the

@@ -47,5 +47,13 @@ namespace GALVENO.UI.Extensions
 		{
 			return new Size(rectangle.Width * scaleX, rectangle.Height * scaleY);
 		}
+
+		/// <summary>
+		/// Scales position and size of device-pixel bounds, e.g. to WPF units.
+		/// </summary>
+		public static Rect Scale(this System.Drawing.Rectangle rectangle, double scaleX, double scaleY)
+		{
+			return new Rect(rectangle.X * scaleX, rectangle.Y * scaleY, rectangle.Width * scaleX, rectangle.Height * scaleY);
+		}
     }
 }

@@ -11,7 +11,6 @@ namespace GALVENO.UI.Helpers
     using Telerik.Windows.Controls.Navigation;
     using GALVENO.UI.Core;
     using GALVENO.UI.Docking;
-    using GALVENO.UI.Resources;
 
     [SuppressMessage("StyleCop.CSharp.NamingRules", "SA1310:FieldNamesMustNotContainUnderscore", Justification = "Reviewed. Suppression is OK here.")]
     [SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly", Justification = "Reviewed. Suppression is OK here.")]

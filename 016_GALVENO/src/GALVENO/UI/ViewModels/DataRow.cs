@@ -1,5 +1,7 @@
 using IxneDor;
 using IxneDor.Helpers;
+using GALVENO.Services.Localization;
+using IxneDor.Interfaces.Localization;
 
 namespace GALVENO.UI.ViewModels
 {
@@ -27,7 +29,7 @@ namespace GALVENO.UI.ViewModels
         /// Initializes a new instance of the <see cref="DataRow&lt;T&gt;"/> class.
         /// </summary>
         /// <param name="data">The data.</param>
-        public DataRow(T data, Services.Localization.ILocalizationRegistry localizationRegistry=null):base(localizationRegistry)
+        public DataRow(T data, ILocalizationRegistry localizationRegistry=null):base(localizationRegistry)
         {
             // The constructor writes the field directly, so the first value raises no change
             // notification.

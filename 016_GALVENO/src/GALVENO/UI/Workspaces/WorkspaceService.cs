@@ -90,7 +90,7 @@ namespace GALVENO.UI.Workspaces
 
 		public WorkspaceShortcutBase[] GetWorkspaces()
 		{
-            var list = StorageService.ListFiles(Folder, @"*", recursive:true);
+            var list = StorageService.ListFiles(Folder, @"*", namesOnly: true);
 			var sysNames = GetSystemNames();
 			// A user file whose name matches a system workspace is marked as overriding it. Except
 			// then keeps system entries from being listed twice.
@@ -217,7 +217,7 @@ namespace GALVENO.UI.Workspaces
 				// Only entries holding a SavedState are carried over. Other values in Current,
 				// such as grid states, are left out, and subscribers to SaveWorkspaceEvent fill
 				// the new workspace.
-				var states = Current.States.Cast<DictionaryEntry>().Where(state => state.Value is SavedState);
+				var states = Current.States.Where(state => state.Value is SavedState);
 				foreach (var state in states)
 				{
 					stateRepository.States.Add(state.Key, state.Value);

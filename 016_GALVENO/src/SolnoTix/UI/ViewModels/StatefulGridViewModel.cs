@@ -9,6 +9,7 @@ using SolnoTix.Controls.Commands;
 using SolnoTix.UI.Business.WorkSpace;
 using SolnoTix.UI.ViewModels.Properties;
 using Microsoft.Practices.Prism.Events;
+using GALVENO.UI.Commands;
 
 namespace SolnoTix.UI.ViewModels
 {

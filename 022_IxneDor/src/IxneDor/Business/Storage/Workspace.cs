@@ -25,7 +25,7 @@ namespace IxneDor.Business.Storage
         /// <summary>
         /// Gets or sets the docking layout; null when none was saved.
         /// </summary>
-        public string LayoutState { get; set; }
+        public byte[] LayoutState { get; set; }
 
         /// <summary>
         /// Gets or sets the view states by key.

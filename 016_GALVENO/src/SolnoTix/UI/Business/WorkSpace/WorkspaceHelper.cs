@@ -14,9 +14,9 @@ namespace SolnoTix.UI.Business.WorkSpace
         /// <param name="workspace">The workspace.</param>
         /// <param name="info">The info.</param>
         /// <returns></returns>
-        public static object GetState(this Workspace workspace, PanelInfo info)
+        public static object GetState(this IxneDor.Business.Storage.Workspace workspace, PanelInfo info)
         {
-            return workspace.GetState(ToKey(info.Type, info.PanelId));
+            return workspace.GetState(ToKey(info.ViewType, info.PanelId));
         }
 
         /// <summary>
@@ -25,10 +25,10 @@ namespace SolnoTix.UI.Business.WorkSpace
         /// <param name="workspace">The workspace.</param>
         /// <param name="type">The type.</param>
         /// <returns></returns>
-        public static object[] FindByType(this Workspace workspace, object type)
+        public static object[] FindByType(this IxneDor.Business.Storage.Workspace workspace, object type)
         {
             // Matches by the type's text alone, with no panel id.
-            return workspace.GetStates(type.ToString());
+            return workspace.GetStatesByKey(type.ToString());
         }
 
         /// <summary>

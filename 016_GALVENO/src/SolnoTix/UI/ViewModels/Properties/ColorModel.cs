@@ -4,6 +4,8 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using SolnoTix.Charts.Helpers;
 using SolnoTix.Controls.Helpers;
+using GALVENO.UI.Helpers.Serialization;
+using GALVENO.UI.Helpers;
 
 namespace SolnoTix.UI.ViewModels.Properties
 {
@@ -75,7 +77,7 @@ namespace SolnoTix.UI.ViewModels.Properties
         {
             // ReadString reads the element's text, and the Read that follows moves past the end
             // tag as the serializer expects.
-            Color = reader.ReadString().ToColor().ToMediaColor();
+            Color = SerializationHelper.ToColor(reader.ReadString()).ToMediaColor();
             reader.Read();
         }
 

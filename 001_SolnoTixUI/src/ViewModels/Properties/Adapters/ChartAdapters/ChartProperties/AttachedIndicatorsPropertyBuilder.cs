@@ -7,7 +7,6 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
     using GALVENO.UI.ViewModels.Properties.PropertyItems;
     using Adapters.PropertyBuilders;
     using PropertyItems;
-    using PropertyItems.Enums;
 
     /// <summary>
     /// Lists the names of attached indicators as read-only labels, with no subgroup heading.

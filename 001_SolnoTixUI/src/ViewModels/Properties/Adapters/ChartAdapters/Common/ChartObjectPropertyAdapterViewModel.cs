@@ -5,7 +5,6 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common
     using System.Linq;
 
     using IxneDor.Interfaces.Localization;
-    using GALVENO.UI.Constants;
     using GALVENO.UI.Helpers;
     using GALVENO.UI.Interfaces;
     using GALVENO.UI.ViewModels.Properties;
@@ -14,7 +13,6 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common
     using Charts.Interfaces;
     using Charts.Templates.ChartObjects;
     using PropertyItems;
-    using PropertyItems.Enums;
     using Charts.Templates.Interfaces;
     using Helpers;
 

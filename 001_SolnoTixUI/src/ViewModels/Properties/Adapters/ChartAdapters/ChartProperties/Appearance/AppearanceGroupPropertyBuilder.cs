@@ -1,7 +1,6 @@
 using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
-using SolnoTix.UI.Properties;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.PropertyBuilders;
 using SolnoTix.UI.ViewModels.Properties.Adapters.PropertyBuilders;
 using System;

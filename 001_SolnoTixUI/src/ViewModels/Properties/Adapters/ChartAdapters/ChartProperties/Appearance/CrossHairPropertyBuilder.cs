@@ -4,7 +4,6 @@ using GALVENO.UI.ViewModels.Properties;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.Templates.Implementation;
-using SolnoTix.UI.Properties;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using System;
 using System.Collections.Generic;

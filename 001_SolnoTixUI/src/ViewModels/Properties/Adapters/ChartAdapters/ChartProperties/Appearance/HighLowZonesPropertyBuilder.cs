@@ -7,11 +7,9 @@ using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Enums;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.ViewModels;
-using SolnoTix.UI.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Res = SolnoTix.UI.Properties.Resources;
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.Appearance
 {
 	/// <summary>

@@ -4,11 +4,9 @@ using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Interfaces;
-using SolnoTix.UI.Properties;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using System;
 using System.Collections.Generic;
-using Res = SolnoTix.UI.Properties.Resources;
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.Appearance
 {
 	/// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using GALVENO.UI.Helpers;
-using GALVENO.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.Common;
-using GALVENO.UI.ViewModels.Properties.Helpers;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.Templates.Implementation.Bars;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.PropertyBuilders;

@@ -5,7 +5,6 @@ using GALVENO.UI.ViewModels.Properties;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Implementation.Bars;
-using SolnoTix.UI.Properties;
 using SolnoTix.UI.ViewModels.Properties.Adapters.PropertyBuilders;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.ChartTypes

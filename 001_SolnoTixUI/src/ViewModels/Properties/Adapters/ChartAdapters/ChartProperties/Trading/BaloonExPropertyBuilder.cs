@@ -4,6 +4,7 @@ using IxneDor.Interfaces.Localization;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
+using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.Trading
 {

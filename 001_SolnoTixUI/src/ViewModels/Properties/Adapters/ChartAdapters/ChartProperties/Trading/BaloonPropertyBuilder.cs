@@ -6,6 +6,7 @@ using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using SolnoTix.Controls.Helpers;
+using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
 namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.Trading
 {
@@ -39,7 +40,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
         #region Properties
 
-        protected override string SubGroupKey
+        protected override string SubgroupKey
         {
             get { return _subGroupKey; }
         }

@@ -1,7 +1,6 @@
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.ChartObjects.Implementations;
-using SolnoTix.Charts.ChartObjects.Interfaces;
 using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common;
 using SolnoTix.UI.ViewModels.Properties.PropertyItems;

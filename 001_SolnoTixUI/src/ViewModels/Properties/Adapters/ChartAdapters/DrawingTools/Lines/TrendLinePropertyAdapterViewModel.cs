@@ -1,5 +1,4 @@
 using IxneDor.Interfaces.Localization;
-using GALVENO.UI.ViewModels.Properties.Helpers;
 using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.Templates.ChartObjects;
