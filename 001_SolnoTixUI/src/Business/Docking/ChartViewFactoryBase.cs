@@ -9,6 +9,7 @@ using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.Views;
 using Prism.Events;
 using LightInject;
+using SolnoTix.UI.ViewModels.InstrumentChart;
 
 namespace SolnoTix.UI.Business.Docking
 {
@@ -21,6 +22,9 @@ namespace SolnoTix.UI.Business.Docking
         protected ChartViewFactoryBase(IContainer container, ILogger logger, IEventAggregator eventAggregator, ILocalizationRegistry localizationRegistry)
             : base(container, logger, eventAggregator, localizationRegistry)
         {
+            // The template list panel and its model are built by the container.
+            Container.Register<ChartTemplateListViewModel>();
+            Container.Register<ChartTemplateListView>();
             RegisterView<ChartTemplateListView>(CommonViews.ChartTemplateList);
             Register(CommonViews.DataInspection, CreateDataInspection);
         }
