@@ -114,7 +114,7 @@ namespace GALVENO.UI.Core
 		protected override IModuleCatalog CreateModuleCatalog()
 		{
 			// ModuleCatalogUri must be a relative URI, or this throws.
-			return ModuleCatalog.CreateFromXaml(
+			return Prism.Modularity.ModuleCatalog.CreateFromXaml(
 				new Uri(ModuleCatalogUri, UriKind.Relative)
 			);
 		}
