@@ -13,6 +13,7 @@ namespace SolnoTix.UI.Business
     using SolnoTix.Services.Events;
     using SolnoTix.Services.SessionManagement;
     using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common;
+    using LightInject;
 
     public class TraderInteractionService : InteractionService, ITraderInteractionService
     {

@@ -39,7 +39,7 @@ namespace SolnoTix.UI.Views
                 {
                     // Runs only when the dialog model invokes the callback; a new ColorModel is
                     // assigned rather than mutated.
-                    curentModel.Value = new GALVENO.UI.ViewModels.Properties.ColorModel { Color = model.SelectedColor };
+                    curentModel.Value = new SolnoTix.UI.ViewModels.Properties.ColorModel { Color = model.SelectedColor };
                 });
             _interactionService.ShowDialog<ChooseColorView>(model);
         }

@@ -35,8 +35,8 @@ namespace SolnoTix.UI.Business.Docking
             // instance.
             var model = new DataInspectionViewModel(EventAggregator, LocalizationRegistry, Container.GetInstance<ICommonPropertyRegistry>());
 
-            // The title is a localization key; 300 is passed as the panel's size value.
-            return new DataInspectionView(CreateDockableViewModel(model, "DataInspection_Title", 300));
+            // The title is a localization key; the panel is 300 wide and of the default height.
+            return new DataInspectionView(CreateDockableViewModel(model, "DataInspection_Title", 300, GALVENO.UI.ViewModels.Panels.ContentDockableViewModel.DefaultHeight));
         }
     }
 }

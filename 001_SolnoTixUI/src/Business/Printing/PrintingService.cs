@@ -12,6 +12,7 @@ using GALVENO.UI.Helpers;
 using GALVENO.UI.Interfaces;
 using SolnoTix.UI.Business.PropertyRegistry;
 using SolnoTix.UI.ViewModels.Properties;
+using GALVENO.UI.ViewModels.Properties;
 using win = System.Windows.Forms;
 
 namespace SolnoTix.UI.Business.Printing

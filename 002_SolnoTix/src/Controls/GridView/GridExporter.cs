@@ -120,7 +120,7 @@ namespace SolnoTix.Controls.GridView
                         {
                             using (var stream = File.Create(fileName))
                             {
-                                ExportHelper.ExportToStream(grid, stream, Telerik.Windows.Controls.ExportFormat.Csv);
+                                ExportHelper.ExportToStream(grid, stream, ExportFormat.Csv);
                             }
                             break;
                         }
@@ -128,7 +128,7 @@ namespace SolnoTix.Controls.GridView
                         {
                             using (var stream = File.Create(fileName))
                             {
-                                ExportHelper.ExportToStream(grid, stream, Telerik.Windows.Controls.ExportFormat.Html, settings);
+                                ExportHelper.ExportToStream(grid, stream, ExportFormat.Html, settings);
                             }
                             break;
                         }

@@ -75,7 +75,7 @@ namespace SolnoTix.UI.ViewModels.Indicators.Lines
         {
             // The editor reads and writes Color through these delegates, converting between media
             // and drawing colours.
-            ColorItem = new ColorPropertyItem(null, () => new GALVENO.UI.ViewModels.Properties.ColorModel { Color = Color.ToMediaColor() }, val => Color = val.Color.ToDrawingColor(), string.Empty);
+            ColorItem = new ColorPropertyItem(null, () => new SolnoTix.UI.ViewModels.Properties.ColorModel { Color = Color.ToMediaColor() }, val => Color = val.Color.ToDrawingColor(), string.Empty);
             ColorItem.Set();
         }
     }

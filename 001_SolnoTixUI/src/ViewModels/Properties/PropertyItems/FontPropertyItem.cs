@@ -26,12 +26,13 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
         }
 
         /// <summary>
-        /// nullValue sets the default that Example shows while no font is chosen.
+        /// nullValue sets the default that Example shows while no font is chosen; an item without
+        /// a name shows no caption.
         /// </summary>
         public FontPropertyItem(ILocalizationRegistry localizationRegistry, 
                                 System.Func<FontModel> getter, 
                                 System.Action<FontModel> setter, 
-                                string name,
+                                string name = null,
                                 FontModel nullValue = null)
             : base(localizationRegistry, getter, setter, name, nullValue)
         {

@@ -55,7 +55,7 @@ namespace GALVENO.UI.Core
 		protected override ILoggerFacade CreateLogger()
 		{
 			Log = CreateAppLogger();
-			AppLogger.Default = Log;
+			AppLogger.Default = (AppLogger)Log;
 			Log.Info("!!!! Application starting {0} ", Application.Version);
 			return new PrismLoggerAdapter(Log);
 		}

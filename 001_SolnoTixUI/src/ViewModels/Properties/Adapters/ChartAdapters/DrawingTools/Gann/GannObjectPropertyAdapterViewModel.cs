@@ -46,7 +46,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.
                     // practice it has no limit.
                     MinValue = (double)decimal.MinValue, 
                     MaxValue = (double)decimal.MaxValue, 
-                    Increment = (double?)PipsHelper.ToPipSize(DecimalPlaces),
+                    Increment = (double)PipsHelper.ToPipSize(DecimalPlaces),
                     FormatInfo = DataFormatter.GetNumberFormat(DecimalPlaces)
                 },
                 new NumericPropertyItem(LocalizationRegistry, () => Model.Run, value =>
@@ -67,7 +67,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.
                     // Start price uses the same 0..100000 range and pip step as the vector lines.
                     MinValue = MinValue, 
                     MaxValue = MaxValue, 
-                    Increment = (double?)PipsHelper.ToPipSize(DecimalPlaces),
+                    Increment = (double)PipsHelper.ToPipSize(DecimalPlaces),
                     FormatInfo = DataFormatter.GetNumberFormat(DecimalPlaces)
                 },
                 new DateTimePropertyItem(LocalizationRegistry,() => Model.StartPoint.Date, value => Model.StartPoint.Date = value, StartDateKey),

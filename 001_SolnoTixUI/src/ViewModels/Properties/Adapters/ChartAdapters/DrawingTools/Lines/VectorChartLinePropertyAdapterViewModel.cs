@@ -51,7 +51,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.
                     // instrument's decimal places.
                     MinValue = 0, 
                     MaxValue = 100000, 
-                    Increment = (double?)PipsHelper.ToPipSize(DecimalPlaces),
+                    Increment = (double)PipsHelper.ToPipSize(DecimalPlaces),
                     FormatInfo = DataFormatter.GetNumberFormat(DecimalPlaces)
                 },
 
@@ -63,7 +63,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.
                 }, StartValueKey){
                     MinValue = 0, 
                     MaxValue = 100000, 
-                    Increment = (double?)PipsHelper.ToPipSize(DecimalPlaces),
+                    Increment = (double)PipsHelper.ToPipSize(DecimalPlaces),
                     FormatInfo = DataFormatter.GetNumberFormat(DecimalPlaces)
                 },
 
