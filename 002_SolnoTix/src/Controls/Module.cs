@@ -62,6 +62,7 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, BusyIndicatorView>((factory, value) => new BusyIndicatorView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, GALVENO.UI.Views.TextView>((factory, value) => new GALVENO.UI.Views.TextView(value));
             _container.Register<GALVENO.UI.ViewModels.Dialogs.CefViewModel, CefView>((factory, value) => new CefView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SolnoTix.UI.Views.DownloadFileView>((factory, value) => new SolnoTix.UI.Views.DownloadFileView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SolnoTix.UI.Dialogs.MessageBoxView>((factory, value) => new SolnoTix.UI.Dialogs.MessageBoxView(value));
         }
 
