@@ -57,7 +57,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
         {
             // The first format argument is the failing item's string argument and the second is
             // the chart title, so the localized text must use the placeholders {0} and {1}.
-            var message = string.Format(GetString("AlgorithmInitializationError", addColon: false),
+            var message = string.Format(GetString("AlgorithmInitializationError"),
                 arg.Argument, _parentModel.Title);
             SendNotification(message, arg.Exception);
             InteractionService.ShowErrorBox(message);
@@ -69,7 +69,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
             // while the broken algorithm is still attached.
             RemoveAlgorithm(arg.Argument);
             
-            var message = string.Format(GetString("AlgorithmCalculationError", addColon: false),
+            var message = string.Format(GetString("AlgorithmCalculationError"),
                 arg.Argument.Name, _parentModel.Title);
             SendNotification(message, arg.Exception);
             InteractionService.ShowErrorBox(message);
