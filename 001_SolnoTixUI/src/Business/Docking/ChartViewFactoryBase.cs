@@ -7,8 +7,9 @@ using GALVENO.UI.Core;
 using GALVENO.UI.Docking;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.Views;
-using SolnoTix.UI.Views.Panels;
 using Prism.Events;
+using LightInject;
+using SolnoTix.UI.ViewModels.InstrumentChart;
 
 namespace SolnoTix.UI.Business.Docking
 {
@@ -21,6 +22,9 @@ namespace SolnoTix.UI.Business.Docking
         protected ChartViewFactoryBase(IContainer container, ILogger logger, IEventAggregator eventAggregator, ILocalizationRegistry localizationRegistry)
             : base(container, logger, eventAggregator, localizationRegistry)
         {
+            // The template list panel and its model are built by the container.
+            Container.Register<ChartTemplateListViewModel>();
+            Container.Register<ChartTemplateListView>();
             RegisterView<ChartTemplateListView>(CommonViews.ChartTemplateList);
             Register(CommonViews.DataInspection, CreateDataInspection);
         }
@@ -31,8 +35,8 @@ namespace SolnoTix.UI.Business.Docking
             // instance.
             var model = new DataInspectionViewModel(EventAggregator, LocalizationRegistry, Container.GetInstance<ICommonPropertyRegistry>());
 
-            // The title is a localization key; 300 is passed as the panel's size value.
-            return new DataInspectionView(CreateDockableViewModel(model, "DataInspection_Title", 300));
+            // The title is a localization key; the panel is 300 wide and of the default height.
+            return new DataInspectionView(CreateDockableViewModel(model, "DataInspection_Title", 300, GALVENO.UI.ViewModels.Panels.ContentDockableViewModel.DefaultHeight));
         }
     }
 }

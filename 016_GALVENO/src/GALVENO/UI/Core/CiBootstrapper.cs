@@ -55,7 +55,7 @@ namespace GALVENO.UI.Core
 		protected override ILoggerFacade CreateLogger()
 		{
 			Log = CreateAppLogger();
-			AppLogger.Default = Log;
+			AppLogger.Default = (AppLogger)Log;
 			Log.Info("!!!! Application starting {0} ", Application.Version);
 			return new PrismLoggerAdapter(Log);
 		}
@@ -114,7 +114,7 @@ namespace GALVENO.UI.Core
 		protected override IModuleCatalog CreateModuleCatalog()
 		{
 			// ModuleCatalogUri must be a relative URI, or this throws.
-			return ModuleCatalog.CreateFromXaml(
+			return Prism.Modularity.ModuleCatalog.CreateFromXaml(
 				new Uri(ModuleCatalogUri, UriKind.Relative)
 			);
 		}
