@@ -38,10 +38,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         protected void SendAnalytics(ApiTradeOrderResponseDTOBase result, AnalyticsOrderViewModel sender)
         {
-            // Only an Accepted or Queued result counts as success; any other status gets a
+            // Only an Accepted or Pending result counts as success; any other status gets a
             // localized failure reason, looked up with 69 as the third argument.
-            var error = result.Status != InstructionStatus.Accepted && result.Status != InstructionStatus.Queued
-                ? _traderLocalizationRegistry.GetLookupText(SystemLookupType.MainStatusReason, result.StatusReason, 69)
+            var error = result.Status != InstructionStatus.Accepted && result.Status != InstructionStatus.Pending
+                ? _traderLocalizationRegistry.GetLookupText(SystemLookupType.InstructionStatusReason, result.StatusReason, 69)
                 : string.Empty;
 
             // A failure is always reported as "Failed"; otherwise the comma-joined action types

@@ -34,7 +34,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         public override TradingEventAction TradingAction
         {
-            get { return TradingEventAction.Entry; }
+            get { return TradingEventAction.OpenOrder; }
         }
 
         public EntryOrderViewModel(ApiMarketInformationDTO market, ITradingApiService tradingApiService,
@@ -120,20 +120,20 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             // plain limit order.
             var type = TriggerPrice != null && ((IsBuy && TriggerPrice <= Quote.Offer)
                        || (!IsBuy && TriggerPrice >= Quote.Bid))
-                ? OrderType.StopOrderLimit : OrderType.LimitOrder;
+                ? OrderType.Stop : OrderType.Limit;
 
             // Maps the form's applicability onto the DMA time-in-force code; an unknown
             // applicability throws instead of sending a default.
             int tempOrderApplicability;
             switch (SelectedApplicability)
             {
-                case OrderApplicability.GoodTilCancelled:
+                case OrderApplicability.GoodTillCancelled:
                     tempOrderApplicability = 6;
                     break;
                 case OrderApplicability.GoodForDay:
                     tempOrderApplicability = 1;
                     break;
-                case OrderApplicability.GoodTilDate:
+                case OrderApplicability.GoodTillDate:
                     tempOrderApplicability = 0;
                     break;
                 default:
@@ -149,11 +149,11 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 {
                     MarketId = Market.MarketId,
                     OrderQty = QuantityModel.Value.GetValueOrDefault(),
-                    Price = type == OrderType.LimitOrder ? null : TriggerPrice,
-                    StopPrice = type != OrderType.LimitOrder ? null : TriggerPrice,
+                    Price = type == OrderType.Limit ? null : TriggerPrice,
+                    StopPrice = type != OrderType.Limit ? null : TriggerPrice,
                     ClientOrderId = "AP." + $"{date:yyMMddHHmmssfff}",
                     BuySell = IsBuy ? OrderDirection.Buy : OrderDirection.Sell,
-                    OrderType = type == OrderType.StopOrderLimit ? "2" : "3",
+                    OrderType = type == OrderType.Stop ? "2" : "3",
                     TimeInForce = tempOrderApplicability.ToString(),
                     ExpireTimeMs = null,
                     ExpireDateTime = IsExpiryDateVisible && ExpiryDate.HasValue
@@ -163,10 +163,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 }
             };
 
-            // A selected hedge makes the DMA order an if-done position.
+            // A selected hedge lets the DMA order hold long and short positions.
             if (IsHedgeSelected)
             {
-                request.Order.PositionMethodId = OrderPositionMethodType.IfDone;
+                request.Order.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             return request;

@@ -120,9 +120,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 SendAnalytics(response, this);
                 _actionTracker.AddTradeResponse(request.Request, response);
 
-                // Any status other than Success or Pending counts as rejected and is sent to the
+                // Any status other than Accepted or Pending counts as rejected and is sent to the
                 // red-card callback.
-                if (response.Status != InstructionStatus.Success && response.Status != InstructionStatus.Pending)
+                if (response.Status != InstructionStatus.Accepted && response.Status != InstructionStatus.Pending)
                 {
                     onRedCard(response);
 
@@ -137,7 +137,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
                 // Associated orders are handled only after an accepted or pending trade, and only
                 // when settings enable them.
-                if (response.Status == InstructionStatus.Success || response.Status == InstructionStatus.Pending)
+                if (response.Status == InstructionStatus.Accepted || response.Status == InstructionStatus.Pending)
                 {
                     if (Settings.IsAssociatedOrdersEnabled)
                     {

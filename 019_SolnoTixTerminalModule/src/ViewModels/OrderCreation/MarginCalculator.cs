@@ -166,7 +166,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         private void OnAddFunds()
         {
-            _interactionService.ShowUrl(_urlService.CreateUrl(UrlType.Finance));
+            _interactionService.ShowUrl(_urlService.CreateUrl(UrlType.Funding));
         }
 
         private async Task OnRefreshMarginCalculator()
@@ -250,7 +250,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 return;
             }
 
-            if (tradeResult.Status != InstructionStatus.Accepted && tradeResult.Status != InstructionStatus.Queued)
+            if (tradeResult.Status != InstructionStatus.Accepted && tradeResult.Status != InstructionStatus.Pending)
             {
                 ErrorText = BuildMessage(tradeResult);
             }
@@ -268,7 +268,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         {
             var sb = new StringBuilder();
             sb.AppendLine(GetString(MessageKey) + ":");
-            sb.AppendFormat(GetString(InstructionFormatKey), _traderLocalizationRegistry.GetLookupText(SystemLookupType.MainStatusReason, response.StatusReason), _traderLocalizationRegistry.GetLookupText(SystemLookupType.InstructionStatus, (int)response.Status), (int)response.Status, response.StatusReason);
+            sb.AppendFormat(GetString(InstructionFormatKey), _traderLocalizationRegistry.GetLookupText(SystemLookupType.InstructionStatusReason, response.StatusReason), _traderLocalizationRegistry.GetLookupText(SystemLookupType.InstructionStatus, (int)response.Status), (int)response.Status, response.StatusReason);
 
             if (response.Orders != null)
             {

@@ -255,8 +255,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
                 _actionTracker.AddTradeResponse(request.Request, result);
 
-                // UserConfirmRequired is not a failure, so no red card is shown for it.
-                if (result.Status != InstructionStatus.Success && result.Status != InstructionStatus.UserConfirmRequired)
+                // A yellow card (confirmation needed) is not a failure, so no red card is shown for it.
+                if (result.Status != InstructionStatus.Accepted && result.Status != InstructionStatus.YellowCard)
                 {
                     onRedCard.Invoke(result);
 
@@ -318,8 +318,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             get
             {
                 if (this.AttachedOrders != null && this.AttachedOrders.Models.Any(e => e.HasData))
-                    return TradingEventAction.NewOrderWithIfDone;
-                return TradingEventAction.NewOrder;
+                    return TradingEventAction.OpenPositionWithStopsLimits;
+                return TradingEventAction.OpenPosition;
             }
         }
 
@@ -474,7 +474,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Request.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Request.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             if (IsPriceToleranceVisible)
@@ -515,7 +515,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Request.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Request.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             if (IsPriceToleranceVisible)
@@ -549,7 +549,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Order.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Order.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             return request;

@@ -188,7 +188,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             throw new NotSupportedException();
         }
 
-        public override TradingEventAction TradingAction => TradingEventAction.MultipleOco;
+        public override TradingEventAction TradingAction => TradingEventAction.OpenOcoOrder;
 
         public decimal? KnockoutLevel { get; set; }
         public decimal? KnockoutOpenPrice { get; set; }

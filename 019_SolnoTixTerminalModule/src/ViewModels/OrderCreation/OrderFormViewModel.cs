@@ -269,7 +269,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         {
             get
             {
-                return MarketStatus == MarketStatusSummary.ClosedUntilOpenTime
+                return MarketStatus == MarketStatusSummary.Closed
                     || MarketStatus == MarketStatusSummary.Suspended;
             }
         }
@@ -292,7 +292,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             {
                 switch (MarketStatus)
                 {
-                    case MarketStatusSummary.ClosedUntilOpenTime:
+                    case MarketStatusSummary.Closed:
                         return GetString(MarketClosedErrorMessageKey);
                     case MarketStatusSummary.Suspended:
                         return GetString(MarketSuspendedErrorMessageKey);
@@ -873,7 +873,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         private void OnSessionChanged(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus == SessionStatus.Closed)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 // A closed session closes the ticket without a result.
                 DialogResult = false;
@@ -996,7 +996,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             // int.MinValue is used when nothing is selected, so no profile id matches and the
             // first sorted profile is picked.
             int? selectedId = SelectedProfile == null ? int.MinValue : SelectedProfile.Id;
-            var productType = Market?.ProductType ?? ProductType.CFD;
+            var productType = Market?.ProductType ?? ProductType.ContractForDifference;
 
             // Default profiles come first, then by type and name. With no matching profile the
             // list is empty and SelectedProfile becomes null.

@@ -300,9 +300,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             Boolean isBuy) : base(market, tradingApiService, dataFormatter, eventAggregator, localizationRegistry, propertyRegistry, orderFormSettings, attachedOrdersFactory, quote, isBuy)
         {
             Applicabilities = GetApplicabilities();
-            // Set after Applicabilities is filled so the default GoodTillCanceled matches an item
+            // Set after Applicabilities is filled so the default GoodTillCancelled matches an item
             // in the list; this also initialises the expiry-required flag.
-            SelectedApplicability = OrderApplicability.GoodTillCanceled;
+            SelectedApplicability = OrderApplicability.GoodTillCancelled;
 
             // Copying a bound into the trigger price lets the trader snap to the edge of the
             // allowed range; the value may be null when there is no quote.
@@ -446,8 +446,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             if (this.IsHedgeVisible)
             {
                 result.PositionMethodId = IsHedgeSelected
-                    ? OrderPositionMethodType.Hedged
-                    : OrderPositionMethodType.PositionRolling;
+                    ? OrderPositionMethodType.LongAndShort
+                    : OrderPositionMethodType.LongOrShortOnly;
             }
 
             return result;
@@ -461,9 +461,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         {
             SendAnalytics(result, sender);
             
-            // Only Active and Partial count as success; every other status goes to the red-card
+            // Only Accepted and Pending count as success; every other status goes to the red-card
             // handler.
-            if (result.Status == InstructionStatus.Active || result.Status == InstructionStatus.Partial)
+            if (result.Status == InstructionStatus.Accepted || result.Status == InstructionStatus.Pending)
             {
                 onSuccess();
                 return;
@@ -484,8 +484,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             return new[]
             {
                 this.BuildModel(OrderApplicability.GoodTillDate),
-                this.BuildModel(OrderApplicability.GoodTillCanceled),
-                this.BuildModel(OrderApplicability.DayOrder),
+                this.BuildModel(OrderApplicability.GoodTillCancelled),
+                this.BuildModel(OrderApplicability.GoodForDay),
             };
         }
 

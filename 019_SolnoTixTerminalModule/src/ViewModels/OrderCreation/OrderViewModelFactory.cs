@@ -119,7 +119,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             // Decimal CFD markets get the CFD pip model; every other product type gets the spread
             // model.
-            TradeSizePipModel tradeSizePipModel = market.ProductType != ProductType.DecimalCFD
+            TradeSizePipModel tradeSizePipModel = market.ProductType != ProductType.ContractForDifference
                 ? (TradeSizePipModel) new SpreadTradeSizePipModel(_accountMarginService, _dataFormatter, _localizationRegistry, _moneyService)
                 : new CfdTradeSizePipModel(_accountMarginService, _dataFormatter, _localizationRegistry, _moneyService, _eventAggregator);
 

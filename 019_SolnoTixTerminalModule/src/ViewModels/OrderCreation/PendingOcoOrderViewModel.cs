@@ -211,7 +211,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         public override TradingEventAction TradingAction
         {
-            get { return TradingEventAction.EditOneCancelsOther; }
+            get { return TradingEventAction.AmendOcoOrder; }
         }
 
         public Decimal? KnockoutLevel { get; set; }

@@ -59,7 +59,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         public override TradingEventAction TradingAction
         {
-            get { return TradingEventAction.EditEntryOrder; }
+            get { return TradingEventAction.AmendOrder; }
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             }
 
             this.IsApplicabilityVisible = true;
-            this.IsHedgeSelected = order.PositionMethodId == OrderPositionMethodType.Hedged;
+            this.IsHedgeSelected = order.PositionMethodId == OrderPositionMethodType.LongAndShort;
             // Hedging cannot be changed while editing; only the existing choice is shown.
             this.IsHedgeEnabled = false;
         }

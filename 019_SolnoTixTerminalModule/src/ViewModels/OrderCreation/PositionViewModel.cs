@@ -36,7 +36,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         public override string Name => GetString(TitleKey);
 
-        public override SolnoTix.Services.Enums.TradingEventAction TradingAction => SolnoTix.Services.Enums.TradingEventAction.Update;
+        public override SolnoTix.Services.Enums.TradingEventAction TradingAction => SolnoTix.Services.Enums.TradingEventAction.AmendPosition;
 
         public int OrderId
         {
@@ -229,10 +229,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
                 SendAnalytics(response, this);
 
-                // A partial success counts as success. Any other status is shown to the user as a
+                // A pending result counts as success. Any other status is shown to the user as a
                 // red card.
-                if ((response.Status != SolnoTix.Services.Enums.InstructionStatus.Succeeded)
-                    && (response.Status != SolnoTix.Services.Enums.InstructionStatus.PartiallySucceeded))
+                if ((response.Status != SolnoTix.Services.Enums.InstructionStatus.Accepted)
+                    && (response.Status != SolnoTix.Services.Enums.InstructionStatus.Pending))
                 {
                     onRedCard.Invoke(response);
                     return;

@@ -371,7 +371,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 MarketId = position.MarketId,
                 OrderId = position.OrderId,
                 TicketId = position.TicketId,
-                Origin = Origin.ReversePositionButton
+                Origin = Origin.ReversePosition
             };
 
             // Reversal is gated by IsOcoTradingEnabled, not the cancel or edit flags.
@@ -406,7 +406,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             {
                 IsBuy = isBuy,
                 MarketId = marketId,
-                Origin = Origin.ReversePositionButton
+                Origin = Origin.ReversePosition
             };
 
             if (_propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode && _propertyRegistry.Properties.GlobalSettings.IsOcoTradingEnabled)
@@ -497,7 +497,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
         private void OnPositionUpdated(ApiTradeOrderResponseDTO dto)
         {
-            if (dto.Status != InstructionStatus.Success)
+            if (dto.Status != InstructionStatus.Accepted)
             {
                 _eventAggregator.SendRedCardNotification(dto);
             }

@@ -783,7 +783,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             {
                 OrderId = OrderId ?? 0,
                 Quantity = EffectiveAmount ?? 0,
-                Applicability = OrderApplicability.FillOrKill,
+                Applicability = OrderApplicability.GoodTillCancelled,
                 Direction = IsBuy ? OrderDirection.Buy : OrderDirection.Sell,
                 TriggerPrice = TriggerPrice
             };
@@ -1007,8 +1007,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             return new[]
             {
                 BuildModel(OrderApplicability.GoodTillDate),
-                BuildModel(OrderApplicability.FillOrKill),
-                BuildModel(OrderApplicability.ImmediateOrCancel)
+                BuildModel(OrderApplicability.GoodTillCancelled),
+                BuildModel(OrderApplicability.GoodForDay)
             };
         }
 

@@ -392,7 +392,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             {
                 Stop = new GatewayStopLimitOrderDTO
                 {
-                    Applicability = OrderApplicability.Day,
+                    Applicability = OrderApplicability.GoodForDay,
                     Direction = Market.KnockoutInfo.BullBear == BullBear.Bull ? OrderDirection.Buy : OrderDirection.Sell,
                     TriggerPrice = null,
                     TriggerLevelCalculationTypeId = (int)CalculationType.KnockoutLevel,

@@ -447,7 +447,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             return new[]
             {
                 BuildModel(OrderApplicability.GoodTillDate),
-                BuildModel(OrderApplicability.GoodTillCanceled),
+                BuildModel(OrderApplicability.GoodTillCancelled),
                 BuildModel(OrderApplicability.GoodForDay)
             };
         }

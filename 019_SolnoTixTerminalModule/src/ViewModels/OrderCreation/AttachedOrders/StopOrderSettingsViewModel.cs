@@ -54,10 +54,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             // here.
             switch (Market.GuaranteedOrderPremiumUnits)
             {
-                case GuaranteedOrderPremiumUnitType.PriceUnitValue:
+                case GuaranteedOrderPremiumUnitType.MultipleOfQuantity:
                     messageFormat = GetString(GuaranteedMessageForMultiplyKey, false);
                     break;
-                case GuaranteedOrderPremiumUnitType.PercentValue:
+                case GuaranteedOrderPremiumUnitType.PercentOfConsideration:
                     messageFormat = GetString(GuaranteedMessageForPersentKey, false);
                     break;
                 default:
