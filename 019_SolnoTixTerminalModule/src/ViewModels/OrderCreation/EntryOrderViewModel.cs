@@ -19,7 +19,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
     /// <summary>
     /// Entry order form whose direction can be switched and which offers hedging.
     /// </summary>
-    public class EntryOrderViewModel:OrderViewModel
+    public class EntryOrderViewModel:OrderViewModel, IOrderViewModel
     {
         internal const string EntryTitleKey = "NewMultipleEntryOrder";
 

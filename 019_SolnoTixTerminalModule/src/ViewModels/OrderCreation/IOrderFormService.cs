@@ -1,5 +1,5 @@
 using GALVENO.UI.Interfaces;
-using SolnoTix.Services.TradeOrigins;
+using SolnoTix.Services.Origins;
 
 namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 {
@@ -16,7 +16,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         /// </summary>
         void CreateEntryOrder(int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice);
 
-        void CreateMarketOrder(int marketId, bool isBuy, decimal? amount, TradeOrigin tradeOrigin);
+        void CreateMarketOrder(int marketId, bool isBuy, decimal? amount, Origin tradeOrigin);
 
         void CreateOcoOrder(int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice);
 

@@ -87,7 +87,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             get { return _selectedPriceTolerance; }
             set
             {
-                this.Set(ref _selectedPriceTolerance, value, OnSelectedPriceToleranceChanged);
+                var oldValue = _selectedPriceTolerance;
+                if (this.Set(ref _selectedPriceTolerance, value))
+                    OnSelectedPriceToleranceChanged(oldValue, value);
             }
         }
 

@@ -4,6 +4,7 @@ using SolnoTix;
 using SolnoTix.Interfaces;
 using JetBrains.Annotations;
 using IxneDor.Interfaces;
+using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls.Commands;
 using SolnoTix.Services;
@@ -16,7 +17,7 @@ using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.Services.Quotes;
 using SolnoTix.Services.Origins;
-using SolnoTix.Services.TradeOrigins;
+using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Business;
 using SolnoTix.TerminalModule.Business.Notifications;
@@ -61,6 +62,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         /// tracker factory.
         /// </summary>
         private readonly Func<IInstrumentService> _getInstrumentService;
+        private readonly ITradingApiService _tradingApiService;
+        private readonly IKpiMultipleTicketService _kpiMultipleTicketService;
         public IDelegateCommand<int> AmendPositionCommand { get; private set; }
 
         public OrderFormService(IPortfolioService portfolioService, ISessionManager sessionManager,
@@ -70,7 +73,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ITerminalMessageVisitor terminalMessageVisitor, ITerminalViewModelFactory objectFactory,
             [NotNull] ITradingAdvisorService tradingAdvisorService,
             Func<IInstrumentService> getInstrumentService, IAccountMarginService accountMarginService, Func<OrderFormViewModel> getOrderFormViewModel,
-            [NotNull] IPerformanceService performanceService, [NotNull] ITradingCalculationsService calculationsService)
+            [NotNull] IPerformanceService performanceService, [NotNull] ITradingCalculationsService calculationsService,
+            ITradingApiService tradingApiService, IKpiMultipleTicketService kpiMultipleTicketService)
         {
             if (portfolioService == null) throw new ArgumentNullException("portfolioService");
             if (sessionManager == null) throw new ArgumentNullException("sessionManager");
@@ -107,16 +111,18 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             _getOrderFormViewModel = getOrderFormViewModel;
             _performanceService = performanceService;
             _calculationsService = calculationsService;
+            _tradingApiService = tradingApiService;
+            _kpiMultipleTicketService = kpiMultipleTicketService;
 
             // The command parameter is a position id; CanAmendPositionCommand ignores it and
             // decides for the whole active client account.
             AmendPositionCommand = new DelegateCommandEx<int>(OnAmendPositionCommand, CanAmendPositionCommand);
         }
 
-        public void CreateMarketOrder(int marketId, bool isBuy, decimal? amount, TradeOrigin tradeOrigin)
+        public void CreateMarketOrder(int marketId, bool isBuy, decimal? amount, Origin tradeOrigin)
         {
             // Market orders pass no initial trigger price and are the only form type that forwards
-            // a caller-supplied trade origin. OCO and entry forms always use TradeOrigin.UserUI.
+            // a caller-supplied trade origin. OCO and entry forms always use Origin.Unknown.
             CreateOrder(OrderFormType.Market, marketId, isBuy, amount, null, tradeOrigin);
         }
 
@@ -181,16 +187,16 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             var pendingOrder = _portfolioService.GetPendingOrder(orderId);
             if (pendingOrder != null)
             {
-                viewModel = new RemovePendingOrderAttachedOrderViewModel(attachedOrderId, pendingOrder, _marketsService.GetMarket(pendingOrder.MarketId),
-                    _sessionManager, _priceProvider, _portfolioService, _eventAggregator, _localizationRegistry, _terminalMessageVisitor);
+                viewModel = new RemovePendingOrderAttachedOrderViewModel(attachedOrderId, pendingOrder, _priceProvider, _tradingApiService,
+                    _eventAggregator, _localizationRegistry, _terminalMessageVisitor, _kpiMultipleTicketService, _marketsService);
             }
             else
             {
                 var position = _portfolioService.GetOpenPosition(orderId);
                 if (position != null)
                 {
-                    viewModel = new RemovePositionAttachedOrderViewModel(attachedOrderId, position, _marketsService.GetMarket(position.MarketId),
-                        _sessionManager, _priceProvider, _portfolioService, _eventAggregator, _localizationRegistry, _terminalMessageVisitor);
+                    viewModel = new RemovePositionAttachedOrderViewModel(attachedOrderId, position, _priceProvider, _tradingApiService,
+                        _eventAggregator, _localizationRegistry, _terminalMessageVisitor, _kpiMultipleTicketService);
                 }
             }
 
@@ -208,16 +214,16 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             var pendingOrder = _portfolioService.GetPendingOrder(orderId);
             if (pendingOrder != null)
             {
-                viewModel = new RemovePendingOrderAttachedOrdersViewModel(pendingOrder, _marketsService.GetMarket(pendingOrder.MarketId),
-                    _sessionManager, _priceProvider, _portfolioService, _eventAggregator, _localizationRegistry, _terminalMessageVisitor);
+                viewModel = new RemovePendingOrderAttachedOrdersViewModel(pendingOrder, _priceProvider, _tradingApiService,
+                    _eventAggregator, _localizationRegistry, _terminalMessageVisitor, _kpiMultipleTicketService, _marketsService);
             }
             else
             {
                 var position = _portfolioService.GetOpenPosition(orderId);
                 if (position != null)
                 {
-                    viewModel = new RemovePositionAttachedOrdersViewModel(position, _marketsService.GetMarket(position.MarketId),
-                        _sessionManager, _priceProvider, _portfolioService, _eventAggregator, _localizationRegistry, _terminalMessageVisitor);
+                    viewModel = new RemovePositionAttachedOrdersViewModel(position, _priceProvider, _tradingApiService,
+                        _eventAggregator, _localizationRegistry, _terminalMessageVisitor, _kpiMultipleTicketService);
                 }
             }
 
@@ -280,7 +286,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ShowOrderDialog(model);
         }
 
-        private async void CreateOrder(OrderFormType type, int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice,TradeOrigin tradeOrigin =TradeOrigin.UserUI)
+        private async void CreateOrder(OrderFormType type, int marketId, bool isBuy, decimal? amount, decimal? initialTriggerPrice, Origin tradeOrigin = Origin.Unknown)
         {
             var model = await CreateModel(marketId, type,tradeOrigin);
             model.IsBuy = isBuy;
@@ -296,10 +302,10 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ShowOrderDialog(model);
         }
 
-        private async Task<OrderFormViewModel> CreateModel(int marketId, OrderFormType type = OrderFormType.Market,TradeOrigin tradeOrigin = TradeOrigin.UserUI)
+        private async Task<OrderFormViewModel> CreateModel(int marketId, OrderFormType type = OrderFormType.Market, Origin tradeOrigin = Origin.Unknown)
         {
             var model = _getOrderFormViewModel();
-            await model.Initialize(new OrderFormSettings(), marketId, type, Origin.Unknown);
+            await model.Initialize(new OrderFormSettings(), marketId, type, tradeOrigin);
             return model;
         }
 

@@ -849,7 +849,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         private void OnOrderFormSettingsChangingEvent(OrderFormSettings obj)
         {
             _settings = obj;
-            ForEachChild<IOrderFormSettingsDepended>(e => e.OnOrderFormSettingsChanged(obj));
+            GetChildRecursive<IOrderFormSettingsDepended>().ToList().ForEach(e => e.OnOrderFormSettingsChanged(obj));
         }
 
         private void OnProfilesLoaded(Profile[] obj)

@@ -88,7 +88,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         /// </summary>
         public NumberFormatInfo TriggerPriceFormat
         {
-            get { return DataFormatter.GetNumberFormat(Market.PriceDecimalPlaces); }
+            get { return SolnoTix.DataFormatter.GetNumberFormat(Market.PriceDecimalPlaces); }
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 ParentDialog = model
             };
 
-            // Decimal CFD markets get the CFD pip model; every other product type gets the spread
+            // CFD markets get the CFD pip model; every other product type gets the spread
             // model.
             TradeSizePipModel tradeSizePipModel = market.ProductType != ProductType.ContractForDifference
                 ? (TradeSizePipModel) new SpreadTradeSizePipModel(_accountMarginService, _dataFormatter, _localizationRegistry, _moneyService)

@@ -153,7 +153,6 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             // removed.
             get { return IsTrailing ? decimal.Zero : decimal.MinValue; }
         }
-        public abstract decimal MaxPoints { get; }
 
         protected abstract decimal EffectiveMinDistance { get; }
 

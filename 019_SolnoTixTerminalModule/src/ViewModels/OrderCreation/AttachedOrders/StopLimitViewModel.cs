@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
 using IxneDor.Algo.Interfaces;
 using IxneDor.Core;
@@ -280,7 +281,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             // Settings are applied to this group and then passed to every child that depends on
             // them.
             OnOrderFormSettingsChanged(settings);
-            ForEachChild<IOrderFormSettingsDepended>(e => e.OnOrderFormSettingsChanged(settings));
+            GetChildRecursive<IOrderFormSettingsDepended>().ToList().ForEach(e => e.OnOrderFormSettingsChanged(settings));
         }
 
         #endregion
