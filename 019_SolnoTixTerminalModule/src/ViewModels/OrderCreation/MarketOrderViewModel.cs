@@ -87,7 +87,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             get { return _selectedPriceTolerance; }
             set
             {
-                this.Set(ref _selectedPriceTolerance, value, OnSelectedPriceToleranceChanged);
+                var oldValue = _selectedPriceTolerance;
+                if (this.Set(ref _selectedPriceTolerance, value))
+                    OnSelectedPriceToleranceChanged(oldValue, value);
             }
         }
 
@@ -255,8 +257,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
                 _actionTracker.AddTradeResponse(request.Request, result);
 
-                // UserConfirmRequired is not a failure, so no red card is shown for it.
-                if (result.Status != InstructionStatus.Success && result.Status != InstructionStatus.UserConfirmRequired)
+                // A yellow card (confirmation needed) is not a failure, so no red card is shown for it.
+                if (result.Status != InstructionStatus.Accepted && result.Status != InstructionStatus.YellowCard)
                 {
                     onRedCard.Invoke(result);
 
@@ -318,8 +320,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             get
             {
                 if (this.AttachedOrders != null && this.AttachedOrders.Models.Any(e => e.HasData))
-                    return TradingEventAction.NewOrderWithIfDone;
-                return TradingEventAction.NewOrder;
+                    return TradingEventAction.OpenPositionWithStopsLimits;
+                return TradingEventAction.OpenPosition;
             }
         }
 
@@ -474,7 +476,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Request.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Request.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             if (IsPriceToleranceVisible)
@@ -515,7 +517,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Request.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Request.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             if (IsPriceToleranceVisible)
@@ -549,7 +551,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
 
             if (IsHedgeSelected)
             {
-                request.Order.PositionMethodId = OrderPositionMethodType.OneSided;
+                request.Order.PositionMethodId = OrderPositionMethodType.LongAndShort;
             }
 
             return request;
