@@ -64,13 +64,13 @@ namespace SolnoTix.TerminalModule.Behaviors
             {
                 // Linking one chart unlinks every other chart; order forms are handled separately,
                 // so a chart and a form can both stay linked.
-                _dockingService.GetCharts().Except(linkBehaviourHost).Foreach(e => e.LinkedMode = false);
+                _dockingService.GetCharts().Except(new[] { linkBehaviourHost }).Foreach(e => e.LinkedMode = false);
             }
 
             var dialogLinkBehaviourHost = obj.Sender as IOrderFormViewModel;
             if (dialogLinkBehaviourHost != null)
             {
-                this._interactionService.OpenedDialogViewModels.OfType<IOrderFormViewModel>().Except(dialogLinkBehaviourHost).Foreach(e => e.LinkedMode = false);
+                this._interactionService.OpenedDialogViewModels.OfType<IOrderFormViewModel>().Except(new[] { dialogLinkBehaviourHost }).Foreach(e => e.LinkedMode = false);
             }
         }
     }

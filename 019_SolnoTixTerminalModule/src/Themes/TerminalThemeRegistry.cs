@@ -29,7 +29,7 @@ namespace SolnoTix.TerminalModule.Themes
         {
             if (CurrentTheme != null)
             {
-                _settingsService.SaveData(SettingsDataType.Theme, CurrentTheme.ThemeName);
+                _settingsService.SaveData(SettingsDataType.Skin, CurrentTheme.ThemeName);
             }
         }
     }

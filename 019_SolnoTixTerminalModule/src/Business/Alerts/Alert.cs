@@ -45,7 +45,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             // MinValue marks an alert that has not yet been created on the server.
             CreateDate = DateTime.MinValue;
             Direction = OrderDirection.Buy;
-            Applicability = AlertExpiry.GoodTillCancel;
+            Applicability = AlertExpiry.GoodTillCancelled;
             SoundFilePath = string.Empty;
         }
 

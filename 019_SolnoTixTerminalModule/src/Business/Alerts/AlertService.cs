@@ -112,8 +112,8 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             }
         }
         /// <summary>
-        /// Maps the two preference flags to a single method. Email with push gives Both, push alone
-        /// gives PopUp, and neither gives None.
+        /// Maps the two preference flags to a single method. Email with push gives EmailAndPushNotification, push
+        /// alone gives PushNotification, and neither gives Undefined.
         /// </summary>
         private NotificationMethod NotificationMethod
         {
@@ -121,7 +121,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             {
                 if (PreferenceSettings.AlertsEmail && PreferenceSettings.AlertsPushNotification)
                 {
-                    return NotificationMethod.Both;
+                    return NotificationMethod.EmailAndPushNotification;
                 }
                 if (PreferenceSettings.AlertsEmail)
                 {
@@ -129,9 +129,9 @@ namespace SolnoTix.TerminalModule.Business.Alerts
                 }
                 if (PreferenceSettings.AlertsPushNotification)
                 {
-                    return NotificationMethod.PopUp;
+                    return NotificationMethod.PushNotification;
                 }
-                return NotificationMethod.None;
+                return NotificationMethod.Undefined;
             }
         }
 
@@ -203,7 +203,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
             if (isNewAdding)
             {
-                _googleAnalyticsFacade.TrackEvent(EventActions.AlertCreation);
+                _googleAnalyticsFacade.TrackEvent(EventActions.PriceAlertSet);
             }
             // The server assigns the id. New alerts are matched by this id, not by the id they
             // were sent with.
@@ -315,7 +315,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
             switch (obj.AlertState)
             {
-                case PriceAlertState.Created:
+                case PriceAlertState.Added:
                     if (alert == null)
                     {
                         // Created may arrive before or after Save has stored the alert. Both
@@ -339,7 +339,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
                     // An unknown id makes alert null, and removing null from the list is a no-op.
                     _alerts.Remove(alert);
                     break;
-                case PriceAlertState.Edited:
+                case PriceAlertState.Updated:
                     if (alert != null)
                     {
                         UpdateFromStreamer(obj, alert);
@@ -383,7 +383,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             (_eventAggregator.GetEvent<AlertActivityChangedEvent>() as PubSubEvent<AlertMessage>).Publish(message);
 
 
-            _googleAnalyticsFacade.TrackEvent(EventActions.AlertExecution);
+            _googleAnalyticsFacade.TrackEvent(EventActions.PriceAlertReceived);
             _interactionService.ShowDialog<TriggeredAlertView, TriggeredAlertViewModel>(m =>
                                                                                              m.Initialize(
                                                                                                  alertSignal));
@@ -436,7 +436,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
                 true,
                 true,
                 new ButtonCommand<IDialogViewModel>(GetString(GoToAlertsButtonKey),
-                    OnGoToAlerts, saveChanges: false, closesDialog: true),
+                    OnGoToAlerts),
                 new ButtonCommand<IDialogViewModel>(GetString(OkButtonKey), e =>
                 {
                     // The OK button only closes the dialog. Go to alerts also opens the alert list

@@ -263,7 +263,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             // Only watch-list orders read the amount typed into the market search grid; other
             // origins use the instrument amount.
-            if (parameters.Origin != Origin.WatchList)
+            if (parameters.Origin != Origin.WatchlistDealButtons)
             {
                 return amount;
             }
@@ -319,7 +319,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
                 OfferPrice = priceDto.Offer,
                 MarketId = instrument.MarketId,
                 Quantity = quantity,
-                OriginInfo = new OriginInfo(Origin.QTrade, isHedge),
+                OriginInfo = new OriginInfo(Origin.OneClickOrder, isHedge),
                 AutoRollover = instrument.Market.AllowRollover && _propertyRegistry.Properties.GlobalSettings.MarketSettings.AutoRollover,
                 Direction = isBuy ? SolnoTix.Enums.OrderDirection.Buy : SolnoTix.Enums.OrderDirection.Sell,
                 AllocationProfileId = profile?.Id,
@@ -330,7 +330,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             // netting against existing positions.
             if (isHedge)
             {
-                _submitOrder.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
+                _submitOrder.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.LongAndShort;
             }
 
             // Must be set before awaiting the API so the tracker expects the single response or
@@ -385,7 +385,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             if (isHedge)
             {
-                order.Order.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.Pairing;
+                order.Order.PositionMethodId = SolnoTix.Services.Enums.OrderPositionMethodType.LongAndShort;
             }
 
             _actionTracker.SetExpectedResultCount(1);
@@ -429,7 +429,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             _actionTracker.AddTradeResponse(request, result);
 
             // OrderPending counts as accepted; any other non-success status raises a red card.
-            if (result.Status != InstructionStatus.Success && result.Status != InstructionStatus.OrderPending)
+            if (result.Status != InstructionStatus.Accepted && result.Status != InstructionStatus.Pending)
             {
                 _eventAggregator.SendRedCardNotification(result);
             }
@@ -487,7 +487,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             // Closing needs a known price with an open market and NFA closure not disabled for the
             // position.
             return priceDto != null &&
-                   priceDto.StatusSummary == MarketStatusSummary.Open &&
+                   priceDto.StatusSummary == MarketStatusSummary.Normal &&
                    !_portfolioService.IsNfaClosureDisabled(arg.OrderId);
         }
 
@@ -544,7 +544,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             // A missing price does not block closing all buys, unlike the sell-side check, which
             // requires an open price.
-            if (priceDto != null && priceDto.StatusSummary != MarketStatusSummary.Open)
+            if (priceDto != null && priceDto.StatusSummary != MarketStatusSummary.Normal)
             {
                 return false;
             }
@@ -564,7 +564,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             var priceDto = _priceProvider.GetPrice(parameters.MarketId);
 
-            if (priceDto != null && priceDto.StatusSummary != MarketStatusSummary.Open)
+            if (priceDto != null && priceDto.StatusSummary != MarketStatusSummary.Normal)
             {
                 return false;
             }
@@ -599,7 +599,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
         {
             var priceDto = _priceProvider.GetPrice(marketId);
 
-            return priceDto != null && priceDto.StatusSummary == MarketStatusSummary.Open;
+            return priceDto != null && priceDto.StatusSummary == MarketStatusSummary.Normal;
         }
 
         private void OnCloseMarketSellPositionsCommand(int marketId) => CloseMultiplePosition(marketId, false);
@@ -653,7 +653,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
             {
                 IsBuy = isBuy,
                 MarketId = marketId,
-                Origin = Origin.ClosedAll,
+                Origin = Origin.CloseAllPositions,
                 KnockoutLevel = koLevel
             };
 

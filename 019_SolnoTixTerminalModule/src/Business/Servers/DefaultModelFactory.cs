@@ -29,6 +29,8 @@ using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.ViewModels.Lists.Orders;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
+using SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders;
+using SolnoTix.Services.Server.Clients;
 using SolnoTix;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
@@ -38,7 +40,7 @@ namespace SolnoTix.TerminalModule.Business.Servers
 {
     /// <summary>
     /// Builds dialog and list view models for positions and orders, passing them the shared
-    /// services and itself as their factory.
+    /// services and a dealer action tracker of their own.
     /// </summary>
     internal class DefaultModelFactory : ITerminalViewModelFactory
     {
@@ -64,6 +66,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
         private readonly IPerformanceService _performanceService;
         private readonly ITradingCalculationsService _calculationsService;       
         private readonly ITraderLocalizationRegistry _localizationRegistry;
+        private readonly ITradingApiService _tradingApiService;
+        private readonly IAttachedOrdersFactory _attachedOrdersFactory;
 
         #endregion
 
@@ -83,7 +87,9 @@ namespace SolnoTix.TerminalModule.Business.Servers
                                    [NotNull]ITerminalMessageVisitor terminalMessageVisitor,
                                    Func<IInstrumentService> instrumentService,                                   
                                    [NotNull]IPerformanceService performanceService,
-                                   [NotNull]ITradingCalculationsService calculationsService)
+                                   [NotNull]ITradingCalculationsService calculationsService,
+                                   [NotNull]ITradingApiService tradingApiService,
+                                   [NotNull]IAttachedOrdersFactory attachedOrdersFactory)
         {
             if (interactionService == null) throw new ArgumentNullException("interactionService");
             if (priceProvider == null) throw new ArgumentNullException("priceProvider");            
@@ -112,6 +118,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
             _instrumentService = instrumentService;
             _performanceService = performanceService;
             _calculationsService = calculationsService;
+            _tradingApiService = tradingApiService;
+            _attachedOrdersFactory = attachedOrdersFactory;
             // The same object is kept twice: once as the base localization interface and once as
             // the trader-specific one used by the order history model.
             _localizationRegistry = localizationRegistry;
@@ -132,9 +140,9 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public ReverseMarketPositionsViewModel CreateReverseMarketPositionsViewModel()
         {
-            return new ReverseMarketPositionsViewModel(PriceProvider, MarketsService, DataFormatter,
+            return new ReverseMarketPositionsViewModel(PriceProvider, DataFormatter,
                 LocalizationRegistry, PortfolioService, EventAggregator, _terminalMessageVisitor,
-                this, _instrumentService(), _performanceService);
+                CreateDealerActionTracker(), _instrumentService(), _performanceService, _tradingApiService, MarketsService);
         }
 
         /// <summary>
@@ -142,9 +150,9 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public ReversePositionViewModel CreateReversePositionViewModel()
         {
-            return new ReversePositionViewModel(PriceProvider, MarketsService, DataFormatter,
+            return new ReversePositionViewModel(PriceProvider, DataFormatter,
                 LocalizationRegistry, PortfolioService, EventAggregator, _terminalMessageVisitor,
-                this, _instrumentService(), _performanceService);
+                CreateDealerActionTracker(), _instrumentService(), _performanceService, _tradingApiService, MarketsService);
         }
 
         /// <summary>
@@ -152,8 +160,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public ClosePositionViewModel CreateClosePositionViewModel()
         {
-            return new ClosePositionViewModel(PriceProvider, MarketsService, DataFormatter, LocalizationRegistry,
-                PortfolioService, EventAggregator, _terminalMessageVisitor, this, _instrumentService(), _performanceService);
+            return new ClosePositionViewModel(PriceProvider, DataFormatter, LocalizationRegistry, EventAggregator,
+                _terminalMessageVisitor, CreateDealerActionTracker(), PortfolioService, _instrumentService(), _performanceService, _tradingApiService, MarketsService);
         }
 
         /// <summary>
@@ -161,8 +169,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public CloseAllPositionsViewModel CreateCloseAllPositionsViewModel()
         {
-            return new CloseAllPositionsViewModel(PriceProvider, SessionManager, MarketsService,
-                LocalizationRegistry, PortfolioService, EventAggregator, _terminalMessageVisitor, this);
+            return new CloseAllPositionsViewModel(PriceProvider, LocalizationRegistry, PortfolioService, EventAggregator,
+                _terminalMessageVisitor, CreateDealerActionTracker(), _tradingApiService, MarketsService);
         }
 
         /// <summary>
@@ -170,8 +178,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public ClosePositionsViewModel CreateClosePositionsViewModel()
         {
-            return new ClosePositionsViewModel(PriceProvider, MarketsService, DataFormatter, LocalizationRegistry,
-                EventAggregator, _terminalMessageVisitor, this, PortfolioService, _instrumentService(), _performanceService);
+            return new ClosePositionsViewModel(PriceProvider, DataFormatter, LocalizationRegistry, EventAggregator,
+                _terminalMessageVisitor, CreateDealerActionTracker(), PortfolioService, _instrumentService(), _performanceService, _tradingApiService, MarketsService);
         }
 
         /// <summary>
@@ -179,29 +187,28 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public CloseMarketPositionsViewModel CreateCloseMarketPositionsViewModel()
         {
-            return new CloseMarketPositionsViewModel(PriceProvider, SessionManager, MarketsService,
-                LocalizationRegistry, PortfolioService, EventAggregator, _terminalMessageVisitor, this);
+            return new CloseMarketPositionsViewModel(PriceProvider, LocalizationRegistry, PortfolioService, EventAggregator,
+                _terminalMessageVisitor, CreateDealerActionTracker(), _tradingApiService, MarketsService);
         }
        
         /// <summary>
         /// Creates Oco OrderViewModel.
         /// </summary>
-        public virtual OcoOrderViewModel CreateOcoOrderViewModel(ApiMarketInformationDTO market, PriceDTO quote, bool isBuy)
+        public virtual OcoOrderViewModel CreateOcoOrderViewModel(ApiMarketInformationDTO market, PriceDTO quote, bool isBuy, OrderFormSettings settings)
         {
             // The two legs of the OCO pair take opposite directions: the main order gets isBuy,
             // the linked one gets the reverse, starts inactive and hides its applicability
             // setting.
-            return new OcoOrderViewModel(market, SessionManager, DataFormatter, EventAggregator, InteractionService,
-                LocalizationRegistry, quote)
+            return new OcoOrderViewModel(market, EventAggregator, _localizationRegistry, quote, DataFormatter)
             {                
-                Order = new EntryOrderViewModel(market, SessionManager, PortfolioService, DataFormatter, EventAggregator,
-                     InteractionService, LocalizationRegistry, PropertyRegistry, quote, isBuy, _calculationsService)
+                Order = new EntryOrderViewModel(market, _tradingApiService, DataFormatter, EventAggregator,
+                     _localizationRegistry, PropertyRegistry, settings, _attachedOrdersFactory, quote, isBuy)
                 {
                    IsApplicabilityVisible = true
                 },
 
-                OcoOrder = new EntryOrderViewModel(market, SessionManager, PortfolioService, DataFormatter, EventAggregator,
-                    InteractionService, LocalizationRegistry, PropertyRegistry, quote, !isBuy, _calculationsService)
+                OcoOrder = new EntryOrderViewModel(market, _tradingApiService, DataFormatter, EventAggregator,
+                    _localizationRegistry, PropertyRegistry, settings, _attachedOrdersFactory, quote, !isBuy)
                 {
                     IsApplicabilityVisible = false,
                     IsActive = false
@@ -273,8 +280,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
         /// </summary>
         public virtual CancelOrderViewModel CreateCancelOrderViewModel()
         {
-            return new CancelOrderViewModel(SessionManager, MarketsService, LocalizationRegistry, PortfolioService,
-                EventAggregator, _terminalMessageVisitor, this);
+            return new CancelOrderViewModel(LocalizationRegistry, _tradingApiService, EventAggregator,
+                _terminalMessageVisitor, CreateDealerActionTracker(), MarketsService);
         }
 
         /// <summary>

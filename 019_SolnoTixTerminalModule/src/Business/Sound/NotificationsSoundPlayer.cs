@@ -9,6 +9,7 @@ using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.UI.Business.Sound;
 using Prism.Events;
 using StreamerAction = SolnoTix.Services.Streaming.Events.StreamerAction;
+using StopLimitOrderChangedEvent = SolnoTix.Services.Events.StopLimitOrderChangedEvent;
 
 namespace SolnoTix.TerminalModule.Business.Sound
 {
@@ -176,11 +177,11 @@ namespace SolnoTix.TerminalModule.Business.Sound
             }
             switch (actionType)
             {
-                case StopLimitOrderActionType.Place:
+                case StopLimitOrderActionType.Placed:
                     return model.Place;
-                case StopLimitOrderActionType.Change:
+                case StopLimitOrderActionType.Modified:
                     return model.Change;
-                case StopLimitOrderActionType.Remove:
+                case StopLimitOrderActionType.Removed:
                     return model.Remove;
             }
             return null;

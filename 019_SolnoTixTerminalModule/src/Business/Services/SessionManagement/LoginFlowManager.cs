@@ -199,7 +199,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
         protected override void Finish()
         {
             // Reports 100% progress before the base finishes, then stops the login timers.
-            StateChange(100, LoginState.Logged);
+            StateChange(100, LoginState.LoginCompleted);
             base.Finish();
             _performanceService.Stop(Counters.PerformanceCounterType.Actions, EventActions.Login);
             KpiService.Stop();
@@ -262,7 +262,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
                 }
 
                 // A true result from NextState means the login should stop here.
-                if (NextState(LoginState.LoadingData))
+                if (NextState(LoginState.LoadingClientMessages))
                 {
                     return;
                 }
@@ -277,7 +277,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
                 // Managed clients are only requested for trading-advisor accounts; the null task
                 // is kept out of the wait list.
                 var managedAccountsTask = _session.IsTradingAdvisorAccount
-                    ? TradingApi.GetManagedClients()
+                    ? TradingApi.GetManagedClients(_session.ActiveTradingAccount?.TradingAccountId)
                     : null;
 
                 var tasks = new List<Task>()
@@ -317,7 +317,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
                 // LogonClientAccount must be non-null here.
                 _accountFundsChecker.CheckForZeroFunds(clientAccountMarginTask.Result.Cash, SessionInfo.LogonClientAccount.AccountType, SessionInfo.LogonClientAccount?.DaysUntilExpiryForDemo);
 
-                if (NextState(LoginState.Logged))
+                if (NextState(LoginState.LoginCompleted))
                 {
                     return;
                 }

@@ -7,6 +7,7 @@ using GALVENO.Services.Core;
 using SolnoTix.Enums;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Controls.Commands;
+using GALVENO.UI.Commands;
 using SolnoTix.Services;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
@@ -39,6 +40,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		private readonly IEventAggregator _eventAggregator;
 		private readonly IPriceProvider _priceProvider;
 		private readonly IMarketsService _marketsService;
+		private readonly IQueueFacade _queueFacade;
 		private readonly ISessionManager _sessionManager;
 		private readonly IPortfolioService _portfolioService;
 		private readonly IInteractionService _interactionService;
@@ -65,7 +67,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 
 		public PositionManipulator(IEventAggregator eventAggregator, IPriceProvider priceProvider, IMarketsService marketsService, ISessionManager sessionManager,
 			IPortfolioService portfolioService, IInteractionService interactionService, ILogger logger,
-		                           IPropertyRegistry propertyRegistry, ITerminalViewModelFactory terminalViewModelFactory)
+		                           IPropertyRegistry propertyRegistry, ITerminalViewModelFactory terminalViewModelFactory, IQueueFacade queueFacade)
 			: base(logger)
 		{
 			if (eventAggregator == null) throw new ArgumentNullException("eventAggregator");
@@ -82,25 +84,19 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			_interactionService = interactionService;
 			_propertyRegistry = propertyRegistry;
 			_terminalViewModelFactory = terminalViewModelFactory;
+			_queueFacade = queueFacade;
 			CloseMarketBuyPositionsCommand = new DelegateCommandEx<int>(OnCloseMarketBuyPositionsCommand, CanCloseMarketBuyPositionsCommand);
 			CloseMarketSellPositionsCommand = new DelegateCommandEx<int>(OnCloseMarketSellPositionsCommand, CanCloseMarketSellPositionsCommand);
 			ClosePositionCommand = new DelegateCommandEx<ClosePositionArgs>(OnClosePositionCommand, CanClosePositionCommand);
-			eventAggregator.GetEvent<AccountChangingEvent>().Subscribe(OnAccountChangingEvent, ThreadOption.UIThread);
+			eventAggregator.GetEvent<TradingAccountChangingEvent>().Subscribe(OnAccountChangingEvent, ThreadOption.UIThread);
 		}
 
 		/// <summary>
-		/// For NFA-enabled clients a position may be closed only when it is the oldest; an unknown
-		/// answer (null) counts as disabled.
+		/// For NFA-enabled clients a position may be closed only when it is the oldest.
 		/// </summary>
 		public bool IsNfaClosureDisabled(int orderId)
 		{
-			if (_sessionManager.ActiveClientAccount.IsNfaEnabledClient)
-			{
-				bool? flag = _portfolioService.IsOldestPosition(orderId);
-				// null maps to true, true to false, false to true.
-				return ((flag.HasValue ? new bool?(!flag.GetValueOrDefault()) : null) ?? true);
-			}
-			return false;
+			return _portfolioService.IsNfaClosureDisabled(orderId);
 		}
 
 		public void CloseAllPositions()
@@ -128,8 +124,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 				MarketId = openPosition.MarketId,
 				OrderId = openPosition.OrderId,
 				TicketId = openPosition.TicketId,
-				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(openPosition.MarketId)),
-				TradeOrigin = SolnoTix.Services.TradeOrigins.TradeOrigin.Chart
+				Origin = SolnoTix.Services.Origins.Origin.TradeFromChart
 			};
 			// One-click mode submits with the prefilled full amount and no confirmation.
 			if (_propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode)
@@ -157,8 +152,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			{
 				IsBuy = isBuy,
 				MarketId = marketId,
-				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(marketId)),
-				TradeOrigin = SolnoTix.Services.TradeOrigins.TradeOrigin.Chart
+				Origin = SolnoTix.Services.Origins.Origin.TradeFromChart
 			};
 			if (_propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode)
 			{
@@ -200,8 +194,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			{
 				IsBuy = isBuy,
 				MarketId = marketId,
-				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(marketId)),
-				TradeOrigin = SolnoTix.Services.TradeOrigins.TradeOrigin.ProfitAndLoss
+				Origin = SolnoTix.Services.Origins.Origin.CloseAllPositionsForMarket
 			};
 			if (_propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode)
 			{
@@ -239,7 +232,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 				Quantity = openPosition.Amount,
 				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(openPosition.MarketId))
 			};
-			_portfolioService.UpdateTrade(request, new Action<ApiTradeOrderResponseDTO>(OnPositionUpdated), delegate(SolnoTix.Services.DataObjects.ErrorDTO obj)
+			_queueFacade.UpdateTrade(request, new Action<ApiTradeOrderResponseDTO>(OnPositionUpdated), delegate(SolnoTix.Services.DataObjects.ErrorDTO obj)
 			{
 				_eventAggregator.SendTradeErrorNotification(obj);
 			});
@@ -251,7 +244,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		/// </summary>
 		private void OnPositionUpdated(ApiTradeOrderResponseDTO obj)
 		{
-			if (obj.Status != SolnoTix.Services.Enums.InstructionStatus.Success)
+			if (obj.Status != SolnoTix.Services.Enums.InstructionStatus.Accepted)
 			{
 				_eventAggregator.SendRedCardNotification(obj);
 			}
@@ -277,7 +270,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			{
 				return false;
 			}
-			return priceDTO.StatusSummary == MarketStatusSummary.Open && !IsNfaClosureDisabled(arg.OrderId);
+			return priceDTO.StatusSummary == MarketStatusSummary.Normal && !IsNfaClosureDisabled(arg.OrderId);
 		}
 
 		private void OnClosePositionCommand(ClosePositionArgs arg)
@@ -303,8 +296,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 				MarketId = openPosition.MarketId,
 				OrderId = openPosition.OrderId,
 				TicketId = openPosition.TicketId,
-				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(openPosition.MarketId)),
-				TradeOrigin = arg.Origin
+				Origin = arg.Origin
 			};
 			if (_propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode)
 			{
@@ -319,7 +311,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			SolnoTix.Services.Queues.Mappers.DataObjects.PriceDTO priceDTO = _priceProvider.GetPrice(marketId);
 			// Unlike the sell check, a missing price still allows closing buys; only a known
 			// non-open status blocks it.
-			return (priceDTO == null || priceDTO.StatusSummary == MarketStatusSummary.Open) && _portfolioService.FindPositions((OpenPosition e) => e.MarketId == marketId && e.IsBuy).Length > 0;
+			return (priceDTO == null || priceDTO.StatusSummary == MarketStatusSummary.Normal) && _portfolioService.FindPositions((OpenPosition e) => e.MarketId == marketId && e.IsBuy).Length > 0;
 		}
 
 		private void OnCloseMarketBuyPositionsCommand(int marketId)
@@ -335,7 +327,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		private bool CanCloseForMarket(int marketId)
 		{
 			SolnoTix.Services.Queues.Mappers.DataObjects.PriceDTO priceDTO = _priceProvider.GetPrice(marketId);
-			return priceDTO != null && priceDTO.StatusSummary == MarketStatusSummary.Open;
+			return priceDTO != null && priceDTO.StatusSummary == MarketStatusSummary.Normal;
 		}
 
 		private void OnCloseMarketSellPositionsCommand(int marketId)
@@ -346,7 +338,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		/// <summary>
 		/// Account change can alter NFA rules and positions, so close availability is re-evaluated.
 		/// </summary>
-		private void OnAccountChangingEvent(AccountChangingEventArgs obj)
+		private void OnAccountChangingEvent(TradingAccountChangingEventArgs obj)
 		{
 			((ICommandEx)ClosePositionCommand).RaiseCanExecuteChanged();
 		}
