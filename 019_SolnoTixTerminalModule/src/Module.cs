@@ -329,7 +329,7 @@ namespace SolnoTix.TerminalModule
             if (Config.Default.IsDebugMode)
                 filter = new AllCountersFilter();
             else
-                filter = new GoogleAnalyticsFilter();
+                filter = new Business.Services.GoogleAnalytics.GoogleAnalyticsFilter();
 
             performaceCounter.SetFilter(filter);
 
@@ -595,7 +595,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<ITerminalLocalizationRegistry, TerminalLocalizationRegistry>(new PerContainerLifetime());
             Container.Register<IPredefinedUserPathBuilder, PredefinedUserPathBuilder>();
             Container.Register<ILoggerService, LoggerService>(new PerContainerLifetime());
-            Container.Register<IBackTestDataSource, BackTestDataSource>();
+            Container.Register<IBackTestDataSource, ViewModels.Dialogs.BackTest.BackTestDataSource>();
             Container.Register<IBackTestDataExporter, BackTestDataExporter>();
             Container.Register<ITagFilterBuilder, TagFilterBuilder>();
 
@@ -637,7 +637,7 @@ namespace SolnoTix.TerminalModule
 
             // Session manager and trading service are one instance per container, so every
             // consumer shares their state.
-            Container.Register<ISessionManager, Business.Services.SessionManagement.TerminalSessionManager>(new PerContainerLifetime());
+            Container.Register<SolnoTix.Services.Interfaces.ISessionManager, Business.Services.SessionManagement.TerminalSessionManager>(new PerContainerLifetime());
             Container.Register<ITradingService, TradingService>(new PerContainerLifetime());
 
             Container.Register<IAttachedOrdersFactory, AttachedOrdersFactory>(new PerContainerLifetime());
@@ -646,7 +646,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IIndicatorInfoProvider, IndicatorInfoProvider>(new PerContainerLifetime());
             // These categorizers are resolved eagerly in PreloadData, so they must be registered
             // before that call.
-            Container.Register<IIndicatorCategorizer, IndicatorCategorizer>(new PerContainerLifetime());
+            Container.Register<IIndicatorCategorizer, SolnoTix.Charts.Services.Indicators.Implementations.IndicatorCategorizer>(new PerContainerLifetime());
             Container.Register<ITradingSystemCategorizer, TerminalTradingSystemCategorizer>(new PerContainerLifetime());
 
             Container.RegisterMultiple<TerminalInteractionService, ITraderInteractionService, IInteractionService>(new PerContainerLifetime());

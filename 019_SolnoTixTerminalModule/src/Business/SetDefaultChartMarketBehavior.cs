@@ -63,7 +63,7 @@ namespace SolnoTix.TerminalModule.Business
 
 		private void OnSystemWatchlistLoaded(SystemWatchlist args)
 		{
-			if (args != SystemWatchlist.Popular)
+			if (args != SystemWatchlist.PopularMarkets)
 			{
 				return;
 			}
@@ -161,7 +161,7 @@ namespace SolnoTix.TerminalModule.Business
 		/// </summary>
 		private int[] GetPopularMarkets()
 		{
-			var popularWatchlist = _watchlistFactory.GetSystemWatchlists().FirstOrDefault(e => e.Id == (int)SystemWatchlist.Popular);
+			var popularWatchlist = _watchlistFactory.GetSystemWatchlists().FirstOrDefault(e => e.Id == (int)SystemWatchlist.PopularMarkets);
 			return popularWatchlist == null
 				? ArrayUtility<int>.Empty
 				: popularWatchlist.Items

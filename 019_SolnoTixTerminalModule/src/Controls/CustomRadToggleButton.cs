@@ -9,6 +9,7 @@ namespace SolnoTix.TerminalModule.Controls
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.ServiceLocation;
     using IxneDor.Business.Events;
+    using GALVENO.UI.Events;
     using Telerik.Windows.Controls;
 
     /// <summary>

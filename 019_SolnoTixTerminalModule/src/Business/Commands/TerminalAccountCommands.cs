@@ -57,9 +57,9 @@ namespace SolnoTix.TerminalModule.Business.Commands
             ClientMessagesCommand = new DelegateCommandEx(OnClientMessagesExecuted);
             ViewStatementsCommand = new DelegateCommandEx(() =>
             {
-                InteractionService.ShowUrl(UrlService.CreateUrl(UrlType.CustomerStatements));
+                InteractionService.ShowUrl(UrlService.CreateUrl(UrlType.ViewStatements));
             },
-                () => UrlService.CanCreateUrl(UrlType.CustomerStatements) && IsLoggedIn)
+                () => UrlService.CanCreateUrl(UrlType.ViewStatements) && IsLoggedIn)
                 .WithAnalytics(new ReportsMenuAnalytics("Customer Statements"));
 
             PerformanceAnalyticCommand = new AsyncCommand(OnPerformanceAnalyticCommand, CanExecutePerformanceAnalyticsCommand);

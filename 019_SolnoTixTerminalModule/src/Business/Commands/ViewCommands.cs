@@ -126,10 +126,10 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
         private void OnAccountInformationCommand()
         {
-            // With no active account the type falls back to Unknown, which opens the ordinary
+            // With no active account the type falls back to Undefined, which opens the ordinary
             // account details panel rather than the advisor one.
-            ClientType clientType = _session.ActiveClientAccount?.ClientType ?? ClientType.Unknown;
-            ShowPanel(clientType == ClientType.Advisor ? TerminalViews.AdvisorAccountDetails : TerminalViews.AccountDetails);
+            ClientType clientType = _session.ActiveClientAccount?.ClientType ?? ClientType.Undefined;
+            ShowPanel(clientType == ClientType.TradingAdvisor ? TerminalViews.AdvisorAccountDetails : TerminalViews.AccountDetails);
         }
 
         private void OnDevStudioCommand()

@@ -67,7 +67,7 @@ namespace SolnoTix.TerminalModule.Business.Notifications
         public string VisitOrderReasonsMessage(OrderReasonsMessage message)
         {
             // Reason is an id looked up in the reasons list, not text.
-            return LocalizationRegistry.GetLookupText(SystemLookupType.Reasons, message.Reason);
+            return LocalizationRegistry.GetLookupText(SystemLookupType.OrderStatusReason, message.Reason);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace SolnoTix.TerminalModule.Business.Notifications
             // The fixed rejected-quote text goes on the first line and the reason looked up from
             // ReasonId goes on the second.
             return GetString(QuoteRejectedMessage.QuoteRejectedMessageKey) + Environment.NewLine
-                   + GetLookupText(SystemLookupType.QuoteRejectReasons, message.ReasonId);
+                   + GetLookupText(SystemLookupType.QuoteStatusReason, message.ReasonId);
         }
 
         /// <summary>

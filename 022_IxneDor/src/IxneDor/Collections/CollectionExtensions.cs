@@ -22,6 +22,17 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
+        /// Adds the item at the end of the list and drops the oldest items from the front while the
+        /// list holds more than maxCount items.
+        /// </summary>
+        public static void Add<T>(this IList<T> list, T item, int maxCount)
+        {
+            list.Add(item);
+            while (list.Count > maxCount)
+                list.RemoveAt(0);
+        }
+
+        /// <summary>
         /// Removes every given item from the collection.
         /// </summary>
         public static void RemoveRange<T>(this ICollection<T> collection, IEnumerable<T> items)

@@ -15,6 +15,11 @@ namespace GALVENO.UI.Core
 		/// </summary>
 		internal object Target => _reference.Target;
 
+		/// <summary>
+		/// The subscribed method.
+		/// </summary>
+		internal MethodInfo Method => _method;
+
 		public WeakEventHandler(EventHandler handler)
 		{
 			// Only the target is held weakly, so the subscriber can be collected. The MethodInfo

@@ -37,8 +37,8 @@ namespace SolnoTix.TerminalModule.Business.Analytics.Converters
                 ["cd31"] = ToYesNo(analytics.IsPartialLimit),
                 ["cm1"] = analytics.TransactionPnL.ToString("F" + analytics.Market.PriceDecimalPlaces),
                 ["cm" + (orderType ? "6" : "8")] = "1",
-                ["cm" + (orderType ? "7" : "9")] = Convert.ToInt32(!analytics.IsFailed).ToString(),
-                ["cm" + (orderType ? "10" : "11")] = Convert.ToInt32(analytics.IsFailed).ToString()
+                ["cm" + (orderType ? "7" : "9")] = System.Convert.ToInt32(!analytics.IsFailed).ToString(),
+                ["cm" + (orderType ? "10" : "11")] = System.Convert.ToInt32(analytics.IsFailed).ToString()
             };
 
             // cd32 is present only for failed submissions.

@@ -134,7 +134,7 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
 
                 if (items.Contains(FolderType.BrokerResources))
                 {
-                    this.AddCommonFilesToPackage(package, PackageType.Algorithm, FolderType.Template, FolderType.Custom);
+                    this.AddCommonFilesToPackage(package, PackageType.Strategy, FolderType.Template, FolderType.Custom);
                 }
 
                 if (items.Contains(FolderType.BrokerIndicators))

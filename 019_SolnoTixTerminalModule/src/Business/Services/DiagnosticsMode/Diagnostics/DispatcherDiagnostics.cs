@@ -115,7 +115,7 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
             }
 
             // An explicitly set Path wins over the default file in the diagnostics folder.
-            StorageService.WriteCsv(csvFile, Path ?? GetFilePath(DispatcherOperationCsvFileName));
+            using (var writer = new CsvWriter()) writer.WriteCsv(csvFile, Path ?? GetFilePath(DispatcherOperationCsvFileName));
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
             _performanceCounters.Clear();
             // Counters are disposed before writing, so the file holds only samples taken while
             // running; File is null afterwards, so this instance cannot be started again.
-            StorageService.WriteCsv(File, GetFilePath("Counters.csv"));
+            using (var writer = new CsvWriter()) writer.WriteCsv(File, GetFilePath("Counters.csv"));
             File = null;
         }
 
