@@ -532,10 +532,10 @@ namespace SolnoTix.TerminalModule
 
             Container.Register<TerminalLoginViewModel>();
 
-            // Parameterized registration: the caller passes an OrderFormViewModel and gets a new
-            // OrderFormView built around it. The service key is the view type, not the view-model
-            // type.
-            Container.Register<OrderFormViewModel, OrderFormView>((factory, value) => new OrderFormView(value));
+            // Parameterized registration: the interaction service passes the order form's dialog
+            // model and gets a new OrderFormView built around it. The service key is the view type,
+            // not the view-model type.
+            Container.Register<IDialogViewModel, OrderFormView>((factory, value) => new OrderFormView(value));
 
             Container.Register<QuoteConfirmationView>();
             Container.Register<ClosePositionView>();
@@ -773,6 +773,9 @@ namespace SolnoTix.TerminalModule
             // Transient: every caller gets its own client and its own timer.
             Container.Register<IWebClient, WebClient>();
             Container.Register<GALVENO.Services.Time.IDispatcherTimer, GALVENO.Services.Time.CiDispatcherTimer>();
+            Container.Register<GALVENO.Services.Time.ITimeService, GALVENO.Services.Time.TimeService>(new PerContainerLifetime());
+            Container.Register<ISecurityService, SecurityService>(new PerContainerLifetime());
+            Container.Register<IxneDor.Logging.IThreadPool, IxneDor.Logging.CiThreadPool>(new PerContainerLifetime());
 
             // Services and factories the terminal's view models take and nothing else registers.
             Container.Register<IAppInfoProvider, TerminalAppInfoProvider>(new PerContainerLifetime());

@@ -77,14 +77,14 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
         private void OnCreateLiveAccount(IDialogViewModel dialog)
         {
             _interactionService.ShowUrl(_session.ServerSettings.DemoAccountExpiryApply, _session.ServerSettings.DemoAccountExpiryButtonText);
-            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryCreateAccount);
+            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryApplied);
             dialog.DialogResult = true;
         }
 
         private void OnDemoAccountExpiryButtonLater(IDialogViewModel dialog)
         {
             dialog.DialogResult = false;
-            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryButtonLater);
+            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryRejected);
         }
 
         public void Initialize(string headline, string message)
@@ -100,12 +100,12 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
         {
             _interactionService.ShowUrl(_session.ServerSettings.DemoAccountExpiryApply, _session.ServerSettings.DemoAccountExpiryButtonText);
 
-            CloseMessage(EventActions.DemoAccountExpiryCreateAccount);
+            CloseMessage(EventActions.DemoAccountExpiryApplied);
         }
 
         private void OnDemoAccountExpiryButtonLater()
         {
-            CloseMessage(EventActions.DemoAccountExpiryButtonLater);
+            CloseMessage(EventActions.DemoAccountExpiryRejected);
         }
 
         private void CloseMessage(EventActions action)

@@ -52,7 +52,7 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
         public string Url
         {
             // Resolved on every read, so OK and the link use the URL current at click time.
-            get { return _urlService.CreateUrl(UrlType.ZeroFundsFunding).Url; }
+            get { return _urlService.CreateUrl(UrlType.Funding).Url; }
         }
 
         public IAsyncCommand OkCommand { get; }

@@ -32,7 +32,7 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
                                     new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Actions, EventActions.OpenPosition),
                                     new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Actions, EventActions.ClosePositions),
                                     new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Views, CommonViews.Chart),
-                                    new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Chart, ChartEventActions.LoadHistory),
+                                    new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Chart, ChartEventActions.DataLoad),
                                     new Tuple<PerformanceCounterType, object>(PerformanceCounterType.Chart, ChartEventActions.PrepareGraphicsPath)
                                 };
 

@@ -203,7 +203,7 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
                 return;
             }
             _isOneClickTradingMode = _propertyRegistry.Properties.GlobalSettings.IsOneClickTradeMode;
-            _googleAnalyticsFacade.TrackEvent(EventActions.ChangeSetting);
+            _googleAnalyticsFacade.TrackEvent(EventActions.TradingModeChange);
         }
 
         #endregion
@@ -212,7 +212,7 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
 
         private void OnThemeChanged(object obj)
         {
-            _googleAnalyticsFacade.TrackEvent(EventActions.ChangeTheme, _themeRegistry.CurrentTheme.ThemeName);
+            _googleAnalyticsFacade.TrackEvent(EventActions.ThemeChange, _themeRegistry.CurrentTheme.ThemeName);
         }
 
         #endregion
@@ -221,7 +221,7 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
 
         private void OnLocalizationChanged(EventArgs obj)
         {
-            _googleAnalyticsFacade.TrackEvent(EventActions.ChangeLanguage, _localizationRegistry.CurrentProvider.Language.ToString());
+            _googleAnalyticsFacade.TrackEvent(EventActions.LanguageChange, _localizationRegistry.CurrentProvider.Language.ToString());
         }
 
         #endregion
