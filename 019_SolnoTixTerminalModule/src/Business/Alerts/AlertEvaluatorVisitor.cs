@@ -337,7 +337,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
       {
          var transformation = GetYTransformation(vectorLine);
          var sizeService = GetSizeService(vectorLine);
-         var line = vectorLine.ToLine(extending, XTransformationService, transformation, sizeService);
+         var line = LineExtension.ToLine(vectorLine, extending, XTransformationService, transformation, sizeService);
          return GetCrossValue(transformation, line);
       }
 
