@@ -31,6 +31,8 @@ namespace SolnoTix.Services
 
 	    public string AppKey { get; set; }
 
+	    public ConfigLinks Links { get; set; }
+
 	    public string FakeVersion { get; set; }
 
 	    public MarginLiveConfig MarginLive { get; set; }

@@ -254,6 +254,7 @@ namespace SolnoTix.Services
 			Container.Register<SavePriceAlertRequest>();
 			Container.Register<SaveProfileRequest>();
 			Container.Register<SaveWatchlistRequest>();
+			Container.Register<SaveWatchListsRequest>();
 			Container.Register<SearchWithTagsRequest>();
 			Container.Register<SimulateTradeRequest>();
 			Container.Register<SubmitFeedbackRequest>();

@@ -67,7 +67,7 @@ namespace AT.Brand.Forex.Services
         private async Task OnLocalizationChanged(System.EventArgs arg)
         {
             // Reloading needs a live session; a language change while disconnected is ignored.
-            if (_session.Status != SessionStatus.Connected)
+            if (_session.Status != SessionStatus.LoggedIn)
             {
                 return;
             }

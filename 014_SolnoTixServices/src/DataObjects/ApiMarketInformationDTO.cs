@@ -165,14 +165,14 @@ namespace SolnoTix.Services.DataObjects
 
         public bool IsFxMarket
         {
-            get { return UnderlyingType == MarketUnderlyingType.FxSpot; }
+            get { return UnderlyingType == MarketUnderlyingType.FX; }
         }
 
         public bool IsSpotFxMarket
         {
             // Stricter than IsFxMarket: also needs a trailing stop conversion factor strictly
             // between 0 and 1.
-            get { return UnderlyingType == MarketUnderlyingType.FxSpot && TrailingStopConversionFactor.HasValue && TrailingStopConversionFactor.Value > 0 && TrailingStopConversionFactor.Value < 1; }
+            get { return UnderlyingType == MarketUnderlyingType.FX && TrailingStopConversionFactor.HasValue && TrailingStopConversionFactor.Value > 0 && TrailingStopConversionFactor.Value < 1; }
         }
 
         private bool IsDftMarket
@@ -232,7 +232,7 @@ namespace SolnoTix.Services.DataObjects
         public bool FxFormattingEnabled
         {
             // ...don't format the UnitsPerPoint for an FX market where it`s terms are "per point" ("s" on the end)
-            get { return IsFxMarket && MarketType != MarketType.PointBetting; }
+            get { return IsFxMarket && ProductType != ProductType.SpreadBetting; }
         }
 
         public DistanceUnit GuaranteedOrderMinDistanceUnits
@@ -259,7 +259,7 @@ namespace SolnoTix.Services.DataObjects
 
         public decimal DefaultMinSize
         {
-            get { return ProductType == ProductType.CFD ? CfdDefaultMinSize : NonCfdDefaultMinSize; }
+            get { return ProductType == ProductType.ContractForDifference ? CfdDefaultMinSize : NonCfdDefaultMinSize; }
         }
 
         public decimal AmountIncrement
@@ -303,7 +303,7 @@ namespace SolnoTix.Services.DataObjects
 
             // Percent units: parent price 200 with distance 2 gives 4. Otherwise distance times
             // BetPer, and a missing BetPer yields 0.
-            if (GuaranteedOrderMinDistanceUnits == DistanceUnit.GuaranteedDistancePercentParentPrice)
+            if (GuaranteedOrderMinDistanceUnits == DistanceUnit.Percentage)
             {
                 return parentPrice.Value * GuaranteedOrderMinDistance.Value / 100;
             }

@@ -75,14 +75,14 @@ namespace SolnoTix.Services.Info
         private TIAdapter[] GetQuickList()
         {
             Guid[] quickList = _infoProvider.GetAll().Where(e => e.InQuickList).Select(e => e.Key).ToArray();
-            // Only Standard-pool adapters are returned, sorted by name. Flagged keys with no
-            // Standard adapter are ignored.
-            return Pool[ItemCategory.Standard].Where(e => quickList.Contains(e.TypeId)).OrderBy(e => e.Name).ToArray();
+            // Only All-pool adapters are returned, sorted by name. Flagged keys with no
+            // adapter are ignored.
+            return Pool[ItemCategory.All].Where(e => quickList.Contains(e.TypeId)).OrderBy(e => e.Name).ToArray();
         }
 
         private TIAdapter[] GetFrequentlyUsed()
         {
-            TIAdapter[] allAdapters = Pool[ItemCategory.Standard];
+            TIAdapter[] allAdapters = Pool[ItemCategory.All];
 
             // Highest AddedCount comes first. Unmatched entries are dropped before Take, so up to
             // 20 matched adapters are returned.

@@ -14,6 +14,10 @@ namespace SolnoTix.Services.Interfaces
 		/// </summary>
 		string FakeVersion { get; }
 		string AppKey { get; }
+		/// <summary>
+		/// Demo and live server addresses of the brand.
+		/// </summary>
+		ConfigLinks Links { get; }
 		string Branch { get; }
 		string Brand { get; }
 		string BrandGroup { get; }

@@ -4,7 +4,6 @@ using IxneDor.Logging;
 using GALVENO.Services;
 using GALVENO.Services.Execution;
 using GALVENO.Services.Localization;
-using GALVENO.Services.UI;
 using Prism.Events;
 using IxneDor.Interfaces;
 using IxneDor.Interfaces.Localization;

@@ -12,6 +12,7 @@ using SolnoTix.Services.Enums;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
 using SolnoTix.Services.Server.Clients;
+using Calleria.Services;
 using Calleria.Services.NewsServiceReference;
 
 namespace SolnoTix.Services.News
@@ -199,7 +200,7 @@ namespace SolnoTix.Services.News
 			filter.ItemsElementName = filter.ItemsElementName
 				.Concat(new[]
 				{
-					ItemsChoiceType1.Value,
+					ItemsChoiceType1.MetaDataConstraint,
 				})
 				.ToArray();
 		}
@@ -227,12 +228,12 @@ namespace SolnoTix.Services.News
 
 			var filter = new Filter
 			{
-				ItemElementName = ItemChoiceType1.Filter,
+				ItemElementName = ItemChoiceType1.And,
 				Item = new FilterOperator
 				{
 					ItemsElementName = new[]
 					{
-						ItemsChoiceType1.Value,
+						ItemsChoiceType1.MetaDataConstraint,
 					},
 					Items = new object[]
 					{

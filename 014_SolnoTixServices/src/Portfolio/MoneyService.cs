@@ -84,7 +84,7 @@ namespace SolnoTix.Services.Portfolio
         {
             // && binds tighter than ||, so Cfd always returns the value unconverted. SpreadBetting
             // does so only when CalcPnlNonIfx is set and conversion is disabled.
-            if (type == ProductType.Cfd || type == ProductType.SpreadBetting
+            if (type == ProductType.ContractForDifference || type == ProductType.SpreadBetting
                 && this._session.ServerSettings.CalcPnlNonIfx && !this._session.ServerSettings.EnableConversion)
             {
                 return this.Create(fromCurrency, value);
@@ -97,7 +97,7 @@ namespace SolnoTix.Services.Portfolio
         {
             // Same grouping as in ConvertToEstimatedPnL. isJpy only affects the SpreadBetting
             // case.
-            if (type == ProductType.Cfd || type == ProductType.SpreadBetting
+            if (type == ProductType.ContractForDifference || type == ProductType.SpreadBetting
                 && this._session.ServerSettings.CalcPnlNonIfx && !this._session.ServerSettings.EnableConversion && !isJpy)
             {
                 return this.Create(fromCurrency, value);

@@ -39,7 +39,7 @@ namespace SolnoTix.Services.Queues
         /// </summary>
         public static void Init()
         {
-            SessionServiceClient initial
+            var initial
                 = SessionServiceClient.Create(Config.Default.Links.LiveAPIUrl, new TimeSpan(0, 0, 0, 20));
             initial.GetVersionInformation(Config.Default.AppKey);
         }

@@ -70,27 +70,27 @@ namespace SolnoTix.Services.Quotes
         {
             switch (frequency)
             {
-                case PriceUpdateFrequency.Realtime:
+                case PriceUpdateFrequency.RealTime:
                     return 50;
-                case PriceUpdateFrequency.MaxPS20Show5Via10Ticks:
+                case PriceUpdateFrequency.OneTenthSecond:
                     return 100;
-                case PriceUpdateFrequency.MaxPS10Show10Via20Ticks:
+                case PriceUpdateFrequency.OneFifthSecond:
                     return 200;
-                case PriceUpdateFrequency.MaxPS5Show5Via15Ticks:
+                case PriceUpdateFrequency.OneThirdSecond:
                     return 333;
-                case PriceUpdateFrequency.MaxPS5Show10Via30Ticks:
+                case PriceUpdateFrequency.HalfSecond:
                     return 500;
-                case PriceUpdateFrequency.MaxPS1Show5Via5Ticks:
+                case PriceUpdateFrequency.OneSecond:
                     return 1000;
-                case PriceUpdateFrequency.MaxPs1Show5Via10Ticks:
+                case PriceUpdateFrequency.OneAndAHalfSecond:
                     return 1500;
-                case PriceUpdateFrequency.MaxPS1Show10Via20Ticks:
+                case PriceUpdateFrequency.TwoSeconds:
                     return 2000;
-                case PriceUpdateFrequency.MaxPS20Show5Via15Ticks:
+                case PriceUpdateFrequency.ThreeSeconds:
                     return 3000;
-                case PriceUpdateFrequency.MaxPS20Show10Via30Ticks:
+                case PriceUpdateFrequency.FourSeconds:
                     return 4000;
-                case PriceUpdateFrequency.MaxPS30Show20Via60Ticks:
+                case PriceUpdateFrequency.FiveSeconds:
                     return 5000;
                 default:
                     return 500;

@@ -37,6 +37,23 @@ namespace GALVENO.Services.Localization
         }
 
         /// <summary>
+        /// The text of the key in the current language; with nullIfMissing a missing key gives
+        /// null.
+        /// </summary>
+        protected string GetString(string key, bool nullIfMissing)
+        {
+            return this.LocalizationRegistry.CurrentProvider.GetString(key, nullIfMissing);
+        }
+
+        /// <summary>
+        /// The text of the key in the current language, filled with the arguments.
+        /// </summary>
+        protected string GetString(string key, params object[] args)
+        {
+            return this.LocalizationRegistry.GetString(key, args);
+        }
+
+        /// <summary>
         /// The text of the enum value in the current language.
         /// </summary>
         protected string GetString(Enum id)

@@ -249,7 +249,7 @@ namespace SolnoTix.Services.DataObjects.Responses
         public TradingAccountDTO GetDefaultTradingAccount(string userName)
         {
             var tradingAccount = TradingAccounts.FirstOrDefault(e => string.Equals(e.TradingAccountCode, userName, System.StringComparison.OrdinalIgnoreCase))
-                                  ?? TradingAccounts.FirstOrDefault(e => e.TradingAccountStatus == TradingAccountStatus.Open && e.AccountType == ProductType.CFD)
+                                  ?? TradingAccounts.FirstOrDefault(e => e.TradingAccountStatus == TradingAccountStatus.Open && e.AccountType == ProductType.ContractForDifference)
                                   ?? TradingAccounts.FirstOrDefault(e => e.TradingAccountStatus == TradingAccountStatus.Open)
                                   ?? TradingAccounts.FirstOrDefault();
 

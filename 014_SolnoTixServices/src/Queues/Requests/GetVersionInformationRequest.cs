@@ -27,7 +27,7 @@ namespace SolnoTix.Services.Queues.Requests
         /// </summary>
         protected override SolnoTix.Services.DataObjects.Responses.GetVersionInformationResponseDTO InvokeService(ISessionService client)
         {
-            return client.GetVersionInformation(AppKey);
+            return client.GetVersionInformation(AppKey).GetAwaiter().GetResult();
         }
     }
 }

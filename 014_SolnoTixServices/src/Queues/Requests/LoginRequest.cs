@@ -6,7 +6,7 @@ namespace SolnoTix.Services.Queues.Requests
     using SolnoTix.Services.Server.Contracts;
     using SolnoTix.TerminalModule.Business.Services.DataObjects;
     using IxneDor.Logging;
-    using Microsoft.Practices.Prism.Events;
+    using Prism.Events;
     using Microsoft.Win32;
     using SolnoTix.Services.Server;
     using System.ServiceModel.Security;
@@ -37,7 +37,7 @@ namespace SolnoTix.Services.Queues.Requests
 
         protected override CreateSessionResponseDTO InvokeService(ISessionService client)
         {
-            return
+            var response =
                 client.CreateSession(new LogOnRequestDTO
                 {
                     Password = Password,
@@ -45,7 +45,8 @@ namespace SolnoTix.Services.Queues.Requests
                     AppKey = Config.Default.AppKey,
                     AppComments = GetOsVersion(),
                     AppVersion = GetRevisionNumber()
-                });
+                }).GetAwaiter().GetResult();
+            return new CreateSessionResponseDTO { Session = response.Session, PasswordChangeRequired = response.PasswordChangeRequired };
         }
 
         /// <summary>

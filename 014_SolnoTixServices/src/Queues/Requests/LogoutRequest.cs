@@ -25,7 +25,7 @@ namespace SolnoTix.Services.Queues.Requests
         
         protected override SessionDeletionResponseDTO InvokeService(ISessionService client)
         {
-            return client.DeleteSession(UserName, SessionId);
+            return client.DeleteSession(UserName, SessionId).GetAwaiter().GetResult();
         }
     }
 }

@@ -52,8 +52,17 @@ namespace SolnoTix.Services.Server.Clients
 
         protected override ISessionService CreateChannel(ServerInfo obj)
         {
-            var endpoint = new EndpointAddress(obj.RestApiUrl);
-            var factory = new ChannelFactory<ISessionService>(BindingFactory.Create(endpoint.Uri, TimeSpan.FromSeconds(20)), endpoint)
+            return Create(obj.RestApiUrl, TimeSpan.FromSeconds(20));
+        }
+
+        /// <summary>
+        /// Creates a channel of the session contract to <paramref name="serverUrl"/>, for the
+        /// queued requests that need no session; the caller disposes it.
+        /// </summary>
+        public static ISessionService Create(string serverUrl, TimeSpan timeout)
+        {
+            var endpoint = new EndpointAddress(serverUrl);
+            var factory = new ChannelFactory<ISessionService>(BindingFactory.Create(endpoint.Uri, timeout), endpoint)
                 {
                     Endpoint =
                         {
