@@ -37,7 +37,11 @@ namespace SolnoTix.Services.Server.Clients
 
 			foreach (var operation in factory.Endpoint.Contract.Operations)
 			{
-				operation.Behaviors.Find<DataContractSerializerOperationBehavior>().MaxItemsInObjectGraph = int.MaxValue;
+				// Mono adds no serializer behavior to the operations; the framework's own default applies there.
+				if (operation.Behaviors.Find<DataContractSerializerOperationBehavior>() is DataContractSerializerOperationBehavior serializer)
+				{
+					serializer.MaxItemsInObjectGraph = int.MaxValue;
+				}
 			}
 
 			return factory.CreateChannel();
