@@ -193,7 +193,7 @@ namespace CydaFen.DeveloperModule
         private void RegisterServices()
         {
             // Algorithm Services.
-            _container.Register<IAlgoAnalyzer, AlgoAnalyzer>();
+            _container.Register<AlgoAnalyzer>();
 
             _container.Register<ICompileStrategyProvider, CompileStrategyProvider>();
             _container.Register<IIndicatorCompileStrategy, IndicatorCompileStrategy>();

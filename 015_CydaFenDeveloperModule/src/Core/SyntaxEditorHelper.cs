@@ -1,6 +1,7 @@
 namespace CydaFen.DeveloperModule.Core
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Linq;
     using System.Reflection;
@@ -14,16 +15,44 @@ namespace CydaFen.DeveloperModule.Core
     /// </summary>
     public static class SyntaxEditorHelper
     {
+        private static Dictionary<string, ISyntaxLanguage> _languages;
+
+        /// <summary>
+        /// Starts keeping the language definitions once read, so every editor opened until
+        /// <see cref="DeInitialize"/> shares them instead of reading them again.
+        /// </summary>
+        public static void Initialize()
+        {
+            _languages = new Dictionary<string, ISyntaxLanguage>(StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Drops the language definitions kept since <see cref="Initialize"/>.
+        /// </summary>
+        public static void DeInitialize()
+        {
+            _languages = null;
+        }
+
         /// <summary>
         /// Reads the language definition embedded under the given file name (for example
         /// "CSharp.langdef"); null when this assembly embeds no such definition.
         /// </summary>
         public static ISyntaxLanguage LoadLanguageDefinitionFromResourceStream(string filename)
         {
+            var languages = _languages;
+            if (languages != null && languages.TryGetValue(filename, out var known))
+                return known;
+
+            ISyntaxLanguage language;
             using (var stream = OpenResource(filename))
             {
-                return stream == null ? null : new SyntaxLanguageDefinitionSerializer().LoadFromStream(stream);
+                language = stream == null ? null : new SyntaxLanguageDefinitionSerializer().LoadFromStream(stream);
             }
+
+            if (languages != null && language != null)
+                languages[filename] = language;
+            return language;
         }
 
         /// <summary>

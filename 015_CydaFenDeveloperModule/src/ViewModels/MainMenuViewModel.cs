@@ -94,6 +94,7 @@ namespace CydaFen.DeveloperModule.ViewModels
 		private void OnChangeThemeCommand(Theme obj)
 		{
 			_themeRegistry.CurrentTheme = obj;
+			_settingsService.SaveData(Business.Settings.SettingsDataType.CurrentTheme, obj.ThemeName);
 		}
 
 		private void OnChangeLanguageCommand(LanguageInfo language)
@@ -147,13 +148,13 @@ namespace CydaFen.DeveloperModule.ViewModels
         public ICommand OpenPanelCommand { get; private set; }
 
         /// <summary>
-        /// The theme name is stored under SettingsDataType.Layout. When nothing is stored or no
+        /// The theme name is stored under SettingsDataType.CurrentTheme. When nothing is stored or no
         /// theme has that exact name, the first registered theme is used. This returns null when no
         /// themes are registered.
         /// </summary>
         private Theme GetSelectedScheme()
         {
-            var lastUsedScheme = _settingsService.LoadData<string>(SettingsDataType.Layout);
+            var lastUsedScheme = _settingsService.LoadData<string>(Business.Settings.SettingsDataType.CurrentTheme);
 	        if (string.IsNullOrEmpty(lastUsedScheme))
 	        {
 		        return SupportedThemes.FirstOrDefault();

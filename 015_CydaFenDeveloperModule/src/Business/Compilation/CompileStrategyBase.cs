@@ -14,9 +14,9 @@ namespace CydaFen.DeveloperModule.Business.Compilation
     /// </summary>
     public abstract class CompileStrategyBase : ICompileStrategy
     {
-        protected IAlgoAnalyzer AlgoAnalyzer { get; }
+        protected AlgoAnalyzer AlgoAnalyzer { get; }
 
-        protected CompileStrategyBase(IAlgoAnalyzer algoAnalyzer)
+        protected CompileStrategyBase(AlgoAnalyzer algoAnalyzer)
         {
             this.AlgoAnalyzer = algoAnalyzer;
         }

@@ -20,10 +20,10 @@ namespace CydaFen.DeveloperModule.Business.Compilation
         private readonly IAlgorithmAdapter[] _indicators;
 
         public IndicatorCompileStrategy(
-            IAlgoAnalyzer algoAnalyzer, IIndicatorCategorizer indicatorRepository)
+            AlgoAnalyzer algoAnalyzer, IIndicatorCategorizer indicatorRepository)
             : base(algoAnalyzer)
         {
-            _indicators = indicatorRepository.GetObjects(ItemCategory.BuildIn).Cast<IAlgorithmAdapter>().ToArray();
+            _indicators = indicatorRepository.GetObjects(ItemCategory.System).Cast<IAlgorithmAdapter>().ToArray();
         }
 
         public override IAlgorithmAdapter CreateAdapter(Assembly assembly)

@@ -20,9 +20,9 @@ namespace CydaFen.DeveloperModule.Business.Compilation
         private readonly IAlgorithmAdapter[] _tradingSystems;
 
         public TradingSystemCompileStrategy(
-            IAlgoAnalyzer algoAnalyzer, ITradingSystemCategorizer tradingSystemRepository) : base(algoAnalyzer)
+            AlgoAnalyzer algoAnalyzer, ITradingSystemCategorizer tradingSystemRepository) : base(algoAnalyzer)
         {
-            _tradingSystems = tradingSystemRepository.GetObjects(ItemCategory.BuildIn).Cast<IAlgorithmAdapter>().ToArray();
+            _tradingSystems = tradingSystemRepository.GetObjects(ItemCategory.System).Cast<IAlgorithmAdapter>().ToArray();
         }
 
         public override IAlgorithmAdapter CreateAdapter(Assembly assembly)

@@ -17,6 +17,7 @@ using CydaFen.DeveloperModule.Business.QuoteStorage;
 using CydaFen.DeveloperModule.ViewModels;
 using CydaFen.DeveloperModule.ViewModels.InstrumentChart;
 using CydaFen.DeveloperModule.Views;
+using LightInject;
 using Prism.Events;
 using System;
 using System.Windows.Controls;

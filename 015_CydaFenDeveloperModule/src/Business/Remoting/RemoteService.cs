@@ -181,12 +181,12 @@ namespace CydaFen.DeveloperModule.Business.Remoting
             LoadAssemblies();
 
             _indicatorManager = CreateService<IIndicatorManager>(typeof(IndicatorManager));
-            _indicatorManager.Indicators = _indicatorRepository.GetObjects()
+            _indicatorManager.Indicators = _indicatorRepository.GetObjects(ItemCategory.All)
                 .Select<IIndicatorAdapter, IIndicatorAdapter>(e => new IndicatorAdapterDto(e))
                 .ToArray();
 
             _tradingSystemManager = CreateService<ITradingSystemManager>(typeof(TradingSystemManager));
-            _tradingSystemManager.TradingSystems = _tradingSystemRepository.GetObjects()
+            _tradingSystemManager.TradingSystems = _tradingSystemRepository.GetObjects(ItemCategory.All)
                 .Select<ITradingSystemAdapter, ITradingSystemAdapter>(e => new TradingSystemAdapterDto(e))
                 .ToArray();
         }

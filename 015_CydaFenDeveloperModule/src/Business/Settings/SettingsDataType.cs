@@ -10,6 +10,7 @@ namespace CydaFen.DeveloperModule.Business.Settings
         DataInspection,
         GlobalSettings,
         Localization,
-        Skin
+        Skin,
+        CurrentTheme
     }
 }

@@ -33,39 +33,38 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
         /// </summary>
         public IContextMenuBuilder Create(ContextMenuType type)
         {
-            // Area regions share the drawing-tool builder with shapes, studies and the chandelier
-            // strategy drawing, so adding a new drawing-tool type means adding its case to this
-            // group.
+            // Every drawing tool shares the drawing-tool builder, so adding a new drawing-tool type
+            // means adding its case to this group.
             switch (type)
             {
-                case ContextMenuType.PriceAreaRegion:
-                case ContextMenuType.VolumeAreaRegion:
-                case ContextMenuType.MacdAreaRegion:
-                case ContextMenuType.RsiAreaRegion:
-                case ContextMenuType.StochasticAreaRegion:
-                case ContextMenuType.WilliamsPerRAreaRegion:
-                case ContextMenuType.CciAreaRegion:
-                case ContextMenuType.ShapeDrawingToolCircle:
-                case ContextMenuType.ShapeDrawingToolTriangle:
-                case ContextMenuType.ShapeDrawingToolRectangle:
-                case ContextMenuType.ShapeDrawingToolBalloon:
-                case ContextMenuType.ShapeDrawingToolSmiley:
-                case ContextMenuType.StudiesDrawingToolTrendLine:
-                case ContextMenuType.StudiesDrawingToolRetracement:
-                case ContextMenuType.StudiesDrawingToolRay:
-                case ContextMenuType.StudiesDrawingToolModifiedGannFan:
-                case ContextMenuType.StudiesDrawingToolEquidistantChannel:
-                case ContextMenuType.StudiesDrawingToolParallelChannel:
-                case ContextMenuType.StudiesDrawingToolRegressionChannel:
-                case ContextMenuType.StudiesDrawingToolDisparityIndex:
-                case ContextMenuType.StudiesDrawingToolPitchfork:
-                case ContextMenuType.StudiesDrawingToolErrorChannel:
-                case ContextMenuType.StudiesDrawingToolResistanceSupportLine:
-                case ContextMenuType.ChandelierTradingStrategyDrawing:
+                case ContextMenuType.HorizontalLine:
+                case ContextMenuType.VerticalLine:
+                case ContextMenuType.FreeHand:
+                case ContextMenuType.Triangle:
+                case ContextMenuType.Parallelogram:
+                case ContextMenuType.Ellipse:
+                case ContextMenuType.TrendLine:
+                case ContextMenuType.TrendLineByAngle:
+                case ContextMenuType.RegressionLine:
+                case ContextMenuType.GannLine:
+                case ContextMenuType.GannFan:
+                case ContextMenuType.GannGrid:
+                case ContextMenuType.FibonacciRetracement:
+                case ContextMenuType.FibonacciExpansion:
+                case ContextMenuType.FibonacciTimeExtension:
+                case ContextMenuType.FibonacciChannel:
+                case ContextMenuType.FibonacciFan:
+                case ContextMenuType.FibonacciArc:
+                case ContextMenuType.StandardDeviationChannel:
+                case ContextMenuType.StandardErrorChannel:
+                case ContextMenuType.RaffRegressionChannel:
+                case ContextMenuType.EquidistantChannel:
+                case ContextMenuType.AndrewsPitchfork:
+                case ContextMenuType.Comment:
                     return _drawingToolContextMenuBuilder;
-                case ContextMenuType.IndicatorRegion:
+                case ContextMenuType.IndicatorObject:
                     return _indicatorContextMenuBuilder;
-                case ContextMenuType.TradingSystemRegion:
+                case ContextMenuType.TradingSystem:
                     return _tradingSystemContextMenuBuilder;
             }
             // Any type not listed, including values added to the enum later, falls through to the

@@ -377,7 +377,7 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
             }
             var ticks = (series as TickDataSeries)?.TickData;
             return
-                ticks?.Select(e => (IPriceBar)new PriceBar(e, SelectedPriceType)).OrderByDescending(e => e.Date).ToArray() ??
+                ticks?.Select<Tick, IPriceBar>(e => new PriceBar(e, SelectedPriceType)).OrderByDescending(e => e.Date).ToArray() ??
                 new IPriceBar[0];
         }
 

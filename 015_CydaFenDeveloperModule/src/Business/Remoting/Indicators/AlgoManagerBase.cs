@@ -75,7 +75,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
             try
             {
                 var res = _compiler.Compile(p);
-                var result = new CompilationResults(res);
+                var result = res;
                 if (result.IsSuccess)
                 {
                     result.OutputAssemblyPath = p.OutputAssembly;

@@ -28,7 +28,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
         {
             // The runner starts with a market utility that has no symbol digits; Recalculate swaps
             // in one with the real digits.
-            _runner = new IndicatorRunner(new Logger(), new NullLogger(), null);
+            _runner = new IndicatorRunner(new NullLogger(), (id, algorithm) => new IndicatorAdapter(id, algorithm, null));
             _runner.Initialize(new NullMarketUtility(null), _tradingUtility);
         }
 
@@ -53,7 +53,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
 
         protected override Type[] GetAlgorithms(System.Reflection.Assembly assembly)
         {
-            return IndicatorCategorizer.GetIndicators(assembly);
+            return IxneDor.Helpers.TypeHelper.GetTypes<SolnoTix.Algo.Attributes.IndicatorAttribute>(assembly, typeof(SolnoTix.Algo.Data.Indicator)).ToArray();
         }
 
         public IndicatorAdapterDto Get(Guid id)

@@ -49,7 +49,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
         {
             // The runner gets no market or trading services here, so systems run on bars only,
             // without live market or order access.
-            _runner = new TradingSystemRunner(new Logger(), new NullLogger(), null);
+            _runner = new TradingSystemRunner(new NullLogger(), (id, algorithm) => new TradingSystemAdapter(id, algorithm, null));
             _runner.Initialize(new NullMarketUtility(null), new NullTradingUtility());
         }
 
@@ -69,7 +69,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
 
         protected override Type[] GetAlgorithms(Assembly assembly)
         {
-            return TradingSystemCategorizer.GetTradingSystems(assembly);
+            return IxneDor.Helpers.TypeHelper.GetTypes<SolnoTix.Algo.Attributes.TradingSystemAttribute>(assembly, typeof(SolnoTix.Algo.Data.TradingSystem)).ToArray();
         }
 
         #region PUBLIC METHODS

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using CydaFen.DeveloperModule.ViewModels;
+
+namespace CydaFen.DeveloperModule.Views
+{
+    /// <summary>
+    /// The studio's status bar. Everything shown comes from the view model set as its data context.
+    /// </summary>
+    public class StatusBarView : UserControl
+    {
+        public StatusBarView(StatusBarViewModel model)
+        {
+            DataContext = model;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using CydaFen.DeveloperModule.ViewModels;
+
+namespace CydaFen.DeveloperModule.Views
+{
+    /// <summary>
+    /// The studio's tool bar. Everything shown comes from the view model set as its data context.
+    /// </summary>
+    public class ToolBarView : UserControl
+    {
+        public ToolBarView(ToolBarViewModel model)
+        {
+            DataContext = model;
+        }
+    }
+}
