@@ -259,6 +259,13 @@ namespace CydaFen.DeveloperModule
             // Compile services.
             _container.Register<ICompilerService, CompilerService>(new PerContainerLifetime());
 
+            // File system and storage that the code repositories, compiler service and charts use.
+            IxneDor.Helpers.ContainerHelper.RegisterMultiple<FileSystem, IFileSystem, IDirectoryManager>(_container, new PerContainerLifetime());
+            _container.Register<IObjectStorage<CodePackage>, ObjectStorage<CodePackage>>();
+            _container.Register<IPathBuilderFactory, PathBuilderFactory>(new PerContainerLifetime());
+            _container.Register<SolnoTix.UI.Business.ChartTemplates.IChartTemplateService, SolnoTix.UI.Business.ChartTemplates.ChartTemplateService>(new PerContainerLifetime());
+            _container.Register<IListItemFactory, SolnoTix.Charts.ContextMenus.ListItemFactory>(new PerContainerLifetime());
+
             // Register the context menu builder factory which is used to construct the chart context menu objects.
             _container.Register<IContextMenuBuilderFactory, ContextMenuBuilderFactory>();
 
@@ -300,6 +307,9 @@ namespace CydaFen.DeveloperModule
 
             // Register ContextMenuBuilders
             _container.Register<DefaultContextMenuBuilderBase>();
+            _container.Register<DrawingToolContextMenuBuilder>();
+            _container.Register<IndicatorContextMenuBuilder>();
+            _container.Register<TradingSystemContextMenuBuilder>();
 
             _container.Register<ActiveCodePackageViewModel>();
             _container.Register<ShellViewModel>();
