@@ -134,7 +134,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             // Once the session closes the accounts no longer apply, so the list is emptied instead
             // of showing stale figures.
-            if (args.NewStatus == SessionStatus.Closed)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 Items.Clear();
             }

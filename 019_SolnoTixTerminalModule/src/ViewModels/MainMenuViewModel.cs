@@ -478,7 +478,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             // Workspaces, chart history and the open view list are loaded only if the session is
             // already online. Otherwise they are filled when the status changes to Online or
             // Offline.
-            if (Session.Status == SessionStatus.Online)
+            if (Session.Status == SessionStatus.LoggedIn)
             {
                 InitializeWorkspaces();
                 UpdateChartHistoryCollection();
@@ -1256,21 +1256,21 @@ namespace SolnoTix.TerminalModule.ViewModels
             // open.
             if (IsRibbonVisible && !IsRibbonMinimized)
             {
-                if (obj.NewStatus == SessionStatus.Online)
+                if (obj.NewStatus == SessionStatus.LoggedIn)
                 {
                     LoadRibbonSettings();
                 }
 
-                if (obj.NewStatus == SessionStatus.Shutdown)
+                if (obj.NewStatus == SessionStatus.LogoutInProgress)
                 {
                     SaveRibbonSettings();
                 }
             }
 
-            // Both Online and Offline refresh the login-dependent parts: research links, chart
+            // Both LoggedIn and LoggedOut refresh the login-dependent parts: research links, chart
             // history, workspaces, help visibility and the help command's CanExecute. Other
-            // statuses, such as Shutdown, skip this refresh.
-            if (obj.NewStatus == SessionStatus.Online || obj.NewStatus == SessionStatus.Offline)
+            // statuses, such as LogoutInProgress, skip this refresh.
+            if (obj.NewStatus == SessionStatus.LoggedIn || obj.NewStatus == SessionStatus.LoggedOut)
             {
                 UpdateCommands();
                 UpdateChartHistoryCollection();

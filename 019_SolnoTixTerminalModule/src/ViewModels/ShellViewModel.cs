@@ -126,7 +126,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         public bool OnClosing()
         {
             Logger.Info("Closing shell");
-            var cancel = !(_session.Status == SessionStatus.Closed || (_session.Status == SessionStatus.LoggedIn 
+            var cancel = !(_session.Status == SessionStatus.LoggedOut || (_session.Status == SessionStatus.LoggedIn 
                 && _loginFlowManager.Logout(false)));
             Logger.Info($"Closing shell [cancelled={cancel}]"); 
             return cancel;
@@ -182,7 +182,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             UpdateTitle();
 
-            if (obj.NewStatus == SessionStatus.Closed)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 SetTradingAccountSelector(new OfflineTradingAccountSelector(_session, _eventAggregator));
             }

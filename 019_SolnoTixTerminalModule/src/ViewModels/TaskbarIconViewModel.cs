@@ -136,7 +136,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 		/// </summary>
 		private void OnLocalTimeChanged(System.DateTime obj)
 		{
-			if (_session.Status != SessionStatus.Success)
+			if (_session.Status != SessionStatus.LoggedIn)
 				ToggleNormalIcon(DisconnectedIcon);
 			else if (HasAutotradeSystems())
 				ToggleNormalIcon(AutoTradeIcon);

@@ -342,7 +342,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
             // On logout, only the watchlist menu is cleared. MarketsMenuItems keeps its last
             // content.
-            if (obj.NewStatus == SessionStatus.Logout)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 WatchlistsMenuItems.Clear();
             }

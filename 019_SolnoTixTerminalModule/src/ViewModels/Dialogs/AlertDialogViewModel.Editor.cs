@@ -65,7 +65,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         private decimal _priceSmallChange;
         private IInstrumentViewModel _instrument;
         private double? _priceBinding;
-        private AlertCriterion _condition = AlertCriterion.Higher;
+        private AlertCriterion _condition = AlertCriterion.AtOrAbove;
         private string _conditionText;
         private AlertExpiry _selectedApplicability;
         private bool _isExpiryDateRequired;
@@ -184,7 +184,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 // Assigned without change checks so the condition text is refreshed even when the
                 // criterion stays the same.
                 _condition = value;
-                ConditionText = GetString(value == AlertCriterion.Higher ? AlertviewHigherKey : AlertviewLowerKey);
+                ConditionText = GetString(value == AlertCriterion.AtOrAbove ? AlertviewHigherKey : AlertviewLowerKey);
             }
         }
 
@@ -211,7 +211,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 Set(ref _selectedApplicability, value);
                 // The date-required flag follows the applicability, and a change in it re-runs
                 // submit validation and refreshes the expiry date error.
-                if (Set(ref _isExpiryDateRequired, value == AlertExpiry.DateTime, OnValidityChanged))
+                if (Set(ref _isExpiryDateRequired, value == AlertExpiry.GoodTillDate, OnValidityChanged))
                 {
                     OnPropertyChanged(nameof(IsExpiryDateRequired), nameof(ExpiryDate));
                 }
@@ -297,9 +297,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             {
                 // An expiry date is needed only for date-based expiry; every other applicability
                 // passes without one.
-                if (IsExpiryDateRequired && SelectedApplicability == AlertExpiry.DateTime)
+                if (IsExpiryDateRequired && SelectedApplicability == AlertExpiry.GoodTillDate)
                 {
-                    return SelectedApplicability == AlertExpiry.DateTime && ExpiryDate.HasValue;
+                    return SelectedApplicability == AlertExpiry.GoodTillDate && ExpiryDate.HasValue;
                 }
                 return true;
             }
@@ -345,7 +345,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             SetData();
             // Defaults go to the backing fields, which skips change notifications and validation
             // while the instrument is still unset.
-            _selectedApplicability = AlertExpiry.Always;
+            _selectedApplicability = AlertExpiry.GoodTillCancelled;
             _selectedDirection = OrderDirection.Buy;
             Comment = string.Empty;
             SoundFilePath = string.Empty;
@@ -621,7 +621,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             {
                 // A target above the live price alerts on rising, otherwise on falling; a target
                 // equal to it counts as Lower but cannot be submitted.
-                Condition = RealPrice < (decimal)(PriceBinding.Value) ? AlertCriterion.Higher : AlertCriterion.Lower;
+                Condition = RealPrice < (decimal)(PriceBinding.Value) ? AlertCriterion.AtOrAbove : AlertCriterion.AtOrBelow;
             }
         }
 

@@ -184,7 +184,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             }
         }
 
-        private AlertCriterion _condition = AlertCriterion.GreaterThan;
+        private AlertCriterion _condition = AlertCriterion.AtOrAbove;
 
         private AlertCriterion Condition
         {
@@ -193,7 +193,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             {
                 _condition = value;
                 // Looks up the same keys as AlertviewHigherKey and AlertviewLowerKey.
-                ConditionText = GetString(value == AlertCriterion.GreaterThan ? "AlertView_Higher" : "AlertView_Lower");
+                ConditionText = GetString(value == AlertCriterion.AtOrAbove ? "AlertView_Higher" : "AlertView_Lower");
             }
         }
 
@@ -223,7 +223,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 // Derived from the applicability. Only PendingTill requires an expiry date.
                 // Raising ExpiryDate's change makes the binding re-query that field's error
                 // message.
-                Set(ref _isExpiryDateRequired, value == AlertExpiry.PendingTill, OnValidityChanged, IsExpiryDateRequiredPropertyName, ExpiryDatePropertyName);
+                Set(ref _isExpiryDateRequired, value == AlertExpiry.GoodTillDate, OnValidityChanged, IsExpiryDateRequiredPropertyName, ExpiryDatePropertyName);
             }
         }
 
@@ -296,9 +296,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         {
             get
             {
-                if (IsExpiryDateRequired && SelectedApplicability == AlertExpiry.PendingTill)
+                if (IsExpiryDateRequired && SelectedApplicability == AlertExpiry.GoodTillDate)
                 {
-                    return SelectedApplicability == AlertExpiry.PendingTill && ExpiryDate.HasValue;
+                    return SelectedApplicability == AlertExpiry.GoodTillDate && ExpiryDate.HasValue;
                 }
 
                 return true;
@@ -338,7 +338,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             // The lists are built before the defaults are assigned, so the default values have
             // matching items to bind to.
             SetData();
-            _selectedApplicability = AlertExpiry.UntilCancelled;
+            _selectedApplicability = AlertExpiry.GoodTillCancelled;
             _selectedDirection = OrderDirection.Buy;
             Comment = string.Empty;
             SoundFilePath = string.Empty;
@@ -535,7 +535,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             {
                 // A target above the current price fires on GreaterThan. A target at or below it
                 // fires on LessThan.
-                Condition = RealPrice < (decimal)PriceBinding.Value ? AlertCriterion.GreaterThan : AlertCriterion.LessThan;
+                Condition = RealPrice < (decimal)PriceBinding.Value ? AlertCriterion.AtOrAbove : AlertCriterion.AtOrBelow;
             }
         }
 

@@ -588,7 +588,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         {
             // Data is requested only while the session is online and both a market and an interval
             // are chosen; otherwise the current bars are left untouched.
-            if(_session.Status != SessionStatus.Online)
+            if(_session.Status != SessionStatus.LoggedIn)
             {
                 return;
             }

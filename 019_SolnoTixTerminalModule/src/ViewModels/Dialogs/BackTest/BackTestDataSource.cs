@@ -48,7 +48,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
             var series = new SeriesManager { Bars = bars };
             // Both trading interfaces are served by the one Utility instance, so position counts
             // and symbol info share its state.
-            IAlgorithm algorithm = new AlgorithmFactory(series, AllUtility.Create(series, _utility, _utility)).Create(adapter.TypeName, settings);
+            IAlgorithm algorithm = new AlgorithmFactory(series, null, AllUtility.Create(series, _utility, _utility)).Create(adapter.TypeName, settings);
             algorithm.Initialize();
 
             Adapter = new TradingSystemAdapter(Guid.NewGuid(), algorithm, null) { Amount = amount };
@@ -77,7 +77,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
                     .ToArray();
                 // Reversing puts the first index at the end; the loops below then treat each entry
                 // as following the one before it.
-                _trades = tradesToWork.Reverse().ToArray();
+                _trades = Enumerable.Reverse(tradesToWork).ToArray();
                 // The first entry seeds the running equity, so ending cash equals starting cash
                 // when no trade changes it.
                 _trades[0].EquityCurve = _startingCash;
