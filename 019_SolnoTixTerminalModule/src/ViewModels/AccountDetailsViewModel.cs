@@ -93,14 +93,14 @@ namespace SolnoTix.TerminalModule.ViewModels
 
         /// <summary>
         /// Enabled only when at least one open position sits in a market whose status summary is
-        /// None; an empty portfolio returns false without querying prices.
+        /// Normal; an empty portfolio returns false without querying prices.
         /// </summary>
         private bool CanCloseAllPositions()
         {
             var positions = _portfolioService.GetOpenPositions();
             if (positions.Length == 0) return false;
 
-            return positions.Any(p => _priceProvider.GetStatusSummary(p.MarketId) == MarketStatusSummary.None);
+            return positions.Any(p => _priceProvider.GetStatusSummary(p.MarketId) == MarketStatusSummary.Normal);
         }
 
         private void OnOpenPositionsSnapshotChanged(OpenPosition[] positions)

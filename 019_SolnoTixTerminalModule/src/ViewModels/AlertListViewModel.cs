@@ -182,6 +182,6 @@ namespace SolnoTix.TerminalModule.ViewModels
 
         Alert IUpdateAlertParameters.Alert => SelectedItem?.Alert;
 
-        Origin IUpdateAlertParameters.Origin => Origin.AlertPanel;
+        Origin IUpdateAlertParameters.Origin => Origin.PriceAlerts;
     }
 }

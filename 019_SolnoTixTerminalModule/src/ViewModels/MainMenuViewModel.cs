@@ -899,9 +899,9 @@ namespace SolnoTix.TerminalModule.ViewModels
         private void OnOpenHistoryChartExecute(ChartHistoryItem obj)
         {
             // A KPI ticket is started before opening, so the chart open is measured from the
-            // click. The Restore origin marks it as reopened from history.
+            // click. The MainMenu origin marks it as opened from the history menu.
             var ticket = _kpiChartTicketService.Start();
-            DockingService.OpenChart(obj, Origin.Restore, ticket);
+            DockingService.OpenChart(obj, Origin.MainMenu, ticket);
         }
 
         protected void OnServerSettingsChanged(IServerSettings obj)

@@ -236,11 +236,11 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             switch (priceType)
             {
-                // High maps to the ask, Low to the bid, and every other price type to the mid; the
+                // Ask maps to the ask, Bid to the bid, and every other price type to the mid; the
                 // default label placed between them still only catches unmatched values.
-                case PriceType.High: return Ask;
+                case PriceType.Ask: return Ask;
                 default: return Mid;
-                case PriceType.Low: return Bid;
+                case PriceType.Bid: return Bid;
             }
         }
 
@@ -271,7 +271,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             
             // CFD markets show delta and volatility instead of change; other markets clear delta
             // and volatility instead.
-            if (_market.MarketType == MarketType.CFDMarket)
+            if (_market.MarketType == MarketType.Ordinary)
             {
                 Change = null;
                 ChangePercentage = null; 
@@ -301,7 +301,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
             // Update reads the market without a null check, so Initialize must have been given a
             // market first.
-            if (_market.MarketType == MarketType.CFDMarket)
+            if (_market.MarketType == MarketType.Ordinary)
             {
                 Delta = price.Delta;
                 Volatility = price.ImpliedVolatility;

@@ -158,7 +158,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             base.OnLoad();
             var totalMsWorkTime = (long)(_timeService.Now - CommonBootstrapper.StartDateTime).TotalMilliseconds;
-            _performanceService.AddHit(PerformanceCounterType.Actions, EventActions.ShellIsDisplayed, null, totalMsWorkTime);
+            _performanceService.AddHit(PerformanceCounterType.Actions, EventActions.LaunchApplication, null, totalMsWorkTime);
         }
 
         /// <summary>

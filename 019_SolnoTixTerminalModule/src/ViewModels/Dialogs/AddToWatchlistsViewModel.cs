@@ -52,7 +52,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             _watchlistService = watchlistService;
 
             this.SubmitCommand
-                .WithPerformance(PerformanceCounterType.Actions, EventActions.AddingToWatchlist)
+                .WithPerformance(PerformanceCounterType.Actions, EventActions.AddMarketToWatchlist)
                 ;
 
         }

@@ -335,7 +335,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             }
 
             //Early deleted quote - ignore it  - should never happen.
-            if (quote.Status == QuoteStatus.Deleted)
+            if (quote.Status == QuoteStatus.Error)
             {
                 return;
             }
@@ -353,7 +353,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 return;
             }
 
-            if (quote.Status != QuoteStatus.Priced)
+            if (quote.Status != QuoteStatus.Pending)
             {
                 return;
             }
@@ -427,8 +427,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 ApiTradeOrderResponseDTO response = await _tradingApiService.Trade(trade);
 
                 ActionTracker.AddTradeResponse(trade, response);
-                if (response.Status != InstructionStatus.Completed &&
-                    response.Status != InstructionStatus.QueuedForWhenTradeable)
+                if (response.Status != InstructionStatus.Accepted &&
+                    response.Status != InstructionStatus.Pending)
                 {
                     OnSubmitError(response);
                 }

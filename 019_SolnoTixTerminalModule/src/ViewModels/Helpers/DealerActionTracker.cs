@@ -55,10 +55,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 		/// </summary>
 		private static readonly OrderStatus[] ExpectedTradeStatuses = new[]
 			                                                              {
-				                                                              OrderStatus.Submitted,
+				                                                              OrderStatus.Pending,
 				                                                              OrderStatus.Accepted,
 				                                                              OrderStatus.Rejected,
-				                                                              OrderStatus.HardDecline
+				                                                              OrderStatus.RedCard
 			                                                              };
 
 		private readonly IEventAggregator eventAggregator;
@@ -169,10 +169,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 				throw new ArgumentNullException(nameof(response));
 			}
 
-			if (response.Status != InstructionStatus.Success)
+			if (response.Status != InstructionStatus.Accepted)
 			{
 				// Awaiting a high-impact response still counts as a result but not as an error.
-				this.ProcessResult(response.Status != InstructionStatus.AwaitingHighImpactResponse);
+				this.ProcessResult(response.Status != InstructionStatus.YellowCard);
 
 				return;
 			}
@@ -180,7 +180,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 			var order = response.Orders?.FirstOrDefault();
 			// A cancellation for a DMA-market reason is reported via an event and counted as a
 			// non-error result.
-			if (order != null && order.Status == OrderStatus.Canceled && OrderReasons.MarketIsDma.Contains(order.StatusReason))
+			if (order != null && order.Status == OrderStatus.Cancelled && OrderReasons.MarketIsDma.Contains(order.StatusReason))
 			{
 				this.eventAggregator.GetEvent<TradingActivityChangedEvent>().Publish(new OrderReasonsMessage { Reason = order.StatusReason });
 				this.ProcessResult();
@@ -250,7 +250,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 				return;
 			}
 
-			if (dto.Status == OrderStatus.HardDecline)
+			if (dto.Status == OrderStatus.RedCard)
 			{
 				this.eventAggregator.SendRedCardNotification(new ApiTradeOrderResponseDTO { ErrorMessage = this.GetString(RedCarMessageKey), Status = InstructionStatus.Error });
 			}
@@ -262,7 +262,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 
 			// Both rejection and hard decline count as errors, but only a rejection shows the
 			// decline reason in the dialog.
-			this.ProcessResult(hasError || dto.Status == OrderStatus.HardDecline);
+			this.ProcessResult(hasError || dto.Status == OrderStatus.RedCard);
 			if (hasError)
 			{
 				this.ParentDialog?.ShowError(new OrderDeclinedMessage(dto.ReasonId));

@@ -52,7 +52,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         /// This throws InvalidOperationException if the model has no Main frame. Every new balloon
         /// reads this value.
         /// </summary>
-        private Guid MainFrameId => _model.Frames.First(p => p.Type == FrameType.Main).Id;
+        private Guid MainFrameId => _model.Frames.First(p => p.Type == FrameType.Bars).Id;
         private IChartObjectCollection Objects => _model.Objects;
         public ITradeObjectManipulator TradeObjectManipulator { get; }
 

@@ -347,11 +347,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 				MarketId = Model.MarketId,
 				Quantity = indicatorOrder.Amount,
 				TradingAccountId = _session.GetAccountId(Model.Instrument),
-				OriginInfo = new OriginInfo(Origin.Indicator, false),
+				OriginInfo = new OriginInfo(Origin.TradingSystem, false),
 				AutoRollover = GetAutoRollover()
 			};
 
-			tradingInfo.Direction = indicatorOrder.IsBuy ? OrderDirection.BUY : OrderDirection.SELL;
+			tradingInfo.Direction = indicatorOrder.IsBuy ? OrderDirection.Buy : OrderDirection.Sell;
 			tradingInfo.OfferPrice = price.Offer;
 			tradingInfo.BidPrice = price.Bid;
 			tradingInfo.IfDone = new GatewayIfDoneDTO[0];

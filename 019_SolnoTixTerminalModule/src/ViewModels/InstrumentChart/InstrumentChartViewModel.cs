@@ -372,7 +372,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         {
             base.OnLoad();
             Log("loading");
-            _currentChartAction = new ChartEventActions?(ChartEventActions.Load);
+            _currentChartAction = new ChartEventActions?(ChartEventActions.DataLoad);
             UpdatePerformanceCounters();
             try
             {
@@ -389,7 +389,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         protected override void OnSelectedIntervalChanged(IntervalInfo previous, IntervalInfo current)
         {
             base.OnSelectedIntervalChanged(previous, current);
-            _currentChartAction = new ChartEventActions?(ChartEventActions.Interval);
+            _currentChartAction = new ChartEventActions?(ChartEventActions.ChangeInterval);
         }
 
         /// <summary>
@@ -454,7 +454,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 
         public override void UpdateAlertPrice(int alertId, decimal value)
         {
-            AlertCommands.ChangePriceCommand.Execute(new ChangePriceParams(alertId, value, SolnoTix.Services.Origins.Origin.ApplicationPrice));
+            AlertCommands.ChangePriceCommand.Execute(new ChangePriceParams(alertId, value, SolnoTix.Services.Origins.Origin.TradeFromChart));
             RequestRedraw();
         }
 
@@ -748,22 +748,22 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             base.OnIndicatorChanged(adapter, action);
             switch(action)
             {
-                case EntityAction.Update:
+                case EntityAction.Changed:
                 {
                     _indicatorOrderManager.UpdateAssociatedOrders(adapter);
                     break;
                 }
 
-                case EntityAction.Remove:
+                case EntityAction.Removed:
                 {
                     _indicatorOrderManager.RemoveAssociatedOrders(adapter);
                     break;
                 }
 
-                case EntityAction.Add:
+                case EntityAction.Added:
                 {
                     // Adding an indicator stops the algorithm counter for this chart.
-                    _performanceService.Stop(PerformanceCounterType.Chart, ChartEventActions.Algorithm, base.Id);
+                    _performanceService.Stop(PerformanceCounterType.Chart, ChartEventActions.AddIndicator, base.Id);
                     break;
                 }
             }
@@ -775,7 +775,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             base.OnTradingSystemChanged(adapter, action);
             // The title shows a running-strategy suffix, so it is refreshed when a strategy joins
             // or when an auto-trading one is removed.
-            if(action == EntityAction.Participate || action == EntityAction.Remove && adapter.AutoTradeEnabled)
+            if(action == EntityAction.Added || action == EntityAction.Removed && adapter.AutoTradeEnabled)
             {
                 OnPropertyChanged("Title");
             }
@@ -851,7 +851,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         {
             // Set before the base call so the performance counter started while busy is tagged as
             // an instrument change.
-            _currentChartAction = new ChartEventActions?(ChartEventActions.Instrument);
+            _currentChartAction = new ChartEventActions?(ChartEventActions.MarketChanged);
             base.OnMarketIdChanged(oldValue, newValue);
             LoadMarket();
         }
@@ -988,7 +988,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         NameKey = "Menu_ConfigureQuickList",
         Command = ((TerminalIndicatorsViewModel)base.IndicatorsModel).QuickListConfigureCommand,
         AutomationId = "Menu_ConfigureQuickList"
-    }, MenuItemModel.CreateSeparator() }, Enumerable.Select<IIndicatorAdapter, IndicatorMenuItemModel>(Enumerable.Cast<IIndicatorAdapter>(((IAlgorithmCategorizer<IIndicatorAdapter>)_indicatorCategorizer).GetObjects(ItemCategory.Indicator)), (IIndicatorAdapter adapter) => new IndicatorMenuItemModel(adapter, base.IndicatorsModel))));
+    }, MenuItemModel.CreateSeparator() }, Enumerable.Select<IIndicatorAdapter, IndicatorMenuItemModel>(Enumerable.Cast<IIndicatorAdapter>(((IAlgorithmCategorizer<IIndicatorAdapter>)_indicatorCategorizer).GetObjects(ItemCategory.QuickList)), (IIndicatorAdapter adapter) => new IndicatorMenuItemModel(adapter, base.IndicatorsModel))));
         }
 
         private void UnsubscribeDataSeries(object obj)

@@ -81,7 +81,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 			// The timer starts before the base applies the settings so that the measured span
 			// covers the submit itself; nothing here stops it, and this class never closes the
 			// span.
-			_performanceService.Start(PerformanceCounterType.Chart, ChartEventActions.IndicatorSubmittedChanges, ParentModel.Id);
+			_performanceService.Start(PerformanceCounterType.Chart, ChartEventActions.AddIndicator, ParentModel.Id);
 			base.OnIndicatorPropertiesSubmit(settings, namedLines, valuedLines, adapter);
 		}
 	}

@@ -138,7 +138,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             // Toggle first, then publish the update and refresh the edit command so both see the
             // new state.
             adapter.AutoTradeEnabled = !adapter.AutoTradeEnabled;
-            OnAlgorithmChanged(adapter, EntityAction.Updated);
+            OnAlgorithmChanged(adapter, EntityAction.Changed);
             EditTradingSystemPropertiesCommand.RaiseCanExecuteChanged();
         }
 

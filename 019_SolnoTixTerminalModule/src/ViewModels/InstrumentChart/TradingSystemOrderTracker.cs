@@ -93,8 +93,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                         AuditId = price.AuditId,
                         Quantity = order.Amount,
                         PositionMethodId = order.Hedge
-                            ? SolnoTix.Services.Enums.OrderPositionMethodType.Hedge
-                            : SolnoTix.Services.Enums.OrderPositionMethodType.Merge,
+                            ? SolnoTix.Services.Enums.OrderPositionMethodType.LongAndShort
+                            : SolnoTix.Services.Enums.OrderPositionMethodType.LongOrShortOnly,
                         OfferPrice = price.Offer,
                         BidPrice = price.Bid,
                         AutoRollover = autoRollover,
@@ -102,11 +102,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                         OriginInfo = new OriginInfo(order.TradingSystemTypeId, order.Hedge),
                         Direction = order.IsOpen
                             ? order.IsBuy
-                                ? SolnoTix.Enums.OrderDirection.BUY
-                                : SolnoTix.Enums.OrderDirection.SELL
+                                ? SolnoTix.Enums.OrderDirection.Buy
+                                : SolnoTix.Enums.OrderDirection.Sell
                             : order.IsBuy
-                                ? SolnoTix.Enums.OrderDirection.SELL
-                                : SolnoTix.Enums.OrderDirection.BUY,
+                                ? SolnoTix.Enums.OrderDirection.Sell
+                                : SolnoTix.Enums.OrderDirection.Buy,
                         IsDmaMarket = _chartViewModel.Market.IsDMA
                     };
 
@@ -147,7 +147,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             }
             else
             {
-                if (response.Status == SolnoTix.Services.Enums.InstructionStatus.FAILED && attempt < 3)
+                if (response.Status == SolnoTix.Services.Enums.InstructionStatus.Error && attempt < 3)
                 {
                     // Each resend waits for its own response and then checks it again with attempt
                     // + 1. A response that is waiting for a quote still stops the runner at this

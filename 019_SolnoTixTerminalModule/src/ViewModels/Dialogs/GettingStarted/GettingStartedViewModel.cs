@@ -137,7 +137,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
 
             if (!IsDontShowOnStartupVisible)
             {
-                _googleAnalyticsFacade.TrackEvent(EventActions.MenuAction, LaunchedFromMainMenuText);
+                _googleAnalyticsFacade.TrackEvent(EventActions.GettingStartedLaunch, LaunchedFromMainMenuText);
             }
         }
 
@@ -153,7 +153,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
 
             // Completing the tour submits the dialog, so a true result means it was finished
             // rather than dismissed.
-            _googleAnalyticsFacade.TrackEvent(EventActions.GettingStarted, DialogResult == true ? EntireWalkthroughText : DismissedWalkthroughText);
+            _googleAnalyticsFacade.TrackEvent(EventActions.GettingStartedWalkthrough, DialogResult == true ? EntireWalkthroughText : DismissedWalkthroughText);
         }
 
         #endregion

@@ -400,7 +400,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
             return PortfolioService.FindPositions(IsMarketStatusNormal);
         }
 
-        protected override Origin Origin => Origin.PositionsView;
+        protected override Origin Origin => Origin.CloseAllPositions;
 
         private bool IsMarketStatusNormal(OpenPosition p)
         {
@@ -453,6 +453,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
             return PortfolioService.FindPositions(e => e.MarketId == MarketId);
         }
 
-        protected override Origin Origin => Origin.MarketWatch;
+        protected override Origin Origin => Origin.CloseAllPositionsForMarket;
     }
 }

@@ -59,10 +59,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
 
         protected void OnCommandCompleted(ApiTradeOrderResponseDTO result)
         {
-            // MARKET_CLOSED counts as success, so only other non-success statuses are treated as
+            // Pending (queued while the market is closed) counts as success, so only other non-success statuses are treated as
             // failures.
-            var submitResult = (result.Status != InstructionStatus.SUCCESS) &&
-                                (result.Status != InstructionStatus.MARKET_CLOSED);
+            var submitResult = (result.Status != InstructionStatus.Accepted) &&
+                                (result.Status != InstructionStatus.Pending);
 
             DealerActionTracker.ProcessResult(submitResult);
 
@@ -87,7 +87,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
                 // (rejectReason)".
                 OnSubmitError(new ApiTradeOrderResponseDTO
                 {
-                    Status = InstructionStatus.GENERIC_ERROR,
+                    Status = InstructionStatus.Error,
                     ErrorMessage = response.StatusReasonDescription + " (" + response.CancelRejectReason + ")"
                 });
             }
@@ -101,8 +101,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
         {
             DealerActionTracker.AddTradeResponse(request, result);
 
-            if ((result.Status != InstructionStatus.SUCCESS) &&
-                (result.Status != InstructionStatus.MARKET_CLOSED))
+            if ((result.Status != InstructionStatus.Accepted) &&
+                (result.Status != InstructionStatus.Pending))
             {
                 OnSubmitError(result);
             }

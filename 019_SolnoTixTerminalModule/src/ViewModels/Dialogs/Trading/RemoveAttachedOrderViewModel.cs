@@ -38,8 +38,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
         /// </summary>
         protected void OnSuccess(ApiTradeOrderResponseDTO result)
         {
-            if ((result.Status != InstructionStatus.SUCCESS) &&
-                (result.Status != InstructionStatus.MARKET_CLOSED))
+            if ((result.Status != InstructionStatus.Accepted) &&
+                (result.Status != InstructionStatus.Pending))
             {
                 OnSubmitError(result);
             }

@@ -139,29 +139,24 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu
         {
             switch (menuType)
             {
-                case ContextMenuType.Chart:
-                    return (frameType == FrameType.Bar) ? ContextMenuResourceType.Default : ContextMenuResourceType.DefaultNonBarFrame;
-                case ContextMenuType.ConditionalOrder:
+                case ContextMenuType.Default:
+                    return (frameType == FrameType.Bars) ? ContextMenuResourceType.Default : ContextMenuResourceType.DefaultNonBarFrame;
+                case ContextMenuType.Order:
                     return ContextMenuResourceType.ConditionalOrder;
                 case ContextMenuType.Position:
                     return ContextMenuResourceType.Position;
-                case ContextMenuType.TradingOrder:
-                    // Trading orders share the default chart menu.
-                    return ContextMenuResourceType.Default;
                 case ContextMenuType.AttachedOrder:
                     return ContextMenuResourceType.AttachedOrder;
                 case ContextMenuType.IndicatorOrder:
                     return ContextMenuResourceType.IndicatorOrder;
-                case ContextMenuType.Alert:
+                case ContextMenuType.PriceAlert:
                     return ContextMenuResourceType.Alert;
                 case ContextMenuType.TradingSystem:
                     return ContextMenuResourceType.TradingSystem;
-                case ContextMenuType.Indicator:
+                case ContextMenuType.IndicatorObject:
                     return ContextMenuResourceType.Indicator;
                 case ContextMenuType.TrendLine:
                     return ContextMenuResourceType.TrendLine;
-                case ContextMenuType.DrawingTool:
-                    return ContextMenuResourceType.DrawingTool;
                 case ContextMenuType.YRuler:
                     return ContextMenuResourceType.YRuler;
                 default:

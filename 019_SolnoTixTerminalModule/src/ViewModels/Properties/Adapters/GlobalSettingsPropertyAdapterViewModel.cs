@@ -228,14 +228,14 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
         {
             List<ItemBase> list = new List<ItemBase>();
 
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_InterestRates", MarketUnderlyingType.InterestRates));
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Bonds", MarketUnderlyingType.Bonds));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_InterestRates", MarketUnderlyingType.InterestRate));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Bonds", MarketUnderlyingType.Bond));
             list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Sectors", MarketUnderlyingType.Sectors));
             list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Metals", MarketUnderlyingType.Metals));
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Indices", MarketUnderlyingType.Indices));
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Commodities", MarketUnderlyingType.Commodities));
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Equities", MarketUnderlyingType.EquityCfd));
-            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_FX", MarketUnderlyingType.Currency));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Indices", MarketUnderlyingType.Index));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Commodities", MarketUnderlyingType.Commodity));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_Equities", MarketUnderlyingType.Equity));
+            list.AddRange(BuildAmountItem("GlobalSettingsProperty_FavoriteTradingQuantities_FX", MarketUnderlyingType.FX));
 
             AddItems(GeneralGroupKey, FavoriteTradingQuantities, list);
         }
@@ -307,7 +307,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
             // Options and Futures have no rows in this dialog and take whatever EquityCfd holds.
             // This runs after the disclaimer check and before Save, so the stored preferences
             // include it.
-            _globalSettings.TradeAmounts[MarketUnderlyingType.Options] = _globalSettings.TradeAmounts[MarketUnderlyingType.Futures] = _globalSettings.TradeAmounts[MarketUnderlyingType.EquityCfd];
+            _globalSettings.TradeAmounts[MarketUnderlyingType.Options] = _globalSettings.TradeAmounts[MarketUnderlyingType.Futures] = _globalSettings.TradeAmounts[MarketUnderlyingType.Equity];
 
             // The event is published only after Save completes, so subscribers see the saved
             // state. Because the method is async void, the caller resumes at this await and cannot
@@ -418,8 +418,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
                     GetModels<MarginUnits>()),
                 new GroupTitlePropertyItem(LocalizationRegistry, "GlobalSettingsProperty_Printing_Margin"),
                 new EnumPropertyItem(LocalizationRegistry,
-                    () => _printOptions.IsColorPrint ? PrintMode.Color : PrintMode.Grayscale,
-                    value => _printOptions.IsColorPrint = (PrintMode)value == PrintMode.Color,
+                    () => _printOptions.IsColorPrint ? PrintMode.FullColor : PrintMode.BlackAndWhite,
+                    value => _printOptions.IsColorPrint = (PrintMode)value == PrintMode.FullColor,
                     "GlobalSettingsProperty_Printing_PrintMode", GetModels<PrintMode>()),
                 new FontPropertyItem(LocalizationRegistry,
                     () => _printOptions.TitleFont,

@@ -91,7 +91,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
             // ShowPriceAlerts.
             if (_settings.AccountSettingIsFifo)
             {
-                taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.Hedge, Hedge)));
+                taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.HedgePreference, Hedge)));
             }
 
 
@@ -99,10 +99,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
             {
                 if (_settings.ShowPriceAlertsEmail)
                 {
-                    taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.PriceAlertsEmail, AlertsEmail)));
+                    taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.AlertsEmail, AlertsEmail)));
                 }
 
-                taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.PriceAlertsPush, AlertsPushNotification)));
+                taskList.Add(_tradingApiService.TradingApiV2.SaveClientPreference(new SaveClientPreferenceRequestDTOv2(ClientPreferenceType.AlertsPushNotification, AlertsPushNotification)));
             }
 
             return System.Threading.Tasks.Task.WhenAll(taskList);
@@ -112,14 +112,14 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
         {
             var saveTasks = new List<System.Threading.Tasks.Task>
             {
-                GetSaveTask(ClientPreferenceType.ExpandAop, ExpandAmalgamatedPositions)
+                GetSaveTask(ClientPreferenceType.ExpandAmalgamatedPositions, ExpandAmalgamatedPositions)
             };
 
             // The PII message dates are only saved when the server enables the platform PII
             // message. A null _settings counts as disabled.
             if (_settings?.ShowPlatformPiiMessage ?? false)
             {
-                saveTasks.Add(GetSaveTask(ClientPreferenceType.PiiMessage, PiiMessages));
+                saveTasks.Add(GetSaveTask(ClientPreferenceType.PiiMessages, PiiMessages));
             }
 
             return System.Threading.Tasks.Task.WhenAll(saveTasks);
@@ -127,16 +127,16 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
 
         private System.Threading.Tasks.Task OnSessionStatusChangedEvent(SolnoTix.Services.Events.SessionStatusChangedEventArgs args)
         {
-            // This handler saves only on disconnect. Every other status change completes
+            // This handler saves only when logout starts. Every other status change completes
             // immediately without calling the server.
-            if (args.NewStatus != SessionStatus.Disconnected)
+            if (args.NewStatus != SessionStatus.LogoutInProgress)
             {
                 return TaskHelper.CompletedTask;
             }
 
             var saveTasks = new List<System.Threading.Tasks.Task>
             {
-                GetSaveTask(ClientPreferenceType.ExpandAop, ExpandAmalgamatedPositions),
+                GetSaveTask(ClientPreferenceType.ExpandAmalgamatedPositions, ExpandAmalgamatedPositions),
                 GetSaveTask(ClientPreferenceType.RecogniaSendEmail, RecogniaSendEmail)
             };
 
@@ -151,7 +151,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
 
             if (_settings?.ShowPlatformPiiMessage ?? false)
             {
-                saveTasks.Add(GetSaveTask(ClientPreferenceType.PiiMessage, PiiMessages));
+                saveTasks.Add(GetSaveTask(ClientPreferenceType.PiiMessages, PiiMessages));
             }
 
             return System.Threading.Tasks.Task.WhenAll(saveTasks);
@@ -199,7 +199,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
 
                 switch (e.Key.Value)
                 {
-                    case ClientPreferenceType.Hedge:
+                    case ClientPreferenceType.HedgePreference:
                         Hedge = (bool)e.Value;
                         break;
                     case ClientPreferenceType.MarketQuantities:
@@ -211,16 +211,16 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
                     case ClientPreferenceType.RecogniaSendEmail:
                         RecogniaSendEmail = (bool?)e.Value;
                         break;
-                    case ClientPreferenceType.ExpandAop:
+                    case ClientPreferenceType.ExpandAmalgamatedPositions:
                         ExpandAmalgamatedPositions = (bool)e.Value;
                         break;
-                    case ClientPreferenceType.PriceAlertsEmail:
+                    case ClientPreferenceType.AlertsEmail:
                         AlertsEmail = (bool)e.Value;
                         break;
-                    case ClientPreferenceType.PriceAlertsPush:
+                    case ClientPreferenceType.AlertsPushNotification:
                         AlertsPushNotification = (bool)e.Value;
                         break;
-                    case ClientPreferenceType.PiiMessage:
+                    case ClientPreferenceType.PiiMessages:
                         // A null PII payload is replaced with an empty dictionary, so PiiMessages
                         // is never null after loading.
                         PiiMessages = (Dictionary<int, DateTime?>)e.Value ?? new Dictionary<int, DateTime?>();

@@ -33,7 +33,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
 
 
             // A new market defaults to a candle chart with a one-hour period.
-            ChartType = Charts.Enums.ChartType.Candle;
+            ChartType = Charts.Enums.ChartType.JapaneseCandlesticksFilled;
             Interval = Charts.Services.Enums.PeriodType.Hour;
 
             ArrowUpColor = new ColorModel(SerializationHelper.ToColor(Colors.ArrowUpColor));

@@ -46,7 +46,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             _propertyRegistry = propertyRegistry;
             _session = session;
             
-            ChangeAttachedOrderCommand = new DelegateCommandEx(OnChangeAttachedOrder, CanChangeOrderCommand).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.ContextMenu));
+            ChangeAttachedOrderCommand = new DelegateCommandEx(OnChangeAttachedOrder, CanChangeOrderCommand).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.TradeFromChart));
             // The removal is also gated by CanInvokeAspectCommand via the KPI wrapper, in addition
             // to CanDeal.
             RemoveAttachedOrderCommand = new DelegateCommandEx(OnRemoveAttachedOrder, CanRemoverOrderCommand).WithKpi(KpiMetric.ContextMenu_RemoveAttachedOrder, CanInvokeAspectCommand);

@@ -58,8 +58,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             _session = session;
             _propertyRegistry = propertyRegistry;
 
-            ChangePendingOrderCommand = new DelegateCommandEx(OnChangePendingOrder, CanChangePendingOrder).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.ContextMenu));
-            AmendPendingOrderCommand = new DelegateCommandEx(OnAmendPendingOrder, CanAmendPendingOrder).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.ContextMenu));
+            ChangePendingOrderCommand = new DelegateCommandEx(OnChangePendingOrder, CanChangePendingOrder).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.TradeFromChart));
+            AmendPendingOrderCommand = new DelegateCommandEx(OnAmendPendingOrder, CanAmendPendingOrder).WithAnalytics(new DealTicketOpenAnalytics(SolnoTix.Services.Origins.Origin.TradeFromChart));
             RemoveAllAttachedOrdersCommand = new DelegateCommandEx(OnRemoveAllAttachedOrders, CanRemoveAllAttachedOrders);
             // Only cancel carries the extra aspect gate; change and amend are gated by CanDeal
             // alone.

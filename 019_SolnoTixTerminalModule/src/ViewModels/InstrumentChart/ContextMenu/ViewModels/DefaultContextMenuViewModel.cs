@@ -152,11 +152,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             BuyCommand = new DelegateCommandEx(OnBuyCommand);
             
             CreateConditionalOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateConditionalOrderCommand, args => CanManageOrder())
-                .WithAnalytics(new DealTicketOpenAnalytics(Origin.ContextMenu))
+                .WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
                 .WithKpi();
 
             // OCO orders are also unavailable on DMA markets.
-            CreateOcoOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateOcoOrderCommand, args => ChartModel.Market.IsDMA == false && CanManageOrder()).WithAnalytics(new DealTicketOpenAnalytics(Origin.ContextMenu))
+            CreateOcoOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateOcoOrderCommand, args => ChartModel.Market.IsDMA == false && CanManageOrder()).WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
                 .WithKpi();
 
             AddAlertCommand = new DelegateCommandEx(OnAddAlertCommand);
@@ -232,7 +232,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         {
             // Context.Value is the chart price at the click, cast to decimal for the alert; e.g.
             // 1.2345 becomes an initial price of 1.2345m.
-            ChartModel.AlertCommands.AddCommand.Execute(new AlertParameters { InitialPrice = (decimal)Context.Value, MarketId = ChartModel.MarketId, Origin = Origin.ContextMenu });
+            ChartModel.AlertCommands.AddCommand.Execute(new AlertParameters { InitialPrice = (decimal)Context.Value, MarketId = ChartModel.MarketId, Origin = Origin.TradeFromChart });
         }
 
         private void OnCreateOcoOrderCommand(OrderDirection obj)
@@ -249,12 +249,12 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         private void OnSellCommand()
         {
-            ChartModel.InstrumentViewModel.SellMarketCommand.Execute(Origin.ContextMenu);
+            ChartModel.InstrumentViewModel.SellMarketCommand.Execute(Origin.TradeFromChart);
         }
 
         private void OnBuyCommand()
         {
-            ChartModel.InstrumentViewModel.BuyMarketCommand.Execute(Origin.ContextMenu);
+            ChartModel.InstrumentViewModel.BuyMarketCommand.Execute(Origin.TradeFromChart);
         }
 
         private bool CanManageOrder()

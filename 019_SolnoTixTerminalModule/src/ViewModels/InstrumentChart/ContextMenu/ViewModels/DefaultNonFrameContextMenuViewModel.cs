@@ -88,8 +88,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         public bool IsFrameItemsVisible
         {
-            // Pane items are hidden for algorithm panes and for any bar type other than Normal.
-            get { return (Context.Frame.Type != FrameType.Algorithm) && (ChartModel.BarType == Charts.Services.Enums.BarType.Normal); }
+            // Pane items are hidden for indicator panes and for any bar type other than PriceBar.
+            get { return (Context.Frame.Type != FrameType.Indicator) && (ChartModel.BarType == Charts.Services.Enums.BarType.PriceBar); }
         }
 
         public bool IsDeleteFrameVisible
@@ -305,7 +305,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         /// <summary>
         /// Returns the configure item and a separator, followed by one entry for each algorithm in
-        /// the Other category. The first two items are always present, even when the category is
+        /// the quick list. The first two items are always present, even when the category is
         /// empty.
         /// </summary>
         protected IEnumerable<MenuItemModel> GetAlgorithmItems<T>(ICommand configureCommand, IAlgorithmCategorizer<T> algorithmCategorizer, ICommand addSelectedAlgorithmCommand)
@@ -320,7 +320,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
                 },
 
                 MenuItemModel.CreateSeparator()
-            }.Concat(algorithmCategorizer.GetObjects(ItemCategory.Other).Select(adapter => new AlgorithmMenuItemModel(LocalizationRegistry, adapter, addSelectedAlgorithmCommand)));
+            }.Concat(algorithmCategorizer.GetObjects(ItemCategory.QuickList).Select(adapter => new AlgorithmMenuItemModel(LocalizationRegistry, adapter, addSelectedAlgorithmCommand)));
         }
 
         protected string GetHeaderWithPrice(string key, decimal price)

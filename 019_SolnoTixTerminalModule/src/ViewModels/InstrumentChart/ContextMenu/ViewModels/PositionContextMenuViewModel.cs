@@ -78,7 +78,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
 			// Only amend is wrapped with analytics; close carries its origin inside
 			// ClosePositionArgs instead.
-			this.AmendPositionCommand = new DelegateCommandEx(this.OnAmendPosition, this.CanAmendPosition).WithAnalytics(new DealTicketOpenAnalytics(Origin.ContextMenuPosition));
+			this.AmendPositionCommand = new DelegateCommandEx(this.OnAmendPosition, this.CanAmendPosition).WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart));
 			this.ClosePositionCommand = new DelegateCommandEx(this.OnClosePosition, this.CanClosePosition);
             this.RemoveAllAttachedOrdersCommand = new DelegateCommandEx(this.OnRemoveAllAttachedOrders, this.CanRemoveAllAttachedOrders);
 		}
@@ -205,7 +205,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 			// A null result from GetOpenPosition would make the next line throw, so the position
 			// is expected to still be open.
 			this.position = this.portfolioService.GetOpenPosition(((PositionBalloon)this.Context.AssociatedObject).OrderId);
-			this.closePositionArgument = new ClosePositionArgs(this.position.OrderId, Origin.ContextMenuPosition);
+			this.closePositionArgument = new ClosePositionArgs(this.position.OrderId, Origin.TradeFromChart);
 
 			// Can-execute states depend on the newly resolved position, so they are refreshed only
 			// after it is set.
