@@ -32,7 +32,7 @@ namespace SolnoTix.Tests.Terminal
         /// Runs the moving averages cross (fast = close, slow = SMA of 2) over the closes, oldest first,
         /// and returns one simulated trade per bar, newest bar (index 0) first.
         /// </summary>
-        private static SimulatedTrade[] BackTest(double[] closesOldestFirst)
+        internal static SimulatedTrade[] BackTest(double[] closesOldestFirst)
         {
             var bars = closesOldestFirst.Select((c, i) => (IDataBar)new PriceBar
             {
