@@ -183,10 +183,10 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             // Condition text combines the localized condition type with the alert price formatted
             // for the instrument's market.
-            Direction = GetString(Alert.Direction);
+            Direction = LocalizationRegistry.CurrentProvider.GetString(Alert.Direction);
             Expiry = EnumHelper.GetDescription(Alert.Applicability, false);
             OnPropertyChanged(nameof(CreateDate), nameof(ExpiryDateTimeUtc));
-            Condition = GetString(Alert.ConditionType) + " " +
+            Condition = LocalizationRegistry.CurrentProvider.GetString(Alert.ConditionType) + " " +
                         _dataFormatter.FormatPrice(Alert.Price, _instrumentViewModel.Market);
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using IxneDor.Helpers;
 using GALVENO.UI;
 using GALVENO.UI.Interfaces;
+using GALVENO.UI.Commands;
 using SolnoTix.Controls.Commands;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;

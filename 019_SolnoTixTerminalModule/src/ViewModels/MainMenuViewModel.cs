@@ -387,7 +387,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             _kpiChartTicketService = kpiChartTicketService;
 
             HelpCommand = new DelegateCommandEx(OnHelpCommand, () => IsHelpVisible);
-            ExitCommand = new DelegateCommandEx(lifetimeManager.Shutdown);
+            ExitCommand = new DelegateCommandEx(() => lifetimeManager.Shutdown());
             AboutCommand = new DelegateCommandEx(() => InteractionService.ShowAboutDialog());
             ChangeLanguageCommand = new DelegateCommandEx<LanguageInfo>(OnChangeLanguageCommand);
             ChangeThemeCommand = new DelegateCommandEx<Theme>(OnChangeThemeCommand);
@@ -494,8 +494,8 @@ namespace SolnoTix.TerminalModule.ViewModels
             // bindings to them get no command.
             if (IsDebugMode)
             {
-                UnhandledExceptionWindowCommand = new DelegateCommand(OnUnhandledExceptionWindowCommand);
-                TestUrlCommand = new DelegateCommand(OnTestUrlCommand);
+                UnhandledExceptionWindowCommand = new DelegateCommandEx(OnUnhandledExceptionWindowCommand);
+                TestUrlCommand = new DelegateCommandEx(OnTestUrlCommand);
             }
         }
 
@@ -549,7 +549,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             }
             else
             {
-                _dispatcherDiagnostics.Start();
+                _dispatcherDiagnostics.Start(null);
             }
 
             // The command label depends on IsActive, so it is re-notified after every toggle.
@@ -746,7 +746,7 @@ namespace SolnoTix.TerminalModule.ViewModels
                 int x = 0;
                 // The queue is drained until PeekMessage returns false. The count x is the number
                 // of messages actually removed.
-                while (handle.PeekMessage(ref message, 0u, 0u, 1u))
+                while (handle.PeekMessage(out message, 0u, 0u, 1u))
                 {
                     x++;
                 }
@@ -888,7 +888,7 @@ namespace SolnoTix.TerminalModule.ViewModels
                 _themeRegistry.CurrentTheme = obj;
             }));
 
-            _settingsService.SaveData(SettingsDataType.Theme, obj.ThemeName);
+            _settingsService.SaveData(SolnoTix.Services.SettingsDataType.Skin, obj.ThemeName);
         }
 
         private void OnChangeLanguageCommand(LanguageInfo obj)
@@ -1078,7 +1078,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
             if (IsNewsVisible)
             {
-                items.Add(CreateItem("Text_News", "IconNews", ViewCommands.ShowNewsCommand));
+                items.Add(CreateItem("Text_News", "IconNews", ViewCommands.ShowNewsCommand, null));
             }
 
             if (Session.ServerSettings != null && Session.ServerSettings.IsEconomicCalendarEnabled)
@@ -1093,17 +1093,17 @@ namespace SolnoTix.TerminalModule.ViewModels
             // build time. Their presence is re-evaluated only when FillResearch runs again.
             if (ViewCommands?.TechnicalCommand.CanExecute() == true)
             {
-                items.Add(CreateItem(TechnicalAnalysisHeaderKey, null, ViewCommands.TechnicalCommand));
+                items.Add(CreateItem(TechnicalAnalysisHeaderKey, null, ViewCommands.TechnicalCommand, null));
             }
 
             if (ViewCommands?.FundamentalCommand.CanExecute() == true)
             {
-                items.Add(CreateItem(FundamentalResearchHeaderKey, null, ViewCommands.FundamentalCommand));
+                items.Add(CreateItem(FundamentalResearchHeaderKey, null, ViewCommands.FundamentalCommand, null));
             }
 
             if (Session.ServerSettings != null && Session.ServerSettings.ShowCalleriaInsider)
             {
-                items.Add(CreateItem("Calleria_Insider_Text", null, ViewCommands.CalleriaInsiderCommand));
+                items.Add(CreateItem("Calleria_Insider_Text", null, ViewCommands.CalleriaInsiderCommand, null));
             }
 
             // This hides the trailing separator on the last visible research item. When no item
@@ -1195,12 +1195,12 @@ namespace SolnoTix.TerminalModule.ViewModels
                 IsRibbonVisible = IsRibbonVisible,
             };
 
-            _settingsService.SaveData(SettingsDataType.MainMenuViewMode, viewMode);
+            _settingsService.SaveData(SolnoTix.Services.SettingsDataType.MainMenuViewMode, viewMode);
         }
 
         private void LoadMainMenuViewMode()
         {
-            var viewMode = _settingsService.LoadData<MainMenuViewMode>(SettingsDataType.MainMenuViewMode);
+            var viewMode = _settingsService.LoadData<MainMenuViewMode>(SolnoTix.Services.SettingsDataType.MainMenuViewMode);
 
             if (viewMode != null)
             {
@@ -1226,12 +1226,12 @@ namespace SolnoTix.TerminalModule.ViewModels
                 LastRibbonTab = RibbonView.GetActiveTab(),
             };
 
-            _settingsService.SaveData(SettingsDataType.RibbonSettings, settings);
+            _settingsService.SaveData(SolnoTix.Services.SettingsDataType.RibbonSettings, settings);
         }
 
         private void LoadRibbonSettings()
         {
-            var settings = _settingsService.LoadData<RibbonSettings>(SettingsDataType.RibbonSettings);
+            var settings = _settingsService.LoadData<RibbonSettings>(SolnoTix.Services.SettingsDataType.RibbonSettings);
             // A missing settings record passes null as the tab name to the ribbon view.
             RibbonView.SetActiveTab(settings?.LastRibbonTab);
         }

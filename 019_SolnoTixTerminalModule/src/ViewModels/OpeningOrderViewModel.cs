@@ -211,7 +211,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
         public string TypeValue
         {
-            get { return GetString(Type); }
+            get { return LocalizationRegistry.CurrentProvider.GetString(Type); }
         }
 
         private DateTime _changedDate;

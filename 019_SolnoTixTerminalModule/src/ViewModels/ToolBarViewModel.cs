@@ -137,7 +137,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// This is computed on each read, and no change notification for it is raised in this
         /// class.
         /// </summary>
-        public bool IsTradingModeSwitchingEnabled => IsLoggedIn && _tradingAdvisorService.CanTrade();
+        public bool IsTradingModeSwitchingEnabled => IsLoggedIn && _tradingAdvisorService.CanTrade(null);
 
         public IDelegateCommand EditSettingsCommand { get; }
         public IDelegateCommand SaveWorkspaceCommand { get; }

@@ -166,7 +166,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             }
         }
 
-        public string TypeValue => GetString(Type);
+        public string TypeValue => LocalizationRegistry.CurrentProvider.GetString(Type);
         
         public DateTime ChangedDate
         {

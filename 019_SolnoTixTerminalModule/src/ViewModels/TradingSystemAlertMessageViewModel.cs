@@ -40,7 +40,8 @@ namespace SolnoTix.TerminalModule.ViewModels
 
 			// Only Name and IntervalName are raised; MarketName is read from the same message but
 			// is not re-notified here.
-			OnPropertyChanged("Name", "IntervalName");
+			OnPropertyChanged("Name");
+			OnPropertyChanged("IntervalName");
 		}
 
 		public override string ToString()

@@ -168,7 +168,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         private void SetData()
         {
             // Reads _alert without a null check, so the alert must be assigned before this runs.
-            DirectionValue = GetString(_alert.Direction);
+            DirectionValue = LocalizationRegistry.CurrentProvider.GetString(_alert.Direction);
             CriterionValue = EnumHelper.GetDescription(_alert.ConditionType);
             SetPrice();
             AlertTriggeredText = GetString(AlertTriggeredTextKey) + " " + _dataFormatter.FormatDate(_alert.TriggeredDate);

@@ -41,7 +41,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
 
     public String Name
     {
-      get { return Localization.GetString(Metric); }
+      get { return GetString(Metric); }
     }
 
     public TradeMetric Metric
@@ -79,7 +79,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
       base.OnLocalizationChangedEvent(obj);
       // Cell text depends on the culture as well as the name, so every cell is refreshed when the
       // localization changes.
-      OnPropertyChanged(nameof(Name), nameof(AllTrades), nameof(LongTrades), nameof(ShortTrades));
+      OnPropertyChanged(nameof(Name)); OnPropertyChanged(nameof(AllTrades)); OnPropertyChanged(nameof(LongTrades)); OnPropertyChanged(nameof(ShortTrades));
     }
   }
 }

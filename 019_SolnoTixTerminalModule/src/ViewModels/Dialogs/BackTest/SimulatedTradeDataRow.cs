@@ -70,7 +70,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
       base.OnLocalizationChangedEvent(obj);
       // Only the properties that depend on localization are raised again; Date and Price do not
       // change with the language.
-      OnPropertyChanged(nameof(TradeType), nameof(Pnl), nameof(MadeLost), nameof(Activity));
+      OnPropertyChanged(nameof(TradeType)); OnPropertyChanged(nameof(Pnl)); OnPropertyChanged(nameof(MadeLost)); OnPropertyChanged(nameof(Activity));
     }
   }
 }

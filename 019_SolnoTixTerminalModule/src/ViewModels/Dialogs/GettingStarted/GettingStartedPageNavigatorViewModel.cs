@@ -4,6 +4,7 @@ using IxneDor.Core;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using IxneDor.Helpers;
+using GALVENO.UI.Commands;
 using SolnoTix.Controls.Commands;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;

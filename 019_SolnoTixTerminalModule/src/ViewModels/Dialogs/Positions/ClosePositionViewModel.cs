@@ -273,7 +273,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
 
             // The same requestId is passed to CreateReverseOrder, which ties this counter start to
             // the new order.
-            PerformanceService.Start(PerformanceCounterType.TradingActions, TradingEventAction.NewPositionCreated, requestId);
+            PerformanceService.Start(PerformanceCounterType.TradingActions, TradingEventAction.OpenPosition, requestId);
 
             var orderDto = CreateReverseOrder(PositionInfo, requestId);
 

@@ -592,7 +592,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
                     value => _globalSettings.RateFormat = value, RateFormatKey);
             yield return new TradingModePropertyItem(LocalizationRegistry,
                     () => _globalSettings.IsOneClickTradeMode, value => _globalSettings.IsOneClickTradeMode = value ?? false, TradingModeKey)
-                    {IsEnabled = _tradingAdvisorService.CanTrade()};
+                    {IsEnabled = _tradingAdvisorService.CanTrade(null)};
         }
 
         /// <summary>

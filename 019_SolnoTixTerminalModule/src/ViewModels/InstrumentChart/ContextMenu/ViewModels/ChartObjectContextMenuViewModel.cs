@@ -1,5 +1,6 @@
 using GALVENO.Services.Localization;
 using IxneDor.Interfaces.Localization;
+using GALVENO.UI.Commands;
 using SolnoTix.Controls.Commands;
 using Microsoft.Practices.Prism.Events;
 using GALVENO.UI.Interfaces;
