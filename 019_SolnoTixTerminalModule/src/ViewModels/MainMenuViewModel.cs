@@ -494,8 +494,8 @@ namespace SolnoTix.TerminalModule.ViewModels
             // bindings to them get no command.
             if (IsDebugMode)
             {
-                UnhandledExceptionWindowCommand = new DelegateCommandEx(OnUnhandledExceptionWindowCommand);
-                TestUrlCommand = new DelegateCommandEx(OnTestUrlCommand);
+                UnhandledExceptionWindowCommand = new DelegateCommandEx<object>(OnUnhandledExceptionWindowCommand);
+                TestUrlCommand = new DelegateCommandEx<object>(OnTestUrlCommand);
             }
         }
 

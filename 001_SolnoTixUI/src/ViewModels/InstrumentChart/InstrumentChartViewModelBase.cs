@@ -79,7 +79,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 	/// Base class for InstrumentChartViewModel
 	/// </summary>
 	public abstract partial class InstrumentChartViewModelBase : StatefulViewModel<ChartState>,
-			IInstrumentChartViewModel, IAlertRuntime
+			IInstrumentChartViewModel, IAlertRuntime, IReportDataSource
 	{
 		#region Fields
 

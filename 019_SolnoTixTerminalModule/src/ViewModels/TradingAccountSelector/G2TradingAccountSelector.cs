@@ -1,5 +1,6 @@
 using System.Linq;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
+using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Interfaces;
 using Prism.Events;

@@ -21,7 +21,7 @@ namespace SolnoTix.TerminalModule.ViewModels.TradingAccountSelector
         public TradingAccountDTO Account { get; }
 
         /// <summary>Gets the name shown for the account.</summary>
-        public string Name => Account.TradingAccountName;
+        public string Name => Account.TradingAccountCode;
 
         /// <summary>Gets whether this is the account trading now.</summary>
         public bool IsActive { get; }

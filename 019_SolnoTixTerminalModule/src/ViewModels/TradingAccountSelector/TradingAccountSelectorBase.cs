@@ -1,6 +1,7 @@
 using System.Linq;
 using GALVENO.UI.ViewModels;
 using SolnoTix.TerminalModule.Business.Services.DataObjects;
+using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using Prism.Events;
 

@@ -111,7 +111,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu
             var items = new List<RadMenuItem>();
             // Items must be removed from the resource menu before they can be placed in another
             // menu.
-            items.AddRange(menu.Items);
+            items.AddRange(menu.Items.OfType<RadMenuItem>());
             menu.Items.Clear();
             return items;
         }

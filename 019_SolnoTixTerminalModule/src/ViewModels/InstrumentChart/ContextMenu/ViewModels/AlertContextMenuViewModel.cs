@@ -18,7 +18,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         /// <summary>
         /// The origin is always OrderCreate for edits started from this menu.
         /// </summary>
-        SolnoTix.Services.Origins.Origin Business.Alerts.IUpdateAlertParameters.Origin { get { return Services.Origins.Origin.OrderCreate; } }
+        SolnoTix.Services.Origins.Origin Business.Alerts.IUpdateAlertParameters.Origin { get { return SolnoTix.Services.Origins.Origin.TradeFromChart; } }
         public IDelegateCommand ChangeAlertCommand { get; private set; }
         public IDelegateCommand RemoveAlertCommand { get; private set; }
 

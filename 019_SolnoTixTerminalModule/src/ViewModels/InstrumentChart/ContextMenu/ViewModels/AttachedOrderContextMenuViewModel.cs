@@ -80,7 +80,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         private void OnChangeAttachedOrder()
         {
-            _tradingService.ChangeAttachedOrder(_orderId);
+            _tradingService.ChangeAttachedOrder(_orderId, null);
         }
 
         protected override void OnContextChange()

@@ -129,7 +129,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         private void OnChangePendingOrder()
         {
-            _tradingService.ChangePendingOrder(_order.OrderId);
+            _tradingService.ChangePendingOrder(_order.OrderId, null);
         }
 
         #endregion

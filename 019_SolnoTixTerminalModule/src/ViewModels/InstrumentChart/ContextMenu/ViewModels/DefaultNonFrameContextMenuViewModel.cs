@@ -326,8 +326,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         protected string GetHeaderWithPrice(string key, decimal price)
         {
             // Builds the header from the localized key and the clicked price, formatted to the
-            // market's price decimal places and wrapped in brackets.
-            return GetString(key) + ": " + StringUtility.WrapWithBrackets(_dataFormatter.FormatPrice(price, ChartModel.Market.PriceDecimalPlaces));
+            // market and wrapped in brackets.
+            return GetString(key) + ": " + StringUtility.WrapWithBrackets(_dataFormatter.FormatPrice(price, ChartModel.Market));
         }
 
         /// <summary>

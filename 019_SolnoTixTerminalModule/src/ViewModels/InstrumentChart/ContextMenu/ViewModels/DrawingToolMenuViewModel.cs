@@ -108,7 +108,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
             // The last entry runs the same command with no parameter, unlike the per-type entries,
             // which pass their type.
-            result.Add(new MenuItemModel(GetString(DeleteAllKey), ChartModel.DeleteSelectedDrawingTypeCommand));
+            result.Add(new MenuItemModel(GetString(DeleteAllKey), ChartModel.DeleteSelectedDrawingTypeCommand, null));
 
             return result;
         }
