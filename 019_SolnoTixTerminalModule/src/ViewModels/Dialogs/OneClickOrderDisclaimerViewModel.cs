@@ -101,10 +101,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         {
             switch (type)
             {
-                case Enums.ProductType.Cfd:
+                case SolnoTix.Enums.ProductType.ContractForDifference:
                     return KeyInformationDocumentType.CFD;
-                case Enums.ProductType.SB:
-                    return KeyInformationDocumentType.SpreadBetting;
+                case SolnoTix.Enums.ProductType.SpreadBetting:
+                    return KeyInformationDocumentType.Spread;
                 default:
                     return null;
             }

@@ -200,7 +200,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Helpers
 				// The quote dialog is shown asynchronously and the response still counts as a
 				// result right away.
 				this.interactionService.ShowAsyncDialog<QuoteConfirmationView, QuoteConfirmationViewModel>(
-					model => model.Initialize(request, response));
+					model => model.Initialize(request, response, null));
 			}
 
 			this.ProcessResult();

@@ -184,7 +184,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
             AutoComplete.PropertyChanged += Autocomplete_PropertyChanged;
 
             TradingSystems = AddChild(tradingSystemCategorizer
-                .GetObjects()
+                .GetObjects(ItemCategory.All)
                 .Select(e => new TradingSystemItem(e))
                 .ToArray());
             // Assigned to the field to avoid raising a change, which would clear Settings during
@@ -320,7 +320,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
         {
             _interactionService
                 .ShowDialog<TradingSystemPropertiesOnlyView, TradingSystemPropertiesViewModel>
-                (viewModel => viewModel.Initialize(SelectedTradingSystem.Adapter, onSubmit));
+                (viewModel => viewModel.Initialize(SelectedTradingSystem.Adapter, onSubmit, new NamedLineTemplate[0], new ValuedLineTemplate[0]));
         }
 
         private void Compute()
