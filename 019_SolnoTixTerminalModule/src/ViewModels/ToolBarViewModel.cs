@@ -137,7 +137,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// This is computed on each read, and no change notification for it is raised in this
         /// class.
         /// </summary>
-        public bool IsTradingModeSwitchingEnabled => IsLoggedIn && _tradingAdvisorService.CanTrade();
+        public bool IsTradingModeSwitchingEnabled => IsLoggedIn && _tradingAdvisorService.CanTrade(null);
 
         public IDelegateCommand EditSettingsCommand { get; }
         public IDelegateCommand SaveWorkspaceCommand { get; }
@@ -342,7 +342,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
             // On logout, only the watchlist menu is cleared. MarketsMenuItems keeps its last
             // content.
-            if (obj.NewStatus == SessionStatus.Logout)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 WatchlistsMenuItems.Clear();
             }
