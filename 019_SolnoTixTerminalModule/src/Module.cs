@@ -781,7 +781,6 @@ namespace SolnoTix.TerminalModule
             Container.Register<IAppInfoProvider, TerminalAppInfoProvider>(new PerContainerLifetime());
             Container.Register<ITerminalViewModelFactory, Business.Servers.DefaultModelFactory>(new PerContainerLifetime());
             Container.Register<IPositionManipulator, PositionManipulator>(new PerContainerLifetime());
-            Container.Register<IOpenPositionListFactory, OpenPositionListFactory>(new PerContainerLifetime());
             Container.Register<IOrderFormService, OrderFormService>(new PerContainerLifetime());
             Container.Register<ISelectableTextblockFactory, SelectableTextblockFactory>(new PerContainerLifetime());
             Container.Register<UI.Business.Printing.IPrintingService, UI.Business.Printing.PrintingService>(new PerContainerLifetime());
