@@ -71,6 +71,8 @@ namespace SolnoTix.UI.Core
         {
             base.ConfigureContainer();
             Container.RegisterInstance(BrandedApplication);
+            // One settings object: the "UISettings" resource and the shell's command-line switches share it.
+            Container.Register<IUISettings, UISettings>(new PerContainerLifetime());
             Container.Register<CustomLocalizationManager>();
         }
 

@@ -56,9 +56,9 @@ namespace SolnoTix.UI.Core
         /// <returns></returns>
         protected override bool OnShutdown()
         {
-            // A connected session is logged out before the base shutdown runs. If Logout returns
+            // A logged-in session is logged out before the base shutdown runs. If Logout returns
             // false, shutdown stops here and the base shutdown is not called.
-            if (Session.Status == SessionStatus.Connected 
+            if (Session.Status == SessionStatus.LoggedIn 
                 && !_loginFlowManager.Logout(false))
             {
                 // Returning false tells the base lifetime manager that shutdown did not happen, so
@@ -66,7 +66,7 @@ namespace SolnoTix.UI.Core
                 return false;
             }
 
-            // Reached when no session is connected or logout succeeded. The base class then does
+            // Reached when no session is logged in or logout succeeded. The base class then does
             // its own shutdown.
             return base.OnShutdown();
         }
