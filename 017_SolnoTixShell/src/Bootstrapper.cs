@@ -124,7 +124,7 @@ namespace SolnoTix.Shell
         protected override string GetTheme()
         {
             // The saved theme is used first. If no theme was saved, the base default is used.
-            return this.Container.GetInstance<ISettingsService>().LoadData<string>(SettingsDataType.Theme) ?? base.GetTheme();
+            return this.Container.GetInstance<ISettingsService>().LoadData<string>(SettingsDataType.Skin) ?? base.GetTheme();
         }
 
         /// <summary>

@@ -43,6 +43,8 @@ namespace SolnoTix.Charts.Services
         {
             // One compiler instance per container, so every consumer shares the same compiler.
             _container.Register<ICompiler, Compiler>(new PerContainerLifetime());
+            // The algorithm repository (and the studio's compiler service) load assemblies through it.
+            _container.Register<IReflectionService, ReflectionService>(new PerContainerLifetime());
             // Registration goes through a helper rather than a plain Register call because the
             // repository is a runnable service.
             ContainerHelper.RegisterRunnableService<AlgorithmRepository, IAlgorithmRepository>(_container);

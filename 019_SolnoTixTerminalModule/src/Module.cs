@@ -98,6 +98,7 @@ using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu;
 using SolnoTix.TerminalModule.ViewModels.Lists;
 using SolnoTix.TerminalModule.ViewModels.Lists.Activity;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList;
+using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.TerminalModule.ViewModels.Lists.Orders;
 using SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
@@ -716,7 +717,6 @@ namespace SolnoTix.TerminalModule
             Container.Register<Dispatcher>();
             Container.Register<BackupEnvironmetRequest>();
             Container.Register<WaitTask>();
-            Container.Register<PreloadWorkspaceTask>();
             Container.Register<BackupEnvironmetRequest>();
 
             Container.Register<IVersionValidator, VersionValidator>();
@@ -762,6 +762,7 @@ namespace SolnoTix.TerminalModule
 
             // Framework services the terminal's classes take and no other module registers.
             Container.Register<IFileSystem, FileSystem>(new PerContainerLifetime());
+            Container.Register<IPathBuilderFactory, PathBuilderFactory>(new PerContainerLifetime());
             Container.Register<GALVENO.Services.Core.IConfigFile, GALVENO.Services.Core.ConfigFile>(new PerContainerLifetime());
             Container.Register<GALVENO.Services.SystemEnvironment.IEnvironmentService, GALVENO.Services.SystemEnvironment.EnvironmentService>(new PerContainerLifetime());
             Container.Register<IGridSettingService, GridSettingService>(new PerContainerLifetime());

@@ -12,6 +12,8 @@ namespace SolnoTix.Enums
 		[Description("Spread")]
         SpreadBetting = 1,
 		[Description("CFD")]
-        ContractForDifference = 2
+        ContractForDifference = 2,
+		[Description("Cash Equity")]
+        CashEquities = 3
     }
 }

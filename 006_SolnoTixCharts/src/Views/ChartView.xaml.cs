@@ -165,7 +165,7 @@ namespace SolnoTix.Charts.Views
         private void ModelMenuRequested(object sender, MenuRequestedEventArgs e)
         {
             contextMenu.Items.Clear();
-            contextMenu.Items.AddRange(e.RootItems);
+            foreach (var item in e.RootItems) contextMenu.Items.Add(item);
             contextMenu.Visibility = Visibility.Visible;
         }
         private void ContextMenuOnClosed(object sender, RoutedEventArgs e)

@@ -11,6 +11,7 @@ namespace SolnoTix.Services.Enums
 		DataLoad,
 		ChangeInterval,
 		AddIndicator,
-		MarketChanged
+		MarketChanged,
+		PrepareGraphicsPath
 	}
 }

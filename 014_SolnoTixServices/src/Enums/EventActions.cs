@@ -24,6 +24,12 @@ namespace SolnoTix.Services.Enums
 		GettingStartedWalkthrough,
 		GettingStartedLaunch,
 		DemoAccountExpiryApplied,
-		DemoAccountExpiryRejected
+		DemoAccountExpiryRejected,
+
+		PlaceOrder,
+		ChangeOrderPosition,
+		ClosePosition,
+		OpenPosition,
+		ClosePositions
 	}
 }

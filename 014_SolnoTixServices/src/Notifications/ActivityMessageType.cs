@@ -8,6 +8,8 @@ namespace SolnoTix.Services.Notifications
         Trace = -1,
         Information = 0,
         Confirmation = 1,
-        Error = 2
+        Error = 2,
+        Warning = 3,
+        Alert = 4
     }
 }

@@ -1,3 +1,4 @@
+using GALVENO.UI.Core;
 using SolnoTix.UI.Core;
 
 namespace SolnoTix.TerminalModule.Business
@@ -9,7 +10,7 @@ namespace SolnoTix.TerminalModule.Business
     {        
         public override string ApplicationKey
         {
-            get { return TerminalApp.AppKey; }
+            get { return CiApplication.CiCurrent.ApplicationKey; }
         }
     }
 }

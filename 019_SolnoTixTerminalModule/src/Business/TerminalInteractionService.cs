@@ -37,7 +37,8 @@ namespace SolnoTix.TerminalModule.Business
 		public override bool? ShowPropertiesDialog(IDialogViewModel model)
 		{
 			// Loads the terminal's own resource dictionary so property dialogs use module styles.
-			var view = new PropertiesView(model, new System.Windows.ResourceDictionary
+			var view = new PropertiesView(model);
+			view.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary
 			{
 				Source = new Uri("pack://application:,,,/SolnoTix.UI;component/Views/PropertiesViewResources.xaml")
 			});

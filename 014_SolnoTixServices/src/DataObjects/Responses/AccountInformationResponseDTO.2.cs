@@ -30,6 +30,7 @@ namespace SolnoTix.Services.DataObjects.Responses
 		Live,
 		Demo,
 		Test,
+		Web,
 	}
 
 	/// <summary>

@@ -51,7 +51,7 @@ namespace SolnoTix.TerminalModule.Business.Servers
         protected readonly IPortfolioService PortfolioService;        
         protected readonly IInteractionService InteractionService;        
         protected readonly IEventAggregator EventAggregator;        
-        protected readonly ISessionManager SessionManager;        
+        protected readonly SolnoTix.Services.Interfaces.ISession SessionManager;        
         protected readonly IDataFormatter DataFormatter;        
         protected readonly ILocalizationRegistry LocalizationRegistry;        
         protected readonly IPropertyRegistry PropertyRegistry;
@@ -82,7 +82,7 @@ namespace SolnoTix.TerminalModule.Business.Servers
                                    [NotNull]ITraderLocalizationRegistry localizationRegistry,                                   
                                    [NotNull]IPortfolioService portfolioService,                                   
                                    [NotNull]IEventAggregator eventAggregator,                                   
-                                   [NotNull]ISessionManager sessionManager,
+                                   [NotNull]SolnoTix.Services.Interfaces.ISession sessionManager,
                                    [NotNull]IPropertyRegistry propertyRegistry,                                   
                                    [NotNull]ITerminalMessageVisitor terminalMessageVisitor,
                                    Func<IInstrumentService> instrumentService,                                   

@@ -41,7 +41,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		private readonly IPriceProvider _priceProvider;
 		private readonly IMarketsService _marketsService;
 		private readonly IQueueFacade _queueFacade;
-		private readonly ISessionManager _sessionManager;
+		private readonly SolnoTix.Services.Interfaces.ISession _sessionManager;
 		private readonly IPortfolioService _portfolioService;
 		private readonly IInteractionService _interactionService;
 		private readonly IPropertyRegistry _propertyRegistry;
@@ -65,7 +65,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			private set;
 		}
 
-		public PositionManipulator(IEventAggregator eventAggregator, IPriceProvider priceProvider, IMarketsService marketsService, ISessionManager sessionManager,
+		public PositionManipulator(IEventAggregator eventAggregator, IPriceProvider priceProvider, IMarketsService marketsService, SolnoTix.Services.Interfaces.ISession sessionManager,
 			IPortfolioService portfolioService, IInteractionService interactionService, ILogger logger,
 		                           IPropertyRegistry propertyRegistry, ITerminalViewModelFactory terminalViewModelFactory, IQueueFacade queueFacade)
 			: base(logger)
