@@ -2,6 +2,7 @@
 namespace Telerik.Windows.Data
 {
     using System.Collections;
+    using System.Collections.Specialized;
     using System.Windows.Controls;
 
     /// <summary>
@@ -14,6 +15,15 @@ namespace Telerik.Windows.Data
         internal DataItemCollection(ItemCollection items)
         {
             this.items = items;
+        }
+
+        /// <summary>
+        /// Raised when items are added, removed or the shown items are reset.
+        /// </summary>
+        public event NotifyCollectionChangedEventHandler CollectionChanged
+        {
+            add { ((INotifyCollectionChanged)this.items).CollectionChanged += value; }
+            remove { ((INotifyCollectionChanged)this.items).CollectionChanged -= value; }
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
         // Every assignment, including the one in the constructor, also reports the inverse read
         // state to the news service.
         Set(ref _isUnreaded, value, IsUnreadedPropertyName);
-        _newsService.SetIsReaded(StoryId, !value);
+        _newsService.SetIsRead(StoryId, !value);
       }
     }
 
@@ -42,7 +42,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
       Headline = dto.Headline;
       PublishDate = dto.PublishDate;
       // Setting this in the constructor reports the incoming read state back to the news service.
-      IsUnreaded = dto.IsUnreaded;
+      IsUnreaded = dto.IsUnread;
     }
 
     /// <summary>

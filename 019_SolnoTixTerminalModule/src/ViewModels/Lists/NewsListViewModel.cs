@@ -345,15 +345,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
 
         public object GetCurrentState(GetStateAction action)
         {
-            // No state is returned for a language change.
-            if (action != GetStateAction.ChangeLanguage)
-                return new NewsListViewModelState
-                {
-                    MarketId = MarketId,
-                    LinkedMode = LinkedMode
-                };
-
-            return null;
+            return new NewsListViewModelState
+            {
+                MarketId = MarketId,
+                LinkedMode = LinkedMode
+            };
         }
     }
 }

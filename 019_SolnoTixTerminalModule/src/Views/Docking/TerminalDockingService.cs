@@ -97,6 +97,18 @@ namespace SolnoTix.TerminalModule.Views.Docking
 			ClosePanel<AlertListViewModel>(obj.ShowPriceAlerts);
 		}
 
+		/// <summary>
+		/// Closes every open panel of the given view model type unless it is allowed.
+		/// </summary>
+		private void ClosePanel<TModel>(bool isAllowed) where TModel : class
+		{
+			if (isAllowed)
+				return;
+
+			foreach (var model in FindModels<TModel>())
+				CloseView(model);
+		}
+
 		protected override bool IsCloseAborted(object view)
 		{
 			// A view whose DataContext is not a chart model closes without confirmation; the cast
@@ -148,13 +160,10 @@ namespace SolnoTix.TerminalModule.Views.Docking
 			var terminalMarketPropertyInfo = _propertyRegistry.Properties.GlobalSettings.MarketSettings;
 			terminalMarketPropertyInfo.Interval.GetIntervalInfo(out intervalType, out span);
 
-			// An arrow interval forces the arrow chart type whatever the stored chart type is; the
-			// price type falls back to the default while server settings are missing.
+			// The price type falls back to the default while server settings are missing.
 			var state = ChartState.CreateState(
 				marketId, intervalType, span,
-				intervalType == IntervalType.ArrowChart 
-					? ChartType.ArrowChart 
-					: terminalMarketPropertyInfo.ChartType,
+				terminalMarketPropertyInfo.ChartType,
 				_session.ServerSettings?.ChartDefaultPrice ?? ServerSettings.DefaultChartPriceType, kpiTicket);
 
 			state.MarketName = marketName;
@@ -272,14 +281,14 @@ namespace SolnoTix.TerminalModule.Views.Docking
 			var info = base.GetPanelInfo(tag);
 			if (info != null)
 			{
-				// Group accounts always get the advisor account details view and other accounts
+				// Advisor accounts always get the advisor account details view and other accounts
 				// the plain one, whichever tag the layout saved.
-				if (_session.ActiveClientAccount.ClientType == ClientType.AccountGroup && info.ViewType == TerminalViews.AccountDetails)
+				if (_session.ActiveClientAccount.ClientType == ClientType.TradingAdvisor && info.ViewType == TerminalViews.AccountDetails)
 				{
 					info = new PanelInfo(TerminalViews.AdvisorAccountDetails);
 				}
 				else
-					if (_session.ActiveClientAccount.ClientType != ClientType.AccountGroup && info.ViewType == TerminalViews.AdvisorAccountDetails)
+					if (_session.ActiveClientAccount.ClientType != ClientType.TradingAdvisor && info.ViewType == TerminalViews.AdvisorAccountDetails)
 				{
 					info = new PanelInfo(TerminalViews.AccountDetails);
 				}

@@ -70,6 +70,7 @@ using IxneDor.Logging;
 using SolnoTix.Services.Markets;
 using SolnoTix;
 using SolnoTix.UI.Business.Docking;
+using LightInject;
 
 namespace SolnoTix.TerminalModule.Views.Docking
 {

@@ -163,6 +163,22 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// Scrolls the item into view, then hands its row to the callback once the row is laid out.
+        /// </summary>
+        public void ScrollIntoViewAsync(object item, Action<FrameworkElement> scrollFinishedCallback)
+        {
+            this.ScrollIntoView(item);
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                var container = this.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
+                if (container != null && this.rows.TryGetValue(container, out var row))
+                {
+                    scrollFinishedCallback?.Invoke(row);
+                }
+            }), System.Windows.Threading.DispatcherPriority.Loaded);
+        }
+
+        /// <summary>
         /// Writes the shown items in the given format.
         /// </summary>
         public void Export(Stream stream, GridViewExportOptions options)

@@ -94,9 +94,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Activity
 
         private void OnSessionStatusChanged(SessionStatusChangedEventArgs ars)
         {
-            // Only Startup empties the list, but the commands are re-evaluated on every status
-            // change.
-            if (ars.NewStatus == SessionStatus.Startup) Items.Clear();
+            // Only a starting login empties the list, but the commands are re-evaluated on every
+            // status change.
+            if (ars.NewStatus == SessionStatus.LoginInProgress) Items.Clear();
             RaiseCanExecuteCommands();
         }
 

@@ -110,13 +110,13 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets
         private void OnOpenWatchlistsToAddCommand()
         {
             IsSelected = true;
-            Data.OpenWatchlistsToAddCommand.Execute();
+            Data.OpenWatchlistsToAddCommand.Execute(null);
         }
 
         private void OnShowInfoCommand()
         {
             IsSelected = true;
-            Data.ShowInfoCommand.Execute();
+            Data.ShowInfoCommand.Execute(null);
         }
 
         private void OnBuyMarketCommand(Origin origin)

@@ -57,25 +57,19 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets
         /// </summary>
         private async void FillList()
         {
-           var markets = await _marketsService.GetMarketInformationDictionaryAsync();
+           var subscriptions = this._priceSubscriptionManager.GetSubscriptions();
+           var markets = await _marketsService.GetMarketsAsync(subscriptions.Select(s => s.MarketId).ToArray());
 
-          // The query is deferred, so the subscription list is read only when AddRange enumerates
-          // it on the dispatcher. Markets without an active subscription, and subscriptions
-          // without known market information, are dropped by the inner join.
+          // Subscriptions without known market information are dropped by the inner join.
           var items = from m in markets.Values
-                                            join sub in this._priceSubscriptionManager.GetActiveSubscriptions().OrderBy(s => s.MarketId) on m.MarketId equals sub.MarketId
+                                            join sub in subscriptions.OrderBy(s => s.MarketId) on m.MarketId equals sub.MarketId
                                             select new MarketSubscriptionDataRow(sub, m);
 
           _dispatcher.BeginInvoke(() =>
           {
-             // The list is cleared and refilled inside one bulk operation so the grid sees a
-             // single change rather than one per row.
-             using (StartBulkOperation())
-             {
-                Clear();
-                AddRange(items);
-               ResetDirty();
-             }
+             // The list is cleared and refilled at once so the grid sees a single change rather
+             // than one per row.
+             Items.Init(items);
           });
         }
     }

@@ -595,7 +595,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 
         public Origin Origin
         {
-            get { return Origin.OpenPositions; }
+            get { return Origin.ReTradeFromOpenPositions; }
         }
 
         public DateTime? MarketExpiry

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
+using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList
 {

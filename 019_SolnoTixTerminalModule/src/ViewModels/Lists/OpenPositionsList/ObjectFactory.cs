@@ -11,6 +11,7 @@ using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.Business.Storage.Settings;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources;
+using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList

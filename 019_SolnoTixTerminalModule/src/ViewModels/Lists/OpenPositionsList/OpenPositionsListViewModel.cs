@@ -25,6 +25,7 @@ using SolnoTix.Services.Settings;
 using SolnoTix.TerminalModule.Business.Alerts;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
+using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.TerminalModule.ViewModels.Properties.Helpers;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.ViewModels.Dialogs;

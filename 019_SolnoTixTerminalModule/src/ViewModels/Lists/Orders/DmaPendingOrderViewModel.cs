@@ -32,7 +32,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             {
                 // StatusName is recomputed on every set, even when the value is unchanged.
                 Set(ref _status, value);
-                StatusName = TraderLocalizationRegistry.GetLookupText(SystemLookupType.DmaOrderStatus, (int)Status);
+                StatusName = TraderLocalizationRegistry.GetLookupText(SystemLookupType.OrderStatus, (int)Status);
             }
         }
 
@@ -96,7 +96,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             // TicketId and OrderId both hold ClientOrderId, which is the id used when cancelling.
             TicketId = order.ClientOrderId;
             ProfileName = order.ProfileName;
-            OrderTypeName = Services.Localization.OrdersLocalizationsHelper.OrderTypeName(LocalizationRegistry, false, OrderType);
+            OrderTypeName = SolnoTix.Services.Localization.OrdersLocalizationsHelper.OrderTypeName(LocalizationRegistry, false, OrderType, false, false);
         }
 
         protected override void OnCancelOrderCommand() => _tradingService.CancelDmaPendingOrder(OrderId);
@@ -107,7 +107,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             // Self-assignments re-run the setters so that Status refreshes StatusName in the
             // current language.
             OrderId = OrderId;
-            OrderTypeName = Services.Localization.OrdersLocalizationsHelper.OrderTypeName(LocalizationRegistry, false, OrderType);
+            OrderTypeName = SolnoTix.Services.Localization.OrdersLocalizationsHelper.OrderTypeName(LocalizationRegistry, false, OrderType, false, false);
             Status = Status;
         }
     }

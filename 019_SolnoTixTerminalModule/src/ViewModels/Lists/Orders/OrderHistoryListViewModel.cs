@@ -90,7 +90,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
 			// The refresh command is wrapped so each manual refresh is counted under the Refresh
 			// action.
-			RefreshOrderListCommand = new AsyncCommand(OnRefreshOrderList, null).WithPerformance(PerformanceCounterType.Actions, EventActions.Refresh, null);
+			RefreshOrderListCommand = new AsyncCommand(OnRefreshOrderList, null).WithPerformance(PerformanceCounterType.Actions, EventActions.RefreshOrderHistory, null);
 
 			EventAggregator.GetEvent<ClientAccountChangedEvent>().SubscribeTask(OnClientAccountChanged, ThreadOption.UIThread);
 

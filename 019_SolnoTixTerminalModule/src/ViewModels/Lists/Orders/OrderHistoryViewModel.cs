@@ -209,7 +209,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 					_applicability = value;
 					OnPropertyChanged();
 				}
-				ApplicabilityName = _localizationRegistry.GetLookupText(SystemLookupType.OrderApplicabilityType, (int)_applicability);
+				ApplicabilityName = _localizationRegistry.GetLookupText(SystemLookupType.OrderApplicability, (int)_applicability);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 					OnPropertyChanged();
 				}
 
-				StatusName = _localizationRegistry.GetLookupText(SystemLookupType.SOLOrderStatus, (int)value);
+				StatusName = _localizationRegistry.GetLookupText(SystemLookupType.OrderStatus, (int)value);
 			}
 		}
 
@@ -338,7 +338,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 		{
 			switch (type)
 			{
-				case OrderType.StopLimit:
+				case OrderType.Limit:
 					return LimitKey;
 				case OrderType.Stop:
 					return StopKey;

@@ -14,6 +14,7 @@ using SolnoTix.Services.Analytics;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Localization;
+using IxneDor.Interfaces.Localization;
 using SolnoTix.Services.Origins;
 using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Performance;
@@ -260,14 +261,14 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             // order and not a cash equities account.
             ChangeAttachedOrderCommand = new DelegateCommandEx(OnChangeAttachedOrderCommand, 
                 CanChangeAttachedOrderCommand)
-                .WithAnalytics(new DealTicketOpenAnalytics(Origin.PendingOrdersGrid));
+                .WithAnalytics(new DealTicketOpenAnalytics(Origin.PendingOrders));
             RemoveAttachedOrderCommand = new DelegateCommandEx(OnRemoveAttachedOrderCommand,
                 CanChangeAttachedOrderCommand)
                 .WithKpi(KpiMetric.ClosePendingOrderClick, CanInvokeAspectCommand);
             ChangeOrderCommand = new DelegateCommandEx(OnChangeOrderCommand).WithAnalytics(
-                    new DealTicketOpenAnalytics(Origin.PendingOrdersGrid));
+                    new DealTicketOpenAnalytics(Origin.PendingOrders));
             AmendAttachedOrdersCommand = new DelegateCommandEx(OnAmendAttachedOrdersCommand,
-                CanAmendAttachedOrdersCommand).WithAnalytics(new DealTicketOpenAnalytics(Origin.PendingOrdersGrid));
+                CanAmendAttachedOrdersCommand).WithAnalytics(new DealTicketOpenAnalytics(Origin.PendingOrders));
             RemoveAllAttachedOrdersCommand = new DelegateCommandEx(OnRemoveAllAttachedOrdersCommand,
                 CanRemoveAllAttachedOrdersCommand);
 
@@ -355,11 +356,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             // ChangePendingOrder.
             if (ParentId > 0)
             {
-                _tradingService.ChangeAttachedOrder(OrderId);
+                _tradingService.ChangeAttachedOrder(OrderId, null);
             }
             else
             {
-                _tradingService.ChangePendingOrder(OrderId);
+                _tradingService.ChangePendingOrder(OrderId, null);
             }
         }
 
@@ -403,7 +404,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
         private void OnChangeAttachedOrderCommand()
         {
-            _tradingService.ChangeAttachedOrder(((PendingOrderViewModel)SelectedOrder).OrderId);
+            _tradingService.ChangeAttachedOrder(((PendingOrderViewModel)SelectedOrder).OrderId, null);
         }
 
         private void OnAttachedOrdersChanged(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
@@ -453,7 +454,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
         /// </summary>
         private void BuildDescription(StringBuilder builder)
         {
-            builder.Append(IsTrailing ? OrdersLocalizationsHelper.TrailingStopOrder(LocalizationRegistry) : GetString(OrderType));
+            builder.Append(IsTrailing ? OrdersLocalizationsHelper.TrailingStopOrder(LocalizationRegistry) : LocalizationRegistry.CurrentProvider.GetString(OrderType));
             builder.Append(", ");
             builder.Append(GetString(AmountKey));
             builder.Append(": ");

@@ -132,7 +132,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
         public decimal? InitialPrice { get { return null; } }
 
-        public Origin Origin { get { return Origin.WebStation; } }
+        public Origin Origin { get { return Origin.PendingOrders; } }
 
         public bool IsBuy
         {
@@ -347,8 +347,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
             set
             {
                 Set(ref _expiry, value);
-                // The expiry name comes from the Expiries lookup, keyed by the numeric enum value.
-                var expiryName = TraderLocalizationRegistry.GetLookupText(SystemLookupType.Expiries, (int)_expiry);
+                // The expiry name comes from the order applicability lookup, keyed by the numeric enum value.
+                var expiryName = TraderLocalizationRegistry.GetLookupText(SystemLookupType.OrderApplicability, (int)_expiry);
                 SetProperty(ref _expiryName, expiryName, "ExpiryName");
             }
         }

@@ -93,7 +93,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
             // The refresh runs asynchronously and is wrapped so each run is recorded under the
             // Refresh action counter.
-            RefreshPositionListCommand = new AsyncCommand(OnRefreshPositionList).WithPerformance(PerformanceCounterType.Actions, EventActions.Refresh);
+            RefreshPositionListCommand = new AsyncCommand(OnRefreshPositionList).WithPerformance(PerformanceCounterType.Actions, EventActions.RefreshTradeHistory);
 
             DetailedHistoryCommand = new DelegateCommandEx(OnDetailedHistoryCommand, CanDetailedHistoryCommand);
 
@@ -218,9 +218,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
         #region Methods
 
-        private bool CanDetailedHistoryCommand() => _urlService.CanCreateUrl(UrlType.HistoryDetails);
+        private bool CanDetailedHistoryCommand() => _urlService.CanCreateUrl(UrlType.TradeHistory);
 
-        private void OnDetailedHistoryCommand() => _interactionService.ShowUrl(_urlService.CreateUrl(UrlType.HistoryDetails));
+        private void OnDetailedHistoryCommand() => _interactionService.ShowUrl(_urlService.CreateUrl(UrlType.TradeHistory));
 
         private async Task OnStreamerRestarted(StreamerRestartedEventArgs args)
         {
@@ -310,7 +310,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
         /// The key combines the ClosedPositions name with an empty Guid, so it stays the same
         /// across runs and the saved state can be found again.
         /// </summary>
-        public string Key => $"{nameof(PropertyRegistryKeys.ClosedPositions)}{Guid.Empty}";
+        public string Key => $"{nameof(Business.Storage.Settings.SettingsDataType.ClosedPositions)}{Guid.Empty}";
 
         public void RestoreState(object state)
         {

@@ -44,7 +44,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
 
         public string FullDescription { get; private set; }
 
-        public EconomicCalendarListDataRow(EconomicCalendarData data, IDataFormatter formatter)
+        public EconomicCalendarListDataRow(EconomicCalendarData data, IDataFormatter formatter, IxneDor.Interfaces.Localization.ILocalizationRegistry localizationRegistry)
+            : base(localizationRegistry)
         {
             _dataFormatter = formatter;
 

@@ -9,6 +9,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
     using IxneDor;
     using IxneDor.Helpers;
     using GALVENO.UI.Business;
+    using GALVENO.UI.Commands;
     using IxneDor.Interfaces;
     using GALVENO.Services.Localization;
     using IxneDor.Interfaces.Localization;
@@ -155,7 +156,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
         {
             // Cleared before filling so a failed row build still leaves the command enabled again.
             IsBusy = false;
-            Items.Fill(data.Select(e => new EconomicCalendarListDataRow(e, _dataFormatter)));
+            Items.Fill(data.Select(e => new EconomicCalendarListDataRow(e, _dataFormatter, LocalizationRegistry)));
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs.GettingStarted
       }
 
       // The locator may return a shared instance, which is why its parent is checked below.
-      var newContent = ServiceLocator.GetInstance(content) as FrameworkElement;
+      var newContent = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance(content) as FrameworkElement;
 
       if(newContent == null)
       {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -36,7 +37,7 @@ namespace SolnoTix.TerminalModule.Views.Lists.Instruments
             ins.PropertyChanged += ModelOnPropertyChanged;
 
             // Prices are subscribed only between Loaded and Unloaded.
-            _priceSubscriptionMediator = new PriceSubscriptionMediator(gridView, ins.Items);
+            _priceSubscriptionMediator = new PriceSubscriptionMediator(gridView, ins.Items.OfType<InstrumentDataRow>());
             _sortMediator = new SearchForMarketGridSortMediator(this, eventAggregator);
             DataContext = model;
             Loaded += OnLoaded;

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using GALVENO.UI.Docking;
@@ -26,7 +27,7 @@ namespace SolnoTix.TerminalModule.Views.Lists.Instruments
 
             // The grid lives inside the nested InstrumentGridView, so mediators work on
             // list.gridView.
-            _priceSubscriptionMediator = new PriceSubscriptionMediator(list.gridView, ins.Items);
+            _priceSubscriptionMediator = new PriceSubscriptionMediator(list.gridView, ins.Items.OfType<InstrumentDataRow>());
             _sortMediator = new WatchlistGridSortMediator(this, eventAggregator);
 
             Unloaded += OnUnloaded;

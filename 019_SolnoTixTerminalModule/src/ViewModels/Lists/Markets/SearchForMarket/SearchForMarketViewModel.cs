@@ -359,15 +359,15 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket
             var tag = this.AutocompleteMarket.GetSelectedTag();
 
             return tag == null
-                ? EventActions.MarketSearchButton
-                : tag.TagId == fxTag ? EventActions.FxMarketSearchButton : EventActions.MarketSearchButton;
+                ? EventActions.MarketSearch
+                : tag.TagId == fxTag ? EventActions.AllFxMarketSearch : EventActions.MarketSearch;
         }
 
         private async Task OnSearchExecute()
         {
             // Analytics always records a plain market search here. The FX label is used only by
             // the performance counter.
-            this._googleAnalyticsFacade.TrackEvent(EventActions.MarketSearchButton);
+            this._googleAnalyticsFacade.TrackEvent(EventActions.MarketSearch);
 
             this.AutocompleteMarket.StopTimer();
             // The autocomplete inputs are copied into State first, because the query below is
@@ -531,7 +531,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket
 
         public object GetCurrentState(GetStateAction action)
         {
-            if (action == GetStateAction.Close)
+            if (action == GetStateAction.CloseWindow)
             {
                 // A closed panel saves no state.
                 return null;

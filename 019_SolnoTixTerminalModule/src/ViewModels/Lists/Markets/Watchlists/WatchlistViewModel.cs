@@ -32,7 +32,6 @@ using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Business.Commands;
 using SolnoTix.TerminalModule.Business.Instruments;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
-using ChangePricingExposureCommand = SolnoTix.TerminalModule.Business.Commands.ChangePricingExposureCommand;
 using SolnoTix.TerminalModule.Views.Docking;
 using SolnoTix.TerminalModule.ViewModels.Helpers;
 using SolnoTix.TerminalModule.ViewModels.Lists.Markets.SearchForMarket;
@@ -97,7 +96,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.Watchlists
             set
             {
                 if (value == null) return;
-                Set(ref _selectedWatchlist, value, OnSelectedWatchlistUpdated, "SelectedWatchlist", "Title");
+                var previous = _selectedWatchlist;
+                if (Set(ref _selectedWatchlist, value, "SelectedWatchlist", "Title")) OnSelectedWatchlistUpdated(previous, value);
             }
         }
 

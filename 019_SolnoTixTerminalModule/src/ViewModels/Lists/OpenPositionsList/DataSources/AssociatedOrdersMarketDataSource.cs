@@ -37,7 +37,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
             // Assigned in the constructor, so this row's command replaces any edit command set
             // earlier, including by the base.
             Row.EditPositionCommand = new DelegateCommandEx(OnEditPositionCommand, CanEditPositionCommand)
-                .WithAnalytics(new DealTicketOpenAnalytics(Origin.Open));
+                .WithAnalytics(new DealTicketOpenAnalytics(Origin.ReTradeFromOpenPositions));
         }
 
         public override void UpdateRow()

@@ -95,8 +95,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
         private void OnClosePositionCommand()
         {
             // When the row has no OrderId, it falls back to 0 through GetValueOrDefault. Close
-            // requests are always tagged with Origin.IG.
-            OrderCommands.ClosePositionCommand.Execute(new ClosePositionArgs(Row.OrderId.GetValueOrDefault(), Origin.IG));
+            // requests are always tagged with Origin.OpenPositionsCloseButton.
+            OrderCommands.ClosePositionCommand.Execute(new ClosePositionArgs(Row.OrderId.GetValueOrDefault(), Origin.OpenPositionsCloseButton));
         }
 
         private bool CanClosePositionCommand()
@@ -105,7 +105,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
             {
                 return false;
             }
-            return OrderCommands.ClosePositionCommand.CanExecute(new ClosePositionArgs(Row.OrderId.GetValueOrDefault(), Origin.IG));
+            return OrderCommands.ClosePositionCommand.CanExecute(new ClosePositionArgs(Row.OrderId.GetValueOrDefault(), Origin.OpenPositionsCloseButton));
         }
 
         private bool CanCloseMarketBuyPositionsCommand()
@@ -134,7 +134,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
             {
                 return false;
             }
-            return Row.MarketStatus == MarketStatusSummary.Tradeable;
+            return Row.MarketStatus == MarketStatusSummary.Normal;
         }
 
         private void OnCloseMarketPositionsCommand()

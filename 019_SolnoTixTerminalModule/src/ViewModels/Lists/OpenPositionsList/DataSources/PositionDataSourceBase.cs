@@ -52,7 +52,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 
 			_changeAutoRolloverCommand = new AsyncCommand(OnChangeAutoRollover, () => OrderCommands.CanDeal);
 			Row.EditPositionCommand = new DelegateCommandEx(OnEditPositionCommand, CanEditPositionCommand)
-				.WithAnalytics(new DealTicketOpenAnalytics(Origin.DealingSquareRow));
+				.WithAnalytics(new DealTicketOpenAnalytics(Origin.ReTradeFromOpenPositions));
 			Row.RemoveAllAttachedOrdersCommand = new DelegateCommandEx(OnRemoveAllAttachedOrdersCommand, CanRemoveAllAttachedOrders);
 		}
 
@@ -385,7 +385,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 
 			switch (Row.MarketStatus)
 			{
-				case MarketStatusSummary.Online:
+				case MarketStatusSummary.Normal:
 					Row.CloseButtonToolTip = null;
 					break;
 				case MarketStatusSummary.PhoneOnly:

@@ -70,7 +70,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies
             // Unmatched groups get new rows, and rows with no group are left to Sync.
             items.Sync(
                 data,
-                p => p.Key,
+                p => p.Key.MarketId,
                 p => p.RowId,
                 CreateModel,
                 UpdateModel);

@@ -1,6 +1,6 @@
 using SolnoTix.Controls;
 
-namespace SolnoTix.TerminalModule.Views.Dialogs
+namespace SolnoTix.TerminalModule.Views
 {
     /// <summary>
     /// Window to edit a trading advisor profile. The view model is its data context.
