@@ -243,14 +243,14 @@ namespace SolnoTix.UI.Business.ChartTemplates
 
             // The channel objects below share blue, solid, 1-pixel lines. Most of them extend to
             // the right side, so the channel keeps projecting past the last anchor point.
-            chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.LineExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.LineExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.Width = 1;
 
             // Regression-based channels and the regression line are computed from closing prices.
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
@@ -266,14 +266,14 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // or deviation of 0.5 the bands sit 1.0 above and below the centre line.
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2.000;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
 
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2.000;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Width = 1;
@@ -285,14 +285,14 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.ChartLines.HorizontalLine.Color = color;
             chartTemplate.ChartObjects.ChartLines.HorizontalLine.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChartLines.HorizontalLine.Width = 1;
-            chartTemplate.ChartObjects.ChartLines.TrendLine.LineExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChartLines.TrendLine.LineExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChartLines.TrendLine.Color = color;
             chartTemplate.ChartObjects.ChartLines.TrendLine.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChartLines.TrendLine.Width = 1;
             // These trend-line label fonts are changed in place rather than replaced. They keep
             // the family and size the constructor gave them and only take the new colour.
             chartTemplate.ChartObjects.ChartLines.TrendLine.LabelFont.Color = color;
-            chartTemplate.ChartObjects.ChartLines.TrendLineByAngle.LineExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.ChartLines.TrendLineByAngle.LineExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.ChartLines.TrendLineByAngle.Color = color;
             chartTemplate.ChartObjects.ChartLines.TrendLineByAngle.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChartLines.TrendLineByAngle.Width = 1;
@@ -491,7 +491,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.IsLabelsVisible = true;
             // Channel levels extend to the right side. Only levels 0 to 5 and the value 100 start
             // visible, with 78.6 hidden.
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LabelFont = new FontTemplate { ColorValue = "#808000", Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.ColorValue = ColorRed;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.Style = DashStyle.Dot;
@@ -578,11 +578,11 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Width = 1;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Visibility = false;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Value = 223.6;
-            // Level lines extend from the centre, while the percent and price labels extend to the
+            // Level lines extend both ways, while the percent and price labels extend to the
             // right side. Both retracement and expansion use this split.
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = LineExtendings.Centre;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = LineExtendings.RightSide;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = LineExtendings.LeftRight;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = LineExtendings.Right;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.LabelFont = new FontTemplate { ColorValue = "#808000", Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.ColorValue = ColorRed;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.Style = DashStyle.Dot;
@@ -743,9 +743,9 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Width = 1;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Visibility = false;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Value = 223.6;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = LineExtendings.Centre;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = LineExtendings.RightSide;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = LineExtendings.RightSide;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = LineExtendings.LeftRight;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = LineExtendings.Right;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = LineExtendings.Right;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.LabelFont = new FontTemplate { ColorValue = "#808000", Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.ColorValue = ColorRed;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.Style = DashStyle.Dot;
@@ -872,7 +872,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // the SymbolSize enum in SolnoTix.Algo.Enums, which is why the enum is written with
             // its full name.
             chartTemplate.ChartObjects.Symbol.ColorValue = "#800000FF";
-            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Pixels2;
+            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Normal;
 
 			return chartTemplate;
 		}

@@ -213,13 +213,13 @@ namespace SolnoTix.UI.Business.ChartTemplates
             template.ChartObjects.ChannelObjects.AndrewsPitchfork.MinorLines[15].Value = 15;
             // All the channel tools below share one magenta colour string; change each one to keep
             // them alike.
-            template.ChartObjects.ChannelObjects.EquidistantChannel.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChannelObjects.EquidistantChannel.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChannelObjects.EquidistantChannel.ColorValue = "#FF00FF";
             template.ChartObjects.ChannelObjects.EquidistantChannel.Style = DashStyle.Solid;
             template.ChartObjects.ChannelObjects.EquidistantChannel.Width = 1;
             // The regression-based channels all measure from the Open price in this scheme.
             template.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Open;
-            template.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#FF00FF";
             template.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = DashStyle.Solid;
             template.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
@@ -230,13 +230,13 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // Both deviation channels use a deviation of 2 here.
             template.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2;
             template.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Open;
-            template.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#FF00FF";
             template.ChartObjects.ChannelObjects.StandardErrorChannel.Style = DashStyle.Solid;
             template.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
             template.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2;
             template.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Open;
-            template.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = "#FF00FF";
             template.ChartObjects.ChannelObjects.StandardDeviationChannel.Style = DashStyle.Solid;
             template.ChartObjects.ChannelObjects.StandardDeviationChannel.Width = 1;
@@ -247,13 +247,13 @@ namespace SolnoTix.UI.Business.ChartTemplates
             template.ChartObjects.ChartLines.HorizontalLine.Color = color;
             template.ChartObjects.ChartLines.HorizontalLine.Style = DashStyle.Solid;
             template.ChartObjects.ChartLines.HorizontalLine.Width = 1;
-            template.ChartObjects.ChartLines.TrendLine.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChartLines.TrendLine.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChartLines.TrendLine.Color = color;
             template.ChartObjects.ChartLines.TrendLine.Style = DashStyle.Solid;
             template.ChartObjects.ChartLines.TrendLine.Width = 1;
             // The trend line label text takes the same red as the line itself.
             template.ChartObjects.ChartLines.TrendLine.LabelFont.Color = color;
-            template.ChartObjects.ChartLines.TrendLineByAngle.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.ChartLines.TrendLineByAngle.LineExtending = SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.ChartLines.TrendLineByAngle.Color = color;
             template.ChartObjects.ChartLines.TrendLineByAngle.Style = DashStyle.Solid;
             template.ChartObjects.ChartLines.TrendLineByAngle.Width = 1;
@@ -452,7 +452,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             template.ChartObjects.FibonacciObjects.FibonacciChannel.IsLabelsVisible = true;
             // Channel lines are extended in every direction, unlike the retracement and expansion
             // lines, which are not extended.
-            template.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.FibonacciObjects.FibonacciExpansion.LabelFont = new Charts.Templates.Implementation.FontTemplate { ColorValue = ColorYellow, Family = "Arial", Size = 8};
             template.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.ColorValue = ColorYellow;
             template.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.Style = DashStyle.Dot;
@@ -542,8 +542,8 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // The lines are not extended, while the percent and price labels are extended, so
             // these three settings are controlled separately.
             template.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.None;
-            template.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
-            template.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
+            template.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.FibonacciObjects.FibonacciFan.LabelFont = new Charts.Templates.Implementation.FontTemplate { ColorValue = ColorYellow, Family = "Arial", Size = 8};
             template.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.ColorValue = ColorYellow;
             template.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.Style = DashStyle.Dot;
@@ -706,8 +706,8 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // Retracement lines stay within the drawn range, but the percent and price labels are
             // extended.
             template.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.None;
-            template.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
-            template.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.All;
+            template.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
+            template.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             template.ChartObjects.FibonacciObjects.FibonacciTimeExtension.LabelFont = new Charts.Templates.Implementation.FontTemplate { ColorValue = ColorYellow, Family = "Arial", Size = 8};
             template.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.ColorValue = ColorYellow;
             template.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.Style = DashStyle.Dot;
@@ -824,7 +824,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             template.ChartObjects.LabeledChartShapes.TriangleTemplate.LabelVisiblity = true;
             template.ChartObjects.Symbol.ColorValue = ColorRed;
             // The symbol size comes from an enum in another namespace rather than from a number.
-            template.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Medium;
+            template.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Normal;
             return template;
         }
 

@@ -221,7 +221,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			// The Raff, standard error and standard deviation channels all build on close prices
 			// and extend at the end.
 			result.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-			result.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.End;
+			result.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
 			result.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#800000";
 			result.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = DashStyle.Solid;
 			result.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
@@ -233,13 +233,13 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			// channel. Change them together to keep the two channels comparable.
 			result.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2;
 			result.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-			result.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.End;
+			result.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
 			result.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#FF8000";
 			result.ChartObjects.ChannelObjects.StandardErrorChannel.Style = DashStyle.Solid;
 			result.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
 			result.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2;
 			result.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-			result.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.End;
+			result.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
 			result.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = ColorBlack;
 			result.ChartObjects.ChannelObjects.StandardDeviationChannel.Style = DashStyle.Solid;
 			result.ChartObjects.ChannelObjects.StandardDeviationChannel.Width = 1;
@@ -451,7 +451,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			result.ChartObjects.FibonacciObjects.FibonacciChannel.MinorLines[15].Value = 223.6;
 			result.ChartObjects.FibonacciObjects.FibonacciChannel.IsLabelsVisible = true;
 			// Channel lines extend at the end only.
-			result.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.End;
+			result.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
 			result.ChartObjects.FibonacciObjects.FibonacciExpansion.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
 			result.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.ColorValue = "#0080FF";
 			result.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.Style = DashStyle.Solid;
@@ -540,9 +540,9 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			result.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Value = 223.6;
 			// Expansion lines extend at the end, while the percent and price labels extend both
 			// ways.
-			result.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.End;
-			result.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
-			result.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+			result.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
+			result.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
+			result.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
 			result.ChartObjects.FibonacciObjects.FibonacciFan.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
 			result.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.ColorValue = "#0080FF";
 			result.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.Style = DashStyle.Solid;
@@ -704,8 +704,8 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			// Retracement lines are not extended, but percent and price labels extend both ways,
 			// matching the expansion.
 			result.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.None;
-			result.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
-			result.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+			result.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
+			result.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
 			result.ChartObjects.FibonacciObjects.FibonacciTimeExtension.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
 			result.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.ColorValue = "#0080FF";
 			result.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.Style = DashStyle.Solid;
@@ -829,7 +829,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			result.ChartObjects.LabeledChartShapes.TriangleTemplate.LabelVisiblity = true;
 			// Symbol ChartShapeObject
 			result.ChartObjects.Symbol.ColorValue = ColorRed;
-			result.ChartObjects.Symbol.Size = Algo.Enums.SymbolSize.Middle;
+			result.ChartObjects.Symbol.Size = Algo.Enums.SymbolSize.Normal;
 			// done
 			return result;
 		}

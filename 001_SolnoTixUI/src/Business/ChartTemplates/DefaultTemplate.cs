@@ -42,7 +42,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // The template starts from the library's default values, so any property not assigned
             // below keeps that default. Removing an assignment here falls back to the default and
             // does not clear the property.
-            var template = new ChartTemplate(withDefaultTemplate: true)
+            var template = new ChartTemplate(isPredefined: true)
             {
                 AppearanceTemplates =
                 {
@@ -620,8 +620,8 @@ namespace SolnoTix.UI.Business.ChartTemplates
             fe.MinorLines[15].Value = 223.6;
             // Lines extend to the right, while the percent and price labels are set to All.
             fe.LinesExtending = LineExtendings.Right;
-            fe.PercentsExtending = LineExtendings.All;
-            fe.PricesExtending = LineExtendings.All;
+            fe.PercentsExtending = LineExtendings.LeftRight;
+            fe.PricesExtending = LineExtendings.LeftRight;
 
             var ff = fibonacciObjects.FibonacciFan;
             ff.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = @"Arial", Size = 8 };
@@ -772,8 +772,8 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // Retracement lines are not extended, while their percent and price labels are set to
             // All.
             fr.LinesExtending = LineExtendings.None;
-            fr.PercentsExtending = LineExtendings.All;
-            fr.PricesExtending = LineExtendings.All;
+            fr.PercentsExtending = LineExtendings.LeftRight;
+            fr.PricesExtending = LineExtendings.LeftRight;
 
             var fte = fibonacciObjects.FibonacciTimeExtension;
             fte.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = @"Arial", Size = 8 };
@@ -907,7 +907,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             var symbol = template.ChartObjects.Symbol;
             symbol.ColorValue = ColorRed;
             // The symbol size is an enum value and not a pixel count.
-            symbol.Size = SymbolSize.Three;
+            symbol.Size = SymbolSize.Normal;
 
             return template;
         }

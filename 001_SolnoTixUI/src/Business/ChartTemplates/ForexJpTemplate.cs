@@ -305,7 +305,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // The Raff, regression, standard error and standard deviation tools all use closing
             // prices as their source.
             templ.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = LineSources.Close;
-            templ.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = LineExtendings.Extend;
+            templ.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = LineExtendings.Right;
             templ.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#800000";
             templ.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = DashStyle.Solid;
             templ.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
@@ -319,14 +319,14 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // alone makes the two channels differ in width.
             templ.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2;
             templ.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = LineSources.Close;
-            templ.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = LineExtendings.Extend ;
+            templ.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = LineExtendings.Right ;
             templ.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#FF8000";
             templ.ChartObjects.ChannelObjects.StandardErrorChannel.Style = DashStyle.Solid;
             templ.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
             
             templ.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2;
             templ.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = LineSources.Close;
-            templ.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = LineExtendings.Extend;
+            templ.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = LineExtendings.Right;
             templ.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = ColorBlack;
             templ.ChartObjects.ChannelObjects.StandardDeviationChannel.Style = DashStyle.Solid;
             templ.ChartObjects.ChannelObjects.StandardDeviationChannel.Width = 1;
@@ -571,7 +571,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             templ.ChartObjects.FibonacciObjects.FibonacciChannel.MinorLines[15].Value = 223.6;
             templ.ChartObjects.FibonacciObjects.FibonacciChannel.IsLabelsVisible = true;
             // Channel level lines are extended by default.
-            templ.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = LineExtendings.Extend;
+            templ.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = LineExtendings.Right;
 
             templ.ChartObjects.FibonacciObjects.FibonacciExpansion.LabelFont = new FontTemplate
             {
@@ -664,10 +664,10 @@ namespace SolnoTix.UI.Business.ChartTemplates
             templ.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Width = 1;
             templ.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Visibility = false;
             templ.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Value = 223.6;
-            // Lines are extended, while the percent and price labels run only to the last bar.
-            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = LineExtendings.Extend;
-            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = LineExtendings.ToLastBar;
-            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = LineExtendings.ToLastBar;
+            // Lines are extended, while the percent and price labels extend to the right.
+            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = LineExtendings.Right;
+            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = LineExtendings.Right;
+            templ.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = LineExtendings.Right;
 
             templ.ChartObjects.FibonacciObjects.FibonacciFan.LabelFont = new FontTemplate
             {
@@ -823,10 +823,10 @@ namespace SolnoTix.UI.Business.ChartTemplates
             templ.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Visibility = false;
             templ.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Value = 223.6;
             // Retracement level lines are not extended, but their percent and price labels still
-            // reach the last bar.
+            // extend to the right.
             templ.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = LineExtendings.None;
-            templ.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = LineExtendings.ToLastBar;
-            templ.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = LineExtendings.ToLastBar;
+            templ.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = LineExtendings.Right;
+            templ.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = LineExtendings.Right;
 
             templ.ChartObjects.FibonacciObjects.FibonacciTimeExtension.LabelFont = new FontTemplate
             {
@@ -973,7 +973,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             
             // Symbols default to red at medium size.
             templ.ChartObjects.Symbol.ColorValue = ColorRed;
-            templ.ChartObjects.Symbol.Size = SymbolSize.Medium;
+            templ.ChartObjects.Symbol.Size = SymbolSize.Normal;
             #endregion
             // The caller receives a new, fully populated template. Nothing here caches it or keeps
             // a reference to it.

@@ -261,29 +261,29 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.Width = 1;
             // The Raff, regression, standard error and standard deviation tools all take their
-            // line source from wick extremities and draw in solid blue at width 1.
+            // line source from the median price and draw in solid blue at width 1.
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = Charts.ChartObjects
-                .Implementations.Enums.LineSources.WicksExtremities;
+                .Implementations.Enums.LineSources.Median;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = Charts.ChartObjects
                 .Implementations.Enums.LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
-            chartTemplate.ChartObjects.ChannelObjects.RegressionLine.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.WicksExtremities;
+            chartTemplate.ChartObjects.ChannelObjects.RegressionLine.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Median;
             chartTemplate.ChartObjects.ChannelObjects.RegressionLine.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.RegressionLine.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.RegressionLine.Width = 1;
             // The standard error and standard deviation channels both use a Deviation of 2. These
             // are defaults for new objects only.
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2;
-            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.WicksExtremities;
+            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Median;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Extending =
                 Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#0000FF";
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Style = DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2;
-            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.WicksExtremities;
+            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = Charts.ChartObjects.Implementations.Enums.LineSources.Median;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending =
                 Charts.ChartObjects.Implementations.Enums.LineExtendings.Right;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = "#0000FF";
@@ -927,7 +927,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.LabeledChartShapes.TriangleTemplate.LabelVisiblity = true;
             // The symbol marker is red and medium-sized by default.
             chartTemplate.ChartObjects.Symbol.ColorValue = ColorRed;
-            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Medium;
+            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Normal;
             return chartTemplate;
         }
     }

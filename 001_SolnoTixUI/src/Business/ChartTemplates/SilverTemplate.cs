@@ -224,7 +224,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.ChannelObjects.EquidistantChannel.Width = 1;
             // These regression channels and lines are computed from closing prices by default.
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.LineSource = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+            chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.ColorValue = "#800000";
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.RaffRegressionChannel.Width = 1;
@@ -236,13 +236,13 @@ namespace SolnoTix.UI.Business.ChartTemplates
             // standard-deviation channels.
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Deviation = 2.0;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.LineSource = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+            chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.ColorValue = "#FF8000";
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.StandardErrorChannel.Width = 1;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Deviation = 2.0;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.LineSource = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineSources.Close;
-            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+            chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Extending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.ColorValue = ColorBlack;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
             chartTemplate.ChartObjects.ChannelObjects.StandardDeviationChannel.Width = 1;
@@ -450,7 +450,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.MinorLines[15].Visibility = false;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.MinorLines[15].Value = 223.6;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.IsLabelsVisible = true;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciChannel.LinesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.ColorValue = "#0080FF";
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MajorLine.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
@@ -536,11 +536,11 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Width = 1;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Visibility = false;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.MinorLines[15].Value = 223.6;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Both;
-            // Percent and price captions extend to LeftBottom, while the lines themselves extend
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.LinesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftRight;
+            // Percent and price captions extend to the left, while the lines themselves extend
             // both ways.
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftBottom;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftBottom;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PercentsExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Left;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciExpansion.PricesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Left;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.ColorValue = "#0080FF";
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciFan.MajorLine.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
@@ -707,10 +707,10 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Visibility = false;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.MinorLines[15].Value = 223.6;
             // Retracement lines are not extended, but their percent and price captions still
-            // extend to LeftBottom.
+            // extend to the left.
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.LinesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.None;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftBottom;
-            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.LeftBottom;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PercentsExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Left;
+            chartTemplate.ChartObjects.FibonacciObjects.FibonacciRetracement.PricesExtending = global::SolnoTix.Charts.ChartObjects.Implementations.Enums.LineExtendings.Left;
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.LabelFont = new FontTemplate { ColorValue = ColorBlack, Family = "Arial", Size = 8 };
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.ColorValue = "#0080FF";
             chartTemplate.ChartObjects.FibonacciObjects.FibonacciTimeExtension.MajorLine.Style = global::System.Drawing.Drawing2D.DashStyle.Solid;
@@ -834,7 +834,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             chartTemplate.ChartObjects.LabeledChartShapes.TriangleTemplate.LabelVisiblity = true;
             // Symbols default to red at medium size.
             chartTemplate.ChartObjects.Symbol.ColorValue = ColorRed;
-            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Medium;
+            chartTemplate.ChartObjects.Symbol.Size = SolnoTix.Algo.Enums.SymbolSize.Normal;
             return chartTemplate;
         }
     }

@@ -820,7 +820,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             result.ChartObjects.LabeledChartShapes.TriangleTemplate.LabelVisiblity = true;
             // Symbols are drawn red and large.
             result.ChartObjects.Symbol.ColorValue = ColorRed;
-            result.ChartObjects.Symbol.Size = Algo.Enums.SymbolSize.Large;
+            result.ChartObjects.Symbol.Size = Algo.Enums.SymbolSize.Big;
             // Every call builds and returns a new template, so callers can change the result
             // without affecting later calls.
             return result;

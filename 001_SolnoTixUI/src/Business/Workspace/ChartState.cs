@@ -147,7 +147,7 @@ namespace SolnoTix.UI.Business.Workspace
 
         private IndicatorOrderState[] _indicatorOrders = new IndicatorOrderState[0];
 
-        private FrameState[] _frames = new[] { new FrameState { Type = FrameType.FirstFrame} };
+        private FrameState[] _frames = new[] { new FrameState { Type = FrameType.Bars} };
 
         private TradingSystemState[] _tradingSystems = new TradingSystemState[0];
 
