@@ -34,22 +34,22 @@ namespace SolnoTix.UI
         protected IUrlService UrlService { get; }
         protected IInteractionService InteractionService { get; }
         protected ILoginFlowManager LoginFlowManager { get; }
-        public bool IsViewTermsVisible => UrlService.CanCreateUrl(UrlType.ViewCustomerAgreementUrl);
+        public bool IsViewTermsVisible => UrlService.CanCreateUrl(UrlType.TermsAndConditions);
         /// <summary>
         /// Requires both a buildable URL and the account's 2FA flag. A null session or account
         /// hides the item.
         /// </summary>
-        public bool IsTwoFactorAuthenticationVisible => UrlService.CanCreateUrl(UrlType.TwoFactorAuthenticationUrl) &&
+        public bool IsTwoFactorAuthenticationVisible => UrlService.CanCreateUrl(UrlType.TwoFactorAuthentication) &&
                                                         Session?.LogonClientAccount?.Is2FaEnabledAo == true;
-        public bool IsChangePasswordVisible => UrlService.CanCreateUrl(UrlType.ChangePasswordUrl);
-        public bool IsUpdateDetailsVisible => UrlService.CanCreateUrl(UrlType.UpdateMyDetailsUrl);
-        public bool IsFundingVisible => UrlService.CanCreateUrl(UrlType.FundAccountUrl);
-        public bool IsWithdrawalVisible => UrlService.CanCreateUrl(UrlType.WithdrawFundsUrl);
-        public bool IsViewStatementsVisible => UrlService.CanCreateUrl(UrlType.ViewStatementsUrl);
-        public bool IsOnlineChatVisible => UrlService.CanCreateUrl(UrlType.OnlineChatUrl);
-        public bool IsAdvantageWebVisible => UrlService.CanCreateUrl(UrlType.AdvantageWebUrl);
+        public bool IsChangePasswordVisible => UrlService.CanCreateUrl(UrlType.ChangePassword);
+        public bool IsUpdateDetailsVisible => UrlService.CanCreateUrl(UrlType.UpdateDetails);
+        public bool IsFundingVisible => UrlService.CanCreateUrl(UrlType.Funding);
+        public bool IsWithdrawalVisible => UrlService.CanCreateUrl(UrlType.Withdrawal);
+        public bool IsViewStatementsVisible => UrlService.CanCreateUrl(UrlType.ViewStatements);
+        public bool IsOnlineChatVisible => UrlService.CanCreateUrl(UrlType.OnlineChat);
+        public bool IsAdvantageWebVisible => UrlService.CanCreateUrl(UrlType.AdvantageWeb);
         public bool IsLoggedIn => Session.Status == SessionStatus.LoggedIn;
-        public bool IsAddLiveAccVisible => UrlService.CanCreateUrl(UrlType.AddLiveAccUrl);
+        public bool IsAddLiveAccVisible => UrlService.CanCreateUrl(UrlType.AddLiveAcc);
 
         public IDelegateCommand ViewTermsCommand { get; }
         public IDelegateCommand AccountInformationCommand { get; set; }
@@ -73,16 +73,16 @@ namespace SolnoTix.UI
             LoginFlowManager = loginFlowManager;
             Session = session;
 
-            AdvantageWebCommand = CreateUrlCommand(AdvantageWebKey, UrlType.AdvantageWebUrl);
-            ChangePasswordCommand = CreateUrlCommand(ChangePasswordKey, UrlType.ChangePasswordUrl);
-            FundingCommand = CreateUrlCommand(FundingKey, UrlType.FundAccountUrl);
-            ViewTermsCommand = CreateUrlCommand(TermsAndConditionsKey, UrlType.ViewCustomerAgreementUrl);
-            OnlineChatCommand = CreateUrlCommand(ChatKey, UrlType.OnlineChatUrl);
-            TwoFactorAuthenticationCommand = CreateUrlCommand(TwoFactorAuthenticationKey, UrlType.TwoFactorAuthenticationUrl);
-            UpdateDetailsCommand = CreateUrlCommand(UpdateDetailsKey, UrlType.UpdateMyDetailsUrl);
-            ViewStatementsCommand = CreateUrlCommand(ViewStatementsKey, UrlType.ViewStatementsUrl);
-            WithdrawalCommand = CreateUrlCommand(WithdrawalKey, UrlType.WithdrawFundsUrl);
-            AddLiveAccCommand = CreateUrlCommand(AllLiveAccKey, UrlType.AddLiveAccUrl);
+            AdvantageWebCommand = CreateUrlCommand(AdvantageWebKey, UrlType.AdvantageWeb);
+            ChangePasswordCommand = CreateUrlCommand(ChangePasswordKey, UrlType.ChangePassword);
+            FundingCommand = CreateUrlCommand(FundingKey, UrlType.Funding);
+            ViewTermsCommand = CreateUrlCommand(TermsAndConditionsKey, UrlType.TermsAndConditions);
+            OnlineChatCommand = CreateUrlCommand(ChatKey, UrlType.OnlineChat);
+            TwoFactorAuthenticationCommand = CreateUrlCommand(TwoFactorAuthenticationKey, UrlType.TwoFactorAuthentication);
+            UpdateDetailsCommand = CreateUrlCommand(UpdateDetailsKey, UrlType.UpdateDetails);
+            ViewStatementsCommand = CreateUrlCommand(ViewStatementsKey, UrlType.ViewStatements);
+            WithdrawalCommand = CreateUrlCommand(WithdrawalKey, UrlType.Withdrawal);
+            AddLiveAccCommand = CreateUrlCommand(AllLiveAccKey, UrlType.AddLiveAcc);
 
             // Login needs exactly LoggedOut, not just "not logged in". Any other status disables
             // both login and logout.

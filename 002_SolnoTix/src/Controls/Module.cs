@@ -48,6 +48,7 @@ namespace SolnoTix.Controls
 
             // One WindowsManager per container.
             _container.Register<IWindowsManager, WindowsManager>(new PerContainerLifetime());
+            _container.Register<SolnoTix.UI.Business.ChartTemplates.IChartTemplateService, SolnoTix.UI.Business.ChartTemplates.ChartTemplateService>(new PerContainerLifetime());
             _container.Register<GALVENO.UI.Interfaces.ICurrentProcessManager, GALVENO.UI.Core.CurrentProcessManager>(new PerContainerLifetime());
         }
 
@@ -64,6 +65,18 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.ViewModels.Dialogs.CefViewModel, CefView>((factory, value) => new CefView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SolnoTix.UI.Views.DownloadFileView>((factory, value) => new SolnoTix.UI.Views.DownloadFileView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SolnoTix.UI.Dialogs.MessageBoxView>((factory, value) => new SolnoTix.UI.Dialogs.MessageBoxView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, LoginView>((factory, value) => new LoginView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SaveChartTemplateConfirmationView>((factory, value) => new SaveChartTemplateConfirmationView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, NamePromptView>((factory, value) => new NamePromptView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, AttachedIndicatorsView>((factory, value) => new AttachedIndicatorsView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, AttachedTradingSystemsView>((factory, value) => new AttachedTradingSystemsView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SelectItemView>((factory, value) => new SelectItemView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, IndicatorPropertiesView>((factory, value) => new IndicatorPropertiesView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, TradingSystemEventsView>((factory, value) => new TradingSystemEventsView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, TradingSystemPropertiesView>((factory, value) => new TradingSystemPropertiesView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, ScaleSettingsView>((factory, value) => new ScaleSettingsView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, ObjectView>((factory, value) => new ObjectView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, DisclaimerView>((factory, value) => new DisclaimerView(value));
         }
 
         private void RegisterViewModels()

@@ -93,7 +93,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
         {
             get
             {
-                var value = _settingsService.LoadData<string>(SettingsDataType.ChartTemplateDefaultKey);
+                var value = _settingsService.LoadData<string>(SettingsDataType.DefaultChartTemplateName);
                 if (String.IsNullOrWhiteSpace(value))
                 {
                     // With no stored choice the default follows the market; the fallback is never
@@ -104,7 +104,7 @@ namespace SolnoTix.UI.Business.ChartTemplates
             }
             set
             {
-                _settingsService.SaveData(SettingsDataType.ChartTemplateDefaultKey, value);
+                _settingsService.SaveData(SettingsDataType.DefaultChartTemplateName, value);
             }
         }
 

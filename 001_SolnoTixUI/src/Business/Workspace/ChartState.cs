@@ -167,7 +167,7 @@ namespace SolnoTix.UI.Business.Workspace
             this.Objects = new SerializableDictionary<int, ChartObjectCollectionState>();
             this.YCenterOffcets = new SerializableDictionary<Guid, decimal>();
             this.YZooms = new SerializableDictionary<Guid, decimal>();
-            this.Origin = Origin.Client;
+            this.Origin = Origin.Unknown;
         }
 
         protected ChartState(ChartState state)

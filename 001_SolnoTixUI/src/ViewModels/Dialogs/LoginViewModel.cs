@@ -130,7 +130,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 
             // Must run after AllServers and VersionCheckItems are built, because Init looks up the
             // saved server in AllServers.
-            Init(_settingsService.LoadData<LoginSettings>(SettingsDataType.Login));
+            Init(_settingsService.LoadData<LoginSettings>(SettingsDataType.LoginSettings));
 
             // Any change in validation state re-evaluates LoginCommand.CanExecute.
             _validationContext = new ValidationContext(this);
@@ -534,7 +534,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
         /// </summary>
         protected void SaveLoginData()
         {
-            _settingsService.SaveData(SettingsDataType.Login,
+            _settingsService.SaveData(SettingsDataType.LoginSettings,
                 new LoginSettings
                 {
                     LoginName = _userName,

@@ -1187,7 +1187,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			requestedState.TradingSystems.Foreach(e => e.AutoTradeEnabled = false);
 			requestedState.IndicatorOrders = new IndicatorOrderState[0];
 
-			requestedState.Origin = Origin.CloneOfChart;
+			requestedState.Origin = Origin.CloneChart;
 			_dockingService.OpenView(new PanelInfo(CommonViews.Chart, requestedState));
 		}
 

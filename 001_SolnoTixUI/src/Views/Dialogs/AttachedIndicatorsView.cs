@@ -1,0 +1,19 @@
+using SolnoTix.Controls;
+
+namespace SolnoTix.UI.Views.Dialogs
+{
+    /// <summary>
+    /// Lists the indicators attached to a chart. The view model is its data context.
+    /// </summary>
+    public class AttachedIndicatorsView : CiWindow
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AttachedIndicatorsView"/> class.
+        /// </summary>
+        /// <param name="model">The view model.</param>
+        public AttachedIndicatorsView(object model)
+            : base(model)
+        {
+        }
+    }
+}

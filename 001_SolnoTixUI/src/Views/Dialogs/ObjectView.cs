@@ -1,0 +1,19 @@
+using SolnoTix.Controls;
+
+namespace SolnoTix.UI.Views.Dialogs
+{
+    /// <summary>
+    /// Shows the properties of an object (order, position). The view model is its data context.
+    /// </summary>
+    public class ObjectView : CiWindow
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ObjectView"/> class.
+        /// </summary>
+        /// <param name="model">The view model.</param>
+        public ObjectView(object model)
+            : base(model)
+        {
+        }
+    }
+}
