@@ -48,7 +48,7 @@ namespace SolnoTix.UI.Business
 
         private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
         {
-            if (obj.NewStatus == SessionStatus.Offline)
+            if (obj.NewStatus == SessionStatus.LoggedOut)
             {
                 OpenedDialogViewModels.ForEach(e => e.DialogResult = false);
             }

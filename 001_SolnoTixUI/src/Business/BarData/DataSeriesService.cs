@@ -168,7 +168,7 @@ namespace SolnoTix.UI.Business.BarData
 		{
 			// Only a disconnect clears state; after reconnecting, charts must call GetSeries again
 			// to rebuild their trackers.
-			if (args.NewStatus != SessionStatus.Disconnected) return;
+			if (args.NewStatus != SessionStatus.LoggedOut) return;
 			lock (_syncRoot)
 			{
 				if (_subscriptions.IsNotEmpty())

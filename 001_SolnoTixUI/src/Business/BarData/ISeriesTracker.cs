@@ -12,7 +12,7 @@ namespace SolnoTix.UI.Business.BarData
     /// <summary>
     /// Runnable tracker that is fed ticks through Update and returns its current bars as an array.
     /// </summary>
-    internal interface ISeriesTracker : IxneDor.Interfaces.IRunnable
+    internal interface ISeriesTracker : IxneDor.Interfaces.IRunnable, System.IDisposable
     {
         void Update(PriceDTO tick);
         IDataBar[] GetSeries();

@@ -123,7 +123,7 @@ namespace SolnoTix.UI.Business.SessionManagement
 			Model.IsEnabled = false;
 
 			// The model may veto the state change; true means abort, and Reset has already run.
-			if(NextState(LoginState.Undefined))
+			if(NextState(LoginState.LoginInProcess))
 			{
 				return;
 			}
@@ -230,7 +230,7 @@ namespace SolnoTix.UI.Business.SessionManagement
 
 			try
 			{
-				if (SessionInfo.Status == SessionStatus.Established)
+				if (SessionInfo.Status == SessionStatus.LoggedIn)
 				{
 					await SessionService.DeleteSession(SessionInfo.LogOnUserName, SessionInfo.SessionId);
 				}
@@ -291,7 +291,7 @@ namespace SolnoTix.UI.Business.SessionManagement
 		{
 			// If the model does not veto the final 100 percent step, the session status is set to
 			// LoggedIn.
-			var isFinished = StateChange(100, LoginState.LoggedIn);
+			var isFinished = StateChange(100, LoginState.LoginCompleted);
 
 			if (!isFinished)
 			{

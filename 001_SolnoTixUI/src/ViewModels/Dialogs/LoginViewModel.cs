@@ -296,7 +296,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 
             switch (state)
             {
-                case LoginState.VerifyThePasswordAndLogin:
+                case LoginState.LoginInProcess:
                     StatusMessage = GetString(VerifyingPasswordAndLoginKey);
                     break;
                 case LoginState.LoginCompleted:
@@ -307,7 +307,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
                     DialogResult = true; // Closes dialog
 
                     break;
-                case LoginState.ClientMessages:
+                case LoginState.LoadingClientMessages:
                     StatusMessage = GetString(ClientMessagesKey);
                     break;
             }

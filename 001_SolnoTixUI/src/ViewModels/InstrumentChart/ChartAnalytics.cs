@@ -1,5 +1,6 @@
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Enums;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.ChartObjects;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Trading;
@@ -57,6 +58,19 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
         public PeriodType Period { get; }
         public ChartType ChartType { get; }
         public string ChartOptions { get; }
+
+        /// <summary>
+        /// A chart interaction event; the label defaults to the chart's title. Name, period, chart
+        /// type and options are read from the model when the event is made.
+        /// </summary>
+        public ChartAnalytics(string action, IInstrumentChartViewModel model, string label = null)
+            : base(action, label ?? model.Title, AnalyticsCategory.ChartInteractions, AnalyticsScreen.ChartInteractions)
+        {
+            this.Name = model.Title;
+            this.Period = model.Period;
+            this.ChartType = model.ChartTypeService.ChartType;
+            this.ChartOptions = model.GetChartOptions();
+        }
     }
     
     public static partial class InstrumentChartViewModelExtensions
@@ -81,12 +95,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
                 yield return "Show Positions";
             }
 
-            if (model.Template.VisibleLayers.Contains(ChartLayerType.Orders))
+            if (model.Template.VisibleLayers.Contains(ChartLayerType.PendingOrders))
             {
                 yield return "Show Orders";
             }
 
-            if (model.Template.VisibleLayers.Contains(ChartLayerType.Alerts))
+            if (model.Template.VisibleLayers.Contains(ChartLayerType.PriceAlerts))
             {
                 yield return "Show Alerts";
             }
@@ -121,6 +135,11 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             {
                 yield return "Quotes Panel";
             }
+        }
+
+        private static string GetAlgorithmName(IAlgorithmAdapter adapter)
+        {
+            return adapter.Name;
         }
     }
 }

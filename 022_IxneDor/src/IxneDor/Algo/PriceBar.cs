@@ -112,6 +112,23 @@ namespace IxneDor.Algo
         public decimal HaLow { get { return Math.Min(Low, Math.Min(HaOpen, HaClose)); } }
 
         /// <summary>
+        /// Recomputes the Heikin-Ashi open of every bar of a newest-first list: the oldest bar
+        /// opens at its own open, each later bar at the midpoint of its predecessor's HaOpen and
+        /// HaClose.
+        /// </summary>
+        public static void RecalculateRecurrentValues(System.Collections.Generic.IList<PriceBar> bars)
+        {
+            if (bars.Count < 1) return;
+
+            bars[bars.Count - 1].HaOpen = bars[bars.Count - 1].Open;
+            for (int i = bars.Count - 2; i >= 0; i--)
+            {
+                var prevBar = bars[i + 1];
+                bars[i].HaOpen = (prevBar.HaOpen + prevBar.HaClose) / 2;
+            }
+        }
+
+        /// <summary>
         /// Shows only date, open and close, so bars that differ only in high or low print alike.
         /// </summary>
         public override string ToString()

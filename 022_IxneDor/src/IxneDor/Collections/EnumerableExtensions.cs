@@ -4,7 +4,7 @@ namespace IxneDor.Collections
     using System.Linq;
 
     /// <summary>
-    /// Emptiness checks for sequences.
+    /// Emptiness checks for sequences, and appending an optional item.
     /// </summary>
     public static class EnumerableExtensions
     {
@@ -22,6 +22,15 @@ namespace IxneDor.Collections
         public static bool IsNotEmpty<T>(this IEnumerable<T> source)
         {
             return !source.IsEmpty();
+        }
+
+        /// <summary>
+        /// The sequence followed by <paramref name="item"/>, or the sequence alone when the item is
+        /// null.
+        /// </summary>
+        public static IEnumerable<T> ConcatNotNull<T>(this IEnumerable<T> source, T item)
+        {
+            return item == null ? source : source.Concat(new[] { item });
         }
     }
 }

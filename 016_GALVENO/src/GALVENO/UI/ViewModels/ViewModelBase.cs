@@ -19,7 +19,7 @@ namespace GALVENO.UI.ViewModels
 	/// Base of every view model: property change notification, localized strings, dirty tracking
 	/// and child objects that share the load, close and view info of their parent.
 	/// </summary>
-	public abstract class ViewModelBase : IViewModelBase
+	public abstract class ViewModelBase : IViewModelBase, IxneDor.Collections.ICompositeObject
 	{
 		#region Fields
 
