@@ -134,7 +134,7 @@ namespace SolnoTix.UI.ViewModels
         object IStatefulAware.GetCurrentState(GetStateAction action)
         {
             // IndexOf returns -1 when nothing is selected, which RestoreState would later reject.
-            _state.SelectedIndex = ((IEnumerable<NameValuePair<ItemCategory>>)Categories).IndexOf(SelectedCategory);
+            _state.SelectedIndex = Categories.IndexOf(SelectedCategory);
 
             return _state;
         }

@@ -201,7 +201,7 @@ namespace SolnoTix.UI.Business.Services
 			// No countdown for tick charts, non-time bars, periods of a year or longer, or when
 			// the template hides the next-bar timer; the plain price is returned instead.
 			if (period == PeriodType.Tick ||
-				_chartTypeService.BarType != BarType.TimeBased ||
+				_chartTypeService.BarType != BarType.PriceBar ||
 				period >= PeriodType.Year ||
 				!_templateService.GetTradeTemplate().CurrentRate.NextBarTimerVisiblity)
 			{
@@ -396,12 +396,12 @@ namespace SolnoTix.UI.Business.Services
 
 		private string GetPrice(decimal price)
 		{
-			return Localization.GetLtrMarkedString(DataFormatter.FormatPrice(price, Market));
+			return LocalizationRegistry.CurrentProvider.GetLtrMarkedString(DataFormatter.FormatPrice(price, Market));
 		}
 
 		private string GetMoney(decimal money)
 		{
-			return Localization.GetLtrMarkedString(DataFormatter.FormatMoney(money));
+			return LocalizationRegistry.CurrentProvider.GetLtrMarkedString(DataFormatter.FormatMoney(money));
 		}
 
 		private string BuildNameByPattern(IAlgorithmAdapter adapter)
@@ -494,13 +494,14 @@ namespace SolnoTix.UI.Business.Services
 			// "N/A".
 			var dataItem = dataSeries
 				.Where(pair => !Double.IsNaN(pair.Data))
+				.Cast<SeriesItem<double>?>()
 				.FirstOrDefault();
 
 			if (dataItem != null)
 			{
 				// Properties must be set before an indicator output token is formatted, or this
 				// throws.
-				return dataItem.Data.ToString("F" + Properties.DataValueDecimalPrecision);
+				return dataItem.Value.Data.ToString("F" + Properties.DataValueDecimalPrecision);
 			}
 
 			return "N/A";

@@ -335,7 +335,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			set
 			{
 				_eventHandlerService.SetHandler(value);
-				Template.AppearanceTemplates.ShowHide.ShowCrossHair = value == EventHandlerType.Cross;
+				Template.AppearanceTemplates.ShowHide.ShowCrossHair = value == EventHandlerType.Crosshair;
 				OnPropertyChanged(nameof(EventHandler), nameof(EventHandlerName), nameof(SelectedBarInfo));
 			}
 		}
@@ -469,7 +469,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 
 		public bool IsDomainPeriodEnabled
 		{
-			get { return ChartTypeService.BarType == BarType.Standard; }
+			get { return ChartTypeService.BarType == BarType.PriceBar; }
 		}
 
 		public IntervalInfo SelectedInterval
@@ -621,7 +621,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 				// null once a tick has arrived.
 				_prevTick = _tick ?? value;
 				Set(ref _tick, value);
-				var r = Objects.Find<RateBalloon>(e => e.RateType == RateType.Ask);
+				var r = Objects.Find<RateBalloon>(e => e.RateType == RateType.Current);
 				if (r != null && _tick != null)
 				{
 					r.Rate = _tick.GetPrice(SelectedPriceType);
@@ -684,7 +684,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		{
 			get
 			{
-				return Layers.Where(lt => lt.Layer != ChartLayerType.NextBarTimer);
+				return Layers;
 			}
 		}
 
@@ -900,7 +900,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			FillLists();
 			InitChartTypes();
 
-			_selectedTickChartType = _tickChartTypes.FirstOrDefault(e => e.Type == ChartType.LineOnClose);
+			_selectedTickChartType = _tickChartTypes.FirstOrDefault(e => e.Type == ChartType.Lines);
 			_selectedNotTickTickChartType = _allChartTypes.FirstOrDefault();
 			// Both the interval list and the chart type list must be non-empty here. First()
 			// throws otherwise, and the LineOnClose lookup may yield null.
@@ -1029,7 +1029,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			{
 				return true;
 			}
-			InteractionService.ShowMessageBox(LocalizationRegistryHelper.GetString(LocalizationRegistry,
+			InteractionService.ShowMessageBox(GetString(
 					"InstrumentChartViewModel_ChangeIntervalOnRunningTS",
 					item.Name),
 					MessageBoxImage.Exclamation,
@@ -1181,7 +1181,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		{
 			// The state is cloned through XML so that edits to the copy never reach this chart's
 			// state.
-			var requestedState = XmlSerialaizerHelper.CloneByXml(GetCurrentState(GetStateAction.ValuesOnly));
+			var requestedState = XmlSerialaizerHelper.CloneByXml(GetCurrentState(GetStateAction.SaveWorkspace));
 			// The clone starts with auto-trading turned off and with no indicator orders, so the
 			// same strategy never trades twice.
 			requestedState.TradingSystems.Foreach(e => e.AutoTradeEnabled = false);
@@ -1216,12 +1216,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 
 		private void OnTemplateChanges()
 		{
-			EventHandler = Template.AppearanceTemplates.ShowHide.ShowCrossHair ? EventHandlerType.Cross : EventHandlerType.None;
+			EventHandler = Template.AppearanceTemplates.ShowHide.ShowCrossHair ? EventHandlerType.Crosshair : EventHandlerType.Default;
 			Layers.SetVisibleLayers(Template.VisibleLayers);
 			ChangeHandlerCommand.RaiseCanExecuteChanged();
 			// Non-standard bar types are built from the template settings, so the bars are
 			// converted again.
-			if (BarType != BarType.Standard)
+			if (BarType != BarType.PriceBar)
 			{
 				ComputeBars();
 			}
@@ -1342,7 +1342,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		{
 			var typesToDelete = obj != null
 				? new Type[] { obj }
-				: Objects.FindAll(p => p.IsSelected).Select(item => item.GetType()).Distinct().ToArray();
+				: Objects.FindAll<IChartObject>(p => p.IsSelected).Select(item => item.GetType()).Distinct().ToArray();
 			var isConfirmed = InteractionService.ShowConfirmationBoxForText(GetDeleteAllConfirmationMessage(typesToDelete));
 			if (isConfirmed)
 			{
@@ -1387,7 +1387,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			var type = (EventHandlerType)Enum.Parse(typeof(EventHandlerType), value);
 			// Choosing Cross while Cross is already active turns it off, which makes Cross a
 			// toggle.
-			EventHandler = (type == EventHandlerType.Cross) && (EventHandler == EventHandlerType.Cross) ? EventHandlerType.None : type;
+			EventHandler = (type == EventHandlerType.Crosshair) && (EventHandler == EventHandlerType.Crosshair) ? EventHandlerType.Default : type;
 		}
 
 		private void OnLocalTimeChanged(DateTime time)
@@ -1699,9 +1699,9 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			return
 				Frames.FirstOrDefault(p => p.Id == frameId) == null ?
 					Enumerable.Empty<SignalSourceInfo>() :
-					Objects.FindAll(e => e.FrameId == frameId).OfType<IndicatorObject>().
+					Objects.FindAll<IChartObject>(e => e.FrameId == frameId).OfType<IndicatorObject>().
 							SelectMany(indicator => indicator.Adapter.Outputs, (indicator, output) => CreateSourceItem(indicator.AlgorithmId, indicator.Adapter.Name, output)).
-							Concat(Objects.FindAll(e => e.FrameId == frameId).OfType<TradingSystemObject>().
+							Concat(Objects.FindAll<IChartObject>(e => e.FrameId == frameId).OfType<TradingSystemObject>().
 									SelectMany(tradingSystem => tradingSystem.Adapter.Outputs, (tradingSystem, output) => CreateSourceItem(tradingSystem.AlgorithmId, tradingSystem.Adapter.Name, output))).
 							Concat(new[] { new SignalSourceInfo { DisplayName = (Market as IMarketBaseInfo).Name, IsTicks = true } }).ToArray();
 		}
@@ -1768,8 +1768,8 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			var ask = Objects.Find<RateBalloon>(e => e.RateType == type);
 			if (ask == null)
 			{
-				// Requires a frame of type Chart. First throws if there is none.
-				ask = new RateBalloon { RateType = type, FrameId = Frames.First(e => e.Type == FrameType.Chart).Id };
+				// Requires a frame of type Bars. First throws if there is none.
+				ask = new RateBalloon { RateType = type, FrameId = Frames.First(e => e.Type == FrameType.Bars).Id };
 				Objects.Add(ask);
 			}
 		}
@@ -1781,7 +1781,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			_allChartTypes = ListItemFactory.CreateChartTypes(SupportedChartTypes).ToArray();
 			// The tick subset is filtered from the full list, so tick types also belong to
 			// _allChartTypes.
-			_tickChartTypes = _allChartTypes.Where(e => e.Type == ChartType.LineOnClose || e.Type == ChartType.BarOnClose).ToArray();
+			_tickChartTypes = _allChartTypes.Where(e => e.Type == ChartType.Lines || e.Type == ChartType.Bars).ToArray();
 
 			AddChild(_allChartTypes);
 			AddChild(_tickChartTypes);
@@ -1793,7 +1793,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		{
 			var trendFrameIds = Objects.OfType<TradingSystemObject>().Where(o => o.TrendFrameId != null).Select(o => (Guid)o.TrendFrameId).Distinct();
 			var usedFrameIds = Objects.OfType<AlgorithmObjectBase>().Select(o => o.FrameId).Distinct().Concat(trendFrameIds);
-			Frames.Where(f => f.Type != FrameType.Chart && !usedFrameIds.Contains(f.Id)).ToArray().Foreach(e => Frames.Remove(e));
+			Frames.Where(f => f.Type != FrameType.Bars && !usedFrameIds.Contains(f.Id)).ToArray().Foreach(e => Frames.Remove(e));
 		}
 
 		private void AttachObjects<TChartObject, TAlgorithmAdapter>(IAlgorithmRunner<TAlgorithmAdapter> runner)
@@ -1857,6 +1857,30 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			return commonObjects;
 		}
 
+		/// <summary>
+		/// Loads the drawings of <paramref name="newInstrumentId"/> beside the common algorithm
+		/// objects. Leaving a market first saves its drawings; from CommonObjectStateKey (a
+		/// restored state) the common objects are read from the state as well.
+		/// </summary>
+		private void InitializeObjects(int oldInstrumentId, int newInstrumentId)
+		{
+			if (State == null)
+			{
+				return;
+			}
+
+			var commonObjects = oldInstrumentId == CommonObjectStateKey
+				? GetStoredObjects(CommonObjectStateKey)
+				: SaveObjects(oldInstrumentId);
+			Objects.Fill(commonObjects.Concat(GetStoredObjects(newInstrumentId)).ToArray());
+		}
+
+		private IList<IChartObject> GetStoredObjects(int key)
+		{
+			ChartObjectCollectionState objects;
+			return State.Objects.TryGetValue(key, out objects) && objects != null ? objects.ToCollection() : new IChartObject[0];
+		}
+
 		private IChartObject[] GetCommonObjects()
 		{
 			return !Objects.IsEmpty() ? Objects.Where(e => e is IndicatorObject || e is IndicatorBalloonObject || e is TradingSystemObject || e is TradingSystemBalloonObject).ToArray()
@@ -1895,7 +1919,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		public string GetDiagnosticInfo()
 		{
 			var result = new StringBuilder();
-			var state = GetCurrentState(GetStateAction.HierarchyOnly);
+			var state = GetCurrentState(GetStateAction.SaveWorkspace);
 			result.AppendLine("State: " + XmlSerialaizerHelper.ToXml(state));
 			if (_realBars != null)
 			{

@@ -272,11 +272,11 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             _effectiveTemplate.TradingSystems.ForEach(e => e.AutoTradeEnabled = false);
             _parentModel.TradingSystemRunner.RestoreState(_effectiveTemplate.TradingSystems);
 
-            IFrame realMainFrame = _parentModel.Frames.First(e => e.Type == FrameType.Main);
+            IFrame realMainFrame = _parentModel.Frames.First(e => e.Type == FrameType.Bars);
             Guid realMainFrameId = realMainFrame.Id;
 
             IFrame[] templateFrames = FrameStateHelper.ToFrames(_effectiveTemplate.Frames);
-            IFrame stateMainFrame = templateFrames.First(e => e.Type == FrameType.Main);
+            IFrame stateMainFrame = templateFrames.First(e => e.Type == FrameType.Bars);
             Guid stateMainFrameId = stateMainFrame.Id;
             // The template's own main frame is swapped for the chart's live main frame, so the
             // price series and its id survive a template switch.

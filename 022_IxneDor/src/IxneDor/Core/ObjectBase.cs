@@ -19,6 +19,11 @@ namespace IxneDor.Core
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
+        /// Raised when <see cref="IsDirty"/> of this object changes while tracking is on.
+        /// </summary>
+        public event EventHandler DirtyChanged;
+
+        /// <summary>
         /// Gets or sets whether changes mark the object dirty; off until the object is built.
         /// </summary>
         protected bool TrackIsDirty { get; set; }
@@ -29,7 +34,13 @@ namespace IxneDor.Core
         /// <inheritdoc />
         public virtual void ResetDirty()
         {
+            var wasDirty = this._isDirty;
             this._isDirty = false;
+            if (wasDirty)
+            {
+                this.DirtyChanged?.Invoke(this, EventArgs.Empty);
+            }
+
             foreach (var child in this._children)
             {
                 (child as IDirtyTracker)?.ResetDirty();
@@ -159,9 +170,10 @@ namespace IxneDor.Core
 
         private void MarkDirty()
         {
-            if (this.TrackIsDirty)
+            if (this.TrackIsDirty && !this._isDirty)
             {
                 this._isDirty = true;
+                this.DirtyChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }

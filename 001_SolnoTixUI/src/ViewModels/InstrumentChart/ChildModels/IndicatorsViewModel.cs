@@ -237,9 +237,9 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
         {
             if (adapter.IsOverlay)
             {
-                return Frames.First(p => p.Type == FrameType.Main).Id;
+                return Frames.First(p => p.Type == FrameType.Bars).Id;
             }
-            return Frames.Add(FrameType.Fixed).Id;
+            return Frames.Add(FrameType.Indicator).Id;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
                 return;
             }
             // The main frame is never removed, even if the id matches.
-            var frame = Frames.FirstOrDefault(p => p.Id == chartObject.FrameId && p.Type != FrameType.Main);
+            var frame = Frames.FirstOrDefault(p => p.Id == chartObject.FrameId && p.Type != FrameType.Bars);
             if (frame == null)
             {
                 return;

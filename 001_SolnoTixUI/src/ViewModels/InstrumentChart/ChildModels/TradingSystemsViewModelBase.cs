@@ -307,7 +307,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
                 if (adapter.IsOverlay)
                 {
                     // First throws if the frame collection has no main frame.
-                    return Frames.First(p => p.Type == FrameType.Main).Id;
+                    return Frames.First(p => p.Type == FrameType.Bars).Id;
                 }
 
                 return CreateFrame(FrameType.Indicator);
@@ -367,7 +367,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
             // The main frame is never removed, because overlay systems share it with the price
             // chart. Only the system's own indicator frame and its trend frame qualify.
             IFrame frame = Frames.FirstOrDefault(p =>
-                p.Id == chartObject.FrameId && p.Type != FrameType.Main);
+                p.Id == chartObject.FrameId && p.Type != FrameType.Bars);
             if (frame != null)
             {
                 yield return frame;

@@ -23,7 +23,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ContextMenu
             _model = model;
             // Switching the handler here comes before attaching, so this change itself does not
             // trigger the detach in OnModelPropertyChanged.
-            _model.EventHandler = EventHandlerType.CommentHandler;
+            _model.EventHandler = EventHandlerType.CommentDrawing;
             _parent = parent;
             AttachHandlers();
         }

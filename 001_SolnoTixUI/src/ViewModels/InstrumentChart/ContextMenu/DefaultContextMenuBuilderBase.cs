@@ -58,7 +58,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ContextMenu
         {
             return model.TemplatesModel.ChartTemplates.Select(e => new MenuItemInfo
             {
-                Name = e.GetName(Localization),
+                Name = e.GetName(LocalizationRegistry.CurrentProvider),
                 Command = model.TemplatesModel.ChangeTemplateCommand,
                 CommandArgument = e,
                 Style = DefaultContextMenuStyle

@@ -98,7 +98,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
                         }, "GlobalSettingsProperty_Printing_Margin_Top", defaultMargins.Top),
                         new EnumPropertyItem(LocalizationRegistry, () => _printOptions.MarginUnits, value => _printOptions.MarginUnits = (MarginUnits)value, "GlobalSettingsProperty_Printing_Margin_Units", GetModels<MarginUnits>()),
                         new GroupTitlePropertyItem(LocalizationRegistry, "GlobalSettingsProperty_Printing_Margin"),
-                        new EnumPropertyItem(LocalizationRegistry, () => _printOptions.IsColorPrint ? PrintMode.FullColor : PrintMode.GrayScale, value => _printOptions.IsColorPrint = (PrintMode)value == PrintMode.FullColor, "GlobalSettingsProperty_Printing_PrintMode", GetModels<PrintMode>()),
+                        new EnumPropertyItem(LocalizationRegistry, () => _printOptions.IsColorPrint ? PrintMode.FullColor : PrintMode.BlackAndWhite, value => _printOptions.IsColorPrint = (PrintMode)value == PrintMode.FullColor, "GlobalSettingsProperty_Printing_PrintMode", GetModels<PrintMode>()),
                         new FontPropertyItem(LocalizationRegistry, () => _printOptions.TitleFont, value => _printOptions.TitleFont = value, "GlobalSettingsProperty_Printing_TitleFont"){NullValue = _printOptions.GetDefaultFont()}
                     );
             base.Initialize();

@@ -27,7 +27,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
         public Color? Color { get; set; }
         public ColorPropertyItem ColorPropertyItem { get; set; }
         public double? Width { get; set; }
-        public NumberFormatInfo WidthFormat { get { return SolnoTix.DataFormatter.GetNumberFormat(); } }
+        public NumberFormatInfo WidthFormat { get { return SolnoTix.DataFormatter.GetNumberFormat(0); } }
         public DashStyle? Style { get; set; }
 
         #endregion

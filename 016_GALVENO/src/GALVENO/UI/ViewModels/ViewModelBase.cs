@@ -89,7 +89,7 @@ namespace GALVENO.UI.ViewModels
 		/// <summary>
 		/// Gets the application logger.
 		/// </summary>
-		protected ILogger Logger { get; }
+		protected ILogger Logger { get; set; }
 
 		/// <summary>
 		/// Gets or sets whether property changes make this object dirty.
@@ -189,6 +189,31 @@ namespace GALVENO.UI.ViewModels
 		{
 			var format = this.GetString(key);
 			return args == null || args.Length == 0 ? format : string.Format(format, args);
+		}
+
+		/// <summary>
+		/// Gets the localized text of the enum value (key "TypeName_Value").
+		/// </summary>
+		protected string GetString(Enum value)
+		{
+			return this.LocalizationRegistry.CurrentProvider.GetString(value);
+		}
+
+		/// <summary>
+		/// Every value of the enumeration <typeparamref name="T"/> with its localized text.
+		/// </summary>
+		protected IxneDor.Core.NameValuePair<T>[] GetTranslation<T>()
+		{
+			return this.LocalizationRegistry.CurrentProvider.GetTranslation<T>();
+		}
+
+		/// <summary>
+		/// Every value of the enumeration <typeparamref name="T"/> with its localized text, as the
+		/// items of a list property.
+		/// </summary>
+		protected IxneDor.Core.NameValuePair<T>[] GetModels<T>()
+		{
+			return this.GetTranslation<T>();
 		}
 
 		#endregion

@@ -22,10 +22,8 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
         protected override IEnumerable<SubGroupPropertyBuilderBase> GetBuilders(ILocalizationRegistry localizationRegistry)
         {
-            // Makes one layer builder per layer type except Hidden, which gets no visibility
-            // switch. The order follows EnumHelper.GetValues.
+            // Makes one layer builder per layer type. The order follows EnumHelper.GetValues.
             return EnumHelper.GetValues<ChartLayerType>()
-                .Where(lt => lt != ChartLayerType.Hidden)
                 .Select(e => new LayerPropertyBuilder(localizationRegistry, _template, e));
         }
     }

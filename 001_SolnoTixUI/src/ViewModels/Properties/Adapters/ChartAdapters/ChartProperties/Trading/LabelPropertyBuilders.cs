@@ -180,7 +180,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
         {
             // The timer switch is offered only for time based bars; with no chart type service it
             // is shown as well, so a missing service never hides it.
-            if (_chartTypeService == null || _chartTypeService.BarType == BarType.Time)
+            if (_chartTypeService == null || _chartTypeService.BarType == BarType.PriceBar)
             {
                 yield return new ShowHidePropertyItem(LocalizationRegistry,
                     () => _template.NextBarTimerVisiblity,
