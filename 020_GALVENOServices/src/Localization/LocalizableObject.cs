@@ -62,15 +62,6 @@ namespace GALVENO.Services.Localization
         }
 
         /// <summary>
-        /// Every value of the enumeration <typeparamref name="T"/> with its text in the current
-        /// language, as the items of a list property.
-        /// </summary>
-        protected IxneDor.Core.NameValuePair<T>[] GetModels<T>()
-        {
-            return this.LocalizationRegistry.CurrentProvider.GetTranslation<T>();
-        }
-
-        /// <summary>
         /// By default every property is announced as changed, so bound texts are read again.
         /// </summary>
         protected virtual void OnLocalizationChangedEvent(EventArgs obj)

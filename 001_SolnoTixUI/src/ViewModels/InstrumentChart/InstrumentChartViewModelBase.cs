@@ -481,8 +481,10 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 				{
 					return;
 				}
-				if (Set(ref _selectedInterval, value, OnSelectedIntervalChanged))
+				var previous = _selectedInterval;
+				if (Set(ref _selectedInterval, value))
 				{
+					OnSelectedIntervalChanged(previous, value);
 					OnPropertyChanged(nameof(SelectedInterval), nameof(Title), "Period");
 				}
 			}

@@ -208,12 +208,12 @@ namespace GALVENO.UI.ViewModels
 		}
 
 		/// <summary>
-		/// Every value of the enumeration <typeparamref name="T"/> with its localized text, as the
-		/// items of a list property.
+		/// Every value of the enumeration <typeparamref name="T"/> with its localized text, wrapped
+		/// as an Enum model for list properties.
 		/// </summary>
-		protected IxneDor.Core.NameValuePair<T>[] GetModels<T>()
+		protected IxneDor.Core.ItemModel<Enum>[] GetModels<T>()
 		{
-			return this.GetTranslation<T>();
+			return this.GetTranslation<T>().Select(e => new IxneDor.Core.ItemModel<Enum>(e.Name, e.Value as Enum)).ToArray();
 		}
 
 		#endregion

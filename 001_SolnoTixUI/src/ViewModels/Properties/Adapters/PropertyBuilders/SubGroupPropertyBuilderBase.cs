@@ -115,6 +115,15 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.PropertyBuilders
                 .ToArray();
         }
 
+        /// <summary>
+        /// Every value of the enumeration <typeparamref name="T"/>, localised and wrapped as an
+        /// Enum model.
+        /// </summary>
+        protected ItemModel<Enum>[] GetModels<T>() where T : struct
+        {
+            return GetEnumModels(IxneDor.Helpers.EnumHelper.GetValues<T>());
+        }
+
         #endregion
     }
 }
