@@ -77,6 +77,8 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, ScaleSettingsView>((factory, value) => new ScaleSettingsView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, ObjectView>((factory, value) => new ObjectView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, DisclaimerView>((factory, value) => new DisclaimerView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, SelectedItemsView>((factory, value) => new SelectedItemsView(value));
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, TradingSystemPropertiesOnlyView>((factory, value) => new TradingSystemPropertiesOnlyView(value));
         }
 
         private void RegisterViewModels()
