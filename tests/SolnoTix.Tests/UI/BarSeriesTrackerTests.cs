@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading.Tasks;
+using GALVENO.Services.Time;
+using IxneDor.Algo.Interfaces;
+using IxneDor.Logging;
+using Prism.Events;
+using SolnoTix.Charts.Services.Enums;
+using SolnoTix.Enums;
+using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
+using SolnoTix.Services.Server.Clients;
+using SolnoTix.UI.Business.BarData;
+using Xunit;
+
+namespace SolnoTix.Tests.UI
+{
+    /// <summary>
+    /// The live minute series of a chart: the server's bars, then a new bar opened when a tick
+    /// crosses the period boundary, or ticks folded into the server's current bar. The tracker and its timer are
+    /// internal to the library (DataSeriesService makes them), so they are built by reflection.
+    /// </summary>
+    public class BarSeriesTrackerTests
+    {
+        private static DateTime Utc(int hour, int minute, int second = 0)
+        {
+            return new DateTime(2024, 1, 2, hour, minute, second, DateTimeKind.Utc);
+        }
+
+        [Fact]
+        public void ATickPastTheMinuteBoundaryOpensANewBarThatLaterTicksUpdate()
+        {
+            var bars = Track(Tick(10, 2, 5, 11.5m), Tick(10, 2, 30, 11m), Tick(10, 2, 50, 11.8m));
+
+            Assert.Equal(new[] { Utc(10, 2), Utc(10, 1), Utc(10, 0) }, bars.Select(b => b.Date).ToArray());
+            Assert.Equal((11.5m, 11.8m, 11m, 11.8m), (bars[0].Open, bars[0].High, bars[0].Low, bars[0].Close));
+            // The server's last bar is left as it came.
+            Assert.Equal((12m, 12.5m, 10.5m, 11m), (bars[1].Open, bars[1].High, bars[1].Low, bars[1].Close));
+            // Heikin-Ashi opens run from the oldest bar: its own open, then the midpoint of the
+            // previous bar's HaOpen and HaClose.
+            Assert.Equal(10m, bars[2].HaOpen);
+            Assert.Equal((bars[2].HaOpen + bars[2].HaClose) / 2, bars[1].HaOpen);
+            Assert.Equal((bars[1].HaOpen + bars[1].HaClose) / 2, bars[0].HaOpen);
+        }
+
+        [Fact]
+        public void ATickWithinTheLastServerBarsMinuteIsFoldedIntoThatBar()
+        {
+            var bars = Track(Tick(10, 1, 40, 13m), Tick(10, 1, 50, 10m));
+
+            Assert.Equal(new[] { Utc(10, 1), Utc(10, 0) }, bars.Select(b => b.Date).ToArray());
+            Assert.Equal((12m, 13m, 10m, 10m), (bars[0].Open, bars[0].High, bars[0].Low, bars[0].Close));
+        }
+
+        private static PriceDTO Tick(int hour, int minute, int second, decimal bid)
+        {
+            return new PriceDTO { MarketId = 7, TickDate = Utc(hour, minute, second), Bid = bid, Offer = bid + 0.2m };
+        }
+
+        /// <summary>
+        /// A bid minute tracker of market 7 whose server holds bars at 10:00 and 10:01, fed the
+        /// ticks after its first load.
+        /// </summary>
+        private static IPriceBar[] Track(params PriceDTO[] ticks)
+        {
+            var history = new MarketHistoryDTO
+            {
+                PriceBars = new[]
+                {
+                    new PriceBarDTO(Utc(10, 0), 10m, 12m, 13m, 9m),
+                    new PriceBarDTO(Utc(10, 1), 12m, 11m, 12.5m, 10.5m),
+                }
+            };
+            var api = Stand<ITradingApiService>.Make(call => call.MethodName == nameof(ITradingApiService.GetPriceBars) ? Task.FromResult(history) : null);
+            var library = typeof(DataSeriesService).Assembly;
+            var timer = Create(library.GetType("SolnoTix.UI.Business.BarData.BarSeriesTrackerTimer"), PeriodType.Min);
+            var tracker = (IDisposable)Create(library.GetType("SolnoTix.UI.Business.BarData.BarSeriesTracker"),
+                api, new EventAggregator(), 7, PeriodType.Min, PriceType.Bid, 100,
+                Stand<ILogger>.Make(call => null), timer, Stand<ITimeService>.Make(call => null));
+            try
+            {
+                Invoke(tracker, "Start");
+                foreach (var tick in ticks)
+                {
+                    Invoke(tracker, "Update", tick);
+                }
+
+                return ((IDataBar[])Invoke(tracker, "GetSeries")).Cast<IPriceBar>().ToArray();
+            }
+            finally
+            {
+                tracker.Dispose();
+            }
+        }
+
+        private static object Create(Type type, params object[] args)
+        {
+            return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static object Invoke(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// An interface answered by a function of the call; calls it leaves unanswered give the
+        /// default of their return type.
+        /// </summary>
+        private sealed class Stand<T> : RealProxy
+        {
+            private readonly Func<IMethodCallMessage, object> _answer;
+
+            private Stand(Func<IMethodCallMessage, object> answer) : base(typeof(T))
+            {
+                _answer = answer;
+            }
+
+            public static T Make(Func<IMethodCallMessage, object> answer)
+            {
+                return (T)new Stand<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var returnType = ((MethodInfo)call.MethodBase).ReturnType;
+                var result = _answer(call) ?? (returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
