@@ -130,7 +130,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 
             // Must run after AllServers and VersionCheckItems are built, because Init looks up the
             // saved server in AllServers.
-            Init(_settingsService.LoadData<LoginSettings>(SettingsDataType.Login));
+            Init(_settingsService.LoadData<LoginSettings>(SettingsDataType.LoginSettings));
 
             // Any change in validation state re-evaluates LoginCommand.CanExecute.
             _validationContext = new ValidationContext(this);
@@ -296,7 +296,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 
             switch (state)
             {
-                case LoginState.VerifyThePasswordAndLogin:
+                case LoginState.LoginInProcess:
                     StatusMessage = GetString(VerifyingPasswordAndLoginKey);
                     break;
                 case LoginState.LoginCompleted:
@@ -307,7 +307,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
                     DialogResult = true; // Closes dialog
 
                     break;
-                case LoginState.ClientMessages:
+                case LoginState.LoadingClientMessages:
                     StatusMessage = GetString(ClientMessagesKey);
                     break;
             }
@@ -534,7 +534,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
         /// </summary>
         protected void SaveLoginData()
         {
-            _settingsService.SaveData(SettingsDataType.Login,
+            _settingsService.SaveData(SettingsDataType.LoginSettings,
                 new LoginSettings
                 {
                     LoginName = _userName,
