@@ -12,6 +12,7 @@ namespace CydaFen.Shell
     using SolnoTix.Services;
     using SolnoTix.UI.Core;
     using LightInject;
+    using SettingsDataType = CydaFen.DeveloperModule.Business.Settings.SettingsDataType;
 
     /// <summary>
     /// The Development Studio bootstrapper.

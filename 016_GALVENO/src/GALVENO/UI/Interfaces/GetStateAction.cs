@@ -6,6 +6,11 @@ namespace GALVENO.UI.Interfaces
 	public enum GetStateAction
 	{
 		SaveWorkspace,
-		CloseWindow
+		CloseWindow,
+
+		/// <summary>
+		/// The state is taken for an exported layout.
+		/// </summary>
+		Export
 	}
 }
