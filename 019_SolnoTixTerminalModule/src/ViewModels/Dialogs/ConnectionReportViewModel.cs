@@ -285,6 +285,32 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         }
 
         /// <summary>
+        /// Queues the packing of the logs into the temp folder; OnLogArchived goes on from there.
+        /// </summary>
+        private void ArchivateLogs()
+        {
+            var task = _container.GetInstance<LogArchivingTask>();
+            task.ArchiveFilePath = GetLogsArchiveFilePath();
+            task.CancellationToken = _cancellationTokenSource.Token;
+            task.OnResult = OnLogArchived;
+
+            _taskQueue.Enqueue(task);
+        }
+
+        /// <summary>
+        /// Queues the e-mail with the report and the files collected so far; OnEmailSent finishes the run.
+        /// </summary>
+        private void SendEmail()
+        {
+            var task = _container.GetInstance<EmailSendingTask>();
+            FillMessage(task);
+            task.CancellationToken = _cancellationTokenSource.Token;
+            task.OnResult = OnEmailSent;
+
+            _taskQueue.Enqueue(task);
+        }
+
+        /// <summary>
         /// Disposes both synchronisation objects and nulls them, so OnCancel or callbacks running
         /// after this would find null; a new Submit recreates them.
         /// </summary>

@@ -15,6 +15,7 @@ using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Views;
+using SolnoTix.TerminalModule.Views.Dialogs;
 using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs

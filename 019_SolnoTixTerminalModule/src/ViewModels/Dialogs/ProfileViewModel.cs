@@ -4,6 +4,7 @@ using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.TradingAdvisor;
 using SolnoTix.TerminalModule.Views;
+using SolnoTix.TerminalModule.Views.Dialogs;
 
 namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 {

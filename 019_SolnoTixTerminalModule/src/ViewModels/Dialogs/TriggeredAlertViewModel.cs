@@ -114,6 +114,24 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         }
         #endregion
 
+        #region Public Methods
+
+        /// <summary>
+        /// Shows the triggered <paramref name="alert"/> and loads its market; the price is formatted again once
+        /// the market is known.
+        /// </summary>
+        public void Initialize(AlertSignal alert)
+        {
+            _alert = alert;
+            Comment = alert.Comment;
+            SetData();
+            SetTitle();
+
+            _instrumentService.GetModel(alert.MarketId, OnMarketLoaded, OnError);
+        }
+
+        #endregion
+
         #region Overrides of ViewModelBase
 
         protected override void OnLocalizationChangedEvent(EventArgs obj)

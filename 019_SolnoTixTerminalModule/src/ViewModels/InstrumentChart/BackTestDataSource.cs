@@ -9,6 +9,7 @@ using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 using SolnoTix.Algo.Utilities;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Services;
 using SolnoTix.Charts.Services.Indicators.Implementations;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.UI.ViewModels.InstrumentChart;
@@ -69,9 +70,13 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                                     Bars = chartViewModel.Bars
                                 };
 
+            // Symbol digits and point come from the chart's market, as the chart's own runners get them.
+            var tradingInfo = new TradingInfoUtilityService();
+            tradingInfo.Initialize(chartViewModel.Market);
+
             var algorithmFactory = new AlgorithmFactory(seriesFactory,
                                                         this,
-                                                        AllUtility.Create(seriesFactory, chartViewModel, this));
+                                                        AllUtility.Create(seriesFactory, tradingInfo, this));
 
             foreach (var adapter in chartViewModel.Adapters)
             {

@@ -945,7 +945,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 
         private void OnCopyPriceByDateRangeCommand()
         {
-            base.EventHandler = SolnoTix.Charts.Enums.EventHandlerType.CopyPrices;
+            base.EventHandler = SolnoTix.Charts.Enums.EventHandlerType.SelectionRange;
         }
 
         private void OnShowObjectCommand(object value)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.Services.Localization;
@@ -189,6 +190,24 @@ namespace GALVENO.UI.ViewModels
 		{
 			var format = this.GetString(key);
 			return args == null || args.Length == 0 ? format : string.Format(format, args);
+		}
+
+		/// <summary>
+		/// Gets every value of the enumeration <typeparamref name="T"/> with its localized text, as items of <see cref="Enum"/>.
+		/// </summary>
+		protected ItemModel<Enum>[] GetModels<T>()
+			where T : struct
+		{
+			return this.GetTypedModels<T>().Select(e => new ItemModel<Enum>(e.Name, (Enum)(object)e.Value)).ToArray();
+		}
+
+		/// <summary>
+		/// Gets every value of the enumeration <typeparamref name="T"/> with its localized text (key "TypeName_Value").
+		/// </summary>
+		protected ItemModel<T>[] GetTypedModels<T>()
+			where T : struct
+		{
+			return Enum.GetValues(typeof(T)).Cast<T>().Select(e => new ItemModel<T>(this.GetString(typeof(T).Name + "_" + e), e)).ToArray();
 		}
 
 		#endregion

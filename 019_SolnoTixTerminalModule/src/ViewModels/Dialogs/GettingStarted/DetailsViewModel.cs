@@ -138,7 +138,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
             {
                 return;
             }
-            var imagePath = String.Format(ImagePathTemplate, Localization.LanguageKey(), imageName);
+            var imagePath = String.Format(ImagePathTemplate, LocalizationRegistry.CurrentProvider.LanguageKey(), imageName);
 
             // A pack URI to a missing resource fails only when the image loads, not here.
             DetailsImage = new BitmapImage(new Uri(imagePath));

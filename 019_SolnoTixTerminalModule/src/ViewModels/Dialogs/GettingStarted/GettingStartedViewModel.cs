@@ -223,7 +223,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.GettingStarted
         {
             // Only the last page hosts language-specific content, and that type is chosen from the
             // current language.
-            ContentType = _currentPage == PagesCount - 1 ? LocalizationHelper.GetContentType(Localization) : null;
+            ContentType = _currentPage == PagesCount - 1 ? LocalizationHelper.GetContentType(LocalizationRegistry.CurrentProvider) : null;
 
             PageCaption = GetString(CaptionMap[_currentPage]);
         }

@@ -325,7 +325,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
 
             var orderDto = new NewDmaOrderRequestDTO
             {
-                OrderStrategy = DmaOrderStrategy.Isolated,
+                OrderStrategy = 0,
                 Order = new NewDmaOrderRequestDTO.NewDmaOrderDTO()
                 {
                     BuySell = direction,

@@ -3,7 +3,7 @@ using SolnoTix.UI.ViewModels.Properties;
 using SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists;
 using GALVENO.UI.Interfaces;
 using GALVENO.UI.Services;
-using Microsoft.Practices.Prism.Events;
+using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
 {

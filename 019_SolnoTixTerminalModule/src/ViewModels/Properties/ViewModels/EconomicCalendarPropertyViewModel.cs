@@ -2,7 +2,7 @@ using GALVENO.UI.Interfaces;
 using GALVENO.UI.Services;
 using SolnoTix.TerminalModule.ViewModels.Properties.Adapters.Lists;
 using SolnoTix.UI.ViewModels.Properties;
-using Microsoft.Practices.Prism.Events;
+using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
 {

@@ -197,7 +197,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
             UseTradingSystemAlertsWindow = false;
             MaxEnvironmentBackupsCount = DefaultMaxEnvironmentBackupsCount;
 
-            PriceUpdateFrequency = _application.Configuration.IsForexBrand ? PriceUpdateFrequency.Frequent : PriceUpdateFrequency.Automatic;
+            PriceUpdateFrequency = _application.Configuration.IsForexBrand ? PriceUpdateFrequency.RealTime : PriceUpdateFrequency.HalfSecond;
             // Null means no user choice has been made, so OnServerSettingsChanged can supply the
             // server value.
             OneLineFxPricing = null;
