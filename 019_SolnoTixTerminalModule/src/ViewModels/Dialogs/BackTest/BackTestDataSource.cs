@@ -68,6 +68,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
             if (bars.IsEmpty())
             {
                 _trades = ArrayUtility<SimulatedTrade>.Empty;
+                _endingCash = _startingCash;
             }
             else
             {
