@@ -5,6 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.Services.Localization;
@@ -208,12 +209,21 @@ namespace GALVENO.UI.ViewModels
 		}
 
 		/// <summary>
-		/// Every value of the enumeration <typeparamref name="T"/> with its localized text, wrapped
-		/// as an Enum model for list properties.
+		/// Gets every value of the enumeration <typeparamref name="T"/> with its localized text, as items of <see cref="Enum"/>.
 		/// </summary>
-		protected IxneDor.Core.ItemModel<Enum>[] GetModels<T>()
+		protected ItemModel<Enum>[] GetModels<T>()
+			where T : struct
 		{
-			return this.GetTranslation<T>().Select(e => new IxneDor.Core.ItemModel<Enum>(e.Name, e.Value as Enum)).ToArray();
+			return this.GetTypedModels<T>().Select(e => new ItemModel<Enum>(e.Name, (Enum)(object)e.Value)).ToArray();
+		}
+
+		/// <summary>
+		/// Gets every value of the enumeration <typeparamref name="T"/> with its localized text (key "TypeName_Value").
+		/// </summary>
+		protected ItemModel<T>[] GetTypedModels<T>()
+			where T : struct
+		{
+			return Enum.GetValues(typeof(T)).Cast<T>().Select(e => new ItemModel<T>(this.GetString(typeof(T).Name + "_" + e), e)).ToArray();
 		}
 
 		#endregion
