@@ -33,6 +33,8 @@ namespace SolnoTix.Enums
 		Sectors = 11,
 		FXHedge = 12,
         [Description("Crypto")]
-        Crypto = 13
+        Crypto = 13,
+        Options = 14,
+        Futures = 15
     }
 }

@@ -8,5 +8,6 @@ namespace SolnoTix.Services.DataObjects
 		Closing,
 		Opening,
 		Liquidation,
+		Buy,
 	}
 }

@@ -10,6 +10,8 @@ namespace SolnoTix.Services.Enums
 		[Description("NAV")]
 		Nav = 1,
 		[Description("Assisted Trading")]
-		AssistedTrading
+		AssistedTrading,
+		MultiAccount,
+		CitWithTradeServer
 	}
 }

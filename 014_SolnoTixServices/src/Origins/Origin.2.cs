@@ -90,6 +90,12 @@ namespace SolnoTix.Services.Origins
         ChartQuotesPanelContextMenu,
 
         [Origin("0", null, null, Name = "Clone Chart")]
-        CloneChart
+        CloneChart,
+
+        [Origin("0", null, null)]
+        SpotRisingFallingEdit,
+
+        [Origin("0", null, null)]
+        Story
     }
 }

@@ -7,6 +7,7 @@ namespace SolnoTix.Services.Settings
     {
         Spread,
         CFD,
-        Options
+        Options,
+        PRIIP
     }
 }

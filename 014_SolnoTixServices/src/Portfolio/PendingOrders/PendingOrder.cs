@@ -15,7 +15,7 @@ namespace SolnoTix.Services.Portfolio.PendingOrders
     /// Pending order built from an ApiStopLimitOrderDTO; the parameterless constructor leaves every
     /// value at its default.
     /// </summary>
-    public sealed class PendingOrder : OrderBase, IPendingOrder
+    public sealed class PendingOrder : OrderBase, IPendingOrder, SolnoTix.Interfaces.IOrderDetails
     {
         public int? ParentOrderId { get; }
         public OrderType Type { get; }
