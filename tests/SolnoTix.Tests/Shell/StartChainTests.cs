@@ -116,7 +116,10 @@ namespace SolnoTix.Tests.Shell
             container.Register<IServiceFactory>(factory => container, new NoDisposableLifetimeScope());
             container.Register<IModuleInitializer, ModuleInitializer>(new PerContainerLifetime());
             container.Register<IModuleManager, ModuleManager>(new PerContainerLifetime());
-            container.Register<Prism.Events.IEventAggregator, Prism.Events.EventAggregator>(new PerContainerLifetime());
+            var eventAggregator = new Microsoft.Practices.Prism.Events.EventAggregator();
+            container.RegisterInstance<Prism.Events.IEventAggregator>(eventAggregator);
+            container.RegisterInstance<Microsoft.Practices.Prism.Events.IEventAggregator>(eventAggregator);
+            container.Register<Prism.Regions.IRegionViewRegistry, Prism.Regions.RegionViewRegistry>(new PerContainerLifetime());
 
             container.RegisterInstance(typeof(IPathProvider), new PathProvider { Brand = "Test", IsPortable = true });
             container.RegisterInstance(typeof(ILogger), log);

@@ -11,6 +11,7 @@ using GALVENO.UI.Workspaces;
 using IxneDor.Business.Storage;
 using SolnoTix.Charts.Alerts;
 using SolnoTix.Charts.ChartObjects.Implementations;
+using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.TerminalModule;
@@ -38,12 +39,12 @@ namespace SolnoTix.Tests.Terminal
             // As the shell's bootstrapper does before the module runs.
             container.RegisterInstance(parameters);
 
-            var module = new Module(container, null);
-            // Initialize runs every step; under Mono the steps that name WPF views (services,
-            // views, regions) cannot be compiled, so the steps that load run one by one.
-            foreach (var step in new[] { "RegisterInstances", "RegisterCommands", "RegisterMessages", "RegisterDiagnosticMode" })
+            var module = new SolnoTix.TerminalModule.Module(container, null);
+            // Initialize runs every step; under Mono the steps that name WPF views or view models (services,
+            // commands, views, regions) cannot be loaded, so the steps that load run one by one.
+            foreach (var step in new[] { "RegisterInstances", "RegisterMessages", "RegisterDiagnosticMode" })
             {
-                typeof(Module).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
+                typeof(SolnoTix.TerminalModule.Module).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
             }
 
             var services = container.AvailableServices.Select(s => s.ServiceType).ToList();
@@ -91,7 +92,8 @@ namespace SolnoTix.Tests.Terminal
                 var logger = new NullLogger();
                 Func<TerminalWorkspaceService> create = () => new TerminalWorkspaceService(new EventAggregator(), storage, logger, null, null, fileSystem, null, null, new TypeNamesXmlNormalize(logger));
 
-                var workspace = new Workspace { LayoutState = "layout-1" };
+                var layout = System.Text.Encoding.UTF8.GetBytes("layout-1");
+                var workspace = new Workspace { LayoutState = layout };
                 workspace.States.Add("Watchlist", "EURUSD");
                 create().Save(workspace, "Trading");
 
@@ -101,7 +103,7 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.False(service.IsSystemPreloaded);
                 var text = service.GetText(new WorkspaceShortcut("Trading", false));
-                Assert.Contains("layout-1", text);
+                Assert.Contains(Convert.ToBase64String(layout), text);
                 Assert.Contains("EURUSD", text);
             }
             finally
