@@ -779,7 +779,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IxneDor.Logging.IThreadPool, IxneDor.Logging.CiThreadPool>(new PerContainerLifetime());
 
             // Services and factories the terminal's view models take and nothing else registers.
-            Container.Register<IAppInfoProvider, TerminalAppInfoProvider>(new PerContainerLifetime());
+            Container.RegisterMultiple<TerminalAppInfoProvider, IAppInfoProvider, IBrandedAppInfoProvider>(new PerContainerLifetime());
             Container.Register<ITerminalViewModelFactory, Business.Servers.DefaultModelFactory>(new PerContainerLifetime());
             Container.Register<IPositionManipulator, PositionManipulator>(new PerContainerLifetime());
             Container.Register<IOrderFormService, OrderFormService>(new PerContainerLifetime());
