@@ -7,11 +7,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using GALVENO.Services.Logging;
 using Prism.Events;
+using SolnoTix.Enums;
+using SolnoTix.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
+using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
+using SolnoTix.Services.Server;
+using SolnoTix.Services.Server.Contracts;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
 using Xunit;
@@ -21,9 +26,11 @@ namespace SolnoTix.Tests.Terminal
     /// <summary>
     /// The terminal's lists. Adding a market to watchlists (the "add to watchlists" dialog calls
     /// UpdateMarketWatchlists) runs through WatchlistService as BrandedModule registers it, with
-    /// the trading API answered in memory. Closing a position (OrderCommands, PositionManipulator)
-    /// and cancelling an order (TradingService) are not in the library yet, so they are not tested
-    /// here.
+    /// the trading API answered in memory. Closing a position and cancelling an order run through
+    /// dialog view models (ClosePositionViewModelBase, CancelOrderViewModel) that derive from the
+    /// WPF view-model base and do not load under Mono, so they are tested at the deepest class
+    /// that does: TradingApiClient, which the module registers as ITradingApiService, with its
+    /// channel to the server answered in memory.
     /// </summary>
     public class ListsTests
     {
@@ -149,6 +156,85 @@ namespace SolnoTix.Tests.Terminal
             var refused = Record.Exception(() => { service.UpdateMarketWatchlists(new[] { Tuple.Create(1, true), Tuple.Create(9, true) }, 500); });
             Assert.IsType<InvalidOperationException>(refused);
             Assert.Single(Saved(server));
+        }
+
+        /// <summary>
+        /// The client as the module registers it as ITradingApiService, with its WCF channel to the
+        /// current server replaced by the in-memory server (Mono's web channel cannot write a JSON
+        /// request body). The session puts market 401 in trading account 7001.
+        /// </summary>
+        private sealed class InMemoryTradingApiClient : TradingApiClient
+        {
+            [ThreadStatic]
+            private static TradingServer _channel;
+
+            public InMemoryTradingApiClient(TradingServer channel)
+                : base(Registry(channel), new EventAggregator(), Session(), new LoggerBase("test"), Markets, null, null)
+            {
+            }
+
+            /// <summary>
+            /// The base constructor creates the channel before this class's fields are set, so the
+            /// server is handed over beside it.
+            /// </summary>
+            private static ServerRegistry Registry(TradingServer channel)
+            {
+                _channel = channel;
+                var registry = new ServerRegistry(new EventAggregator(), null);
+                registry.CurrentServer = new ServerInfo(ServerInfo.LiveAccountKey, "http://127.0.0.1/TradingApi", "http://127.0.0.1/", "http://127.0.0.1/");
+                return registry;
+            }
+
+            private static ISession Session() => (ISession)new TradingServer(typeof(ISession), (name, args) =>
+                name == nameof(ISession.GetAccountId) ? (object)(((IMarket)args[0]).MarketId == 401 ? 7001 : 0) : null).GetTransparentProxy();
+
+            private static IMarketsService Markets() => (IMarketsService)new TradingServer(typeof(IMarketsService), (name, args) =>
+                name == nameof(IMarketsService.GetMarketAsync) ? new ApiMarketInformationDTO { MarketId = (int)args[0] } : null).GetTransparentProxy();
+
+            protected override ITradingApiClient CreateChannel(ServerInfo obj) => (ITradingApiClient)_channel.GetTransparentProxy();
+        }
+
+        private static TradingServer OrderServer() => new TradingServer(typeof(ITradingApiClient), (name, args) =>
+            new ApiTradeOrderResponseDTO { OrderId = 9001 });
+
+        private static T Sent<T>(TradingServer server, string method)
+        {
+            lock (server.Calls)
+            {
+                return (T)server.Calls.Single(c => c.Item1 == method).Item2[0];
+            }
+        }
+
+        [Fact]
+        public void ClosingAPositionSendsTheOppositeTradeWithThePositionToCloseInItsMarketsAccount()
+        {
+            var server = OrderServer();
+
+            // The order the close dialog builds for long position 3001 of 2.5 in market 401.
+            var response = new InMemoryTradingApiClient(server).Trade(new NewTradeOrderRequestDTO
+            {
+                MarketId = 401, Quantity = 2.5m, Direction = OrderDirection.Sell, Close = new[] { 3001 }, AutoRollover = true,
+            }).Result;
+
+            Assert.Equal(9001, response.OrderId);
+            var sent = Sent<NewTradeOrderRequestDTO>(server, nameof(ITradingApiClient.Trade));
+            Assert.Equal(new[] { 3001 }, sent.Close);
+            Assert.Equal(OrderDirection.Sell, sent.Direction);
+            Assert.Equal(2.5m, sent.Quantity);
+            Assert.Equal(new[] { 401, 7001 }, new[] { sent.MarketId, sent.TradingAccountId });
+        }
+
+        [Fact]
+        public void CancellingAnOrderSendsItsIdAndMarketInTheMarketsAccount()
+        {
+            var server = OrderServer();
+
+            // As the cancel dialog calls it for pending order 3002 in the non-DMA market 401.
+            var response = new InMemoryTradingApiClient(server).CancelOrder(3002, 401, false).Result;
+
+            Assert.Equal(9001, response.OrderId);
+            var sent = Sent<CancelOrderRequestDTO>(server, nameof(ITradingApiClient.CancelOrder));
+            Assert.Equal(new[] { 3002, 401, 7001 }, new[] { sent.OrderId, sent.MarketId, sent.TradingAccountId });
         }
     }
 }
