@@ -46,8 +46,8 @@ namespace SolnoTix.Services.Localization
 			}
 		}
 		public TraderLocalizationRegistry(IEventAggregator eventAggregator, ILocalizationService service,
-			ILocalizationLoader localizationLoader, ISettingsService settingsService, ITimeService timeService, ITradingApiService tradingApiService)
-			: base(eventAggregator, service, localizationLoader)
+			ISettingsService settingsService, ITimeService timeService, ITradingApiService tradingApiService)
+			: base(eventAggregator, service, new XmlLocalizationLoader(typeof(TraderLocalizationRegistry).Assembly, ".Localization.Localization.xml", typeof(GALVENO.Services.Localization.AutoGenerate.Localization)))
 		{
 			_service = service;
 			_settingsService = settingsService;
