@@ -10,14 +10,17 @@ namespace GALVENO.Services.Localization
     using IxneDor.Localization;
     using IxneDor.Logging;
 
+    using GALVENO.UI.Events;
+
     using Prism.Events;
 
     using SolnoTix.Services;
 
     /// <summary>
     /// The languages the application offers and the one in use: the language saved in the settings,
-    /// else the default one (<see cref="GetDefaultLanguage"/>), else English. A change is saved, set as
-    /// the UI culture and announced with <see cref="LocalizationChangedEvent"/>.
+    /// else the default one (<see cref="GetDefaultLanguage"/>), else English, kept in the settings of all users. A change
+    /// is announced with <see cref="LocalizationChangingEvent"/>, then saved, set as the UI culture and announced again
+    /// with <see cref="LocalizationChangedEvent"/>.
     /// </summary>
     public class LocalizationService : ILocalizationService, IRunnable
     {
@@ -65,7 +68,8 @@ namespace GALVENO.Services.Localization
         }
 
         /// <summary>
-        /// Switches to the language, saves the choice and announces it; choosing the language in use does nothing.
+        /// Announces the coming change, switches to the language, saves the choice and announces it; choosing the language
+        /// in use does nothing.
         /// </summary>
         public void ChangeCurrentLanguage(LanguageInfo language)
         {
@@ -75,7 +79,8 @@ namespace GALVENO.Services.Localization
             }
 
             this._currentLanguage = this.Languages.FirstOrDefault(l => l.Language == language.Language) ?? language;
-            this._settingsService.SaveText(SettingsDataType.Language, this._currentLanguage.Language.ToString());
+            this._eventAggregator.GetEvent<LocalizationChangingEvent>().Publish(new LocalizationChangingEventArgs(this._currentLanguage));
+            this._settingsService.SaveText(SettingsDataType.Localization, this._currentLanguage.Language.ToString());
             this.ApplyCulture(this._currentLanguage);
             this._eventAggregator.GetEvent<LocalizationChangedEvent>().Publish(EventArgs.Empty);
         }
@@ -93,7 +98,7 @@ namespace GALVENO.Services.Localization
             try
             {
                 Language saved;
-                var text = this._settingsService.LoadText(SettingsDataType.Language);
+                var text = this._settingsService.LoadText(SettingsDataType.Localization);
                 if (!string.IsNullOrEmpty(text) && Enum.TryParse(text, out saved))
                 {
                     var language = this.Languages.FirstOrDefault(l => l.Language == saved);
