@@ -1,7 +1,7 @@
 using SolnoTix.Enums;
 
 
-namespace SolnoTix.TerminalModule.Business.Services.DataObjects
+namespace SolnoTix.Services.DataObjects
 {
     /// <summary>
     /// Represents the margin information for a given trade
