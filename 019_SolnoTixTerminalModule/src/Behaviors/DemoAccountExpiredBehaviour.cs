@@ -2,12 +2,14 @@ using GALVENO.Services;
 using GoogleAnalytics.Services;
 using Microsoft.Practices.Prism.Events;
 using SolnoTix.Controls.Commands;
+using GALVENO.UI.Commands;
 using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Enums;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.TerminalModule.Business.ClientMessages;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 
 namespace SolnoTix.TerminalModule.Behaviors
@@ -76,11 +78,11 @@ namespace SolnoTix.TerminalModule.Behaviors
                 return;
             }
 
-            _googleAnalyticsFacade.TrackView(ViewNames.DemoAccountExpiry);
+            _googleAnalyticsFacade.TrackView(new ViewType(DemoAccountMessage.DemoAccountExpiryId, DemoAccountMessage.DemoAccountExpiryName));
 
             // The server message is a format string, and {0} receives the whole-day count.
             _interactionService.ShowMultiCommandDialog(string.Format(serverSettings.DemoAccountExpiryMessage, daysUntilExpiry), serverSettings.DemoAccountExpiryTitle,
-                                                       WarningImageSource, false,
+                                                       WarningImageSource, false, true,
                                                        new ButtonCommand<IDialogViewModel>(serverSettings.DemoAccountExpiryButtonText, OnCreateLiveAccount, false, false),
                                                        new ButtonCommand<IDialogViewModel>(serverSettings.DemoAccountExpiryButtonLater, OnDemoAccountExpiryButtonLater, false, false));
         }
@@ -90,9 +92,9 @@ namespace SolnoTix.TerminalModule.Behaviors
         /// <param name="dialog">The dialog.</param>
         private void OnCreateLiveAccount(IDialogViewModel dialog)
         {
-            _interactionService.ShowUrl(_sessionManager.ServerSettings.DemoAccountExpiryApply);
+            _interactionService.ShowUrl(_sessionManager.ServerSettings.DemoAccountExpiryApply, _sessionManager.ServerSettings.DemoAccountExpiryButtonText);
 
-            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountApplyLiveAccount);
+            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryApplied);
 
             dialog.DialogResult = true;
         }
@@ -104,7 +106,7 @@ namespace SolnoTix.TerminalModule.Behaviors
         {
             dialog.DialogResult = false;
 
-            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryButtonLater);
+            _googleAnalyticsFacade.TrackEvent(EventActions.DemoAccountExpiryRejected);
         }
 
         #endregion
