@@ -59,13 +59,13 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
         private DataChartState ChartState => State as DataChartState;
 
         /// <summary>
-        /// Filled Japanese candlesticks are excluded from the chart types this panel offers.
+        /// Filled Japanese candlesticks and lines are excluded from the chart types this panel offers.
         /// </summary>
         protected override IEnumerable<ChartType> SupportedChartTypes
             => EnumHelper.GetValues<ChartType>().Except(
                 new[]
                 {
-                    ChartType.JapaneseCandlesticksFilled
+                    ChartType.JapaneseCandlesticksFilled, ChartType.Lines
                 });
 
         public DataChartViewModel(
