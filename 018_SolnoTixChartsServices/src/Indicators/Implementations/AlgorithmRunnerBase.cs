@@ -131,15 +131,15 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             var r = new List<TInterface>();
             // Rebuilds every instance of the same type as the given adapter. It takes the given
             // adapter's parameter set and defaults, and keeps each instance's values for the
-            // parameter names that still exist.
+            // parameters that still exist, keyed by property name as the factory sets them.
             var adapters = _adapters.Where(e => e.TypeId == adapter.TypeId).ToArray();
             foreach (var item in adapters)
             {
-                var dict = adapter.Parameters.ToDictionary(e => e.Name, e => e.DefaultValue);
+                var dict = adapter.Parameters.ToDictionary(e => e.PropertyName, e => e.DefaultValue);
                 foreach (var parameter in item.Parameters)
                 {
-                    if (dict.ContainsKey(parameter.Name))
-                        dict[parameter.Name] = parameter.Value;
+                    if (dict.ContainsKey(parameter.PropertyName))
+                        dict[parameter.PropertyName] = parameter.Value;
                 }
 
                 _adapters.Remove(item);
