@@ -208,6 +208,15 @@ namespace CydaFen.DeveloperModule
             // Localization service.
             GALVENO.Services.ContainerHelper.RegisterRunnableService<LocalizationService, ILocalizationService>(_container);
 
+            // Localization registry: the common texts, as the terminal's registry reads them
+            // (without its server lookups, which the studio has no connection for).
+            _container.Register<IxneDor.Interfaces.Localization.ILocalizationRegistry>(
+                factory => new LocalizationRegistry(
+                    factory.GetInstance<Prism.Events.IEventAggregator>(),
+                    factory.GetInstance<ILocalizationService>(),
+                    new XmlLocalizationLoader(typeof(Module).Assembly, ".Localization.Localization.xml", typeof(GALVENO.Services.Localization.AutoGenerate.Localization))),
+                new PerContainerLifetime());
+
             // Theme registry.
             _container.Register<IThemeRegistry, TradeThemeRegistry>(new PerContainerLifetime());
 
@@ -295,6 +304,18 @@ namespace CydaFen.DeveloperModule
             // Config.Default is registered as a ready-made instance, so the container never
             // constructs or disposes an IColorProvider of its own.
             _container.RegisterInstance<IColorProvider>(Config.Default);
+
+            // Framework services the studio's classes and charts take, with the classes the
+            // terminal registers them with; the chart's context menus come from the plain provider
+            // over the studio's menu builder factory.
+            _container.Register<IxneDor.Logging.IThreadPool, IxneDor.Logging.CiThreadPool>(new PerContainerLifetime());
+            _container.Register<IWebClient, WebClient>();
+            _container.Register<IGridSettingService, GridSettingService>(new PerContainerLifetime());
+            _container.Register<IxneDor.Interfaces.Localization.ITaskQueue, SolnoTix.Services.Tasks.TaskQueue>(new PerContainerLifetime());
+            _container.Register<GALVENO.Services.SystemEnvironment.IEnvironmentService, GALVENO.Services.SystemEnvironment.EnvironmentService>(new PerContainerLifetime());
+            _container.Register<GALVENO.Services.Time.ITimeService, GALVENO.Services.Time.TimeService>(new PerContainerLifetime());
+            _container.Register<SolnoTix.Charts.ContextMenus.IContextMenuProvider, ContextMenuProvider>(new PerContainerLifetime());
+            _container.Register<SolnoTix.UI.Business.Printing.IPrintingService, SolnoTix.UI.Business.Printing.PrintingService>(new PerContainerLifetime());
         }
 
         private void RegisterViewModels()
@@ -325,6 +346,9 @@ namespace CydaFen.DeveloperModule
             _container.Register<ToolBarViewModel>();
             _container.Register<TradingSystemEditorViewModel>();
             _container.Register<AlgoDeletionDisclaimerViewModel>();
+
+            // The data chart's printing commands (ViewFactory asks for them).
+            _container.Register<SolnoTix.UI.ViewModels.InstrumentChart.ChildModels.PrintingViewModel>();
         }
     }
 }
