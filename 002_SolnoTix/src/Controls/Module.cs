@@ -91,6 +91,14 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.ViewModels.Dialogs.DialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MultiCommandDialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MessageBoxViewModel>();
+
+            // The models of a chart's add, properties and events dialogs for indicators and trading
+            // systems; both shells open them from their charts.
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.AddIndicatorViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.AddTradingSystemViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.TradingSystemEventsViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.IndicatorPropertiesViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.TradingSystemPropertiesViewModel>();
         }
     }
 }
