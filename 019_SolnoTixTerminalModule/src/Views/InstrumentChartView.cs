@@ -10,9 +10,18 @@ namespace SolnoTix.TerminalModule.Views
     /// A chart panel of the terminal. The view factory keeps a few of these for reuse: a view
     /// whose data context is null (its pane was closed) gets a new chart on the next Init.
     /// </summary>
-    public class InstrumentChartView : UserControl, IDockableView
+    public partial class InstrumentChartView : UserControl, IDockableView
     {
         private ChartView _chart;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InstrumentChartView"/> class: the chart's tool bar above the
+        /// place of the chart.
+        /// </summary>
+        public InstrumentChartView()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Shows the chart of <paramref name="model"/>, built by <paramref name="bootstrapper"/>.
@@ -20,7 +29,7 @@ namespace SolnoTix.TerminalModule.Views
         public void Init(IInstrumentChartViewModel model, ChartBootstrapper bootstrapper)
         {
             _chart = new ChartView();
-            Content = _chart;
+            ChartHost.Content = _chart;
             DataContext = model;
             _chart.Init(bootstrapper, model);
         }
@@ -32,7 +41,7 @@ namespace SolnoTix.TerminalModule.Views
         {
             _chart?.OnClose();
             _chart = null;
-            Content = null;
+            ChartHost.Content = null;
         }
     }
 }

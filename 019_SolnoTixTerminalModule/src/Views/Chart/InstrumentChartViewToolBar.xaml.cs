@@ -1,10 +1,8 @@
-using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GALVENO.UI.Helpers;
 using SolnoTix.TerminalModule.ViewModels.InstrumentChart;
 using Telerik.Windows;
-using Telerik.Windows.Controls;
 
 namespace SolnoTix.TerminalModule.Views.Chart
 {
@@ -55,11 +53,5 @@ namespace SolnoTix.TerminalModule.Views.Chart
 				SelectMarketComboBox.SelectedValue = vm.MarketId;
 			}
 		}
-
-		[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-		internal RadComboBox SelectMarketComboBox;
-
-		[SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-		internal Telerik.Windows.Controls.RadContextMenu ChartTypeContextMenu;
 	}
 }
