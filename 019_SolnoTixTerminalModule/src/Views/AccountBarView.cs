@@ -7,10 +7,11 @@ namespace SolnoTix.TerminalModule.Views
     /// The terminal's account bar: the active account's margin figures and the close-all and
     /// cancel-all buttons, from the view model set as its data context.
     /// </summary>
-    public class AccountBarView : UserControl
+    public partial class AccountBarView : UserControl
     {
         public AccountBarView(AccountBarViewModel model)
         {
+            InitializeComponent();
             DataContext = model;
         }
     }

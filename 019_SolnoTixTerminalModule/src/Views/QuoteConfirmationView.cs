@@ -6,7 +6,14 @@ namespace SolnoTix.TerminalModule.Views
     /// Content of the dealer's re-quote confirmation; the asynchronous dialog window around it
     /// carries the quote confirmation model.
     /// </summary>
-    public class QuoteConfirmationView : UserControl
+    public partial class QuoteConfirmationView : UserControl
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="QuoteConfirmationView"/> class.
+        /// </summary>
+        public QuoteConfirmationView()
+        {
+            InitializeComponent();
+        }
     }
 }
