@@ -31,13 +31,17 @@ namespace GALVENO.Services.Localization
         }
 
         /// <summary>
-        /// Empty when the assembly has no such resource.
+        /// Of the resources ending with the suffix, reads the one whose name before the suffix is the
+        /// localization object type's namespace or one enclosing it, as several parts' files share an
+        /// assembly. Empty when the assembly has no such resource.
         /// </summary>
         public IDictionary<string, IDictionary<string, string>> Load()
         {
             var result = new Dictionary<string, IDictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+            var typeNamespace = this._localizationObjectType.Namespace + ".";
             var resourceName = this._assembly.GetManifestResourceNames()
-                .FirstOrDefault(n => n.EndsWith(this._resourceSuffix, StringComparison.OrdinalIgnoreCase));
+                .FirstOrDefault(n => n.EndsWith(this._resourceSuffix, StringComparison.OrdinalIgnoreCase)
+                    && typeNamespace.StartsWith(n.Substring(0, n.Length - this._resourceSuffix.Length) + ".", StringComparison.Ordinal));
             if (resourceName == null)
             {
                 return result;
