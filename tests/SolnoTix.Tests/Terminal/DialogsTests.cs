@@ -141,17 +141,17 @@ namespace SolnoTix.Tests.Terminal
             // A signal fills at the next bar's open (close + 0.5); bars without one carry the last fill forward.
             Assert.Equal(new[] { 0m, 0m, 0m, 3.5m, 3.5m, 1.5m, 1.5m }, trades.Select(t => t.Price));
 
-            // Only the closing fill has a P/L: the 2.0 move times the amount 10; the curve starts at the starting cash,
+            // Only the closing fill has a P/L: the long's 2.0 fall times the amount 10; the curve starts at the starting cash,
             // stays flat elsewhere and ends where the result's ending cash says.
-            Assert.Equal(new decimal?[] { null, null, null, null, null, 20m, null }, trades.Select(t => t.Pnl));
-            Assert.Equal(new[] { 1000m, 1000m, 1000m, 1000m, 1000m, 1020m, 1020m }, trades.Select(t => t.EquityCurve));
+            Assert.Equal(new decimal?[] { null, null, null, null, null, -20m, null }, trades.Select(t => t.Pnl));
+            Assert.Equal(new[] { 1000m, 1000m, 1000m, 1000m, 1000m, 980m, 980m }, trades.Select(t => t.EquityCurve));
             Assert.Equal(1000m, run.StartingCash);
-            Assert.Equal(1020m, run.EndingCash);
+            Assert.Equal(980m, run.EndingCash);
 
             // A market quoted per 10 divides the price move by its BetPer before the amount applies.
             var perTen = Run(10m, 3, 2, 1, 2, 3, 2, 1);
-            Assert.Equal(2m, perTen.Trades[5].Pnl);
-            Assert.Equal(1002m, perTen.EndingCash);
+            Assert.Equal(-2m, perTen.Trades[5].Pnl);
+            Assert.Equal(998m, perTen.EndingCash);
         }
 
         [Fact]

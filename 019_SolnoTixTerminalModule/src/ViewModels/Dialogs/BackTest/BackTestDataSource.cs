@@ -116,16 +116,16 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
                     {
                         if (!myCurrent.TradeActions.IsNone())
                         {
-                            // Which actions open and close depends on whether the algorithm
-                            // implements INotAlwaysInTheMarket: buy actions when it does not, sell
-                            // actions when it does.
+                            // As in the workbook of the same back test: a long ends where an open
+                            // sell reverses it (always in the market) or a close buy exits it, and
+                            // gains the rise; a short ends on an open buy or a close sell.
                             if (myCurrent.TradeActions.IsSet(notAlwaysInTheMarket == null ? 
-                                TradeActions.OpenBuy : TradeActions.OpenSell))
+                                TradeActions.OpenSell : TradeActions.CloseBuy))
                             {
                                 myCurrent.MadeLost = ConvertPrice(myCurrent.Price - myPreviousDay.Price);
                             }
                             else if (myCurrent.TradeActions.IsSet(notAlwaysInTheMarket == null ? 
-                                TradeActions.CloseBuy : TradeActions.CloseSell))
+                                TradeActions.OpenBuy : TradeActions.CloseSell))
                             {
                                 myCurrent.MadeLost = ConvertPrice(myPreviousDay.Price - myCurrent.Price);
                             }

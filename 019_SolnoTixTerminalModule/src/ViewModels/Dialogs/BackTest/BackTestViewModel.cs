@@ -80,9 +80,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
             try
             {
                 var workbook = await _backTestDataExporter.Export(this);
-                // File.OpenWrite does not truncate, so a shorter workbook written over a longer
-                // existing file leaves the old trailing bytes in place.
-                using (var stream = File.OpenWrite(_fileName))
+                using (var stream = File.Create(_fileName))
                 {
                     new XlsxFormatProvider().Export(workbook, stream);
                 }
