@@ -36,6 +36,16 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
         /// </summary>
         private static readonly string LoginSettingsFileName = SettingsDataType.LoginSettings.ToString();
 
+        /// <summary>
+        /// The folders the export and import dialogs offer; each is packaged from the user's own
+        /// folder, under its folder type.
+        /// </summary>
+        private static readonly FolderType[] DialogItems =
+        {
+            FolderType.Alerts, FolderType.UserSettings, FolderType.CommonSettings, FolderType.DesktopWorkspaces,
+            FolderType.ChartTemplates, FolderType.CustomIndicators, FolderType.CustomStrategies, FolderType.ErrorLogs
+        };
+
         private readonly IApplication _application;
         private readonly IAlgorithmRepository _algorithmRepository;
         private readonly ILogger _logger;
@@ -145,6 +155,11 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
                 if (items.Contains(FolderType.SignalProviders))
                 {
                     this.AddGlobalFilesToPackage(package, FolderType.SignalProviders);
+                }
+
+                foreach (var folderType in items.Intersect(DialogItems))
+                {
+                    this.AddUserFilesToPackage(package, folderType);
                 }
             }
         }
@@ -289,11 +304,11 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
             {
                 this._directory.CreateDirectory(directoryName);
             }
-            // OpenWrite does not truncate, so replacing a longer file with shorter content leaves
-            // its old trailing bytes in place.
             using (Stream stream = this._file.OpenWrite(filePath))
             {
                 packageStream.CopyTo(stream);
+                // OpenWrite does not truncate: a longer file replaced loses its old trailing bytes.
+                stream.SetLength(stream.Position);
             }
         }
 

@@ -45,10 +45,9 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
             }
 
             var parts = path.Split('\\');
-            // Searches from the end, so the last users-folder segment is the one matched. Index 0
-            // is never checked, and a match in the final segment would index past the end of the
-            // array.
-            for (int i = parts.Length - 1; i > 0; i--)
+            // Searches from the end, so the last users-folder segment is the one matched; the
+            // final segment names a file, with no user folder after it.
+            for (int i = parts.Length - 2; i >= 0; i--)
             {
                 if (parts[i] == UserPathBuilder.UsersFolderPath)
                 {
