@@ -39,6 +39,7 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
         {
             GALVENO.Services.Storage.PathProvider pathProvider = new GALVENO.Services.Storage.PathProvider()
             {
+                IsPortable = System.Configuration.ConfigurationManager.AppSettings.Get("Portable") == "True",
                 Brand = brand
             };
             FileSystem fileSystem = new FileSystem();
