@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the open positions. The model is its data context.
     /// </summary>
-    public class OpenPositionsListView : UserControl
+    public partial class OpenPositionsListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="OpenPositionsListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public OpenPositionsListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the closed orders. The model is its data context.
     /// </summary>
-    public class OrderHistoryListView : UserControl
+    public partial class OrderHistoryListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="OrderHistoryListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public OrderHistoryListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

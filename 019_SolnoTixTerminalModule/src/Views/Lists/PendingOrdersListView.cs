@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the pending orders. The model is its data context.
     /// </summary>
-    public class PendingOrdersListView : UserControl
+    public partial class PendingOrdersListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PendingOrdersListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public PendingOrdersListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the closed positions. The model is its data context.
     /// </summary>
-    public class TradeHistoryListView : UserControl
+    public partial class TradeHistoryListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TradeHistoryListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public TradeHistoryListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }
