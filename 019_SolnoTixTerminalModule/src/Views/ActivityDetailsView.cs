@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views
     /// <summary>
     /// Window with the details of one activity message. The view model is its data context.
     /// </summary>
-    public class ActivityDetailsView : CiWindow
+    public partial class ActivityDetailsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ActivityDetailsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views
         public ActivityDetailsView(object model)
             : base(model)
         {
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the account details. The model is its data context.
     /// </summary>
-    public class AccountDetailsView : UserControl
+    public partial class AccountDetailsView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AccountDetailsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public AccountDetailsView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with an activity list (trading or alerts activity). The model is its data context.
     /// </summary>
-    public class ActivityListView : UserControl
+    public partial class ActivityListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ActivityListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public ActivityListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the advisor's account details. The model is its data context.
     /// </summary>
-    public class AdvisorAccountDetailsView : UserControl
+    public partial class AdvisorAccountDetailsView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AdvisorAccountDetailsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public AdvisorAccountDetailsView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

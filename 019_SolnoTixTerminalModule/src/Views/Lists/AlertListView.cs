@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the price alerts. The model is its data context.
     /// </summary>
-    public class AlertListView : UserControl
+    public partial class AlertListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AlertListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public AlertListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the news. The model is its data context.
     /// </summary>
-    public class NewsListView : UserControl
+    public partial class NewsListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="NewsListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public NewsListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the trading systems' alerts activity. The model is its data context.
     /// </summary>
-    public class TradingSystemAlertsActivityListView : UserControl
+    public partial class TradingSystemAlertsActivityListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TradingSystemAlertsActivityListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public TradingSystemAlertsActivityListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }
