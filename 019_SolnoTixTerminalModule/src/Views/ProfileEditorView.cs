@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views
     /// <summary>
     /// Window to edit a trading advisor profile. The view model is its data context.
     /// </summary>
-    public class ProfileEditorView : CiWindow
+    public partial class ProfileEditorView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ProfileEditorView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views
         public ProfileEditorView(object model)
             : base(model)
         {
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Window with the full economic calendar. The view model is its data context.
     /// </summary>
-    public class EconomicCalendarFullListView : CiWindow
+    public partial class EconomicCalendarFullListView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="EconomicCalendarFullListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public EconomicCalendarFullListView(object model)
             : base(model)
         {
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Panel to manage the workspaces. The model is its data context.
     /// </summary>
-    public class ManageWorkspacesView : UserControl
+    public partial class ManageWorkspacesView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ManageWorkspacesView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public ManageWorkspacesView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the market subscriptions. The model is its data context.
     /// </summary>
-    public class MarketSubscriptionListView : UserControl
+    public partial class MarketSubscriptionListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="MarketSubscriptionListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public MarketSubscriptionListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the performance counters. The model is its data context.
     /// </summary>
-    public class PerformanceCountersListView : UserControl
+    public partial class PerformanceCountersListView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PerformanceCountersListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public PerformanceCountersListView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the price report. The model is its data context.
     /// </summary>
-    public class PriceReportView : UserControl
+    public partial class PriceReportView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PriceReportView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public PriceReportView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }

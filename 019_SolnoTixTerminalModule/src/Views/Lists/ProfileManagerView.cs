@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
     /// <summary>
     /// Dockable panel with the trading advisor profiles. The model is its data context.
     /// </summary>
-    public class ProfileManagerView : UserControl
+    public partial class ProfileManagerView : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ProfileManagerView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Lists
         public ProfileManagerView(object model)
         {
             this.DataContext = model;
+            this.InitializeComponent();
         }
     }
 }
