@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Xml.Serialization;
 using IxneDor.Interfaces.Localization;
 
 namespace SolnoTix.Services.DataObjects
@@ -33,6 +34,7 @@ namespace SolnoTix.Services.DataObjects
         /// The exception the call failed with; not part of the contract.
         /// </summary>
         [IgnoreDataMember]
+        [XmlIgnore]
         public Exception Exception { get; set; }
 
         /// <summary>
