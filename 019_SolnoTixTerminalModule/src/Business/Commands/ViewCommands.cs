@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using IxneDor.Interfaces.Localization;
 using IxneDor.Logging;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Core;
@@ -106,6 +107,61 @@ namespace SolnoTix.TerminalModule.Business.Commands
         }
 
         #endregion
+
+        /// <summary>
+        /// Builds every command: the panel, research and dialog commands are enabled while logged
+        /// in, the back tester and the studio always; the three events that OnClose unsubscribes
+        /// keep them up to date.
+        /// </summary>
+        public ViewCommands(ITerminalDockingService dockingService,
+            ISession session,
+            GALVENO.UI.Interfaces.IInteractionService interactionService,
+            IBrandedApplication application,
+            ILogger logger,
+            IPropertyRegistry propertyRegistry,
+            IUrlService urlService,
+            ILocalizationRegistry localizationRegistry,
+            IEventAggregator eventAggregator)
+            : base(localizationRegistry, eventAggregator)
+        {
+            _dockingService = dockingService;
+            _session = session;
+            _interactionService = interactionService;
+            _application = application;
+            _logger = logger;
+            _propertyRegistry = propertyRegistry;
+            _urlService = urlService;
+
+            ExcelBackTestCommand = new DelegateCommandEx(OnExcelBackTestCommand);
+            TechnicalCommand = CreateAnalyticsUrlCommand(_urlService.GetTechnicalUrl, () => _urlService.HasTechnicalUrl, "Technical Analysis");
+            FundamentalCommand = CreateAnalyticsUrlCommand(_urlService.GetFundamentalUrl, () => _urlService.HasFundamentalUrl, "Fundamental Research");
+            CalleriaInsiderCommand = new DelegateCommandEx(OnCalleriaInsiderCommand, CanOnLogin);
+            EconomicCalendarCommand = new DelegateCommandEx(OnEconomicCalendarCommand, CanEconomicCalendarCommand);
+            AlertsActivityCommand = CreatePanelCommand(TerminalViews.AlertsActivity);
+            TradingActivityCommand = CreatePanelCommand(TerminalViews.TradingActivity);
+            AlertListCommand = CreatePanelCommand(TerminalViews.AlertList);
+            OpenTradingSystemAlertsCommand = CreatePanelCommand(TerminalViews.TradingSystemAlertsActivity);
+            OpenSearchForMarketCommand = new DelegateCommandEx(OnOpenSearchForMarketCommand, CanOnLogin);
+            OpenDataInspectionCommand = CreatePanelCommand(CommonViews.DataInspection);
+            ShowPanelCommand = new DelegateCommandEx<ViewType>(ShowPanel, viewType => CanOnLogin());
+            ShowNewsCommand = new DelegateCommandEx(OnNewsCommand, CanOnLogin);
+            TradeHistoryCommand = CreatePanelCommand(TerminalViews.ClosedPositions);
+            ClosedOrdersCommand = CreatePanelCommand(TerminalViews.ClosedOrders);
+            OpenPositionsCommand = CreatePanelCommand(TerminalViews.OpenPositions);
+            PendingOrdersCommand = CreatePanelCommand(TerminalViews.PendingOrders);
+            OpenPopularMarketsCommand = new DelegateCommandEx(OnOpenPopularMarketsCommand, CanOnLogin);
+            AccountInformationCommand = new DelegateCommandEx(OnAccountInformationCommand, CanOnLogin);
+            DevStudioCommand = new DelegateCommandEx(OnDevStudioCommand);
+            ManageWorkspacesCommand = CreatePanelCommand(TerminalViews.ManageWorkspaceList);
+            OpenProfileManagerCommand = CreatePanelCommand(TerminalViews.ProfileManager);
+            OpenPriceReportCommand = CreatePanelCommand(TerminalViews.PriceReport);
+            TechnicalSupportForumsCommand = CreateUrlCommand(_urlService.GetTechnicalSupportForumUrl, () => _urlService.HasTechnicalSupportForumUrl);
+            GettingStartedCommand = new DelegateCommandEx(OnGettingStartedCommand, CanOnLogin);
+
+            EventAggregator.GetEvent<UrlsChangedEvent>().Subscribe(OnUrlsChanged, ThreadOption.UIThread);
+            EventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(OnSessionStatusChanged, ThreadOption.UIThread);
+            EventAggregator.GetEvent<ServerSettingsChangedEvent>().Subscribe(OnServerSettingsChanged, ThreadOption.UIThread);
+        }
 
         /// <summary>
         /// Unsubscribes the three event handlers so the aggregator stops calling into this instance
