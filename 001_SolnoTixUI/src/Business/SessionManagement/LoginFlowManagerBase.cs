@@ -230,7 +230,7 @@ namespace SolnoTix.UI.Business.SessionManagement
 
 			try
 			{
-				if (SessionInfo.Status == SessionStatus.LoggedIn)
+				if (SessionInfo.Status == SessionStatus.LogoutInProgress)
 				{
 					await SessionService.DeleteSession(SessionInfo.LogOnUserName, SessionInfo.SessionId);
 				}

@@ -176,7 +176,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
             // The workspace name is saved in session state so the next login in this session
             // reopens it.
             SessionManager.State[SessionKeys.ActiveWorkspace] = _workspaceService.CurrentWorkspaceName;
-            SessionManager.Status = SessionStatus.LoggedOut;
+            SessionManager.Status = SessionStatus.LogoutInProgress;
 
             // The workspace is saved before it and the docking layout are cleared, or there would
             // be nothing left to save.
