@@ -26,11 +26,12 @@ namespace IxneDor.Collections
         }
 
         /// <summary>
-        /// The items of the array followed by one more item, as a new array.
+        /// The items of the array followed by one more item, as a new array; a missing item adds
+        /// nothing, as a missing array stands for none.
         /// </summary>
         public static T[] Concat<T>(this T[] first, T item)
         {
-            return Enumerable.Concat(first ?? new T[0], new[] { item }).ToArray();
+            return Enumerable.Concat(first ?? new T[0], item == null ? new T[0] : new[] { item }).ToArray();
         }
 
         /// <summary>
