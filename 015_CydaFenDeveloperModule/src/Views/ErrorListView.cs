@@ -6,10 +6,11 @@ namespace CydaFen.DeveloperModule.Views
     /// <summary>
     /// The compile errors of the active code package. Everything shown comes from the view model set as its data context.
     /// </summary>
-    public class ErrorListView : UserControl
+    public partial class ErrorListView : UserControl
     {
         public ErrorListView(ErrorListViewModel model)
         {
+            InitializeComponent();
             DataContext = model;
         }
     }

@@ -6,10 +6,11 @@ namespace CydaFen.DeveloperModule.Views
     /// <summary>
     /// The output the active code package wrote. Everything shown comes from the view model set as its data context.
     /// </summary>
-    public class OutputView : UserControl
+    public partial class OutputView : UserControl
     {
         public OutputView(OutputViewModel model)
         {
+            InitializeComponent();
             DataContext = model;
         }
     }
