@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Lists the indicators attached to a chart. The view model is its data context.
     /// </summary>
-    public class AttachedIndicatorsView : CiWindow
+    public partial class AttachedIndicatorsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AttachedIndicatorsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public AttachedIndicatorsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Lists the trading systems attached to a chart. The view model is its data context.
     /// </summary>
-    public class AttachedTradingSystemsView : CiWindow
+    public partial class AttachedTradingSystemsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AttachedTradingSystemsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public AttachedTradingSystemsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

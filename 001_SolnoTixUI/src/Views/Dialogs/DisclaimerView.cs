@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Shows a disclaimer the user accepts or declines. The view model is its data context.
     /// </summary>
-    public class DisclaimerView : CiWindow
+    public partial class DisclaimerView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DisclaimerView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public DisclaimerView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Edits the parameters and lines of an indicator. The view model is its data context.
     /// </summary>
-    public class IndicatorPropertiesView : CiWindow
+    public partial class IndicatorPropertiesView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="IndicatorPropertiesView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public IndicatorPropertiesView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Asks for a name (chart template, watchlist). The view model is its data context.
     /// </summary>
-    public class NamePromptView : CiWindow
+    public partial class NamePromptView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="NamePromptView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public NamePromptView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Shows the properties of an object (order, position). The view model is its data context.
     /// </summary>
-    public class ObjectView : CiWindow
+    public partial class ObjectView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ObjectView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public ObjectView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

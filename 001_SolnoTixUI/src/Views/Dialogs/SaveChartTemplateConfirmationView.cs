@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Asks whether changes to a chart template are saved. The view model is its data context.
     /// </summary>
-    public class SaveChartTemplateConfirmationView : CiWindow
+    public partial class SaveChartTemplateConfirmationView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SaveChartTemplateConfirmationView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public SaveChartTemplateConfirmationView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

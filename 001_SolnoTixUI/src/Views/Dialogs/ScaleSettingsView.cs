@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Edits the price scale settings of a chart. The view model is its data context.
     /// </summary>
-    public class ScaleSettingsView : CiWindow
+    public partial class ScaleSettingsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ScaleSettingsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public ScaleSettingsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Lets the user pick an indicator or trading system to add. The view model is its data context.
     /// </summary>
-    public class SelectItemView : CiWindow
+    public partial class SelectItemView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SelectItemView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public SelectItemView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

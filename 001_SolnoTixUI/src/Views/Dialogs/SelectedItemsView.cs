@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Quick list of indicators or trading systems to pick from. The view model is its data context.
     /// </summary>
-    public class SelectedItemsView : CiWindow
+    public partial class SelectedItemsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SelectedItemsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public SelectedItemsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Lists the events a trading system raised. The view model is its data context.
     /// </summary>
-    public class TradingSystemEventsView : CiWindow
+    public partial class TradingSystemEventsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TradingSystemEventsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public TradingSystemEventsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Edits the parameters of a trading system, without its other settings. The view model is its data context.
     /// </summary>
-    public class TradingSystemPropertiesOnlyView : CiWindow
+    public partial class TradingSystemPropertiesOnlyView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TradingSystemPropertiesOnlyView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public TradingSystemPropertiesOnlyView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.UI.Views.Dialogs
     /// <summary>
     /// Edits the parameters of a trading system. The view model is its data context.
     /// </summary>
-    public class TradingSystemPropertiesView : CiWindow
+    public partial class TradingSystemPropertiesView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TradingSystemPropertiesView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.UI.Views.Dialogs
         public TradingSystemPropertiesView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
