@@ -26,6 +26,10 @@ namespace SolnoTix.UI.Views
             panel.Children.Add(text);
             panel.Children.Add(progress);
             Content = panel;
+
+            // The window follows the model's title and closes when the model sets its result.
+            SetBinding(TitleProperty, new Binding("Title"));
+            SetBinding(DialogResultProperty, new Binding("DialogResult"));
         }
     }
 }

@@ -7,12 +7,13 @@ namespace SolnoTix.UI.Dialogs
     /// Window of an asynchronous dialog: shows the dialog's own view as its content, with the
     /// asynchronous model (submit, cancel, busy state and errors) as data context.
     /// </summary>
-    public class AsyncDialogView : CiWindow
+    public partial class AsyncDialogView : CiWindow
     {
         public AsyncDialogView(object content, IAsyncViewModel model)
             : base(model)
         {
-            Content = content;
+            InitializeComponent();
+            Body.Content = content;
         }
     }
 }

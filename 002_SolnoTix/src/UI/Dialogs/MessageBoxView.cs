@@ -5,11 +5,12 @@ namespace SolnoTix.UI.Dialogs
     /// <summary>
     /// Window of a message box; the message box model is its data context.
     /// </summary>
-    public class MessageBoxView : CiWindow
+    public partial class MessageBoxView : CiWindow
     {
         public MessageBoxView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -6,11 +6,12 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of the About box; the dialog model is its data context.
     /// </summary>
-    public class AboutView : CiWindow
+    public partial class AboutView : CiWindow
     {
         public AboutView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

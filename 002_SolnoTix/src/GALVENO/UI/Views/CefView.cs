@@ -1,4 +1,5 @@
 using GALVENO.UI.Interfaces;
+using GALVENO.UI.ViewModels.Dialogs;
 using SolnoTix.Controls;
 
 namespace GALVENO.UI.Views
@@ -6,11 +7,15 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of an embedded web page; the dialog model is its data context.
     /// </summary>
-    public class CefView : CiWindow
+    public partial class CefView : CiWindow
     {
         public CefView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
+
+            // The model places the browser window in this holder once the browser has started.
+            (model as CefViewModel)?.SetHolder(Holder);
         }
     }
 }

@@ -6,11 +6,12 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of an unhandled error report; the dialog model is its data context.
     /// </summary>
-    public class ErrorView : CiWindow
+    public partial class ErrorView : CiWindow
     {
         public ErrorView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -6,11 +6,12 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of a prompt for a line of text; the dialog model is its data context.
     /// </summary>
-    public class PromptView : CiWindow
+    public partial class PromptView : CiWindow
     {
         public PromptView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -6,11 +6,12 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of a properties (settings) dialog; the dialog model is its data context.
     /// </summary>
-    public class PropertiesView : CiWindow
+    public partial class PropertiesView : CiWindow
     {
         public PropertiesView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

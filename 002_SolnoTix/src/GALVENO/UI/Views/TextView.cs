@@ -6,11 +6,12 @@ namespace GALVENO.UI.Views
     /// <summary>
     /// Window of a text to read; the dialog model is its data context.
     /// </summary>
-    public class TextView : CiWindow
+    public partial class TextView : CiWindow
     {
         public TextView(IDialogViewModel model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
