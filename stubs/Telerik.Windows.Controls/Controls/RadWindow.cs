@@ -25,6 +25,15 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// Whether the window stays above the others.
+        /// </summary>
+        public bool IsTopmost
+        {
+            get => this.Topmost;
+            set => this.Topmost = value;
+        }
+
+        /// <summary>
         /// Brings the window in front of the others.
         /// </summary>
         public void BringToFront()
