@@ -6,7 +6,14 @@ namespace SolnoTix.TerminalModule.Controls
     /// The trade quantity box of an instrument tile; the tile sets the quantity model as its data
     /// context.
     /// </summary>
-    public class QuantityView : UserControl
+    public partial class QuantityView : UserControl
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="QuantityView"/> class.
+        /// </summary>
+        public QuantityView()
+        {
+            InitializeComponent();
+        }
     }
 }

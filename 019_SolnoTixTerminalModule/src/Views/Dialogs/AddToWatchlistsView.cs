@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to add a market to watchlists. The view model is its data context.
     /// </summary>
-    public class AddToWatchlistsView : CiWindow
+    public partial class AddToWatchlistsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AddToWatchlistsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public AddToWatchlistsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
