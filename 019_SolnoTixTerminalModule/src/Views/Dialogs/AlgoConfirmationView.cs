@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window asking to confirm an algorithm's action. The view model is its data context.
     /// </summary>
-    public class AlgoConfirmationView : CiWindow
+    public partial class AlgoConfirmationView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="AlgoConfirmationView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public AlgoConfirmationView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to change the trigger value of an indicator order. The view model is its data context.
     /// </summary>
-    public class ChangeIndicatorOrderTriggerValueView : CiWindow
+    public partial class ChangeIndicatorOrderTriggerValueView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ChangeIndicatorOrderTriggerValueView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ChangeIndicatorOrderTriggerValueView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to change the user's password. The view model is its data context.
     /// </summary>
-    public class ChangePasswordView : CiWindow
+    public partial class ChangePasswordView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ChangePasswordView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ChangePasswordView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window with the chasing-returns disclaimer. The view model is its data context.
     /// </summary>
-    public class ChasingReturnsDisclaimerView : CiWindow
+    public partial class ChasingReturnsDisclaimerView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ChasingReturnsDisclaimerView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ChasingReturnsDisclaimerView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window asking to confirm logging off. The view model is its data context.
     /// </summary>
-    public class ConfirmLogOffView : CiWindow
+    public partial class ConfirmLogOffView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ConfirmLogOffView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ConfirmLogOffView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

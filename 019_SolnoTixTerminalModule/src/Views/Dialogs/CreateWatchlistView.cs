@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to create a watchlist from the chosen markets. The view model is its data context.
     /// </summary>
-    public class CreateWatchlistView : CiWindow
+    public partial class CreateWatchlistView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="CreateWatchlistView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public CreateWatchlistView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to place an order on an indicator. The view model is its data context.
     /// </summary>
-    public class IndicatorOrderView : CiWindow
+    public partial class IndicatorOrderView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="IndicatorOrderView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public IndicatorOrderView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

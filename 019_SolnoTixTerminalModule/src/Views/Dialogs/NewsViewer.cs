@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window showing one news story. The view model is its data context.
     /// </summary>
-    public class NewsViewer : CiWindow
+    public partial class NewsViewer : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="NewsViewer"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public NewsViewer(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

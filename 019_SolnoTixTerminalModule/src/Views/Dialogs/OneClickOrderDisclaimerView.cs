@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window with the one-click trading disclaimer. The view model is its data context.
     /// </summary>
-    public class OneClickOrderDisclaimerView : CiWindow
+    public partial class OneClickOrderDisclaimerView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="OneClickOrderDisclaimerView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public OneClickOrderDisclaimerView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

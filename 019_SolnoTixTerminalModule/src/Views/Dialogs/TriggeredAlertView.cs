@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window telling that an alert was triggered. The view model is its data context.
     /// </summary>
-    public class TriggeredAlertView : CiWindow
+    public partial class TriggeredAlertView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="TriggeredAlertView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public TriggeredAlertView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to name a workspace. The view model is its data context.
     /// </summary>
-    public class WorkspaceNameView : CiWindow
+    public partial class WorkspaceNameView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="WorkspaceNameView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public WorkspaceNameView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
