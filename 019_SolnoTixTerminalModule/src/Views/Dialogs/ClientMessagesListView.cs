@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window with the messages sent to the client. The view model is its data context.
     /// </summary>
-    public class ClientMessagesListView : CiWindow
+    public partial class ClientMessagesListView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ClientMessagesListView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ClientMessagesListView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window with the connection report. The view model is its data context.
     /// </summary>
-    public class ConnectionReportView : CiWindow
+    public partial class ConnectionReportView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ConnectionReportView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ConnectionReportView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

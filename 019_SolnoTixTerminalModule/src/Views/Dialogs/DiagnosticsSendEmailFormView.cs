@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to send the diagnostics by e-mail. The view model is its data context.
     /// </summary>
-    public class DiagnosticsSendEmailFormView : CiWindow
+    public partial class DiagnosticsSendEmailFormView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DiagnosticsSendEmailFormView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public DiagnosticsSendEmailFormView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window with the diagnostics settings. The view model is its data context.
     /// </summary>
-    public class DiagnosticsSettingsView : CiWindow
+    public partial class DiagnosticsSettingsView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="DiagnosticsSettingsView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public DiagnosticsSettingsView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to export the workspaces and settings. The view model is its data context.
     /// </summary>
-    public class ExportEnvironmentView : CiWindow
+    public partial class ExportEnvironmentView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ExportEnvironmentView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ExportEnvironmentView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to generate test prices. The view model is its data context.
     /// </summary>
-    public class GenerateFakePricesView : CiWindow
+    public partial class GenerateFakePricesView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="GenerateFakePricesView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public GenerateFakePricesView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

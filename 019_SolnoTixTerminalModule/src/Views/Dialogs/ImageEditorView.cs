@@ -14,7 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// Window showing a screenshot to attach to the diagnostics e-mail; it loads the image from the
     /// model's file and writes it back as PNG when the model submits.
     /// </summary>
-    public class ImageEditorView : CiWindow, IImageEditor
+    public partial class ImageEditorView : CiWindow, IImageEditor
     {
         private readonly IFileSystem _fileSystem;
         private readonly Image _image = new Image { Stretch = Stretch.Uniform };
@@ -27,6 +27,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ImageEditorView(ImageEditorViewModel model, IFileSystem fileSystem)
             : base(model)
         {
+            InitializeComponent();
             _fileSystem = fileSystem;
             Content = _image;
             model.InitializeEditor(this);

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to import workspaces and settings. The view model is its data context.
     /// </summary>
-    public class ImportEnvironmentView : CiWindow
+    public partial class ImportEnvironmentView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="ImportEnvironmentView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public ImportEnvironmentView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

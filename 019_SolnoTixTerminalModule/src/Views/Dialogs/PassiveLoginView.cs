@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Login window. The view model is its data context.
     /// </summary>
-    public class PassiveLoginView : CiWindow
+    public partial class PassiveLoginView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PassiveLoginView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public PassiveLoginView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
     /// <summary>
     /// Window to set the spoofed key-value pairs of the login. The view model is its data context.
     /// </summary>
-    public class SpoofKvpView : CiWindow
+    public partial class SpoofKvpView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SpoofKvpView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
         public SpoofKvpView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
