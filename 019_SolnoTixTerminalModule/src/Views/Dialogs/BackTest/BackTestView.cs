@@ -5,11 +5,12 @@ namespace SolnoTix.TerminalModule.Views.Dialogs.BackTest
     /// <summary>
     /// Window of the strategy back tester; the back test model is its data context.
     /// </summary>
-    public class BackTestView : CiWindow
+    public partial class BackTestView : CiWindow
     {
         public BackTestView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,11 +5,12 @@ namespace SolnoTix.TerminalModule.Views.Dialogs.GettingStarted
     /// <summary>
     /// Window of the getting started guide; the getting started model is its data context.
     /// </summary>
-    public class GettingStartedView : CiWindow
+    public partial class GettingStartedView : CiWindow
     {
         public GettingStartedView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,7 +5,14 @@ namespace SolnoTix.TerminalModule.Views.Dialogs.GettingStarted
     /// <summary>
     /// The "more information" page of the getting started details, in Chinese.
     /// </summary>
-    public class MoreCHS : UserControl
+    public partial class MoreCHS : UserControl
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MoreCHS"/> class.
+        /// </summary>
+        public MoreCHS()
+        {
+            InitializeComponent();
+        }
     }
 }
