@@ -5,7 +5,7 @@ namespace SolnoTix.TerminalModule.Views.OrderCreation
     /// <summary>
     /// Window of the order form (market, entry, OCO and amend tickets). The view model is its data context.
     /// </summary>
-    public class OrderFormView : CiWindow
+    public partial class OrderFormView : CiWindow
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="OrderFormView"/> class.
@@ -14,6 +14,7 @@ namespace SolnoTix.TerminalModule.Views.OrderCreation
         public OrderFormView(object model)
             : base(model)
         {
+            InitializeComponent();
         }
     }
 }
