@@ -2,7 +2,9 @@ namespace GALVENO.Services.Localization
 {
     using System;
     using System.Collections.Generic;
+    using System.ComponentModel;
     using System.Drawing;
+    using System.Dynamic;
     using System.Globalization;
 
     using IxneDor.Interfaces.Localization;
@@ -14,7 +16,7 @@ namespace GALVENO.Services.Localization
     /// A part's translated texts, read once through its loader, with the provider of the language in use.
     /// Following the localization service, it changes provider when the language changes.
     /// </summary>
-    public class LocalizationRegistry : ILocalizationRegistry
+    public class LocalizationRegistry : ILocalizationRegistry, INotifyPropertyChanged
     {
         private readonly ILocalizationLoader _loader;
         private IDictionary<string, IDictionary<string, string>> _texts;
@@ -26,7 +28,11 @@ namespace GALVENO.Services.Localization
             : this(eventAggregator, loader, localizationService.CurrentLanguage.Language)
         {
             eventAggregator.GetEvent<LocalizationChangedEvent>().Subscribe(
-                e => this.CurrentProvider = this.CreateProvider(localizationService.CurrentLanguage.Language),
+                e =>
+                {
+                    this.CurrentProvider = this.CreateProvider(localizationService.CurrentLanguage.Language);
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.Resources)));
+                },
                 ThreadOption.PublisherThread,
                 true);
         }
@@ -44,6 +50,15 @@ namespace GALVENO.Services.Localization
         /// Gets the provider of the current language.
         /// </summary>
         public ILocalizationProvider CurrentProvider { get; private set; }
+
+        /// <summary>
+        /// Gets the texts of the current language as an object whose members are the keys, which the
+        /// bindings on "Resources.&lt;key&gt;" read; a key is looked up as the provider's GetString does.
+        /// </summary>
+        public object Resources => this.CurrentProvider;
+
+        /// <inheritdoc/>
+        public event PropertyChangedEventHandler PropertyChanged;
 
         private ILocalizationProvider CreateProvider(Language language)
         {
@@ -77,7 +92,7 @@ namespace GALVENO.Services.Localization
         /// <summary>
         /// The texts of one language; a text it lacks is taken from English.
         /// </summary>
-        private sealed class Provider : ILocalizationProvider
+        private sealed class Provider : DynamicObject, ILocalizationProvider
         {
             private const char LeftToRightMark = '\u200E';
 
@@ -121,6 +136,12 @@ namespace GALVENO.Services.Localization
             public string GetLtrMarkedString(string text)
             {
                 return this.Culture.TextInfo.IsRightToLeft ? LeftToRightMark + text + LeftToRightMark : text;
+            }
+
+            public override bool TryGetMember(GetMemberBinder binder, out object result)
+            {
+                result = this.GetString(binder.Name);
+                return true;
             }
         }
     }
