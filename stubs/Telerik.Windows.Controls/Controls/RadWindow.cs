@@ -25,6 +25,11 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// The window that hosts this one's chrome: a plain window is its own host.
+        /// </summary>
+        internal Window Host => this;
+
+        /// <summary>
         /// Whether the window stays above the others.
         /// </summary>
         public bool IsTopmost
