@@ -40,6 +40,8 @@ namespace SolnoTix.TerminalModule.Views.Dialogs.BackTest
 			var existingText = _model.SearchMask;
 
 			BoxSearch.SelectedValue = null;
+			// The first suggestions came as ItemsSource; from here on the box holds its own items.
+			BoxSearch.ItemsSource = null;
 			BoxSearch.Items.Clear();
 
 			if (_model.AutoComplete.IsNotEmpty())
