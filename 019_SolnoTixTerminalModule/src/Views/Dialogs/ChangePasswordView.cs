@@ -1,4 +1,6 @@
+using System.Windows;
 using SolnoTix.Controls;
+using SolnoTix.TerminalModule.ViewModels.Dialogs;
 
 namespace SolnoTix.TerminalModule.Views.Dialogs
 {
@@ -15,6 +17,19 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
             : base(model)
         {
             InitializeComponent();
+        }
+
+        private void PasswordBox_OnPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            // A PasswordBox can't bind its password, so the boxes are handed to the model, whose
+            // validation and submit read them.
+            var model = DataContext as ChangePasswordViewModel;
+            if (model != null)
+            {
+                model.OldPassword = OldPasswordBox.Password;
+                model.NewPassword = NewPasswordBox.Password;
+                model.ConfirmNewPassword = ConfirmNewPasswordBox.Password;
+            }
         }
     }
 }
