@@ -62,6 +62,11 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
+        /// The name the grid's columns are looked up by.
+        /// </summary>
+        public string UniqueName { get; set; }
+
+        /// <summary>
         /// Position of the column among the shown ones.
         /// </summary>
         public int DisplayIndex { get; set; } = -1;

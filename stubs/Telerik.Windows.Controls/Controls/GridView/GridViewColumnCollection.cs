@@ -10,8 +10,8 @@ namespace Telerik.Windows.Controls
     public class GridViewColumnCollection : ObservableCollection<GridViewColumn>
     {
         /// <summary>
-        /// The column whose tag is the given name; null when there is none.
+        /// The column of the given unique name; null when there is none.
         /// </summary>
-        public GridViewColumn this[string name] => this.FirstOrDefault(c => Equals(c.Tag as string, name));
+        public GridViewColumn this[string name] => this.FirstOrDefault(c => c.UniqueName == name);
     }
 }

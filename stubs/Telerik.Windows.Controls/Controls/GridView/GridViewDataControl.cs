@@ -1,9 +1,11 @@
-// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the grid, here on a WPF DataGrid. Its
-// own columns are shown as text columns of the DataGrid; sort and filter descriptors are applied
-// to the items' view; rows are reported through RowLoaded/RowUnloaded; it exports to CSV and HTML.
+// Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the grid, a control showing a WPF DataGrid
+// (so that it has no Columns or Items of WPF's own and XAML can fill its Columns). Its own columns are
+// shown as text columns of the DataGrid; sort and filter descriptors are applied to the items' view;
+// rows are reported through RowLoaded/RowUnloaded; it exports to CSV and HTML.
 namespace Telerik.Windows.Controls
 {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel;
@@ -22,27 +24,43 @@ namespace Telerik.Windows.Controls
     /// <summary>
     /// A grid of items with its own columns, sort and filter descriptors.
     /// </summary>
-    public class GridViewDataControl : DataGrid
+    public class GridViewDataControl : Control
     {
         /// <summary>
         /// Background of every other row.
         /// </summary>
-        public static readonly DependencyProperty AlternateRowBackgroundProperty = DependencyProperty.Register(nameof(AlternateRowBackground), typeof(Brush), typeof(GridViewDataControl), new PropertyMetadata(null, (d, e) => ((DataGrid)d).AlternatingRowBackground = (Brush)e.NewValue));
+        public static readonly DependencyProperty AlternateRowBackgroundProperty = DependencyProperty.Register(nameof(AlternateRowBackground), typeof(Brush), typeof(GridViewDataControl), new PropertyMetadata(null, (d, e) => ((GridViewDataControl)d).grid.AlternatingRowBackground = (Brush)e.NewValue));
+
+        /// <summary>
+        /// The items.
+        /// </summary>
+        public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(GridViewDataControl), new PropertyMetadata(null, (d, e) => ((GridViewDataControl)d).OnItemsSourceChanged()));
+
+        /// <summary>
+        /// The selected item.
+        /// </summary>
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(nameof(SelectedItem), typeof(object), typeof(GridViewDataControl), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private readonly Dictionary<DataGridRow, GridViewRow> rows = new Dictionary<DataGridRow, GridViewRow>();
+
+        private readonly DataGrid grid = new DataGrid { AutoGenerateColumns = false };
 
         /// <summary>
         /// Creates the grid.
         /// </summary>
         public GridViewDataControl()
         {
-            this.AutoGenerateColumns = false;
-            this.Items = new DataItemCollection(base.Items);
+            this.AddVisualChild(this.grid);
+            this.grid.SetBinding(DataGrid.SelectedItemProperty, new Binding(nameof(this.SelectedItem)) { Source = this, Mode = BindingMode.TwoWay });
+            this.Items = new DataItemCollection(this.grid.Items);
             this.Columns.CollectionChanged += this.OnColumnsChanged;
             this.SortDescriptors.CollectionChanged += (s, e) => this.Resort();
             this.FilterDescriptors.CollectionChanged += (s, e) => this.Refilter();
-            this.LoadingRow += this.OnLoadingRow;
-            this.UnloadingRow += this.OnUnloadingRow;
+            this.grid.LoadingRow += this.OnLoadingRow;
+            this.grid.UnloadingRow += this.OnUnloadingRow;
+            this.grid.Sorting += this.OnSorting;
+            this.grid.BeginningEdit += (s, e) => this.RowInEditMode = this.rows.TryGetValue(e.Row, out var row) ? row : null;
+            this.grid.RowEditEnding += (s, e) => this.RowInEditMode = null;
         }
 
         /// <summary>
@@ -68,7 +86,7 @@ namespace Telerik.Windows.Controls
         /// <summary>
         /// Raised before a column is sorted by a click on its header.
         /// </summary>
-        public new event EventHandler<GridViewSortingEventArgs> Sorting;
+        public event EventHandler<GridViewSortingEventArgs> Sorting;
 
         /// <summary>
         /// Raised for each element written by an export.
@@ -78,12 +96,53 @@ namespace Telerik.Windows.Controls
         /// <summary>
         /// The grid's columns.
         /// </summary>
-        public new GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
+        public GridViewColumnCollection Columns { get; } = new GridViewColumnCollection();
 
         /// <summary>
         /// The items shown.
         /// </summary>
-        public new DataItemCollection Items { get; }
+        public DataItemCollection Items { get; }
+
+        /// <summary>
+        /// The items.
+        /// </summary>
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)this.GetValue(ItemsSourceProperty);
+            set => this.SetValue(ItemsSourceProperty, value);
+        }
+
+        /// <summary>
+        /// The selected item.
+        /// </summary>
+        public object SelectedItem
+        {
+            get => this.GetValue(SelectedItemProperty);
+            set => this.SetValue(SelectedItemProperty, value);
+        }
+
+        /// <summary>
+        /// Whether the grid makes its own columns for the items (the stand-in makes none).
+        /// </summary>
+        public bool AutoGenerateColumns { get; set; }
+
+        /// <summary>
+        /// Whether the cells can't be edited.
+        /// </summary>
+        public bool IsReadOnly
+        {
+            get => this.grid.IsReadOnly;
+            set => this.grid.IsReadOnly = value;
+        }
+
+        /// <summary>
+        /// The number of leading columns that stay in place while scrolling.
+        /// </summary>
+        public int FrozenColumnCount
+        {
+            get => this.grid.FrozenColumnCount;
+            set => this.grid.FrozenColumnCount = value;
+        }
 
         /// <summary>
         /// The sort order.
@@ -109,8 +168,8 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public bool ShowColumnHeaders
         {
-            get => this.HeadersVisibility.HasFlag(DataGridHeadersVisibility.Column);
-            set => this.HeadersVisibility = value ? DataGridHeadersVisibility.Column : DataGridHeadersVisibility.None;
+            get => this.grid.HeadersVisibility.HasFlag(DataGridHeadersVisibility.Column);
+            set => this.grid.HeadersVisibility = value ? DataGridHeadersVisibility.Column : DataGridHeadersVisibility.None;
         }
 
         /// <summary>
@@ -153,13 +212,21 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public void BeginInsert()
         {
-            if (((IEditableCollectionView)base.Items).CanAddNew)
+            if (((IEditableCollectionView)this.grid.Items).CanAddNew)
             {
-                var item = ((IEditableCollectionView)base.Items).AddNew();
+                var item = ((IEditableCollectionView)this.grid.Items).AddNew();
                 this.ScrollIntoView(item);
                 this.SelectedItem = item;
-                this.BeginEdit();
+                this.grid.BeginEdit();
             }
+        }
+
+        /// <summary>
+        /// Scrolls the item into view.
+        /// </summary>
+        public void ScrollIntoView(object item)
+        {
+            this.grid.ScrollIntoView(item);
         }
 
         /// <summary>
@@ -170,7 +237,7 @@ namespace Telerik.Windows.Controls
             this.ScrollIntoView(item);
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                var container = this.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
+                var container = this.grid.ItemContainerGenerator.ContainerFromItem(item) as DataGridRow;
                 if (container != null && this.rows.TryGetValue(container, out var row))
                 {
                     scrollFinishedCallback?.Invoke(row);
@@ -229,7 +296,7 @@ namespace Telerik.Windows.Controls
 
         internal void RefreshColumns()
         {
-            base.Columns.Clear();
+            this.grid.Columns.Clear();
             foreach (var column in this.Columns.Where(c => c.IsVisible).OrderBy(c => c.DisplayIndex < 0 ? int.MaxValue : c.DisplayIndex))
             {
                 column.DataControl = this;
@@ -246,23 +313,33 @@ namespace Telerik.Windows.Controls
                 }
 
                 column.Shown = shown;
-                base.Columns.Add(shown);
+                this.grid.Columns.Add(shown);
             }
         }
 
         internal void Refilter()
         {
             var filters = this.Columns.Select(c => c.ColumnFilterDescriptor).OfType<ColumnFilterDescriptor>().Where(f => f.IsActive).ToList();
-            base.Items.Filter = filters.Count == 0 ? (Predicate<object>)null : item => filters.All(f => f.Matches(item));
+            this.grid.Items.Filter = filters.Count == 0 ? (Predicate<object>)null : item => filters.All(f => f.Matches(item));
             this.Filtered?.Invoke(this, new GridViewFilteredEventArgs());
         }
 
         /// <summary>
+        /// The shown DataGrid.
+        /// </summary>
+        protected override int VisualChildrenCount => 1;
+
+        /// <summary>
+        /// The shown DataGrid.
+        /// </summary>
+        protected override Visual GetVisualChild(int index) => this.grid;
+
+        /// <summary>
         /// Raises DataLoaded for the new items.
         /// </summary>
-        protected override void OnItemsSourceChanged(System.Collections.IEnumerable oldValue, System.Collections.IEnumerable newValue)
+        private void OnItemsSourceChanged()
         {
-            base.OnItemsSourceChanged(oldValue, newValue);
+            this.grid.ItemsSource = this.ItemsSource;
             this.Resort();
             this.Refilter();
             this.DataLoaded?.Invoke(this, EventArgs.Empty);
@@ -271,10 +348,10 @@ namespace Telerik.Windows.Controls
         /// <summary>
         /// Raises Sorting for the clicked column and puts its sort descriptor first unless cancelled.
         /// </summary>
-        protected override void OnSorting(DataGridSortingEventArgs eventArgs)
+        private void OnSorting(object sender, DataGridSortingEventArgs eventArgs)
         {
             eventArgs.Handled = true;
-            var column = this.Columns.Where(c => c.IsVisible).ElementAtOrDefault(base.Columns.IndexOf(eventArgs.Column));
+            var column = this.Columns.Where(c => c.IsVisible).ElementAtOrDefault(this.grid.Columns.IndexOf(eventArgs.Column));
             if (column == null)
             {
                 return;
@@ -296,25 +373,6 @@ namespace Telerik.Windows.Controls
             }
         }
 
-        /// <summary>
-        /// Notes the row being edited.
-        /// </summary>
-        protected override void OnBeginningEdit(DataGridBeginningEditEventArgs e)
-        {
-            base.OnBeginningEdit(e);
-            this.rows.TryGetValue(e.Row, out var row);
-            this.RowInEditMode = row;
-        }
-
-        /// <summary>
-        /// Clears the row being edited.
-        /// </summary>
-        protected override void OnRowEditEnding(DataGridRowEditEndingEventArgs e)
-        {
-            base.OnRowEditEnding(e);
-            this.RowInEditMode = null;
-        }
-
         private void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             this.RefreshColumns();
@@ -322,16 +380,16 @@ namespace Telerik.Windows.Controls
 
         private void Resort()
         {
-            using (base.Items.DeferRefresh())
+            using (this.grid.Items.DeferRefresh())
             {
-                base.Items.SortDescriptions.Clear();
+                this.grid.Items.SortDescriptions.Clear();
                 foreach (var descriptor in this.SortDescriptors)
                 {
                     var column = (descriptor as ColumnSortDescriptor)?.Column;
                     var path = (descriptor as SortDescriptor)?.Member ?? column?.SortMemberPath ?? (column as GridViewBoundColumnBase)?.DataMemberBinding?.Path?.Path;
                     if (path != null)
                     {
-                        base.Items.SortDescriptions.Add(new SortDescription(path, descriptor.SortDirection));
+                        this.grid.Items.SortDescriptions.Add(new SortDescription(path, descriptor.SortDirection));
                     }
                 }
             }
