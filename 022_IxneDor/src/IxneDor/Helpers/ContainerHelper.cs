@@ -1,5 +1,6 @@
 namespace IxneDor.Helpers
 {
+    using System.Linq;
     using LightInject;
 
     /// <summary>
@@ -10,16 +11,17 @@ namespace IxneDor.Helpers
         /// <summary>
         /// Registers <typeparamref name="TImplementation"/> with the lifetime and makes both service
         /// types resolve to that same registration (so a per-container lifetime gives one shared
-        /// instance). The service types are registered under the implementation's name, so that
-        /// several implementations of one service (e.g. IRunnable) all stay listed; a service with
-        /// only this registration still resolves without a name.
+        /// instance). A service type registered here first is registered without a name, so that it
+        /// resolves plainly beside later named ones; a service type that is already registered gets
+        /// this one under the implementation's name, so that several implementations of one service
+        /// (e.g. IRunnable) all stay listed, each once.
         /// </summary>
         public static void RegisterMultiple<TImplementation, TService1, TService2>(this IServiceRegistry container, ILifetime lifetime = null)
             where TImplementation : TService1, TService2
         {
             container.Register<TImplementation>(lifetime);
-            container.Register<TService1>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
-            container.Register<TService2>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
+            container.Register<TService1>(factory => factory.GetInstance<TImplementation>(), GetServiceName<TImplementation, TService1>(container));
+            container.Register<TService2>(factory => factory.GetInstance<TImplementation>(), GetServiceName<TImplementation, TService2>(container));
         }
 
         /// <summary>
@@ -43,7 +45,7 @@ namespace IxneDor.Helpers
             where TImplementation : TService1, TService2, TService3
         {
             RegisterMultiple<TImplementation, TService1, TService2>(container, lifetime);
-            container.Register<TService3>(factory => factory.GetInstance<TImplementation>(), typeof(TImplementation).FullName);
+            container.Register<TService3>(factory => factory.GetInstance<TImplementation>(), GetServiceName<TImplementation, TService3>(container));
         }
     
         /// <summary>
@@ -66,6 +68,15 @@ namespace IxneDor.Helpers
             where TImplementation : IxneDor.Interfaces.IRunnable
         {
             container.Register<IxneDor.Interfaces.IRunnable, TImplementation>(typeof(TImplementation).FullName, new PerContainerLifetime());
+        }
+
+        /// <summary>
+        /// No name for the first registration of <typeparamref name="TService"/>, else the
+        /// implementation's full name.
+        /// </summary>
+        private static string GetServiceName<TImplementation, TService>(IServiceRegistry container)
+        {
+            return container.AvailableServices.Any(s => s.ServiceType == typeof(TService)) ? typeof(TImplementation).FullName : string.Empty;
         }
 }
 }
