@@ -305,6 +305,7 @@ namespace GALVENO.UI.Core
             var container = new IxneDor.Container();
             container.EnableAnnotatedPropertyInjection();
             container.EnableAnnotatedConstructorInjection();
+            container.ConstructorDependencySelector = new InjectTypeConstructorDependencySelector(container.ConstructorDependencySelector);
             return container;
         }
 
