@@ -32,7 +32,7 @@ namespace SolnoTix.Services.SessionManagement
         private int _clientAccountId;
         
         [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible")]
-        public class SessionManager : Interfaces.ISessionManager
+        public class SessionManager : Interfaces.ISessionManager, SolnoTix.Services.ISessionManager
         {
             private readonly ILocalizationRegistry _localizationService;
             private readonly ITradingApiService _tradingApiService;
@@ -179,6 +179,36 @@ namespace SolnoTix.Services.SessionManagement
             }
 
             public void SetUserType(AuthenticationUserType userType) => _holder.UserType = userType;
+
+            private string _password;
+
+            string SolnoTix.Services.ISessionManager.SessionId { get => _holder.SessionId; set => _holder.SessionId = value; }
+
+            string SolnoTix.Services.ISessionManager.LogonUserName { get => LogOnUserName; set => LogOnUserName = value; }
+
+            string SolnoTix.Services.ISessionManager.UserName { get => _holder.UserName; set => _holder.UserName = value; }
+
+            string SolnoTix.Services.ISessionManager.Password { get => _password; set => _password = value; }
+
+            SessionStatus SolnoTix.Services.ISessionManager.Status { get => _holder.Status; set => Status = value; }
+
+            int? SolnoTix.Services.ISessionManager.TradingAccountId => _holder.TradingAccountId;
+
+            AccountInformationResponseDTO SolnoTix.Services.ISessionManager.ActiveClientAccount => ActiveClientAccount;
+
+            AccountInformationResponseDTO SolnoTix.Services.ISessionManager.LogonClientAccount { get => LogonClientAccount; set => LogonClientAccount = value; }
+
+            TradingAccountDTO SolnoTix.Services.ISessionManager.ActiveTradingAccount => _holder.ActiveTradingAccount;
+
+            IServerSettings SolnoTix.Services.ISessionManager.ServerSettings => _holder.ServerSettings;
+
+            INameValuePair<string>[] SolnoTix.Services.ISessionManager.UserKvp { get => UserKvp; set => UserKvp = value?.Select(e => new NameStringValuePair(e.Name, e.Value)).ToArray(); }
+
+            bool SolnoTix.Services.ISessionManager.IsTradingAdvisorAccount => _holder.IsTradingAdvisorAccount;
+
+            int SolnoTix.Services.ISessionManager.GetAccountId(ApiMarketInformationDTO market) => _holder.GetAccountId(market);
+
+            void SolnoTix.Services.ISessionManager.SetActiveTradingAccount(TradingAccountDTO account, bool onLogin) => SetActiveTradingAccount(account, onLogin);
 
             public SessionManager(
                 IEventAggregator eventAggregator, 
