@@ -77,7 +77,6 @@ namespace SolnoTix.Services
 			Container.Register<IAdvancedTimer, AdvancedTimer>();
 			Container.Register<IStopwatchService, StopwatchService>(new PerContainerLifetime());
 			Container.Register<IPerformanceCategoryFactory, PerformanceCategoryFactory>(new PerContainerLifetime());
-			Container.Register<IPerformanceService, NullablePerformanceService>(new PerContainerLifetime());
 
 			Container.Register<IKpiLoginService, KpiLoginService>(new PerContainerLifetime());
             Container.Register<IKpiSearchService, KpiSearchService>(new PerContainerLifetime());
@@ -189,6 +188,7 @@ namespace SolnoTix.Services
 
             // One tracker serves as both a runnable service and the tracker interface.
             Container.RegisterMultiple<StreamerTracker, IRunnable, IStreamerTracker>(new PerContainerLifetime());
+            Container.Register<IThreadService, ThreadService>(new PerContainerLifetime());
 		}
 
 		private void RegisterLogger()
@@ -202,6 +202,9 @@ namespace SolnoTix.Services
 			Container.Register<ITradeMarginStreamerLogger, TradeMarginStreamerLogger>(new PerContainerLifetime());
 
 			Container.Register<IRequestProcessorLogger, RequestProcessorLogger>(new PerContainerLifetime());
+
+			// The streamers ask for their adapters' logs by the adapter's type.
+			Container.Register<Type, INamedLogger>((factory, type) => new NamedLogger(type));
 		}
 
 		[SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]

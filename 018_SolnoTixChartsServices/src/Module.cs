@@ -73,10 +73,6 @@ namespace SolnoTix.Charts.Services
 
             _container.Register<ITradingSystemRunner, TradingSystemRunner>();
             _container.Register<IIndicatorRunner, IndicatorRunner>();
-
-            // One categorizer of each kind, so the add dialogs and quick lists share their lists.
-            _container.Register<IIndicatorCategorizer, IndicatorCategorizer>(new PerContainerLifetime());
-            _container.Register<ITradingSystemCategorizer, TradingSystemCategorizer>(new PerContainerLifetime());
         }
     }
 }

@@ -515,16 +515,14 @@ namespace SolnoTix.TerminalModule
         private void RegisterViews()
         {
             /// Register Many
-            Container.Register<BackTestView>();
 
             // The three localized "More" views are each kept as one instance per container.
             Container.Register<MoreENG>(new PerContainerLifetime());
             Container.Register<MoreJPN>(new PerContainerLifetime());
             Container.Register<MoreCHS>(new PerContainerLifetime());
 
-            Container.Register<GenerateFakePricesView>();
-            Container.Register<DiagnosticsSettingsView>();
-            Container.Register<DiagnosticsSendEmailFormView>();
+            Container.Register<IDialogViewModel, GenerateFakePricesView>((factory, value) => new GenerateFakePricesView(value));
+            Container.Register<IDialogViewModel, DiagnosticsSettingsView>((factory, value) => new DiagnosticsSettingsView(value));
             Container.Register<AccountBarView>();
             Container.Register<MainMenuView>();
             Container.Register<StatusBarView>();
@@ -585,6 +583,8 @@ namespace SolnoTix.TerminalModule
             Container.Register<IDialogViewModel, DiagnosticsSendEmailFormView>((factory, value) => new DiagnosticsSendEmailFormView((DiagnosticsSendEmailFormViewModel)value));
 
             Container.Register<IDialogViewModel, GettingStartedView>((factory, value) => new GettingStartedView(value));
+            Container.Register<IDialogViewModel, Views.Lists.EconomicCalendarFullListView>((factory, value) => new Views.Lists.EconomicCalendarFullListView(value));
+            Container.Register<IDialogViewModel, TwoFactorAuthenticationView>((factory, value) => new TwoFactorAuthenticationView(value));
 
             Container.Register<ChasingReturnsDisclaimerViewModel, ChasingReturnsDisclaimerView>((factory, value) => new ChasingReturnsDisclaimerView(value));
         }
@@ -637,8 +637,8 @@ namespace SolnoTix.TerminalModule
             Container.Register<IObjectFactory, ObjectFactory>(new PerContainerLifetime());
 
             // Session manager and trading service are one instance per container, so every
-            // consumer shares their state.
-            Container.Register<SolnoTix.Services.Interfaces.ISessionManager, Business.Services.SessionManagement.TerminalSessionManager>(new PerContainerLifetime());
+            // consumer shares their state; the session manager serves both its interfaces.
+            Container.RegisterMultiple<Business.Services.SessionManagement.TerminalSessionManager, SolnoTix.Services.Interfaces.ISessionManager, SolnoTix.Services.ISessionManager>(new PerContainerLifetime());
             Container.Register<ITradingService, TradingService>(new PerContainerLifetime());
 
             Container.Register<IAttachedOrdersFactory, AttachedOrdersFactory>(new PerContainerLifetime());
@@ -647,7 +647,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IIndicatorInfoProvider, IndicatorInfoProvider>(new PerContainerLifetime());
             // These categorizers are resolved eagerly in PreloadData, so they must be registered
             // before that call.
-            Container.Register<IIndicatorCategorizer, SolnoTix.Charts.Services.Indicators.Implementations.IndicatorCategorizer>(new PerContainerLifetime());
+            Container.Register<IIndicatorCategorizer, TerminalIndicatorCategorizer>(new PerContainerLifetime());
             Container.Register<ITradingSystemCategorizer, TerminalTradingSystemCategorizer>(new PerContainerLifetime());
 
             Container.RegisterMultiple<TerminalInteractionService, ITraderInteractionService, IInteractionService>(new PerContainerLifetime());
@@ -720,6 +720,9 @@ namespace SolnoTix.TerminalModule
             Container.Register<BackupEnvironmetRequest>();
 
             Container.Register<IVersionValidator, VersionValidator>();
+            // The version validator's own services: the brand's common folders and its download dialog.
+            Container.Register<CommonPathBuilder>(new PerContainerLifetime());
+            Container.Register<DownloadFileViewModel>();
             Container.Register<IAssemblyValidator, AssemblyValidator>();
 
             Container.Register<IDemoAccountMessageProvider, DemoAccountMessageProvider>(new PerContainerLifetime());
@@ -922,6 +925,7 @@ namespace SolnoTix.TerminalModule
 
             Container.Register<PassiveLoginViewModel>();
             Container.Register<SessionSpecifiedLoginViewModel>();
+            Container.Register<TwoFactorAuthenticationViewModel>();
             
             Container.Register<GlobalSettingsPropertyAdapterViewModel>();
             Container.Register<ChartPropertiesAdapterViewModel>();

@@ -58,7 +58,7 @@ namespace SolnoTix.Controls
         /// </summary>
         private void RegisterViews()
         {
-            _container.Register<AboutView>();
+            _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, AboutView>((factory, value) => new AboutView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, MultiCommandDialogView>((factory, value) => new MultiCommandDialogView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, BusyIndicatorView>((factory, value) => new BusyIndicatorView(value));
             _container.Register<GALVENO.UI.Interfaces.IDialogViewModel, GALVENO.UI.Views.TextView>((factory, value) => new GALVENO.UI.Views.TextView(value));
@@ -91,6 +91,7 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.ViewModels.Dialogs.DialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MultiCommandDialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MessageBoxViewModel>();
+            _container.Register<GALVENO.UI.Interfaces.IBusyIndicatorViewModel, GALVENO.UI.ViewModels.Dialogs.BusyIndicatorViewModel>();
         }
     }
 }
