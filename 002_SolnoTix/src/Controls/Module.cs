@@ -92,6 +92,14 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MultiCommandDialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MessageBoxViewModel>();
             _container.Register<GALVENO.UI.Interfaces.IBusyIndicatorViewModel, GALVENO.UI.ViewModels.Dialogs.BusyIndicatorViewModel>();
+
+            // The models of a chart's add, properties and events dialogs for indicators and trading
+            // systems; both shells open them from their charts.
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.AddIndicatorViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.AddTradingSystemViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.TradingSystemEventsViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.IndicatorPropertiesViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.TradingSystemPropertiesViewModel>();
         }
     }
 }
