@@ -10,6 +10,7 @@ using System.Xml.Linq;
 using GALVENO.Services.Core;
 using GALVENO.Services.Storage;
 using GALVENO.UI.Core;
+using GALVENO.UI.Interfaces;
 using IxneDor;
 using IxneDor.Interfaces;
 using IxneDor.Logging;
@@ -17,40 +18,56 @@ using LightInject;
 using Microsoft.Practices.ServiceLocation;
 using Prism.Logging;
 using Prism.Modularity;
+using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
+using SolnoTix.Services.Performance;
 using SolnoTix.Services.Portfolio;
-using SolnoTix.UI.Business;
+using SolnoTix.Services.Server;
+using SolnoTix.Services.Server.Clients;
+using SolnoTix.TerminalModule.Business.Notifications;
 using SolnoTix.TerminalModule.Services;
 using SolnoTix.TerminalModule.Services.CommandLine;
+using SolnoTix.TerminalModule.ViewModels.Dialogs;
+using SolnoTix.UI.Business;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace SolnoTix.Tests.Shell
 {
+    /// <summary>
+    /// The terminal's start (017 Bootstrapper over 001/016's bootstrappers) as the shell runs it: the
+    /// shell's module catalog with the branded services module, the command-line parameters and
+    /// logger, the container as the bootstrappers configure it, the catalog modules run by the module
+    /// manager, then the services that the start, the login and the main window resolve. It runs in
+    /// its own application domain that loads the WPF reference assemblies, so that WPF types load;
+    /// WPF methods have no bodies there, so a service whose construction reaches WPF code counts as
+    /// built as far as Mono goes when it stops inside WPF (and nowhere else).
+    /// </summary>
     public class StartChainTests
     {
+        /// <summary>
+        /// The module BrandedBootstrapper.ConfigureBrandedServices adds for a brand that is not a forex brand.
+        /// </summary>
         private const string BrandedServicesType = "SolnoTix.Services.BrandedModule, SolnoTix.UI";
-        private readonly ITestOutputHelper output;
-
-        public StartChainTests(ITestOutputHelper output)
-        {
-            this.output = output;
-        }
 
         [Fact]
-        public void Discover()
+        public void TerminalContainerBuildsTheServicesOfTheStartTheLoginAndTheMainWindow()
         {
             var domain = AppDomain.CreateDomain("StartChain", null, AppDomain.CurrentDomain.SetupInformation);
             var chain = (Chain)domain.CreateInstanceAndUnwrap(typeof(Chain).Assembly.FullName, typeof(Chain).FullName);
-            var text = chain.Run();
-            File.WriteAllText("/tmp/startchain.txt", text);
+
+            var failures = chain.Run();
+            Assert.True(failures.Length == 0, failures);
         }
 
+        /// <summary>
+        /// The start chain inside the test's application domain; it reports every service that can't
+        /// be built, one a line.
+        /// </summary>
         public sealed class Chain : MarshalByRefObject
         {
-            private readonly StringBuilder log = new StringBuilder();
+            private readonly StringBuilder _failures = new StringBuilder();
 
             public string Run()
             {
@@ -59,140 +76,115 @@ namespace SolnoTix.Tests.Shell
                     LoadReferenceAssembly(name);
                 }
 
-                try
-                {
-                    this.RunChain();
-                }
-                catch (Exception e)
-                {
-                    this.log.AppendLine("FAILED: " + e);
-                }
-
-                return this.log.ToString();
+                // Only now may a method that names WPF types be compiled.
+                this.RunChain();
+                return this._failures.ToString();
             }
 
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             private void RunChain()
             {
+                // BrandedApplication's constructor sets the configuration before the bootstrapper runs.
                 Config.Initialize(new Config { Brand = "Test" });
+
+                // The shell's catalog with the module ConfigureModuleCatalog adds (read as XML: XamlReader is WPF).
                 var catalog = ReadCatalog(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shell", "ModuleCatalog.xaml"));
                 catalog.AddModule(new ModuleInfo("BrandedServices", BrandedServicesType));
+
+                // CreateAppLogger: the command line parsed first, the shell's logger over it; CreateLogger wraps it for Prism.
                 var parameters = CommandLineParameters.Create(null);
                 var log = new TerminalAppLogger(new PathProvider { Brand = "Test", IsPortable = true }, parameters);
-                var logger = new PrismLoggerAdapter(log);
-                var container = CreateContainer(catalog, logger, log, parameters);
-                foreach (var field in typeof(ServiceContainer).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Action<LogEntry>)))
-                {
-                    field.SetValue(container, (Action<LogEntry>)(e => this.log.AppendLine("LI " + e.Level + ": " + e.Message)));
-                }
-
+                var container = CreateContainer(catalog, new PrismLoggerAdapter(log), log, parameters);
                 Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => container.GetInstance<IServiceLocator>());
-                try
+
+                // InitializeModules. The Terminal module stops in PreloadData at the chart module's
+                // cursors (WPF); its steps after that run one by one.
+                this.Check("modules", () => container.GetInstance<IModuleManager>().Run());
+                var module = container.GetInstance<SolnoTix.TerminalModule.Module>();
+                foreach (var step in new[] { "RegisterDiagnosticMode", "RegisterMessages", "RegisterBehaviors", "RegisterRegions", "ConfigureServices" })
                 {
-                    container.GetInstance<IModuleManager>().Run();
-                }
-                catch (Exception e)
-                {
-                    this.log.AppendLine("MODULES: " + e.ToString().Substring(0, 600));
-                    var module = container.GetInstance<SolnoTix.TerminalModule.Module>();
-                    foreach (var step in new[] { "RegisterDiagnosticMode", "RegisterMessages", "RegisterBehaviors", "RegisterRegions", "ConfigureServices" })
-                    {
-                        try
-                        {
-                            typeof(SolnoTix.TerminalModule.Module).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
-                        }
-                        catch (Exception e2)
-                        {
-                            this.log.AppendLine("STEP " + step + ": " + e2.InnerException);
-                        }
-                    }
+                    this.Check(step, () => typeof(SolnoTix.TerminalModule.Module).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null));
                 }
 
-                foreach (var type in new[] { typeof(IQueueFacade), typeof(IPortfolioService), typeof(IVersionValidator), typeof(ICommandLineService) })
+                // Bootstrapper.Run, RegisterResources and the login dialog's view model.
+                var services = new List<Type> { typeof(IVersionValidator), typeof(ICommandLineService), typeof(IQueueFacade), typeof(IPortfolioService) };
+                services.AddRange(typeof(TerminalLoginViewModel).GetConstructors().Single().GetParameters().Select(p => p.ParameterType));
+                services.AddRange(new[] { typeof(SolnoTix.Services.Interfaces.ISessionManager), typeof(SolnoTix.Services.ISessionManager), typeof(SolnoTix.Services.Notifications.Messages.IMessageVisitor), typeof(ITerminalMessageVisitor) });
+                foreach (var type in services)
                 {
-                    this.Try(container, type);
+                    this.Check(type.Name, () => container.GetInstance(type));
                 }
 
-                var vm = Type.GetType("SolnoTix.TerminalModule.ViewModels.Dialogs.TerminalLoginViewModel, SolnoTix.UI");
-                foreach (var p in vm.GetConstructors().Single().GetParameters())
+                // The replacing registrations of the Terminal module win.
+                this.Check("performance service", () => Assert.IsType<PerformanceService>(container.GetInstance<IPerformanceService>()));
+                this.Check("trading system categorizer", () => Assert.Equal("TerminalTradingSystemCategorizer", container.GetInstance<ITradingSystemCategorizer>().GetType().Name));
+
+                // The main menu asks for the indicators' quick list.
+                this.Check("indicator quick list", () => Assert.NotNull(container.GetInstance<IIndicatorCategorizer>().GetObjects(ItemCategory.QuickList)));
+
+                // The dialogs the interaction service builds from their model (ShowDialog<TView>).
+                foreach (var view in new[]
                 {
-                    this.Try(container, p.ParameterType);
+                    typeof(GALVENO.UI.Views.AboutView), typeof(SolnoTix.UI.Views.Dialogs.TwoFactorAuthenticationView),
+                    typeof(SolnoTix.TerminalModule.Views.Dialogs.GenerateFakePricesView), typeof(SolnoTix.TerminalModule.Views.Dialogs.DiagnosticsSettingsView),
+                    typeof(SolnoTix.TerminalModule.Views.Lists.EconomicCalendarFullListView), typeof(SolnoTix.TerminalModule.Views.Dialogs.DiagnosticsSendEmailFormView),
+                })
+                {
+                    this.Check(view.Name, () => container.GetInstance(typeof(Func<,>).MakeGenericType(typeof(IDialogViewModel), view)));
                 }
 
-                foreach (var r in container.AvailableServices.ToArray())
+                foreach (var model in new[] { typeof(SolnoTix.UI.ViewModels.Dialogs.TwoFactorAuthenticationViewModel), typeof(IBusyIndicatorViewModel) })
                 {
-                    if (r.ServiceType.IsGenericTypeDefinition) continue;
-                    try
-                    {
-                        container.GetInstance(r.ServiceType, r.ServiceName);
-                    }
-                    catch (Exception e)
-                    {
-                        var inner = e;
-                        while (inner.InnerException != null) inner = inner.InnerException;
-                        this.log.AppendLine("ALL " + r.ServiceType.FullName + " [" + r.ServiceName + "]: " + e.GetType().Name + " " + e.Message.Split('\n')[0] + " || " + inner.GetType().Name + ": " + inner.Message.Split('\n')[0]);
-                    }
+                    this.Check(model.Name, () => container.GetInstance(model));
                 }
             }
 
-            private void Try(IServiceFactory container, Type type)
+            /// <summary>
+            /// Runs the step; a failure counts unless it stops inside a WPF method, which has no body here.
+            /// </summary>
+            private void Check(string name, Action step)
             {
                 try
                 {
-                    container.GetInstance(type);
-                    this.log.AppendLine("OK " + type.FullName);
+                    step();
                 }
                 catch (Exception e)
                 {
-                    this.log.AppendLine("FAIL " + type.FullName + ": " + e);
+                    var cause = e;
+                    while (cause.InnerException != null)
+                    {
+                        cause = cause.InnerException;
+                    }
+
+                    if (!(cause is InvalidProgramException && cause.Message.Contains("System.Windows")))
+                    {
+                        this._failures.AppendLine(name + ": " + e);
+                    }
                 }
             }
         }
 
-        private static Assembly LoadReferenceAssembly(string name)
+        /// <summary>
+        /// Loads a WPF reference assembly of the .NET Framework reference assemblies package the build
+        /// restored, marked loadable (Mono refuses assemblies marked as reference assemblies).
+        /// </summary>
+        private static void LoadReferenceAssembly(string name)
         {
             var root = Environment.GetEnvironmentVariable("NUGET_PACKAGES") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
             var path = Directory.GetDirectories(Path.Combine(root, "microsoft.netframework.referenceassemblies.net48"))
                 .Select(d => Path.Combine(d, "build", ".NETFramework", "v4.8", name + ".dll"))
-                .FirstOrDefault(File.Exists);
-            if (path == null)
-            {
-                return null;
-            }
-
+                .First(File.Exists);
             var bytes = File.ReadAllBytes(path);
             var key = Encoding.ASCII.GetBytes("ReferenceAssemblyAttribute");
             for (var i = 0; i + key.Length <= bytes.Length; i++)
             {
-                var j = 0;
-                while (j < key.Length && bytes[i + j] == key[j])
-                {
-                    j++;
-                }
-
-                if (j == key.Length)
+                if (key.Select((b, j) => bytes[i + j] == b).All(equal => equal))
                 {
                     bytes[i] = (byte)'r';
                 }
             }
 
-            return Assembly.Load(bytes);
-        }
-
-        private static Func<IServiceFactory, T> Uninitialized<T>()
-        {
-            return f =>
-            {
-                var provider = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T));
-                foreach (var value in new object[] { new Version(1, 0), "1.0", Config.Default })
-                {
-                    var name = value is Version ? "Version" : value is string ? "FullVersionText" : "Configuration";
-                    for (var type = typeof(T); type != null; type = type.BaseType)
-                    {
-                        type.GetField("<" + name + ">k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(provider, value);
-                    }
-                }
-                return (T)provider;
-            };
+            Assembly.Load(bytes);
         }
 
         private static ModuleCatalog ReadCatalog(string path)
@@ -213,6 +205,14 @@ namespace SolnoTix.Tests.Shell
             return catalog;
         }
 
+        /// <summary>
+        /// CommonBootstrapper.CreateContainer and the ConfigureContainer chain (CommonBootstrapper,
+        /// CiBootstrapper, BrandedBootstrapper, the shell's Bootstrapper), the application being a
+        /// stand-in. Two things Mono can't do are set aside: the server clients' WCF channels (Mono
+        /// gives their operations no serializer behavior) and the app info read from the running WPF
+        /// application (with the interaction service's WPF timer), whose objects are made without
+        /// their constructors.
+        /// </summary>
         private static IContainer CreateContainer(IModuleCatalog catalog, ILoggerFacade logger, ILogger log, CommandLineParameters parameters)
         {
             var container = new IxneDor.Container();
@@ -221,16 +221,12 @@ namespace SolnoTix.Tests.Shell
             container.ConstructorDependencySelector = new InjectTypeConstructorDependencySelector(container.ConstructorDependencySelector);
 
             var application = (IBrandedApplication)new ApplicationProxy().GetTransparentProxy();
-            container.RegisterInstance<GALVENO.UI.Interfaces.IApplication>(application);
+            container.RegisterInstance<IApplication>(application);
             container.RegisterInstance(logger);
             container.RegisterInstance(catalog);
             foreach (var info in catalog.Modules)
             {
-                var type = Type.GetType(info.ModuleType);
-                if (type != null)
-                {
-                    container.Register(type);
-                }
+                container.Register(Type.GetType(info.ModuleType));
             }
 
             container.RegisterInstance<IServiceLocator>(new LightInjectServiceLocator(container));
@@ -238,25 +234,26 @@ namespace SolnoTix.Tests.Shell
             container.Register<IServiceFactory>(factory => container, new NoDisposableLifetimeScope());
             container.Register<IModuleInitializer, ModuleInitializer>(new PerContainerLifetime());
             container.Register<IModuleManager, ModuleManager>(new PerContainerLifetime());
+            container.Register<Prism.Regions.IRegionManager, Prism.Regions.RegionManager>(new PerContainerLifetime());
             var eventAggregator = new Microsoft.Practices.Prism.Events.EventAggregator();
             container.RegisterInstance<Prism.Events.IEventAggregator>(eventAggregator);
             container.RegisterInstance<Microsoft.Practices.Prism.Events.IEventAggregator>(eventAggregator);
             container.Register<Prism.Regions.IRegionViewRegistry, Prism.Regions.RegionViewRegistry>(new PerContainerLifetime());
-            container.Register<Prism.Regions.IRegionManager, Prism.Regions.RegionManager>(new PerContainerLifetime());
 
             container.RegisterInstance(typeof(IPathProvider), new PathProvider { Brand = "Test", IsPortable = true });
             container.RegisterInstance(typeof(ILogger), log);
             container.Register<GALVENO.Services.Logging.IDispatcherLogger, GALVENO.Services.Logging.DispatcherLogger>(new PerContainerLifetime());
             container.Register<GALVENO.Services.IDispatcher, CiDispatcher>(new PerContainerLifetime());
             container.RegisterInstance(application);
-            container.Register(typeof(SolnoTix.UI.Business.IUISettings), Type.GetType("SolnoTix.UI.Business.UISettings, SolnoTix.UI"), new PerContainerLifetime());
-            container.Register<SolnoTix.UI.Business.CustomLocalizationManager>();
+            container.Register(typeof(IUISettings), Type.GetType("SolnoTix.UI.Business.UISettings, SolnoTix.UI"), new PerContainerLifetime());
+            container.Register<CustomLocalizationManager>();
             container.RegisterInstance(parameters);
+
             var monoClients = new Dictionary<Type, Type>
             {
-                { typeof(SolnoTix.Services.Server.Clients.TradingApiClient), typeof(MonoTradingApiClient) },
-                { typeof(SolnoTix.Services.Server.Clients.DmaTradingClient), typeof(MonoDmaTradingClient) },
-                { typeof(SolnoTix.Services.Server.Clients.TradingApiServiceV2), typeof(MonoTradingApiServiceV2) },
+                { typeof(TradingApiClient), typeof(MonoTradingApiClient) },
+                { typeof(DmaTradingClient), typeof(MonoDmaTradingClient) },
+                { typeof(TradingApiServiceV2), typeof(MonoTradingApiServiceV2) },
             };
             container.Override(r => r.ImplementingType != null && monoClients.ContainsKey(r.ImplementingType), (f, r) =>
             {
@@ -266,43 +263,67 @@ namespace SolnoTix.Tests.Shell
             var wpfBuilt = new[] { typeof(SolnoTix.UI.Business.Services.AppInfoProvider), typeof(SolnoTix.Controls.Services.InteractionService) };
             container.Override(r => wpfBuilt.Any(t => t.IsAssignableFrom(r.ImplementingType)), (f, r) =>
             {
-                r.FactoryExpression = (Delegate)typeof(StartChainTests).GetMethod(nameof(Uninitialized), BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(r.ImplementingType).Invoke(null, null);
+                r.FactoryExpression = (Delegate)typeof(StartChainTests).GetMethod(nameof(Unconstructed), BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(r.ImplementingType).Invoke(null, null);
                 r.ImplementingType = null;
                 return r;
             });
             return container;
         }
 
-        public sealed class MonoTradingApiClient : SolnoTix.Services.Server.Clients.TradingApiClient
+        /// <summary>
+        /// The object made without its constructor, holding the application's version and configuration.
+        /// </summary>
+        private static Func<IServiceFactory, T> Unconstructed<T>()
         {
-            public MonoTradingApiClient(SolnoTix.Services.Server.IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, ISession session, ILogger logger, Func<IMarketsService> marketsService, SolnoTix.Services.Server.Clients.DmaTradingClient dmaTradingClient, SolnoTix.Services.Server.Clients.ITradingApiServiceV2 tradingApiServiceV2)
+            return f =>
+            {
+                var value = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T));
+                foreach (var field in new object[] { new Version(1, 0), "1.0", Config.Default })
+                {
+                    var name = field is Version ? "Version" : field is string ? "FullVersionText" : "Configuration";
+                    for (var type = typeof(T); type != null; type = type.BaseType)
+                    {
+                        type.GetField("<" + name + ">k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(value, field);
+                    }
+                }
+
+                return (T)value;
+            };
+        }
+
+        public sealed class MonoTradingApiClient : TradingApiClient
+        {
+            public MonoTradingApiClient(IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, ISession session, ILogger logger, Func<IMarketsService> marketsService, DmaTradingClient dmaTradingClient, ITradingApiServiceV2 tradingApiServiceV2)
                 : base(serverRegistry, eventAggregator, session, logger, marketsService, dmaTradingClient, tradingApiServiceV2)
             {
             }
 
-            protected override SolnoTix.Services.Server.Contracts.ITradingApiClient CreateChannel(SolnoTix.Services.Server.ServerInfo obj) => null;
+            protected override SolnoTix.Services.Server.Contracts.ITradingApiClient CreateChannel(ServerInfo obj) => null;
         }
 
-        public sealed class MonoDmaTradingClient : SolnoTix.Services.Server.Clients.DmaTradingClient
+        public sealed class MonoDmaTradingClient : DmaTradingClient
         {
-            public MonoDmaTradingClient(ISession session, SolnoTix.Services.Server.IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, GALVENO.Services.Time.ITimeService timeService, Func<IMarketsService> marketService)
+            public MonoDmaTradingClient(ISession session, IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, GALVENO.Services.Time.ITimeService timeService, Func<IMarketsService> marketService)
                 : base(session, serverRegistry, eventAggregator, timeService, marketService)
             {
             }
 
-            protected override SolnoTix.Services.Server.Clients.IDmaTradingClient CreateChannel(SolnoTix.Services.Server.ServerInfo obj) => null;
+            protected override IDmaTradingClient CreateChannel(ServerInfo obj) => null;
         }
 
-        public sealed class MonoTradingApiServiceV2 : SolnoTix.Services.Server.Clients.TradingApiServiceV2
+        public sealed class MonoTradingApiServiceV2 : TradingApiServiceV2
         {
-            public MonoTradingApiServiceV2(ISession session, SolnoTix.Services.Server.IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, Func<IMarketsService> marketService)
+            public MonoTradingApiServiceV2(ISession session, IServerRegistry serverRegistry, Prism.Events.IEventAggregator eventAggregator, Func<IMarketsService> marketService)
                 : base(session, serverRegistry, eventAggregator, marketService)
             {
             }
 
-            protected override SolnoTix.Services.Server.Contracts.ITradingApiClientV2 CreateChannel(SolnoTix.Services.Server.ServerInfo obj) => null;
+            protected override SolnoTix.Services.Server.Contracts.ITradingApiClientV2 CreateChannel(ServerInfo obj) => null;
         }
 
+        /// <summary>
+        /// The application (017 App): the configuration, broker and version it gives.
+        /// </summary>
         private sealed class ApplicationProxy : RealProxy
         {
             public ApplicationProxy()
@@ -313,26 +334,15 @@ namespace SolnoTix.Tests.Shell
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
-                object value = null;
-                switch (call.MethodName)
+                var values = new Dictionary<string, object>
                 {
-                    case "get_Configuration":
-                        value = Config.Default;
-                        break;
-                    case "get_Broker":
-                        value = "Test";
-                        break;
-                    case "get_Version":
-                        value = new Version(1, 0);
-                        break;
-                    case "Equals":
-                        value = ReferenceEquals(call.Args[0], this.GetTransparentProxy());
-                        break;
-                    case "GetHashCode":
-                        value = 0;
-                        break;
-                }
-
+                    { "get_Configuration", Config.Default },
+                    { "get_Broker", "Test" },
+                    { "get_Version", new Version(1, 0) },
+                    { "Equals", ReferenceEquals(call.Args.FirstOrDefault(), this.GetTransparentProxy()) },
+                    { "GetHashCode", 0 },
+                };
+                values.TryGetValue(call.MethodName, out var value);
                 return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
             }
         }
