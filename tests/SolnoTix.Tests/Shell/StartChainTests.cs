@@ -106,10 +106,10 @@ namespace SolnoTix.Tests.Shell
                     this.Check(step, () => typeof(SolnoTix.TerminalModule.Module).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null));
                 }
 
-                // Bootstrapper.Run, RegisterResources and the login dialog's view model.
+                // Bootstrapper.Run, RegisterResources, the login dialog's view model and the streamers' runnable.
                 var services = new List<Type> { typeof(IVersionValidator), typeof(ICommandLineService), typeof(IQueueFacade), typeof(IPortfolioService) };
                 services.AddRange(typeof(TerminalLoginViewModel).GetConstructors().Single().GetParameters().Select(p => p.ParameterType));
-                services.AddRange(new[] { typeof(SolnoTix.Services.Interfaces.ISessionManager), typeof(SolnoTix.Services.ISessionManager), typeof(SolnoTix.Services.Notifications.Messages.IMessageVisitor), typeof(ITerminalMessageVisitor) });
+                services.AddRange(new[] { typeof(SolnoTix.Services.Streaming.Streamers.IStreamerTracker), typeof(SolnoTix.Services.Interfaces.ISessionManager), typeof(SolnoTix.Services.ISessionManager), typeof(SolnoTix.Services.Notifications.Messages.IMessageVisitor), typeof(ITerminalMessageVisitor) });
                 foreach (var type in services)
                 {
                     this.Check(type.Name, () => container.GetInstance(type));
