@@ -40,7 +40,7 @@ namespace SolnoTix.Tests.Shell
     /// shell's module catalog with the branded services module, the command-line parameters and
     /// logger, the container as the bootstrappers configure it, the catalog modules run by the module
     /// manager, then the services that the start, the login and the main window resolve. It runs in
-    /// its own application domain that loads the WPF reference assemblies, so that WPF types load;
+    /// a process of its own that loads the WPF reference assemblies, so that WPF types load;
     /// WPF methods have no bodies there, so a service whose construction reaches WPF code counts as
     /// built as far as Mono goes when it stops inside WPF (and nowhere else).
     /// </summary>
@@ -51,21 +51,47 @@ namespace SolnoTix.Tests.Shell
         /// </summary>
         private const string BrandedServicesType = "SolnoTix.Services.BrandedModule, SolnoTix.UI";
 
+        /// <summary>
+        /// What the launcher writes after the chain's failures.
+        /// </summary>
+        private const string End = "end of the start chain";
+
         [Fact]
         public void TerminalContainerBuildsTheServicesOfTheStartTheLoginAndTheMainWindow()
         {
-            var domain = AppDomain.CreateDomain("StartChain", null, AppDomain.CurrentDomain.SetupInformation);
-            var chain = (Chain)domain.CreateInstanceAndUnwrap(typeof(Chain).Assembly.FullName, typeof(Chain).FullName);
+            // Mono shares an assembly's loaded image among the application domains of a process, so
+            // the chain runs in a process of its own: a launcher compiled beside the tests.
+            var directory = AppDomain.CurrentDomain.BaseDirectory;
+            var launcher = Path.Combine(directory, "StartChain.exe");
+            var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+                new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(Chain).Assembly.Location, "System.dll" }, launcher) { GenerateExecutable = true },
+                "public static class Launcher { public static void Main() { System.Console.Write(new SolnoTix.Tests.Shell.StartChainTests.Chain().Run() + End); System.Console.Out.Flush(); System.Diagnostics.Process.GetCurrentProcess().Kill(); } const string End = \"" + End + "\"; }");
+            Assert.False(compiled.Errors.HasErrors, string.Join(Environment.NewLine, compiled.Errors.Cast<object>()));
 
-            var failures = chain.Run();
-            Assert.True(failures.Length == 0, failures);
+            // WPF objects whose constructors stopped are finalized into WPF code too, on the finalizer
+            // thread: in the launcher that ends no process.
+            File.WriteAllText(launcher + ".config", "<configuration><runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime></configuration>");
+
+            var start = new System.Diagnostics.ProcessStartInfo(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName, "\"" + launcher + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = directory
+            };
+            using (var process = System.Diagnostics.Process.Start(start))
+            {
+                // The launcher ends itself once it has written the failures (none) and the end mark:
+                // on exit the runtime would call into the WPF assemblies, which have no bodies here.
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(output == End, output);
+            }
         }
 
         /// <summary>
-        /// The start chain inside the test's application domain; it reports every service that can't
-        /// be built, one a line.
+        /// The start chain, in the launcher's process; it reports every service that can't be built.
         /// </summary>
-        public sealed class Chain : MarshalByRefObject
+        public sealed class Chain
         {
             private readonly StringBuilder _failures = new StringBuilder();
 
@@ -166,7 +192,8 @@ namespace SolnoTix.Tests.Shell
 
         /// <summary>
         /// Loads a WPF reference assembly of the .NET Framework reference assemblies package the build
-        /// restored, marked loadable (Mono refuses assemblies marked as reference assemblies).
+        /// restored, its reference-assembly mark turned into another attribute of the same name length
+        /// (Mono refuses to run assemblies marked as reference assemblies).
         /// </summary>
         private static void LoadReferenceAssembly(string name)
         {
@@ -176,11 +203,12 @@ namespace SolnoTix.Tests.Shell
                 .First(File.Exists);
             var bytes = File.ReadAllBytes(path);
             var key = Encoding.ASCII.GetBytes("ReferenceAssemblyAttribute");
+            var other = Encoding.ASCII.GetBytes("CompilerGeneratedAttribute");
             for (var i = 0; i + key.Length <= bytes.Length; i++)
             {
                 if (key.Select((b, j) => bytes[i + j] == b).All(equal => equal))
                 {
-                    bytes[i] = (byte)'r';
+                    Array.Copy(other, 0, bytes, i, other.Length);
                 }
             }
 
