@@ -77,14 +77,14 @@ namespace SolnoTix.UI.ViewModels.Indicators
 
         private void SetValue(object value)
         {
-            // Unboxing casts: value, MinValue and MaxValue must be boxed ints, and a null value
-            // throws. Out-of-range values clamp, e.g. Max 10 and value 15 gives 10.
-            var val = (int)value;
+            // The editor's text or number is converted, as the double model does; MinValue and
+            // MaxValue are boxed ints. Out-of-range values clamp, e.g. Max 10 and value 15 gives 10.
+            var val = Convert.ToInt32(value);
             base.Value = MaxValue != null && val > (int)MaxValue
                 ? MaxValue
                 : MinValue != null && val < (int)MinValue
                     ? MinValue
-                    : value;
+                    : val;
         }
     }
 
