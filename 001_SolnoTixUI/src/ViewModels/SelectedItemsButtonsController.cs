@@ -9,8 +9,8 @@ using GALVENO.UI.Interfaces;
 namespace SolnoTix.UI.ViewModels
 {
     /// <summary>
-    /// Two-list picker: checked items move between Selected and NonSelected, and every move
-    /// re-evaluates all four commands.
+    /// Two-list picker: checked items move between Selected and NonSelected, and every move, tick
+    /// and refill re-evaluates all four commands.
     /// </summary>
     public class SelectedItemsButtonsController<T>
     {
@@ -33,8 +33,8 @@ namespace SolnoTix.UI.ViewModels
         public SelectedItemsButtonsController(IEnumerable<T> selected, IEnumerable<T> nonSelected, Func<T, CheckableItemModel<T>> buildItem)
         {
             // Both lists wrap the given items once; the same builder is used again in Fill.
-            Selected = new ObservableCollectionEx<CheckableItemModel<T>>(selected.Select(buildItem));
-            NonSelected = new ObservableCollectionEx<CheckableItemModel<T>>(nonSelected.Select(buildItem));
+            Selected = new ObservableCollectionEx<CheckableItemModel<T>>(selected.Select(buildItem).Select(Watch));
+            NonSelected = new ObservableCollectionEx<CheckableItemModel<T>>(nonSelected.Select(buildItem).Select(Watch));
 
             MoveRightAllCommand = new DelegateCommandEx(OnMoveRightAllCommand, CanMoveAllRightExecuted);
             MoveLeftAllCommand = new DelegateCommandEx(OnMoveLeftAllCommand, CanMoveAllLeftExecuted);
@@ -47,15 +47,23 @@ namespace SolnoTix.UI.ViewModels
         }
 
         /// <summary>
-        /// Replaces the contents of both lists but does not raise command state changes.
+        /// Replaces the contents of both lists.
         /// </summary>
         public void Fill(IEnumerable<T> selected, IEnumerable<T> nonSelected, Func<T, CheckableItemModel<T>> buildItem)
         {
-            Selected.Fill(selected.Select(buildItem));
-            NonSelected.Fill(nonSelected.Select(buildItem));
+            Selected.Fill(selected.Select(buildItem).Select(Watch));
+            NonSelected.Fill(nonSelected.Select(buildItem).Select(Watch));
+            RaiseCanExecute();
         }
 
         #region Utilities
+
+        private CheckableItemModel<T> Watch(CheckableItemModel<T> item)
+        {
+            // Ticking an item changes what the move commands can do.
+            item.PropertyChanged += (sender, e) => RaiseCanExecute();
+            return item;
+        }
 
         private void OnMoveLeftSelectedCommand()
         {
