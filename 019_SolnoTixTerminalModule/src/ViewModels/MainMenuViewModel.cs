@@ -1240,10 +1240,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             base.UpdateLoginAwareCommands();
             AccountInformationCommand.RaiseCanExecuteChanged();
-            // The trading mode switch availability changes with login, like on profile load.
             // Server-setting visibility flags are refreshed as well.
-            OnPropertyChanged(IsTradingModeSwitchingEnabledPropertyName);
-
             UpdateServerSettingsAwareCommands();
         }
 

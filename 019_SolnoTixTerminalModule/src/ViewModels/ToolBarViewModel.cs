@@ -134,8 +134,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         }
 
         /// <summary>
-        /// This is computed on each read, and no change notification for it is raised in this
-        /// class.
+        /// This is computed on each read; the login-aware update announces it.
         /// </summary>
         public bool IsTradingModeSwitchingEnabled => IsLoggedIn && _tradingAdvisorService.CanTrade(null);
 
@@ -354,6 +353,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             EditSettingsCommand.RaiseCanExecuteChanged();
             NewWatchlistCommand.RaiseCanExecuteChanged();
             ActiveTradingSystemsCommand.RaiseCanExecuteChanged();
+            OnPropertyChanged(IsTradingModeSwitchingEnabledPropertyName);
         }
 
         protected virtual void OnActiveViewChanged(object value)
