@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -78,6 +79,54 @@ namespace SolnoTix.Tests.Terminal
                 Assert.Equal("layout", storage.LoadText("Main.xml", FolderType.UserSettings));
                 Assert.Equal("alert", storage.LoadText("Euro.xml", FolderType.Alerts));
                 Assert.Null(storage.LoadText("Day.xml", FolderType.ChartTemplates));
+            }
+            finally
+            {
+                File.Delete(package);
+                if (Directory.Exists(paths.BrokerPath))
+                {
+                    Directory.Delete(paths.BrokerPath, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEnvironmentBackupPackagesAFileOfEachOfItsFolders()
+        {
+            var paths = new PathProvider { Brand = "Test" + Guid.NewGuid().ToString("N"), IsPortable = true };
+            var package = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".zip");
+            try
+            {
+                var container = new IxneDor.Container();
+                container.Register<IPredefinedUserPathBuilder, PredefinedUserPathBuilder>();
+                container.Register<IMigrationService, MigrationService>();
+                container.Register<IPathBuilder, PathBuilder>("GlobalPathBuilder", new PerContainerLifetime());
+                container.Register<IFileSystem, FileSystem>(new PerContainerLifetime());
+                container.Register<IPackageFactory, PackageFactory>(new PerContainerLifetime());
+                container.RegisterInstance<IPathProvider>(paths);
+                container.RegisterInstance<ILogger>(new NullLogger());
+                container.Register<IApplication>(factory => null);
+                container.Register<IAlgorithmRepository>(factory => null);
+                container.Decorate<IMigrationService>((factory, service) =>
+                {
+                    typeof(MigrationService).GetField("_appVersion", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, new Lazy<string>(() => "4.2"));
+                    return service;
+                });
+
+                var folders = new[] { FolderType.Data, FolderType.ThemesMetadata, FolderType.Logs, FolderType.Crash };
+                foreach (var folder in folders)
+                {
+                    File.WriteAllText(Path.Combine(container.GetInstance<IPathBuilder>("GlobalPathBuilder").GetFolderPath(folder), folder + ".txt"), "x");
+                }
+
+                // BackupEnvironmetRequest's own step reads the global settings, a WPF type, so its call is repeated here.
+                container.GetInstance<IMigrationService>().ExportPackage("bob", package, folders);
+
+                using (var backup = container.GetInstance<IPackageFactory>().OpenRead(package))
+                {
+                    var names = backup.GetParts(p => true).Select(p => Path.GetFileName(p.Path)).ToArray();
+                    Assert.All(folders, folder => Assert.Contains(folder + ".txt", names));
+                }
             }
             finally
             {

@@ -46,6 +46,15 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
             FolderType.ChartTemplates, FolderType.CustomIndicators, FolderType.CustomStrategies, FolderType.ErrorLogs
         };
 
+        /// <summary>
+        /// The folders an environment backup adds; each is packaged from the global folder, under
+        /// its folder type.
+        /// </summary>
+        private static readonly FolderType[] BackupItems =
+        {
+            FolderType.Data, FolderType.ThemesMetadata, FolderType.Logs, FolderType.Crash
+        };
+
         private readonly IApplication _application;
         private readonly IAlgorithmRepository _algorithmRepository;
         private readonly ILogger _logger;
@@ -160,6 +169,11 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
                 foreach (var folderType in items.Intersect(DialogItems))
                 {
                     this.AddUserFilesToPackage(package, folderType);
+                }
+
+                foreach (var folderType in items.Intersect(BackupItems))
+                {
+                    this.AddGlobalFilesToPackage(package, folderType);
                 }
             }
         }
