@@ -39,6 +39,7 @@ using SolnoTix.Services.TradingHistory;
 using LightInject;
 using Prism.Modularity;
 using Calleria.Services;
+using ForexTrader.Services;
 using IContainer = IxneDor.Interfaces.IContainer;
 
 namespace SolnoTix.Services
@@ -92,6 +93,10 @@ namespace SolnoTix.Services
 			// The debug flag is read once, when the client is resolved; with no default config no
 			// performance behavior is attached.
 			Container.Register<ICalleriaClient>(factory => new CalleriaClient(Config.Default != null && Config.Default.IsDebugMode ? () => new PerformanceTrackerBehavior() : (Func<IEndpointBehavior>) null));
+
+            // The research and Autochartist calls (the economic calendar); the research service's address is
+            // the application configuration's endpoint.
+            Container.Register<IFtpFacade, FtpFacade>();
 
             Container.Register<IMarketsService, MarketsService>(new PerContainerLifetime());
 

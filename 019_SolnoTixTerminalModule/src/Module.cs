@@ -100,6 +100,7 @@ using SolnoTix.TerminalModule.ViewModels.Lists.Activity;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList;
 using SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.Strategies;
 using SolnoTix.TerminalModule.ViewModels.Lists.Orders;
+using SolnoTix.TerminalModule.ViewModels.Lists.Research;
 using SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders;
@@ -937,6 +938,8 @@ namespace SolnoTix.TerminalModule
             Container.Register<StopLimitOrderBalloonAdapterViewModel>();
 
             Container.Register<NewsViewerModel>();
+            Container.Register<EconomicCalendarListViewModel>();
+            Container.Register<EconomicCalendarFullViewModel>();
             Container.Register<ImageEditorViewModel>();
 
             Container.Register<AllGridPropertyAdapterViewModel>();

@@ -154,12 +154,18 @@ namespace SolnoTix.Tests.Shell
                     typeof(GALVENO.UI.Views.AboutView), typeof(SolnoTix.UI.Views.Dialogs.TwoFactorAuthenticationView),
                     typeof(SolnoTix.TerminalModule.Views.Dialogs.GenerateFakePricesView), typeof(SolnoTix.TerminalModule.Views.Dialogs.DiagnosticsSettingsView),
                     typeof(SolnoTix.TerminalModule.Views.Lists.EconomicCalendarFullListView), typeof(SolnoTix.TerminalModule.Views.Dialogs.DiagnosticsSendEmailFormView),
+                    typeof(SolnoTix.TerminalModule.Views.ProfileEditorView), typeof(GALVENO.UI.Views.CefView),
                 })
                 {
                     this.Check(view.Name, () => container.GetInstance(typeof(Func<,>).MakeGenericType(typeof(IDialogViewModel), view)));
                 }
 
-                foreach (var model in new[] { typeof(SolnoTix.UI.ViewModels.Dialogs.TwoFactorAuthenticationViewModel), typeof(IBusyIndicatorViewModel) })
+                // Their models (ShowDialog<TView, TViewModel>), the busy dialog's, and the portfolio's money and currency services.
+                foreach (var model in new[]
+                {
+                    typeof(SolnoTix.UI.ViewModels.Dialogs.TwoFactorAuthenticationViewModel), typeof(IBusyIndicatorViewModel), typeof(GALVENO.UI.ViewModels.Dialogs.CefViewModel),
+                    typeof(SolnoTix.TerminalModule.ViewModels.Lists.Research.EconomicCalendarFullViewModel), typeof(IMoneyService), typeof(ICurrencyService),
+                })
                 {
                     this.Check(model.Name, () => container.GetInstance(model));
                 }
@@ -195,7 +201,7 @@ namespace SolnoTix.Tests.Shell
         /// restored, its reference-assembly mark turned into another attribute of the same name length
         /// (Mono refuses to run assemblies marked as reference assemblies).
         /// </summary>
-        private static void LoadReferenceAssembly(string name)
+        internal static void LoadReferenceAssembly(string name)
         {
             var root = Environment.GetEnvironmentVariable("NUGET_PACKAGES") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
             var path = Directory.GetDirectories(Path.Combine(root, "microsoft.netframework.referenceassemblies.net48"))
@@ -263,6 +269,8 @@ namespace SolnoTix.Tests.Shell
             container.Register<IModuleInitializer, ModuleInitializer>(new PerContainerLifetime());
             container.Register<IModuleManager, ModuleManager>(new PerContainerLifetime());
             container.Register<Prism.Regions.IRegionManager, Prism.Regions.RegionManager>(new PerContainerLifetime());
+            // The shell's bootstrapper runs on the UI thread, whose synchronization context the event aggregator keeps.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
             var eventAggregator = new Microsoft.Practices.Prism.Events.EventAggregator();
             container.RegisterInstance<Prism.Events.IEventAggregator>(eventAggregator);
             container.RegisterInstance<Microsoft.Practices.Prism.Events.IEventAggregator>(eventAggregator);
