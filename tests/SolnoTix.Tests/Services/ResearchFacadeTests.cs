@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using ForexTrader.Services;
 using GALVENO.Services.Logging;
 using SolnoTix.Services.Queues;
+using SolnoTix.Tests.Shell;
 using Xunit;
 
 namespace SolnoTix.Tests.Services
@@ -46,40 +47,39 @@ namespace SolnoTix.Tests.Services
                 return body;
             });
 
-            var config = Path.GetTempFileName();
-            File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><system.serviceModel><client><endpoint address=\"" + url +
-                "\" binding=\"basicHttpBinding\" contract=\"ResearchServiceReference.ResearchServiceSoap\" /></client></system.serviceModel></configuration>");
             try
             {
-                // Not unloaded: unloading a domain that used the network crashes Mono.
-                var domain = AppDomain.CreateDomain("research", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-                domain.DoCallBack(LoadInDomain);
+                // Mono finds the endpoint's contract by scanning the types of the loaded assemblies, the library's WPF
+                // types too: the call runs in a launcher that loads WPF (Shell/StartChainTests).
+                var output = StartChainTests.Launch(
+                    "ResearchFacade",
+                    "SolnoTix.Tests.Services.ResearchFacadeTests.Load()",
+                    "<system.serviceModel><client><endpoint address=\"" + url + "\" binding=\"basicHttpBinding\" contract=\"ResearchServiceReference.ResearchServiceSoap\" /></client></system.serviceModel>");
 
-                Assert.Equal("2024-03-05 13:30:00Z US:GDP 2.1%", domain.GetData("rows"));
-                Assert.Contains("<endDate>2024-03-05T23:59:59.9999999</endDate>", asked.Result);
+                Assert.Equal("2024-03-05 13:30:00Z US:GDP 2.1%" + StartChainTests.End, output);
+                Assert.Contains("<startDate>2024-03-05T00:00:00</startDate><endDate>2024-03-06T23:59:59.9999999</endDate>", asked.Result);
             }
             finally
             {
                 listener.Close();
-                File.Delete(config);
             }
         }
 
-        private static void LoadInDomain()
+        /// <summary>
+        /// The period's rows as the calendar list gets them, in the launcher's process.
+        /// </summary>
+        public static string Load()
         {
-            // Mono finds the endpoint's contract by scanning the types of the loaded assemblies, the library's WPF types too.
-            foreach (var name in new[] { "WindowsBase", "PresentationCore", "PresentationFramework" })
-            {
-                SolnoTix.Tests.Shell.StartChainTests.LoadReferenceAssembly(name);
-            }
-
+            StartChainTests.LoadWpf();
             var queue = new PellaLixRequestQueue();
+            string rows = null;
             new FtpFacade(new NullLogger(), queue).GetEconomicCalendarForPeriod(
                 new DateTime(2024, 3, 5),
-                new DateTime(2024, 3, 5),
-                rows => AppDomain.CurrentDomain.SetData("rows", string.Join("|", rows.Select(e => e.ReleaseDate.ToString("u") + " " + e.Event + " " + e.Actual))),
-                error => AppDomain.CurrentDomain.SetData("rows", error.Exception.ToString()));
+                new DateTime(2024, 3, 6),
+                data => rows = string.Join("|", data.Select(e => e.ReleaseDate.ToString("u") + " " + e.Event + " " + e.Actual)),
+                error => rows = error.Exception.ToString());
             queue.Dequeue().Execute(null);
+            return rows;
         }
     }
 }

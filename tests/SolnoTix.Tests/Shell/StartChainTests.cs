@@ -52,25 +52,33 @@ namespace SolnoTix.Tests.Shell
         private const string BrandedServicesType = "SolnoTix.Services.BrandedModule, SolnoTix.UI";
 
         /// <summary>
-        /// What the launcher writes after the chain's failures.
+        /// What the launcher writes after the call's result (the chain's failures).
         /// </summary>
-        private const string End = "end of the start chain";
+        internal const string End = "end of the start chain";
 
         [Fact]
         public void TerminalContainerBuildsTheServicesOfTheStartTheLoginAndTheMainWindow()
         {
-            // Mono shares an assembly's loaded image among the application domains of a process, so
-            // the chain runs in a process of its own: a launcher compiled beside the tests.
-            var directory = AppDomain.CurrentDomain.BaseDirectory;
-            var launcher = Path.Combine(directory, "StartChain.exe");
-            var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
-                new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(Chain).Assembly.Location, "System.dll" }, launcher) { GenerateExecutable = true },
-                "public static class Launcher { public static void Main() { System.Console.Write(new SolnoTix.Tests.Shell.StartChainTests.Chain().Run() + End); System.Console.Out.Flush(); System.Diagnostics.Process.GetCurrentProcess().Kill(); } const string End = \"" + End + "\"; }");
-            Assert.False(compiled.Errors.HasErrors, string.Join(Environment.NewLine, compiled.Errors.Cast<object>()));
-
             // WPF objects whose constructors stopped are finalized into WPF code too, on the finalizer
             // thread: in the launcher that ends no process.
-            File.WriteAllText(launcher + ".config", "<configuration><runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime></configuration>");
+            var output = Launch("StartChain", "new SolnoTix.Tests.Shell.StartChainTests.Chain().Run()", "<runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime>");
+            Assert.True(output == End, output);
+        }
+
+        /// <summary>
+        /// Runs the call in a process of its own, a launcher compiled beside the tests with the given
+        /// configuration, and gives what the call returned followed by the end mark: Mono shares an
+        /// assembly's loaded image among the application domains of a process.
+        /// </summary>
+        internal static string Launch(string name, string call, string configuration)
+        {
+            var directory = AppDomain.CurrentDomain.BaseDirectory;
+            var launcher = Path.Combine(directory, name + ".exe");
+            var compiled = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+                new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(Chain).Assembly.Location, "System.dll" }, launcher) { GenerateExecutable = true },
+                "public static class Launcher { public static void Main() { System.Console.Write(" + call + " + End); System.Console.Out.Flush(); System.Diagnostics.Process.GetCurrentProcess().Kill(); } const string End = \"" + End + "\"; }");
+            Assert.False(compiled.Errors.HasErrors, string.Join(Environment.NewLine, compiled.Errors.Cast<object>()));
+            File.WriteAllText(launcher + ".config", "<configuration>" + configuration + "</configuration>");
 
             var start = new System.Diagnostics.ProcessStartInfo(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName, "\"" + launcher + "\"")
             {
@@ -80,11 +88,11 @@ namespace SolnoTix.Tests.Shell
             };
             using (var process = System.Diagnostics.Process.Start(start))
             {
-                // The launcher ends itself once it has written the failures (none) and the end mark:
+                // The launcher ends itself once it has written the call's result and the end mark:
                 // on exit the runtime would call into the WPF assemblies, which have no bodies here.
                 var output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                Assert.True(output == End, output);
+                return output;
             }
         }
 
@@ -97,10 +105,7 @@ namespace SolnoTix.Tests.Shell
 
             public string Run()
             {
-                foreach (var name in new[] { "WindowsBase", "PresentationCore", "PresentationFramework" })
-                {
-                    LoadReferenceAssembly(name);
-                }
+                LoadWpf();
 
                 // Only now may a method that names WPF types be compiled.
                 this.RunChain();
@@ -197,11 +202,22 @@ namespace SolnoTix.Tests.Shell
         }
 
         /// <summary>
-        /// Loads a WPF reference assembly of the .NET Framework reference assemblies package the build
-        /// restored, its reference-assembly mark turned into another attribute of the same name length
-        /// (Mono refuses to run assemblies marked as reference assemblies).
+        /// Loads the WPF reference assemblies of the .NET Framework reference assemblies package the
+        /// build restored.
         /// </summary>
-        internal static void LoadReferenceAssembly(string name)
+        internal static void LoadWpf()
+        {
+            foreach (var name in new[] { "WindowsBase", "PresentationCore", "PresentationFramework" })
+            {
+                LoadReferenceAssembly(name);
+            }
+        }
+
+        /// <summary>
+        /// Loads a WPF reference assembly, its reference-assembly mark turned into another attribute of
+        /// the same name length (Mono refuses to run assemblies marked as reference assemblies).
+        /// </summary>
+        private static void LoadReferenceAssembly(string name)
         {
             var root = Environment.GetEnvironmentVariable("NUGET_PACKAGES") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".nuget", "packages");
             var path = Directory.GetDirectories(Path.Combine(root, "microsoft.netframework.referenceassemblies.net48"))
