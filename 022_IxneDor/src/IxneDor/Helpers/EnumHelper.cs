@@ -11,10 +11,11 @@ namespace IxneDor.Helpers
     public static class EnumHelper
     {
         /// <summary>
-        /// The text of the value's <see cref="DescriptionAttribute"/>. A value without one gives its
-        /// name, or an empty string when <paramref name="nameIfMissing"/> is false.
+        /// The text of the value's <see cref="DescriptionAttribute"/>, looked up with
+        /// <paramref name="inherit"/> as the attribute search's own flag; a value without one gives
+        /// its name.
         /// </summary>
-        public static string GetDescription(this Enum value, bool nameIfMissing = true)
+        public static string GetDescription(this Enum value, bool inherit = true)
         {
             if (value == null)
                 return null;
@@ -23,11 +24,8 @@ namespace IxneDor.Helpers
             var field = value.GetType().GetField(name);
             var attribute = field == null
                 ? null
-                : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute), false);
-            if (attribute != null)
-                return attribute.Description;
-
-            return nameIfMissing ? name : string.Empty;
+                : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute), inherit);
+            return attribute != null ? attribute.Description : name;
         }
 
         /// <summary>
