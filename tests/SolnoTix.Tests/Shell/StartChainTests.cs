@@ -237,7 +237,7 @@ namespace SolnoTix.Tests.Shell
             Assembly.Load(bytes);
         }
 
-        private static ModuleCatalog ReadCatalog(string path)
+        internal static ModuleCatalog ReadCatalog(string path)
         {
             XNamespace prism = "http://prismlibrary.com/";
             var catalog = new ModuleCatalog();
@@ -325,7 +325,7 @@ namespace SolnoTix.Tests.Shell
         /// <summary>
         /// The object made without its constructor, holding the application's version and configuration.
         /// </summary>
-        private static Func<IServiceFactory, T> Unconstructed<T>()
+        internal static Func<IServiceFactory, T> Unconstructed<T>()
         {
             return f =>
             {
@@ -376,7 +376,7 @@ namespace SolnoTix.Tests.Shell
         /// <summary>
         /// The application (017 App): the configuration, broker and version it gives.
         /// </summary>
-        private sealed class ApplicationProxy : RealProxy
+        internal sealed class ApplicationProxy : RealProxy
         {
             public ApplicationProxy()
                 : base(typeof(IBrandedApplication))

@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
+using System.Reflection;
+using System.Text;
 using GALVENO.Services;
 using GALVENO.Services.Core;
 using GALVENO.Services.Logging;
 using GALVENO.Services.Storage;
 using GALVENO.UI.Core;
+using GALVENO.UI.Interfaces;
 using IxneDor;
 using IxneDor.Interfaces;
 using IxneDor.Logging;
@@ -17,58 +19,125 @@ using SolnoTix.Algo.Core;
 using SolnoTix.Charts.Services.CodeRepository;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services;
+using SolnoTix.Services.Interfaces;
+using SolnoTix.UI.Business;
 using Xunit;
 
 namespace SolnoTix.Tests.Shell
 {
     /// <summary>
-    /// The development studio's start (003 shell): the modules its catalog names, as the module
-    /// manager loads them from SolnoTix.UI. (The catalog is read as XML: XamlReader is
-    /// PresentationFramework, which Mono lacks.)
+    /// The development studio's start (003 App and Bootstrapper over 001/016's bootstrappers): its
+    /// module catalog, its logger, the container as the bootstrappers configure it, the catalog's
+    /// modules run by the module manager, then the services the start resolves and those the studio
+    /// creates, compiles and publishes an indicator or trading system with. It runs in the start
+    /// chain's launcher, which loads the WPF reference assemblies: a service counts as built as far
+    /// as Mono goes when it builds or stops only inside WPF.
     /// </summary>
     public class StudioCatalogTests
     {
         [Fact]
-        public void StudioCatalogNamesModulesOfTheLibraryAndTheirDependencies()
+        public void StudioContainerBuildsTheServicesTheStudioCreatesCompilesAndPublishesAlgorithmsWith()
         {
-            var modules = ReadCatalog();
+            var output = StartChainTests.Launch("StudioChain", "new SolnoTix.Tests.Shell.StudioCatalogTests.Chain().Run()", "<runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime>");
+            Assert.True(output == StartChainTests.End, output);
+        }
 
-            var names = modules.Select(m => m.ModuleName).ToArray();
-            Assert.Equal(new[] { "Controls", "ChartsServices", "DeveloperModule" }, names);
-            foreach (var info in modules)
+        /// <summary>
+        /// The studio's start chain, in the launcher's process; it reports every service that can't be built.
+        /// </summary>
+        public sealed class Chain
+        {
+            private readonly StringBuilder _failures = new StringBuilder();
+
+            public string Run()
             {
-                var type = Type.GetType(info.ModuleType);
-                Assert.True(type != null, info.ModuleName + ": " + info.ModuleType + " is not in SolnoTix.UI");
-                Assert.True(typeof(IModule).IsAssignableFrom(type), info.ModuleType + " is no module");
-                Assert.All(info.DependsOn, dependency => Assert.Contains(dependency, names));
+                StartChainTests.LoadWpf();
+
+                // Only now may a method that names WPF types be compiled.
+                this.RunChain();
+                return this._failures.ToString();
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void RunChain()
+            {
+                // BrandedApplication's constructor sets the configuration; the studio's bootstrapper adds no branded services module.
+                Config.Initialize(new Config { Brand = "Test" });
+                var catalog = StartChainTests.ReadCatalog(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shell", "StudioModuleCatalog.xaml"));
+
+                // CiBootstrapper.CreateLogger.
+                var paths = new PathProvider { Brand = "Test", IsPortable = true };
+                var log = new AppLogger(paths);
+                AppLogger.Default = log;
+                var logger = new PrismLoggerAdapter(log);
+
+                var container = CreateContainer(catalog, logger, log, paths);
+                Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => container.GetInstance<IServiceLocator>());
+
+                // InitializeModules, RegisterResources (with the studio's property registry).
+                this.Check("modules", () => container.GetInstance<IModuleManager>().Run());
+                this.Check("property registry", () => container.GetInstance<CydaFen.DeveloperModule.Business.PropertyRegistry.IPropertyRegistry>().LoadAll());
+                foreach (var type in new[]
+                {
+                    typeof(IUISettings), typeof(IxneDor.Interfaces.Localization.ILocalizationRegistry), typeof(GALVENO.UI.Themes.IThemeRegistry),
+                    typeof(CydaFen.DeveloperModule.Business.Indicators.IIndicatorManager), typeof(CydaFen.DeveloperModule.Business.Indicators.ITradingSystemManager),
+                    typeof(IAlgorithmRepository), typeof(CydaFen.DeveloperModule.Business.Compilation.ICompilerService), typeof(CydaFen.DeveloperModule.Business.CodeRepository.ICodePackageRepository),
+                    typeof(GALVENO.Services.Localization.ILocalizationService), typeof(SolnoTix.Algo.Core.Interfaces.IChartLocalizationRegistry),
+                })
+                {
+                    this.Check(type.Name, () => container.GetInstance(type));
+                }
+
+                // The chart services module's compiler, reflection service and runners (a new indicator runner per chart).
+                this.Check("compiler", () => Assert.IsType<Compiler>(container.GetInstance<ICompiler>()));
+                this.Check("reflection service", () => Assert.IsType<ReflectionService>(container.GetInstance<IReflectionService>()));
+                this.Check("runners", () => Assert.NotSame(container.GetInstance<IIndicatorRunner>(), container.GetInstance<IIndicatorRunner>()));
+                this.Check("trading system runner", () => Assert.NotNull(container.GetInstance<ITradingSystemRunner>()));
+            }
+
+            /// <summary>
+            /// Runs the step; a failure counts unless it stops inside a WPF method, which has no body here.
+            /// </summary>
+            private void Check(string name, Action step)
+            {
+                try
+                {
+                    step();
+                }
+                catch (Exception e)
+                {
+                    var cause = e;
+                    while (cause.InnerException != null)
+                    {
+                        cause = cause.InnerException;
+                    }
+
+                    if (!(cause is InvalidProgramException && cause.Message.Contains("System.Windows")))
+                    {
+                        this._failures.AppendLine(name + ": " + e);
+                    }
+                }
             }
         }
 
         /// <summary>
-        /// The container as the studio's bootstrappers configure it (CommonBootstrapper, CiBootstrapper;
-        /// the studio adds no branded services module), the catalog's modules built through it and
-        /// the chart services module run by the module manager. The developer module's Initialize names
-        /// the studio's WPF views and view models, which Mono cannot load, so its registrations are not
-        /// run here.
+        /// CommonBootstrapper.CreateContainer and the ConfigureContainer chain (CommonBootstrapper,
+        /// CiBootstrapper, BrandedBootstrapper; the studio's bootstrapper adds nothing), the
+        /// application being a stand-in; the app info and the interaction service, which read the
+        /// running WPF application and start a WPF timer, are made without their constructors, as
+        /// in the terminal's start chain.
         /// </summary>
-        [Fact]
-        public void StudioContainerBuildsTheCatalogModulesAndTheChartServicesTheStudioCompilesAndRunsWith()
+        private static IContainer CreateContainer(IModuleCatalog catalog, Prism.Logging.ILoggerFacade logger, ILogger log, IPathProvider paths)
         {
-            Config.Initialize(new Config { Brand = "Test" });
-            var paths = new PathProvider { Brand = "Test", IsPortable = true };
-            var log = new AppLogger(paths);
-            var logger = new PrismLoggerAdapter(log);
-            var catalog = new ModuleCatalog();
-            foreach (var info in ReadCatalog())
-            {
-                catalog.AddModule(info);
-            }
-
             var container = new IxneDor.Container();
             container.EnableAnnotatedPropertyInjection();
             container.EnableAnnotatedConstructorInjection();
-            container.RegisterInstance<Prism.Logging.ILoggerFacade>(logger);
-            container.RegisterInstance<IModuleCatalog>(catalog);
+            container.ConstructorDependencySelector = new InjectTypeConstructorDependencySelector(container.ConstructorDependencySelector);
+
+            var application = (IBrandedApplication)new StartChainTests.ApplicationProxy().GetTransparentProxy();
+            container.RegisterInstance<IApplication>(application);
+            container.RegisterInstance(logger);
+            container.RegisterInstance(catalog);
             foreach (var info in catalog.Modules)
             {
                 container.Register(Type.GetType(info.ModuleType));
@@ -79,44 +148,30 @@ namespace SolnoTix.Tests.Shell
             container.Register<IServiceFactory>(factory => container, new NoDisposableLifetimeScope());
             container.Register<IModuleInitializer, ModuleInitializer>(new PerContainerLifetime());
             container.Register<IModuleManager, ModuleManager>(new PerContainerLifetime());
+            container.Register<Prism.Regions.IRegionManager, Prism.Regions.RegionManager>(new PerContainerLifetime());
+            // The shell's bootstrapper runs on the UI thread, whose synchronization context the event aggregator keeps.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
             var eventAggregator = new Microsoft.Practices.Prism.Events.EventAggregator();
             container.RegisterInstance<Prism.Events.IEventAggregator>(eventAggregator);
             container.RegisterInstance<Microsoft.Practices.Prism.Events.IEventAggregator>(eventAggregator);
             container.Register<Prism.Regions.IRegionViewRegistry, Prism.Regions.RegionViewRegistry>(new PerContainerLifetime());
+
             container.RegisterInstance(typeof(IPathProvider), paths);
             container.RegisterInstance(typeof(ILogger), log);
             container.Register<IDispatcherLogger, DispatcherLogger>(new PerContainerLifetime());
             container.Register<IDispatcher, CiDispatcher>(new PerContainerLifetime());
+            container.RegisterInstance(application);
+            container.Register(typeof(IUISettings), Type.GetType("SolnoTix.UI.Business.UISettings, SolnoTix.UI"), new PerContainerLifetime());
+            container.Register<CustomLocalizationManager>();
 
-            foreach (var info in catalog.Modules)
+            var wpfBuilt = new[] { typeof(SolnoTix.UI.Business.Services.AppInfoProvider), typeof(SolnoTix.Controls.Services.InteractionService) };
+            container.Override(r => wpfBuilt.Any(t => t.IsAssignableFrom(r.ImplementingType)), (f, r) =>
             {
-                Assert.IsAssignableFrom<IModule>(container.GetInstance<IServiceLocator>().GetInstance(Type.GetType(info.ModuleType)));
-            }
-
-            var chartServices = new ModuleCatalog();
-            chartServices.AddModule(catalog.Modules.Single(m => m.ModuleName == "ChartsServices"));
-            new ModuleManager(container.GetInstance<IModuleInitializer>(), chartServices, logger).Run();
-
-            Assert.IsType<Compiler>(container.GetInstance<ICompiler>());
-            Assert.IsType<ReflectionService>(container.GetInstance<IReflectionService>());
-            Assert.NotSame(container.GetInstance<IIndicatorRunner>(), container.GetInstance<IIndicatorRunner>());
-            Assert.NotNull(container.GetInstance<ITradingSystemRunner>());
-        }
-
-        private static ModuleInfo[] ReadCatalog()
-        {
-            XNamespace prism = "http://prismlibrary.com/";
-            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shell", "StudioModuleCatalog.xaml");
-            return XDocument.Load(path).Root.Elements(prism + "ModuleInfo").Select(e =>
-            {
-                var info = new ModuleInfo((string)e.Attribute("ModuleName"), (string)e.Attribute("ModuleType"));
-                foreach (var dependency in e.Elements(prism + "ModuleInfo.DependsOn").Elements())
-                {
-                    info.DependsOn.Add(dependency.Value);
-                }
-
-                return info;
-            }).ToArray();
+                r.FactoryExpression = (Delegate)typeof(StartChainTests).GetMethod(nameof(StartChainTests.Unconstructed), BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(r.ImplementingType).Invoke(null, null);
+                r.ImplementingType = null;
+                return r;
+            });
+            return container;
         }
     }
 }
