@@ -1,11 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Threading.Tasks;
+using GALVENO.Services.Interfaces;
 using GALVENO.Services.Logging;
+using GALVENO.Services.Storage;
+using GALVENO.UI.Events;
+using GALVENO.UI.Interfaces;
+using GALVENO.UI.ViewModels.Panels;
+using GALVENO.UI.Workspaces;
+using IxneDor.Business.Storage;
+using LightInject;
 using Prism.Events;
 using SolnoTix.Enums;
 using SolnoTix.Interfaces;
@@ -19,6 +30,10 @@ using SolnoTix.Services.Server;
 using SolnoTix.Services.Server.Contracts;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.TerminalModule.Business.Workspaces;
+using SolnoTix.TerminalModule.ViewModels;
+using SolnoTix.TerminalModule.ViewModels.Lists.Markets.Watchlists;
+using SolnoTix.TerminalModule.Views.Docking;
 using Xunit;
 
 namespace SolnoTix.Tests.Terminal
@@ -30,13 +45,14 @@ namespace SolnoTix.Tests.Terminal
     /// dialog view models (ClosePositionViewModelBase, CancelOrderViewModel) that derive from the
     /// WPF view-model base and do not load under Mono, so they are tested at the deepest class
     /// that does: TradingApiClient, which the module registers as ITradingApiService, with its
-    /// channel to the server answered in memory.
+    /// channel to the server answered in memory. A watchlist panel's list is kept through the
+    /// workspace service in the start chain's launcher, where the WPF bases load.
     /// </summary>
     public class ListsTests
     {
         /// <summary>
         /// Stands in for the trading server: records every call by method name and answers each
-        /// task with the value the test gives, or a new empty result.
+        /// task with the value the test gives, or a new empty result (a value type's default).
         /// </summary>
         private sealed class TradingServer : RealProxy
         {
@@ -65,6 +81,10 @@ namespace SolnoTix.Tests.Terminal
                     var resultType = returnType.GetGenericArguments()[0];
                     value = typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(resultType)
                         .Invoke(null, new[] { value ?? Activator.CreateInstance(resultType) });
+                }
+                else if (value == null && returnType.IsValueType && returnType != typeof(void))
+                {
+                    value = Activator.CreateInstance(returnType);
                 }
 
                 return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
@@ -235,6 +255,117 @@ namespace SolnoTix.Tests.Terminal
             Assert.Equal(9001, response.OrderId);
             var sent = Sent<CancelOrderRequestDTO>(server, nameof(ITradingApiClient.CancelOrder));
             Assert.Equal(new[] { 3002, 401, 7001 }, new[] { sent.OrderId, sent.MarketId, sent.TradingAccountId });
+        }
+
+        [Fact]
+        public void WatchlistPanelShowsTheListItWasOpenedForAndTheSavedWorkspaceKeepsIt()
+        {
+            var output = Shell.StartChainTests.Launch("WatchlistPanel", "new SolnoTix.Tests.Terminal.ListsTests.WatchlistPanel().Run()", "<runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime>");
+            Assert.Equal("opened: Indices (2), restored: Indices (2)" + Shell.StartChainTests.End, output);
+        }
+
+        /// <summary>
+        /// "View › Watchlists › Indices" (ToolBarViewModel.OnOpenWatchlist) opens a watchlist panel
+        /// as ViewFactory.CreateWatchlistView and ViewFactoryBase.CreateView make it, its state handed
+        /// by TerminalWorkspaceService; the workspace is saved, and the next start restores the
+        /// panel from it. Runs in the launcher's process.
+        /// </summary>
+        public sealed class WatchlistPanel
+        {
+            private IEventAggregator _aggregator;
+            private TerminalWorkspaceService _workspaces;
+
+            public string Run()
+            {
+                Shell.StartChainTests.LoadWpf();
+                try
+                {
+                    return this.OpenSaveAndRestore();
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private string OpenSaveAndRestore()
+            {
+                // As the shell's App does at start.
+                SolnoTix.TerminalModule.Module.InitXmlSerializer();
+                var paths = new PathProvider { Brand = "WatchlistPanel" + Guid.NewGuid().ToString("N"), IsPortable = true };
+                try
+                {
+                    this.Start(paths);
+                    this.Activate(new Workspace());
+                    var info = new PanelInfo(TerminalViews.Watchlist) { State = new WatchlistState { WatchlistId = 2 } };
+                    var opened = this.Open(info);
+
+                    // DockingServiceBase.OnSaveWorkspace: the panes' models (the wrapped contents).
+                    var workspace = new Workspace();
+                    this._aggregator.GetEvent<SaveViewModelStateEvent>().Publish(new SaveViewModelStateEventArgs(new IViewModelBase[] { opened }, GetStateAction.SaveWorkspace, workspace));
+                    this._workspaces.Save(workspace, "Trading");
+
+                    // The next start preloads the saved workspace; the layout's pane gets its state
+                    // (DockingServiceBase.DockingHost_OnElementLoaded).
+                    this.Start(paths);
+                    this._workspaces.CurrentWorkspaceName = "Trading";
+                    this._workspaces.PreloadCurrent();
+                    this.Activate((Workspace)typeof(WorkspaceService).GetProperty("PreloadedWorkspace", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this._workspaces));
+                    var layoutPane = new PanelInfo(TerminalViews.Watchlist, info.PanelId);
+                    layoutPane.State = SolnoTix.UI.Business.WorkSpace.WorkspaceHelper.GetState(this._workspaces.Current, layoutPane);
+                    var restored = this.Open(layoutPane);
+
+                    return $"opened: {opened.SelectedWatchlist.Name} ({opened.WatchlistId}), restored: {restored.SelectedWatchlist.Name} ({restored.WatchlistId})";
+                }
+                finally
+                {
+                    if (Directory.Exists(paths.BrokerPath))
+                    {
+                        Directory.Delete(paths.BrokerPath, true);
+                    }
+                }
+            }
+
+            private void Start(IPathProvider paths)
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
+                this._aggregator = new EventAggregator();
+                var fileSystem = new FileSystem();
+                var logger = new NullLogger();
+                this._workspaces = new TerminalWorkspaceService(this._aggregator, new StorageService(new PathBuilder(fileSystem, paths), fileSystem), logger, null, null, fileSystem, null, null, new TypeNamesXmlNormalize(logger));
+
+                // As the bootstrapper sets it: the commands' analytics take the aggregator and logger from it.
+                var container = new IxneDor.Container();
+                container.RegisterInstance(this._aggregator);
+                container.RegisterInstance<IxneDor.Logging.ILogger>(logger);
+                Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => new GALVENO.Services.Core.LightInjectServiceLocator(container));
+            }
+
+            /// <summary>
+            /// WorkspaceService.Activate makes the workspace current; its bringing the WPF main
+            /// window forward has no body here.
+            /// </summary>
+            private void Activate(Workspace workspace)
+            {
+                typeof(WorkspaceService).GetProperty(nameof(WorkspaceService.Current)).SetValue(this._workspaces, workspace);
+            }
+
+            /// <summary>
+            /// ViewFactory.CreateWatchlistView's model and ViewFactoryBase.CreateView, over the
+            /// account's lists 1 (FX) and 2 (Indices).
+            /// </summary>
+            private WatchlistViewModel Open(PanelInfo info)
+            {
+                var content = new WatchlistViewModel(Stand<IMarketsService>(), null, null, null, null, Stand<ISession>(), this._aggregator, null, null, null,
+                    LoggedIn(Server(), this._aggregator), Stand<IWatchlistFactory>(), this._workspaces, null);
+                var panel = new ContentDockableViewModel(content, null, this._aggregator);
+                panel.SetViewInfo(info.ViewType, info.PanelId);
+                this._aggregator.GetEvent<RestoreViewModelStateEvent>().Publish(new RestoreViewModelStateEventArgs(panel, info.State));
+                return content;
+            }
+
+            private static T Stand<T>() => (T)new TradingServer(typeof(T), (name, args) => null).GetTransparentProxy();
         }
     }
 }
