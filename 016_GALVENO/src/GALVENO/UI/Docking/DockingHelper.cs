@@ -226,7 +226,7 @@ namespace GALVENO.UI.Docking
 
         public static bool IsTheSame(this ContentControl item, PanelInfo info)
         {
-            var count = item.GetInterface<IInstanceCountAware>();
+            var count = item.GetModel<IInstanceCountAware>();
             return count != null && count.IsAlreadyDisplayed(info);
         }
 
