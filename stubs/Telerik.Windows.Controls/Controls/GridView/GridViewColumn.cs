@@ -72,6 +72,11 @@ namespace Telerik.Windows.Controls
         public int DisplayIndex { get; set; } = -1;
 
         /// <summary>
+        /// The template of the column's cells, shown with the row's item as its data context.
+        /// </summary>
+        public DataTemplate CellTemplate { get; set; }
+
+        /// <summary>
         /// The property path the column sorts by.
         /// </summary>
         public string SortMemberPath { get; set; }

@@ -1,7 +1,8 @@
 // Stand-in for Telerik UI for WPF (Telerik.Windows.Controls): the grid, a control showing a WPF DataGrid
 // (so that it has no Columns or Items of WPF's own and XAML can fill its Columns). Its own columns are
-// shown as text columns of the DataGrid; sort and filter descriptors are applied to the items' view;
-// rows are reported through RowLoaded/RowUnloaded; it exports to CSV and HTML.
+// shown as text columns of the DataGrid, or as template columns where they have a CellTemplate; sort and
+// filter descriptors are applied to the items' view; rows are reported through RowLoaded/RowUnloaded; it
+// exports to CSV and HTML.
 namespace Telerik.Windows.Controls
 {
     using System;
@@ -300,13 +301,12 @@ namespace Telerik.Windows.Controls
             foreach (var column in this.Columns.Where(c => c.IsVisible).OrderBy(c => c.DisplayIndex < 0 ? int.MaxValue : c.DisplayIndex))
             {
                 column.DataControl = this;
-                var shown = new DataGridTextColumn
-                {
-                    Header = column.Header,
-                    Binding = (column as GridViewBoundColumnBase)?.DataMemberBinding,
-                    SortMemberPath = column.SortMemberPath ?? (column as GridViewBoundColumnBase)?.DataMemberBinding?.Path?.Path,
-                    CanUserResize = column.IsResizable,
-                };
+                var shown = column.CellTemplate != null
+                    ? new DataGridTemplateColumn { CellTemplate = column.CellTemplate }
+                    : (DataGridColumn)new DataGridTextColumn { Binding = (column as GridViewBoundColumnBase)?.DataMemberBinding };
+                shown.Header = column.Header;
+                shown.SortMemberPath = column.SortMemberPath ?? (column as GridViewBoundColumnBase)?.DataMemberBinding?.Path?.Path;
+                shown.CanUserResize = column.IsResizable;
                 if (column.Width.UnitType == GridViewLengthUnitType.Pixel)
                 {
                     shown.Width = new DataGridLength(column.Width.Value);
