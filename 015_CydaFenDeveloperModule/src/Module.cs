@@ -236,9 +236,9 @@ namespace CydaFen.DeveloperModule
             _container.Register<ITradingInfoUtilityService, TradingInfoUtilityService>();
             _container.Register<ITradingUtilityService, TradingUtilityService>();
 
-            // Services.
-            _container.Register<string, ICodePackage>(
-                (f, file) => new CodePackage(file));
+            // Services: the code package repository's factory of a new package in a folder, registered
+            // as the delegate itself (a Func<string, T> that LightInject makes looks a service up by name).
+            _container.RegisterInstance<Func<string, ICodePackage>>(file => new CodePackage(file));
 
             // Docking services
             _container.Register<IPathBuilder, PathBuilder>();

@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using CydaFen.DeveloperModule.Business.CodeRepository;
+using CydaFen.DeveloperModule.Business.Compilation;
+using CydaFen.DeveloperModule.Business.Docking;
+using CydaFen.DeveloperModule.ViewModels;
 using GALVENO.Services;
 using GALVENO.Services.Core;
 using GALVENO.Services.Logging;
@@ -10,13 +15,18 @@ using GALVENO.Services.Storage;
 using GALVENO.UI.Core;
 using GALVENO.UI.Interfaces;
 using IxneDor;
+using IxneDor.Algo;
+using IxneDor.Algo.Interfaces;
 using IxneDor.Interfaces;
 using IxneDor.Logging;
 using LightInject;
 using Microsoft.Practices.ServiceLocation;
 using Prism.Modularity;
 using SolnoTix.Algo.Core;
+using SolnoTix.Algo.Core.Interfaces;
+using SolnoTix.Algo.Interfaces;
 using SolnoTix.Charts.Services.CodeRepository;
+using SolnoTix.Charts.Services.Indicators.Implementations;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services;
 using SolnoTix.Services.Interfaces;
@@ -28,15 +38,16 @@ namespace SolnoTix.Tests.Shell
     /// <summary>
     /// The development studio's start (003 App and Bootstrapper over 001/016's bootstrappers): its
     /// module catalog, its logger, the container as the bootstrappers configure it, the catalog's
-    /// modules run by the module manager, then the services the start resolves and those the studio
-    /// creates, compiles and publishes an indicator or trading system with. It runs in the start
-    /// chain's launcher, which loads the WPF reference assemblies: a service counts as built as far
-    /// as Mono goes when it builds or stops only inside WPF.
+    /// modules run by the module manager, then the services the start and the main menu resolve; through
+    /// that container's code package repository and compiler service a new indicator and trading system
+    /// are made from the templates, compiled and published, and the chart's runner runs the published
+    /// indicator. It runs in the start chain's launcher, which loads the WPF reference assemblies: a
+    /// service counts as built as far as Mono goes when it builds or stops only inside WPF.
     /// </summary>
     public class StudioCatalogTests
     {
         [Fact]
-        public void StudioContainerBuildsTheServicesTheStudioCreatesCompilesAndPublishesAlgorithmsWith()
+        public void StudioContainerBuildsItsServicesAndCreatesCompilesAndPublishesNewAlgorithms()
         {
             var output = StartChainTests.Launch("StudioChain", "new SolnoTix.Tests.Shell.StudioCatalogTests.Chain().Run()", "<runtime><legacyUnhandledExceptionPolicy enabled=\"1\" /></runtime>");
             Assert.True(output == StartChainTests.End, output);
@@ -66,7 +77,7 @@ namespace SolnoTix.Tests.Shell
                 var catalog = StartChainTests.ReadCatalog(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shell", "StudioModuleCatalog.xaml"));
 
                 // CiBootstrapper.CreateLogger.
-                var paths = new PathProvider { Brand = "Test", IsPortable = true };
+                var paths = new PathProvider { Brand = "Studio" + Guid.NewGuid().ToString("N"), IsPortable = true };
                 var log = new AppLogger(paths);
                 AppLogger.Default = log;
                 var logger = new PrismLoggerAdapter(log);
@@ -81,7 +92,6 @@ namespace SolnoTix.Tests.Shell
                 {
                     typeof(IUISettings), typeof(IxneDor.Interfaces.Localization.ILocalizationRegistry), typeof(GALVENO.UI.Themes.IThemeRegistry),
                     typeof(CydaFen.DeveloperModule.Business.Indicators.IIndicatorManager), typeof(CydaFen.DeveloperModule.Business.Indicators.ITradingSystemManager),
-                    typeof(IAlgorithmRepository), typeof(CydaFen.DeveloperModule.Business.Compilation.ICompilerService), typeof(CydaFen.DeveloperModule.Business.CodeRepository.ICodePackageRepository),
                     typeof(GALVENO.Services.Localization.ILocalizationService), typeof(SolnoTix.Algo.Core.Interfaces.IChartLocalizationRegistry),
                 })
                 {
@@ -93,6 +103,40 @@ namespace SolnoTix.Tests.Shell
                 this.Check("reflection service", () => Assert.IsType<ReflectionService>(container.GetInstance<IReflectionService>()));
                 this.Check("runners", () => Assert.NotSame(container.GetInstance<IIndicatorRunner>(), container.GetInstance<IIndicatorRunner>()));
                 this.Check("trading system runner", () => Assert.NotNull(container.GetInstance<ITradingSystemRunner>()));
+
+                // The services of the main menu's view model and of the view factory that builds the panels its View menu
+                // opens through the docking service.
+                foreach (var type in typeof(MainMenuViewModel).GetConstructors().Single().GetParameters().Concat(typeof(ViewFactory).GetConstructors().Single().GetParameters()).Select(p => p.ParameterType).Distinct())
+                {
+                    this.Check(type.Name, () => container.GetInstance(type));
+                }
+
+                // A new indicator and trading system from the templates, compiled and published; the chart's runner
+                // runs the published indicator over three bars (index 0 is the newest).
+                this.Check("new algorithms", () =>
+                {
+                    var packages = container.GetInstance<ICodePackageRepository>();
+                    var compiler = container.GetInstance<ICompilerService>();
+                    var algorithms = container.GetInstance<IAlgorithmRepository>();
+                    ((IRunnable)packages).Start();
+                    var indicator = packages.Create("My \"close\"", PackageType.Indicator, CodeLanguage.CSharp);
+                    foreach (var package in new[] { indicator, packages.Create("My system", PackageType.Strategy, CodeLanguage.CSharp) })
+                    {
+                        Assert.Equal(package.Title, compiler.Compile(package).Name);
+                        compiler.Publish(package);
+                        Assert.True(File.Exists(Path.Combine(algorithms.GetPublishFolder(package.Type), package.IdText + ".dll")));
+                    }
+
+                    var runner = container.GetInstance<IIndicatorRunner>();
+                    runner.Initialize(new NullMarketUtility(), new NullTradingUtility());
+                    runner.RecalculateAll(new[] { 3m, 2m, 1m }.Select((c, i) => (IDataBar)new PriceBar { Date = new DateTime(2024, 1, 1).AddMinutes(-i), Close = c }).ToList());
+                    var type = container.GetInstance<IReflectionService>().GetAssemblyTypesFrom(Path.Combine(algorithms.GetPublishFolder(PackageType.Indicator), indicator.IdText + ".dll")).Single(t => typeof(IAlgorithm).IsAssignableFrom(t));
+                    var output = runner.Add(Guid.NewGuid(), type.AssemblyQualifiedName, new Dictionary<string, object>()).Outputs.Single().Series;
+                    Assert.Equal(new[] { 3.0, 2.0, 1.0 }, new[] { output[0], output[1], output[2] });
+                });
+
+                // The run's own brand folder: logs, code packages and published algorithms.
+                Directory.Delete(paths.BrokerPath, true);
             }
 
             /// <summary>
