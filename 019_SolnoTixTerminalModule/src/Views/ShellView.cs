@@ -43,7 +43,9 @@ namespace SolnoTix.TerminalModule.Views
 
             var layout = new DockPanel();
             layout.Children.Add(CreateRegion(RegionNames.MainMenuRegion, Dock.Top));
-            layout.Children.Add(CreateRegion(RegionNames.ToolBarRegion, Dock.Top));
+            var toolBarRegion = CreateRegion(RegionNames.ToolBarRegion, Dock.Top);
+            toolBarRegion.SetBinding(VisibilityProperty, new Binding(nameof(ShellViewModel.IsToolBarVisible)) { Converter = new BooleanToVisibilityConverter() });
+            layout.Children.Add(toolBarRegion);
             layout.Children.Add(CreateRegion(RegionNames.AccountBarRegion, Dock.Top));
             layout.Children.Add(CreateRegion(RegionNames.StatusBarRegion, Dock.Bottom));
             layout.Children.Add(CreateRegion(RegionNames.TaskbarIconRegion, Dock.Bottom));
