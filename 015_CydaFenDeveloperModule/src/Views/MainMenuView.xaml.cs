@@ -186,11 +186,8 @@ namespace CydaFen.DeveloperModule.Views
         private void OnSaveExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             // Unlike the other handlers this one has no null check and relies on OnSaveCanExecute
-            // having required an editor.
-            MessageBox.Show("Save the document here.");
-
-            // Clear the modified flag.
-            Editor.Document.IsModified = false;
+            // having required an editor, whose model saves the package and clears the modified flag.
+            ((AlgoEditorViewModel)_model.ActiveModel).SaveCommand.Execute();
         }
     }
 }
