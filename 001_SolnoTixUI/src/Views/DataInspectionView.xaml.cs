@@ -1,4 +1,5 @@
 using GALVENO.UI.ViewModels.Panels;
+using SolnoTix.UI.ViewModels;
 
 namespace SolnoTix.UI.Views
 {
@@ -16,6 +17,9 @@ namespace SolnoTix.UI.Views
             // the inspection model.
             DataContext = model;
             InitializeComponent();
+
+            // The inspection model fits the columns through the grid it is given here.
+            ((DataInspectionViewModel)model.Content).Grid = this.gridView;
         }
     }
 }
