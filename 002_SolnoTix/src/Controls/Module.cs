@@ -92,6 +92,7 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MultiCommandDialogViewModel>();
             _container.Register<GALVENO.UI.ViewModels.Dialogs.MessageBoxViewModel>();
             _container.Register<GALVENO.UI.Interfaces.IBusyIndicatorViewModel, GALVENO.UI.ViewModels.Dialogs.BusyIndicatorViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Dialogs.ObjectViewModel>();
 
             // The models of a chart's add, properties and events dialogs for indicators and trading
             // systems; both shells open them from their charts.
