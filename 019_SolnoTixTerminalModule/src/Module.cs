@@ -949,6 +949,7 @@ namespace SolnoTix.TerminalModule
 
             Container.Register<ClosedOrdersPropertyAdapterViewModel>();
             Container.Register<ClosedPositionsPropertyAdapterViewModel>();
+            Container.Register<EconomicCalendarFullAdapterViewModel>();
             Container.Register<NewsPropertyAdapterViewModel>();
             Container.Register<OpenPositionsPropertyAdapterViewModel>();
 
