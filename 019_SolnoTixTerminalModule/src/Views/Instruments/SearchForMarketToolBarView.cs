@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
@@ -6,7 +7,8 @@ namespace SolnoTix.TerminalModule.Views.Instruments
 {
     /// <summary>
     /// Search bar of the market search panel: an editable box for the search mask that drops down the
-    /// autocomplete names, Enter runs the search and Escape clears it. Its data context is the panel's
+    /// autocomplete names, Enter runs the search and Escape clears it, and the menu of the search's tag
+    /// filters, each ticked through its toggle command. Its data context is the panel's
     /// dockable model, whose content is the search view model.
     /// </summary>
     public class SearchForMarketToolBarView : UserControl
@@ -28,7 +30,22 @@ namespace SolnoTix.TerminalModule.Views.Instruments
             this.BoxSearch.InputBindings.Add(search);
             this.BoxSearch.InputBindings.Add(clear);
 
-            this.Content = this.BoxSearch;
+            // The tag filters as the main menu shows its item lists: separators hidden, children nested.
+            var filterStyle = new Style(typeof(MenuItem));
+            filterStyle.Setters.Add(new Setter(HeaderedItemsControl.HeaderProperty, new Binding("Name")));
+            filterStyle.Setters.Add(new Setter(ItemsControl.ItemsSourceProperty, new Binding("Children")));
+            filterStyle.Setters.Add(new Setter(MenuItem.IsCheckedProperty, new Binding("IsChecked") { Mode = BindingMode.OneWay }));
+            filterStyle.Setters.Add(new Setter(MenuItem.CommandProperty, new Binding("ToggleCommand")));
+            var separator = new DataTrigger { Binding = new Binding("IsSeparator"), Value = true };
+            separator.Setters.Add(new Setter(UIElement.VisibilityProperty, Visibility.Collapsed));
+            filterStyle.Triggers.Add(separator);
+            var filters = new MenuItem { Header = "Filter", ItemContainerStyle = filterStyle };
+            filters.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Content.AutocompleteMarket.FilterItems"));
+
+            var panel = new StackPanel { Orientation = Orientation.Horizontal };
+            panel.Children.Add(this.BoxSearch);
+            panel.Children.Add(new Menu { Items = { filters } });
+            this.Content = panel;
         }
 
         /// <summary>
