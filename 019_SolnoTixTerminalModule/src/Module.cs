@@ -126,6 +126,11 @@ using SolnoTix.UI.Business.Sound;
 using SolnoTix.UI.ViewModels;
 using SolnoTix.UI.ViewModels.Dialogs;
 using SolnoTix.UI.ViewModels.InstrumentChart;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Channels;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Fibonacci;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Gann;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools.Lines;
 using SolnoTix.UI.Views.Dialogs;
 using ChasingReturns.Services;
 using GoogleAnalytics.Services;
@@ -901,6 +906,7 @@ namespace SolnoTix.TerminalModule
             Container.Register<IndicatorOrderDisclaimerViewModel>();
             Container.Register<IndicatorOrderViewModel>();
 
+            Container.Register<IndicatorQuickListViewModel>();
             Container.Register<TradingSystemsQuickListViewModel>();
             Container.Register<TradingSystemDisclaimerViewModel>();
 
@@ -936,6 +942,28 @@ namespace SolnoTix.TerminalModule
             Container.Register<AmalgamatePositionBalloonAdapterViewModel>();
             Container.Register<PriceAlertBalloonAdapterViewModel>();
             Container.Register<StopLimitOrderBalloonAdapterViewModel>();
+            Container.Register<SymbolPropertyAdapterViewModel>();
+            Container.Register<HorizontalLinePropertyAdapterViewModel>();
+            Container.Register<VerticalLinePropertyAdapterViewModel>();
+            Container.Register<FreeHandPropertyAdapterViewModel>();
+            Container.Register<TrendLinePropertyAdapterViewModel>();
+            Container.Register<TrendLineByAnglePropertyAdapterViewModel>();
+            Container.Register<RegressionLinePropertyAdapterViewModel>();
+            Container.Register<GannLinePropertyAdapterViewModel>();
+            Container.Register<FibonacciRetracementPropertyAdapterViewModel>();
+            Container.Register<FibonacciFanPropertyAdapterViewModel>();
+            Container.Register<FibonacciTimeExtensionPropertyAdapterViewModel>();
+            Container.Register<FibonacciArcPropertyAdapterViewModel>();
+            Container.Register<FibonacciChannelPropertyAdapterViewModel>();
+            Container.Register<FibonacciExpansionPropertyAdapterViewModel>();
+            Container.Register<StandardDeviationChannelPropertyAdapterViewModel>();
+            Container.Register<StandardErrorChannelPropertyAdapterViewModel>();
+            Container.Register<RaffRegressionChannelPropertyAdapterViewModel>();
+            Container.Register<EquidistantChannelPropertyAdapterViewModel>();
+            Container.Register<AndrewsPitchforkPropertyAdapterViewModel>();
+            Container.Register<CommentPropertyAdapterViewModel>();
+            Container.Register<ComplexGannObjectPropertyAdapterViewModel>();
+            Container.Register<ChartShapePropertyAdapterViewModel>();
 
             Container.Register<NewsViewerModel>();
             Container.Register<EconomicCalendarListViewModel>();

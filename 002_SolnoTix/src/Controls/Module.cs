@@ -94,12 +94,13 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.Interfaces.IBusyIndicatorViewModel, GALVENO.UI.ViewModels.Dialogs.BusyIndicatorViewModel>();
 
             // The models of a chart's add, properties and events dialogs for indicators and trading
-            // systems; both shells open them from their charts.
+            // systems, and of its template name dialog; both shells open them from their charts.
             _container.Register<SolnoTix.UI.ViewModels.Indicators.AddIndicatorViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.AddTradingSystemViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.TradingSystemEventsViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.IndicatorPropertiesViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.TradingSystemPropertiesViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Dialogs.ChartTemplateNameViewModel>();
         }
     }
 }

@@ -263,7 +263,7 @@ namespace SolnoTix.Tests.Shell
         /// application (with the interaction service's WPF timer), whose objects are made without
         /// their constructors.
         /// </summary>
-        private static IContainer CreateContainer(IModuleCatalog catalog, ILoggerFacade logger, ILogger log, CommandLineParameters parameters)
+        internal static IContainer CreateContainer(IModuleCatalog catalog, ILoggerFacade logger, ILogger log, CommandLineParameters parameters)
         {
             var container = new IxneDor.Container();
             container.EnableAnnotatedPropertyInjection();
