@@ -94,13 +94,15 @@ namespace SolnoTix.Controls
             _container.Register<GALVENO.UI.Interfaces.IBusyIndicatorViewModel, GALVENO.UI.ViewModels.Dialogs.BusyIndicatorViewModel>();
 
             // The models of a chart's add, properties and events dialogs for indicators and trading
-            // systems, and of its template name dialog; both shells open them from their charts.
+            // systems, and of its template name and template properties dialogs; both shells open them
+            // from their charts and their template list.
             _container.Register<SolnoTix.UI.ViewModels.Indicators.AddIndicatorViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.AddTradingSystemViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.TradingSystemEventsViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.IndicatorPropertiesViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Indicators.Properties.TradingSystemPropertiesViewModel>();
             _container.Register<SolnoTix.UI.ViewModels.Dialogs.ChartTemplateNameViewModel>();
+            _container.Register<SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.IChartTemplatePropertyAdapterViewModel, SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.ChartTemplatePropertyAdapterViewModel>();
         }
     }
 }

@@ -12,6 +12,7 @@ using SolnoTix.TerminalModule.Services.CommandLine;
 using SolnoTix.Tests.Shell;
 using SolnoTix.UI.ViewModels.Dialogs;
 using SolnoTix.UI.ViewModels.InstrumentChart;
+using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties;
 using SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common;
 using Xunit;
 
@@ -63,12 +64,13 @@ namespace SolnoTix.Tests.Charts
 
                 // "Configure quick list" of the indicators (TerminalIndicatorsViewModel) and "Save template
                 // as..." (TemplatesViewModel) open dialogs the interaction service builds from their model;
-                // "Properties..." of a chart object asks the container for its property adapter
-                // (PropertyDialogVisitor through TraderInteractionService).
+                // "Edit" of the template list (ChartTemplateListViewModel) asks for the template's property
+                // adapter, and "Properties..." of a chart object for its own (PropertyDialogVisitor through
+                // TraderInteractionService).
                 var adapter = typeof(IChartObjectPropertyAdapterViewModel<>);
                 var models = typeof(IndicatorQuickListViewModel).Assembly.GetTypes()
                     .Where(t => t.IsClass && !t.IsAbstract && t.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == adapter))
-                    .Concat(new[] { typeof(IndicatorQuickListViewModel), typeof(ChartTemplateNameViewModel) });
+                    .Concat(new[] { typeof(IndicatorQuickListViewModel), typeof(ChartTemplateNameViewModel), typeof(IChartTemplatePropertyAdapterViewModel) });
                 foreach (var model in models)
                 {
                     this.Check(model.Name, () => container.GetInstance(model));
