@@ -174,6 +174,38 @@ namespace SolnoTix.Tests.Shell
                 {
                     this.Check(model.Name, () => container.GetInstance(model));
                 }
+
+                // The dialogs the chart's menus open: "Configure quick list" of the indicators, "Save template as...",
+                // "Edit" of the template list, "Properties..." of each chart object; and the pending orders' "Market info".
+                var chartObjectAdapter = typeof(SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.Common.IChartObjectPropertyAdapterViewModel<>);
+                foreach (var model in typeof(SolnoTix.UI.ViewModels.InstrumentChart.IndicatorQuickListViewModel).Assembly.GetTypes()
+                    .Where(t => t.IsClass && !t.IsAbstract && t.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == chartObjectAdapter))
+                    .Concat(new[]
+                    {
+                        typeof(SolnoTix.UI.ViewModels.InstrumentChart.IndicatorQuickListViewModel), typeof(SolnoTix.UI.ViewModels.Dialogs.ChartTemplateNameViewModel),
+                        typeof(SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperties.IChartTemplatePropertyAdapterViewModel), typeof(SolnoTix.UI.ViewModels.Dialogs.ObjectViewModel),
+                    }))
+                {
+                    this.Check(model.Name, () => container.GetInstance(model));
+                }
+
+                // Each panel's "Properties": its grid's EditablePropertyViewModelBase<TAdapter>.EditCommand asks the
+                // container for the adapter (built over the property registry, whose colours are WPF's: registration checked).
+                foreach (var panel in new[]
+                {
+                    "OpenPositions", "PendingOrders", "PriceAlerts", "ClosedOrders", "ClosedPositions", "AccountDetails", "AdvisorAccountDetails", "TradingActivity",
+                    "AlertsActivity", "TradingSystemAlertsActivities", "NewsProperties", "PriceReport", "EconomicCalendarFullProperties", "Watchlist", "SearchForMarket",
+                })
+                {
+                    var model = typeof(SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.PropertyViewModel).GetProperty(panel).PropertyType;
+                    while (!model.IsGenericType || model.GetGenericTypeDefinition() != typeof(SolnoTix.UI.ViewModels.Properties.EditablePropertyViewModelBase<>))
+                    {
+                        model = model.BaseType;
+                    }
+
+                    var adapter = model.GetGenericArguments().Single();
+                    this.Check(panel + " properties", () => Assert.True(container.CanGetInstance(adapter, string.Empty), adapter.Name + " is not registered"));
+                }
             }
 
             /// <summary>
@@ -263,7 +295,7 @@ namespace SolnoTix.Tests.Shell
         /// application (with the interaction service's WPF timer), whose objects are made without
         /// their constructors.
         /// </summary>
-        internal static IContainer CreateContainer(IModuleCatalog catalog, ILoggerFacade logger, ILogger log, CommandLineParameters parameters)
+        private static IContainer CreateContainer(IModuleCatalog catalog, ILoggerFacade logger, ILogger log, CommandLineParameters parameters)
         {
             var container = new IxneDor.Container();
             container.EnableAnnotatedPropertyInjection();
