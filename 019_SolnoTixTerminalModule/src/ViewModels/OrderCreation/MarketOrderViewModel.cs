@@ -132,7 +132,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             set { this.Set(ref _isOtherPriceToleranceSelected, value); }
         }
 
-        public ItemModel<int>[] PriceToleranceValues { private get; set; }
+        public ItemModel<int>[] PriceToleranceValues { get; set; }
 
         public string PriceTolerancePointsValue
         {
