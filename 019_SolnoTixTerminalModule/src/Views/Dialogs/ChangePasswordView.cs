@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using SolnoTix.Controls;
 using SolnoTix.TerminalModule.ViewModels.Dialogs;
@@ -17,6 +18,24 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
             : base(model)
         {
             InitializeComponent();
+            var changePassword = model as ChangePasswordViewModel;
+            if (changePassword != null)
+            {
+                changePassword.PropertyChanged += OnModelPropertyChanged;
+            }
+        }
+
+        private void OnModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Clear, and a change that succeeded, empty the model's three passwords; the boxes are
+            // emptied with them.
+            var model = (ChangePasswordViewModel)sender;
+            if (model.OldPassword == null && model.NewPassword == null && model.ConfirmNewPassword == null)
+            {
+                OldPasswordBox.Clear();
+                NewPasswordBox.Clear();
+                ConfirmNewPasswordBox.Clear();
+            }
         }
 
         private void PasswordBox_OnPasswordChanged(object sender, RoutedEventArgs e)
