@@ -8,8 +8,8 @@ namespace SolnoTix.TerminalModule.Views.Instruments
     /// <summary>
     /// Search bar of the market search panel: an editable box for the search mask that drops down the
     /// autocomplete names, Enter runs the search and Escape clears it, and the menu of the search's tag
-    /// filters, each ticked through its toggle command. Its data context is the panel's
-    /// dockable model, whose content is the search view model.
+    /// filters, each ticked through its toggle command, and what the last search looked for. Its data
+    /// context is the panel's dockable model, whose content is the search view model.
     /// </summary>
     public class SearchForMarketToolBarView : UserControl
     {
@@ -42,9 +42,15 @@ namespace SolnoTix.TerminalModule.Views.Instruments
             var filters = new MenuItem { Header = "Filter", ItemContainerStyle = filterStyle };
             filters.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("Content.AutocompleteMarket.FilterItems"));
 
+            // What the last search looked for, shown while it holds something.
+            var result = new TextBlock { VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(4, 0, 0, 0) };
+            result.SetBinding(TextBlock.TextProperty, new Binding("Content.SearchResult"));
+            result.SetBinding(UIElement.VisibilityProperty, new Binding("Content.IsResultMessageVisible") { Converter = new BooleanToVisibilityConverter() });
+
             var panel = new StackPanel { Orientation = Orientation.Horizontal };
             panel.Children.Add(this.BoxSearch);
             panel.Children.Add(new Menu { Items = { filters } });
+            panel.Children.Add(result);
             this.Content = panel;
         }
 

@@ -39,7 +39,7 @@ using Prism.Events;
 
 namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets.Watchlists
 {
-	public sealed class WatchlistViewModel : InstrumentListViewModelBase<InstrumentDataRow>, IInstanceCountAware, IDropDestination, IStatefulAware
+	public sealed class WatchlistViewModel : InstrumentListViewModelBase<InstrumentDataRow>, IInstanceCountAware, IDropDestination, IStatefulAware, ITitledViewModel
     {
         internal const string WatchlistAlreadyExistsKey = "Watchlist_AlreadyExists";
         private const string ConfirmationKey = "Watchlist_DeleteConfirmation";
