@@ -212,6 +212,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 			this.AmendPositionCommand.RaiseCanExecuteChanged();
 			this.RemoveAllAttachedOrdersCommand.RaiseCanExecuteChanged();
 			this.ClosePositionCommand.RaiseCanExecuteChanged();
+			this.OnPropertyChanged(nameof(this.ShowStopLimits));
+			this.OnPropertyChanged(nameof(this.IsStopLimitsEnabled));
 		}
 
 		#endregion

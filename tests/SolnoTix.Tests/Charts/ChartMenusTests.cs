@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using SolnoTix.Charts.ChartObjects.Implementations.Trading;
+using SolnoTix.Charts.ContextMenus;
+using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Interfaces;
+using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.Positions;
+using SolnoTix.TerminalModule.Business.Commands;
+using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu;
+using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewModels;
+using SolnoTix.TerminalModule.ViewModels.OrderCreation;
+using SolnoTix.Tests.Shell;
+using Xunit;
+
+namespace SolnoTix.Tests.Charts
+{
+    /// <summary>
+    /// The chart's context menus (019 ViewModels/InstrumentChart/ContextMenu): one model per menu, built
+    /// by the menu factory and opened again on each object the user right-clicks.
+    /// </summary>
+    public class ChartMenusTests
+    {
+        [Fact]
+        public void PositionMenuTellsItsStopLimitItemOfEachPositionItOpensOn()
+        {
+            // The menu models are WPF view models: they load in the start chain's launcher.
+            var output = StartChainTests.Launch("ChartMenus", "new SolnoTix.Tests.Charts.ChartMenusTests.Menus().Run()", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
+        /// <summary>
+        /// The menus, in the launcher's process; it gives the failure, if any.
+        /// </summary>
+        public sealed class Menus
+        {
+            public string Run()
+            {
+                StartChainTests.LoadWpf();
+                try
+                {
+                    // Only now may a method that names WPF types be compiled.
+                    this.OpenThePositionMenuOnTwoPositions();
+                    return string.Empty;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void OpenThePositionMenuOnTwoPositions()
+            {
+                // The commands' analytics take the event aggregator and logger from the service locator, as the bootstrapper sets it.
+                var container = new IxneDor.Container();
+                container.RegisterInstance<Prism.Events.IEventAggregator>(new Prism.Events.EventAggregator());
+                container.RegisterInstance(Stand<IxneDor.Logging.ILogger>.Make(call => null));
+                Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => new GALVENO.Services.Core.LightInjectServiceLocator(container));
+
+                var positions = new Dictionary<int, OpenPositionBase>
+                {
+                    { 1, new OpenPosition { Market = new ApiMarketInformationDTO { IsDMA = false } } },
+                    { 2, new OpenPosition { Market = new ApiMarketInformationDTO { IsDMA = true } } },
+                };
+                var portfolio = Stand<IPortfolioService>.Make(call => call.MethodName == nameof(IPortfolioService.GetOpenPosition) ? positions[(int)call.InArgs[0]] : null);
+                var factory = new ContextMenuViewModelFactory(null, null, null, null, null, null, Stand<ITradingService>.Make(call => null), portfolio,
+                    Stand<IOrderCommands>.Make(call => null), null, null, Stand<ISession>.Make(call => null), null);
+                var menu = (PositionContextMenuViewModel)factory.Build(ContextMenuResourceType.Position);
+
+                // The provider keeps the menu and its items and opens it again on the next position.
+                menu.Init(new MenuContext { AssociatedObject = new PositionBalloon { OrderId = 1 } }, null);
+                var raised = new List<string>();
+                menu.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+                menu.Init(new MenuContext { AssociatedObject = new PositionBalloon { OrderId = 2 } }, null);
+
+                Assert.Contains(nameof(menu.IsStopLimitsEnabled), raised);
+                Assert.Contains(nameof(menu.ShowStopLimits), raised);
+                Assert.False(menu.IsStopLimitsEnabled);
+            }
+        }
+
+        /// <summary>
+        /// An interface answered by a function of the call; calls it leaves unanswered give the
+        /// default of their return type.
+        /// </summary>
+        private sealed class Stand<T> : RealProxy
+        {
+            private readonly Func<IMethodCallMessage, object> _answer;
+
+            private Stand(Func<IMethodCallMessage, object> answer) : base(typeof(T))
+            {
+                _answer = answer;
+            }
+
+            public static T Make(Func<IMethodCallMessage, object> answer)
+            {
+                return (T)new Stand<T>(answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var returnType = ((MethodInfo)call.MethodBase).ReturnType;
+                var result = _answer(call) ?? (returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
