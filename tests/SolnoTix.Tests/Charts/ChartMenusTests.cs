@@ -10,9 +10,13 @@ using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Portfolio;
 using SolnoTix.Services.Portfolio.Positions;
 using SolnoTix.TerminalModule.Business.Commands;
+using SolnoTix.TerminalModule.ViewModels.InstrumentChart;
 using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu;
 using SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewModels;
+using SolnoTix.TerminalModule.ViewModels.InstrumentChart.PropertyDialogs;
 using SolnoTix.TerminalModule.ViewModels.OrderCreation;
+using SolnoTix.TerminalModule.ViewModels.Properties.Adapters.ChartAdapters;
+using SolnoTix.UI.Business;
 using SolnoTix.Tests.Shell;
 using Xunit;
 
@@ -32,24 +36,57 @@ namespace SolnoTix.Tests.Charts
             Assert.True(output == StartChainTests.End, output);
         }
 
+        [Fact]
+        public void PropertiesOfAnAmalgamatedPositionOpenItsDialog()
+        {
+            var output = StartChainTests.Launch("ChartProperties", "new SolnoTix.Tests.Charts.ChartMenusTests.Menus().Run(false)", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
         /// <summary>
         /// The menus, in the launcher's process; it gives the failure, if any.
         /// </summary>
         public sealed class Menus
         {
-            public string Run()
+            public string Run(bool positionMenu = true)
             {
                 StartChainTests.LoadWpf();
                 try
                 {
                     // Only now may a method that names WPF types be compiled.
-                    this.OpenThePositionMenuOnTwoPositions();
+                    if (positionMenu)
+                    {
+                        this.OpenThePositionMenuOnTwoPositions();
+                    }
+                    else
+                    {
+                        this.ShowThePropertiesOfAnAmalgamatedPosition();
+                    }
+
                     return string.Empty;
                 }
                 catch (Exception e)
                 {
                     return e.ToString();
                 }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void ShowThePropertiesOfAnAmalgamatedPosition()
+            {
+                // The chart's ShowProperties hands the clicked object this visitor ("Properties..." of its menu).
+                Type adapter = null;
+                var interaction = Stand<ITraderInteractionService>.Make(call =>
+                {
+                    adapter = ((MethodInfo)call.MethodBase).GetGenericArguments()[0];
+                    return (bool?)true;
+                });
+                var visitor = new PropertyDialogVisitor(interaction, Stand<ITerminalChartViewModel>.Make(call => null));
+
+                new AmalgamatePositionBalloon(null, true, null) { ShowAmalgamatePositions = () => true }.Accept(visitor);
+
+                Assert.Equal(typeof(AmalgamatePositionBalloonAdapterViewModel), adapter);
+                Assert.True(visitor.DialogResult);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

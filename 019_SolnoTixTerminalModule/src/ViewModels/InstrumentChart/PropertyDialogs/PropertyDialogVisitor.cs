@@ -65,6 +65,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.PropertyDialogs
 			ShowDialog<PositionBalloonAdapterViewModel, PositionBalloon>(balloon);
 		}
 
+		public override void VisitAmalgamatePositionBalloon(AmalgamatePositionBalloon balloon)
+		{
+			ShowDialog<AmalgamatePositionBalloonAdapterViewModel, AmalgamatePositionBalloon>(balloon);
+		}
+
 		public override void VisitPriceAlert(PriceAlertObject priceAlert)
 		{
 			ShowDialog<PriceAlertBalloonAdapterViewModel, PriceAlertObject>(priceAlert);
