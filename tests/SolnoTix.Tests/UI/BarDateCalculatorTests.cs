@@ -36,5 +36,15 @@ namespace SolnoTix.Tests.UI
             Assert.Equal(Utc(7, 1, 21, 0), Utc(7, 2, 20, 59).GetStartPeriod(PeriodType.Day));
             Assert.Equal(Utc(7, 2, 21, 0), Utc(7, 2, 21, 0).GetStartPeriod(PeriodType.Day));
         }
+
+        [Fact]
+        public void ThreeHourBucketsOnTheSpringForwardNightStartWhenTheClocksJump()
+        {
+            // 10 March 2024: 02:00 EST jumps to 03:00 EDT (07:00 UTC), so the 02:00 bucket opens
+            // at 03:00 EDT, where the 23:00 bar before it ends.
+            Assert.Equal(Utc(3, 10, 7, 0), BarDateCalculator.GetHourBarDateThatTickIsIn(Utc(3, 10, 7, 30), 3));
+            Assert.Equal(Utc(3, 10, 7, 0), BarDateCalculator.GetHourBarDateThatTickIsIn(Utc(3, 10, 8, 59), 3));
+            Assert.Equal(Utc(3, 10, 7, 0), BarDateCalculator.GetEndPeriod(Utc(3, 10, 4, 0), IntervalType.Hour, 3));
+        }
     }
 }

@@ -284,6 +284,12 @@ namespace SolnoTix.UI.Business.BarData
             // Hour buckets are counted from 17:00, e.g. 20:30 with span 4 gives (20-17)/4*4+17 =
             // 17:00, and 02:00 counts as hour 26, giving 25:00, which is 01:00.
             var estDateHourSpan = estDate.Date.AddHours(((curHour - ShiftForEasternStandardTime)/span)*span + ShiftForEasternStandardTime);
+            // A bucket start in the spring-forward gap does not exist, so it is pushed forward hour
+            // by hour, matching GetEndHourPeriod.
+            while (EstTimezone.IsInvalidTime(estDateHourSpan))
+            {
+                estDateHourSpan = estDateHourSpan.AddHours(1);
+            }
 
             // If conversion EST to UTC is not straightforward we need convert it manually 
             var barDate = EstTimezone.IsAmbiguousTime(estDateHourSpan)
