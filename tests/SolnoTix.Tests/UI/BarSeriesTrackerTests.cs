@@ -6,13 +6,19 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
 using GALVENO.Services.Time;
 using IxneDor.Algo.Interfaces;
+using IxneDor.Interfaces;
 using IxneDor.Logging;
 using Prism.Events;
+using SolnoTix.Charts.Interfaces;
 using SolnoTix.Charts.Services.Enums;
 using SolnoTix.Enums;
+using SolnoTix.Interfaces;
 using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.Interfaces;
+using SolnoTix.Services.Markets.PriceSubscription;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Server.Clients;
+using SolnoTix.Tests.Shell;
 using SolnoTix.UI.Business.BarData;
 using Xunit;
 
@@ -53,6 +59,80 @@ namespace SolnoTix.Tests.UI
 
             Assert.Equal(new[] { Utc(10, 1), Utc(10, 0) }, bars.Select(b => b.Date).ToArray());
             Assert.Equal((12m, 13m, 10m, 10m), (bars[0].Open, bars[0].High, bars[0].Low, bars[0].Close));
+        }
+
+        [Fact]
+        public void AChartLeavingAMarketReleasesItsPriceFeedOnceNoOtherPeriodOfThatMarketIsShown()
+        {
+            // The charts are WPF view models: they load in the start chain's launcher.
+            var output = StartChainTests.Launch("ChartFeeds", "new SolnoTix.Tests.UI.BarSeriesTrackerTests.Feeds().Run()", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
+        /// <summary>
+        /// Two charts of market 7 on the live series service, in the launcher's process; it gives the
+        /// failure, if any.
+        /// </summary>
+        public sealed class Feeds
+        {
+            public string Run()
+            {
+                StartChainTests.LoadWpf();
+                try
+                {
+                    // Only now may a method that names WPF types be compiled.
+                    this.MoveBothChartsToAnotherMarket();
+                    return string.Empty;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void MoveBothChartsToAnotherMarket()
+            {
+                // The service takes its events on the UI thread, as the shell's aggregator gives them.
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
+                var feed = new PriceSubscriptionService(Stand<ILightStreamerQueueFacade>.Make(call => null), new EventAggregator(), Stand<ILogger>.Make(call => null));
+                var history = new MarketHistoryDTO { PriceBars = new PriceBarDTO[0] };
+                var service = new DataSeriesService(
+                    Stand<ITradingApiService>.Make(call => call.MethodName == nameof(ITradingApiService.GetPriceBars) ? Task.FromResult(history) : null),
+                    new EventAggregator(), Stand<ICommonPropertyRegistry>.Make(call => Answer(((MethodInfo)call.MethodBase).ReturnType, c => c.MethodName == "get_MaxBarsCount" ? (object)100 : null)),
+                    Stand<ILogger>.Make(call => null), feed, Stand<IBarSeriesTrackerLogger>.Make(call => null), Stand<ITimeService>.Make(call => null));
+                var market = new[] { 7, 7 };
+                var minute = Chart(() => market[0], PeriodType.Min);
+                var fiveMinutes = Chart(() => market[1], PeriodType.MinX5);
+                service.GetSeries(minute);
+                service.GetSeries(fiveMinutes);
+
+                // The minute chart moves to market 8; the five-minute chart still shows market 7.
+                market[0] = 8;
+                service.GetSeries(minute);
+                Assert.Equal(new[] { 7, 8 }, feed.GetSubscriptions().Select(e => e.MarketId).OrderBy(e => e).ToArray());
+
+                // Now nothing shows market 7, and its feed is released.
+                market[1] = 8;
+                service.GetSeries(fiveMinutes);
+                Assert.Equal(new[] { 8 }, feed.GetSubscriptions().Select(e => e.MarketId).ToArray());
+                service.Unsubscribe(minute);
+            }
+
+            private static IInstrumentChartViewModel Chart(Func<int> marketId, PeriodType period)
+            {
+                var market = Stand<IMarket>.Make(call => call.MethodName == "get_MarketId" ? (object)marketId() : null);
+                return Stand<IInstrumentChartViewModel>.Make(call =>
+                    call.MethodName == "get_Market" ? market : call.MethodName == "get_Period" ? (object)period : null);
+            }
+        }
+
+        /// <summary>
+        /// A stand of the asked interface answered by the given function.
+        /// </summary>
+        private static object Answer(Type type, Func<IMethodCallMessage, object> answer)
+        {
+            return typeof(Stand<>).MakeGenericType(type).GetMethod("Make", BindingFlags.Static | BindingFlags.Public).Invoke(null, new object[] { answer });
         }
 
         private static PriceDTO Tick(int hour, int minute, int second, decimal bid)

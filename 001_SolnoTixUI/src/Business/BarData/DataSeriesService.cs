@@ -88,7 +88,15 @@ namespace SolnoTix.UI.Business.BarData
 		{
 			// Copy to an array first, because RemoveSubscription changes _subscriptions during the
 			// pass.
-			Array.ForEach(_subscriptions.Where(p => !p.HasListeners).ToArray(), RemoveSubscription);
+			Array.ForEach(_subscriptions.Where(p => !p.HasListeners).ToArray(), p =>
+			{
+				RemoveSubscription(p);
+				// The feed is held once per market, so it stays while another period still uses it.
+				if (!_subscriptions.Any(s => s.MarketId == p.MarketId))
+				{
+					_priceSubscriptionManager.Unsubscribe(p.MarketId, this);
+				}
+			});
 		}
 
 		public IDataBar[] GetSeries(IInstrumentChartViewModel model)
@@ -135,8 +143,8 @@ namespace SolnoTix.UI.Business.BarData
 				if (!subscription.HasListeners)
 				{
 					RemoveSubscription(subscription);
-					// The price feed is released here only; the timer cleanup and the disconnect
-					// path never call Unsubscribe on it.
+					// The price feed is released here and in the cleanup pass; the disconnect
+					// path never calls Unsubscribe on it.
 					_priceSubscriptionManager.Unsubscribe(model.Market.MarketId, this);
 				}
 			}
