@@ -229,9 +229,9 @@ namespace SolnoTix.UI.Business.Services
 				return result;
 			}
 
-			// Periods up to a day show minutes and seconds, longer ones hours and minutes; the
-			// format drops whole days, so 1 day 3 h 5 m shows as "03h:05m".
-			return string.Format((int)period <= (int)PeriodType.Day ? "{1}\n{0:mm}m:{0:ss}s" : "{1}\n{0:hh}h:{0:mm}m", nextBarTime, result);
+			// Periods up to a day show minutes and seconds while under an hour remains, otherwise
+			// hours and minutes; the format drops whole days, so 1 day 3 h 5 m shows as "03h:05m".
+			return string.Format((int)period <= (int)PeriodType.Day && nextBarTime.TotalHours < 1 ? "{1}\n{0:mm}m:{0:ss}s" : "{1}\n{0:hh}h:{0:mm}m", nextBarTime, result);
 		}
 
 		public string GetKnockoutLevelBalloonText(KnockoutLevelBalloon balloon)
