@@ -51,7 +51,13 @@ namespace SolnoTix.UI.Converters
             Uri imageUri = value as Uri;
             if (imageUri == null)
             {
+                BitmapSource source = value as BitmapSource;
+                if (source != null)
+                    return new Image { Source = source, Stretch = Stretch.None };
+
                 string str = value as string;
+                if (str == null)
+                    return null;
                 // Pack URIs are used as they are. Any other string gets UriPrefix in front of it.
                 // For example, prefix "Images/" and "a.png" give "Images/a.png".
                 imageUri = new Uri(str.StartsWith("pack://application") ? str : UriPrefix + str, UriKind.RelativeOrAbsolute);
