@@ -500,7 +500,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
             // The field is set directly because this runs during construction.
             if (IsServerSelectionVisible && settings != null)
                 // With multi-environment support we allow user to switch among available ones.
-                _selectedServer = AllServers.FirstOrDefault(p => p.Name == settings.ServerName)?.Value;
+                _selectedServer = AllServers.FirstOrDefault(p => p.Value.Name == settings.ServerName)?.Value;
 
             if (_selectedServer == null)
                 _selectedServer = _serverRegistry.GetLiveServer();
