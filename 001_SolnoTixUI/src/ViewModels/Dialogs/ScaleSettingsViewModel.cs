@@ -116,7 +116,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
             var arr = Convert.ToString(range, CultureInfo.CurrentCulture).Split(
                 new[] { CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator }, StringSplitOptions.None);
             var mkLess   = range < 10;
-            var absPart  = arr[mkLess ? 1 : 0];
+            var absPart  = mkLess ? (arr.Length > 1 ? arr[1] : string.Empty) : arr[0];
             var absLimit = absPart.Length - (mkLess ? 1 : 2);
 
             for (var i = 0; i < absLimit; i++)
