@@ -137,10 +137,11 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
         /// </summary>
         private void OnChartTemplateListChanged(System.Collections.Generic.IEnumerable<ITemplateInfo> obj)
         {
+            var selectedKey = SelectedTemplate?.Key;
             Templates.Fill(ConvertToModel(obj));
-            // Keeps the existing selection object if one exists, even though Fill replaced the
-            // items; only an empty selection falls back to the first entry.
-            SelectedTemplate = SelectedTemplate ?? Templates.FirstOrDefault();
+            // Reselects the rebuilt entry with the same key; if it is gone, falls back to the
+            // first entry.
+            SelectedTemplate = Templates.FirstOrDefault(t => t.Key == selectedKey) ?? Templates.FirstOrDefault();
         }
 
         private void OnEditCommandExecuted()
