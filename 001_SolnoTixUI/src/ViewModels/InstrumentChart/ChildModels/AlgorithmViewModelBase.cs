@@ -31,7 +31,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
 
         /// <summary>
         /// This constructor leaves the runner, parent model and interaction service unset, so no
-        /// failure handlers are attached, and OnClose would fail on the null runner.
+        /// failure handlers are attached, and OnClose has none to detach.
         /// </summary>
         protected AlgorithmViewModelBase(ILocalizationRegistry localizationRegistry)
             : base(localizationRegistry, null)
@@ -94,8 +94,11 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
         {
             // The handlers are detached before base.OnClose so that no failure arrives during or
             // after teardown.
-            _algorithmRunner.CalculationFailed -= OnCalculationFailed;
-            _algorithmRunner.InitializationFailed -= OnInitializationFailed;
+            if (_algorithmRunner != null)
+            {
+                _algorithmRunner.CalculationFailed -= OnCalculationFailed;
+                _algorithmRunner.InitializationFailed -= OnInitializationFailed;
+            }
             base.OnClose();
         }
     }
