@@ -180,9 +180,9 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
             ITradingSystemAdapter newSystem = _tradingSystemRunner.Add(Guid.NewGuid(),
                 source.TypeName, parts.Propeties);
 
-            // The change notification is raised with the source adapter, not with the new instance
+            // The change notification is raised with the new instance
             // returned by the runner.
-            OnAlgorithmChanged(source, EntityAction.Added);
+            OnAlgorithmChanged(newSystem, EntityAction.Added);
 
             // For proper preservation within the profile an amount must be copied from the source to the actual instance.
             newSystem.Amount = source.Amount;
