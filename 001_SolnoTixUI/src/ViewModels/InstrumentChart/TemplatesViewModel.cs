@@ -234,7 +234,11 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
         private void OnChartTemplateRenamed(ChartTemplateRenamedEventArgs obj)
         {
             if (obj.OldName == TemplateKey)
-                TemplateKey = obj.NewName;
+            {
+                _templateKey = obj.NewName;
+                OnPropertyChanged("TemplateKey");
+                OnPropertyChanged("TemplateName");
+            }
         }
 
         private void OnChartTemplateChanged(ChartTemplateChangedEventArgs obj)
