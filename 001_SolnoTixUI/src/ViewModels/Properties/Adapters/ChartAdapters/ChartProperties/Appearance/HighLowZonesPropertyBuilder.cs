@@ -64,7 +64,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				{
 					// The setter casts Zones to Dictionary and throws InvalidCastException if it
 					// is some other type.
-					properties.Insert(0, new DomainPeriodPropertyItem(() => i.Value, delegate(PeriodType value)
+					properties.Insert(0, new DomainPeriodPropertyItem(() => this._template.Zones.First((KeyValuePair<PeriodType, PeriodType> z) => z.Key == i.Key).Value, delegate(PeriodType value)
 					{
 						((Dictionary<PeriodType, PeriodType>)this._template.Zones)[i.Key] = value;
 					}, intervalInfo.FullName, this._listItemFactory, i.Key));
