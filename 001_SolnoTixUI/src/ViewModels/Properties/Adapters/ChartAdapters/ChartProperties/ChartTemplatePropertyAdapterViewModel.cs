@@ -61,8 +61,8 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
         protected override IEnumerable<GroupPropertyBuilderBase> GetBuilders()
         {
-            // Names are taken from attributes on each algorithm's type. The type has to resolve
-            // and carry the attribute, or the Name lookup fails.
+            // Names are taken from attributes on each algorithm's type. If the type does not resolve
+            // or has no attribute, the stored type name is used.
             var indicators = Model.Indicators.Select(e => GetName<IndicatorAttribute>(e)).ToArray();
             var tradingSystems = Model.TradingSystems.Select(e => GetName<TradingSystemAttribute>(e)).ToArray();
 
@@ -81,13 +81,14 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
         /// <summary>
         /// Returns the attribute's Name, not the type name, so what is shown follows the attribute.
+        /// Falls back to the stored type name when the type or attribute cannot be found.
         /// </summary>
         private string GetName<TA>(AlgorithmState state)
             where TA : AlgorithmAttribute
         {
             return TypeHelper.GetType(state.TypeName)
-                .GetAttribute<TA>(false)
-                .Name;
+                ?.GetAttribute<TA>(false)
+                ?.Name ?? state.TypeName;
         }
     }
 }
