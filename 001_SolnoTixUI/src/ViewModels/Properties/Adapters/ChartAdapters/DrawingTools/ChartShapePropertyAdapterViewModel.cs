@@ -78,7 +78,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.DrawingTools
                 "ChartPropertiesConstants_ChartObjects_Shapes_BorderStyle"),
                 new NumericPropertyItem(LocalizationRegistry, () => Model.BorderWidth ?? Template.BorderWidth,
                 value => Model.BorderWidth = value != null ? (int?)value.Value : default(int?), "ChartPropertiesConstants_ChartObjects_Shapes_BorderWidth"){MinValue = 1, MaxValue = 10},
-                new ColorPropertyItem(LocalizationRegistry, () => Model.BorderColor.ToModel() ?? Template.BrushColor.ToModel(),
+                new ColorPropertyItem(LocalizationRegistry, () => Model.BorderColor.ToModel() ?? Template.BorderColor.ToModel(),
                 value => UpdateColor(value, c => Model.BorderColor = c), "ChartPropertiesConstants_Common_BorderColor"),
                 new ColorPropertyItem(LocalizationRegistry, () => Model.BrushColor.ToModel() ?? Template.BrushColor.ToModel(),
                 value => UpdateColor(value, c => Model.BrushColor = c), FillColorKey),
