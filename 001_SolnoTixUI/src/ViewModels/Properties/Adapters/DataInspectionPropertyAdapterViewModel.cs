@@ -36,7 +36,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
                 PropertiesGroupKey,
                 AppearanceSubgroupKey,
                 new YesNoPropertyItem(LocalizationRegistry, () => _model.TrackCursorMovements, value => _model.TrackCursorMovements = value.HasValue ? value.Value : true, "DataInspectionProperty_TrackCursorMovements"),
-                new NumericPropertyItem(LocalizationRegistry, () => _model.DataValueDecimalPrecision, value => _model.DataValueDecimalPrecision = (int)value.Value, "DataInspectionProperty_DataValueDecimalPrecision") { MinValue = 0, Increment = 1 },
+                new NumericPropertyItem(LocalizationRegistry, () => _model.DataValueDecimalPrecision, value => { if (value.HasValue) _model.DataValueDecimalPrecision = (int)value.Value; }, "DataInspectionProperty_DataValueDecimalPrecision") { MinValue = 0, Increment = 1 },
                 new YesNoPropertyItem(LocalizationRegistry, () => _model.UseColorsForOutputVariables, value => _model.UseColorsForOutputVariables = value.HasValue ? value.Value : true, "DataInspectionProperty_UseColorsForOutputVariables")
                 );
             // The base adds the grid items and then runs the common initialisation.
