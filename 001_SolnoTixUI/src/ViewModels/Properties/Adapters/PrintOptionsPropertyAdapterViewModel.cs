@@ -55,11 +55,10 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
             // Defaults are read once here. They give each margin field its reset value and set the
             // title font's NullValue below.
             var defaultMargins = _printOptions.GetDefaultMargins();
-            var margins = _printOptions.Margins;
-            // This also snapshots Margins. If it is null now, the four margin getters keep showing
-            // empty even after a setter creates margins.
+            // The four margin getters read Margins on each call, so they show values once a setter
+            // creates margins.
             AddItems(
-                        new NumericPropertyItem(LocalizationRegistry, () => margins != null ? (double?)margins.Right : null, value =>
+                        new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins != null ? (double?)_printOptions.Margins.Right : null, value =>
                         {
                             // A cleared field arrives as null and leaves the stored margin
                             // untouched.
@@ -72,7 +71,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
                                 _printOptions.Margins.Right = (int)value.Value;
                             }
                         }, "GlobalSettingsProperty_Printing_Margin_Right", defaultMargins.Right),
-                        new NumericPropertyItem(LocalizationRegistry, () => margins != null ? (double?)margins.Left : null, value =>
+                        new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins != null ? (double?)_printOptions.Margins.Left : null, value =>
                         {
                             if (value != null)
                             {
@@ -80,7 +79,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
                                 _printOptions.Margins.Left = (int)value.Value;
                             }
                         }, "GlobalSettingsProperty_Printing_Margin_Left", defaultMargins.Left),
-                        new NumericPropertyItem(LocalizationRegistry, () => margins != null ? (double?)margins.Bottom : null, value =>
+                        new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins != null ? (double?)_printOptions.Margins.Bottom : null, value =>
                         {
                             if (value != null)
                             {
@@ -88,7 +87,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters
                                 _printOptions.Margins.Bottom = (int)value.Value;
                             }
                         }, "GlobalSettingsProperty_Printing_Margin_Bottom", defaultMargins.Bottom),
-                        new NumericPropertyItem(LocalizationRegistry, () => margins != null ? (double?)margins.Top : null, value =>
+                        new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins != null ? (double?)_printOptions.Margins.Top : null, value =>
                         {
                             if (value != null)
                             {

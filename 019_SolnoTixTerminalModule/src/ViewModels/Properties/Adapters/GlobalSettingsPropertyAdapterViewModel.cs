@@ -355,12 +355,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
         private void InitializePrinting()
         {
             var defaultMargins = _printOptions.GetDefaultMargins();
-            // The getters read this snapshot, while the setters read and write
-            // _printOptions.Margins directly.
-            var margins = _printOptions.Margins;
+            // The getters and the setters read _printOptions.Margins on each call, so the fields
+            // show values once a setter creates margins.
 
             AddItems(GeneralGroupKey, "GlobalSettingsProperty_Printing",
-                new NumericPropertyItem(LocalizationRegistry, () => margins == null ? (double?)null : margins.Right,
+                new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins == null ? (double?)null : _printOptions.Margins.Right,
                     value =>
                     {
                         // A cleared field leaves the stored margin unchanged.
@@ -376,7 +375,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
                             _printOptions.Margins.Right = (int)value.Value;
                         }
                     }, "GlobalSettingsProperty_Printing_Margin_Right", defaultMargins.Right),
-                new NumericPropertyItem(LocalizationRegistry, () => margins == null ? (double?)null : margins.Left,
+                new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins == null ? (double?)null : _printOptions.Margins.Left,
                     value =>
                     {
                         if (value.HasValue)
@@ -388,7 +387,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
                             _printOptions.Margins.Left = (int)value.Value;
                         }
                     }, "GlobalSettingsProperty_Printing_Margin_Left", defaultMargins.Left),
-                new NumericPropertyItem(LocalizationRegistry, () => margins == null ? (double?)null : margins.Bottom,
+                new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins == null ? (double?)null : _printOptions.Margins.Bottom,
                     value =>
                     {
                         if (value.HasValue)
@@ -400,7 +399,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
                             _printOptions.Margins.Bottom = (int)value.Value;
                         }
                     }, "GlobalSettingsProperty_Printing_Margin_Bottom", defaultMargins.Bottom),
-                new NumericPropertyItem(LocalizationRegistry, () => margins == null ? (double?)null : margins.Top,
+                new NumericPropertyItem(LocalizationRegistry, () => _printOptions.Margins == null ? (double?)null : _printOptions.Margins.Top,
                     value =>
                     {
                         if (value.HasValue)
