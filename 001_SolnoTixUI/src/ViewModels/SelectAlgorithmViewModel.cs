@@ -127,13 +127,15 @@ namespace SolnoTix.UI.ViewModels
             var restoredState = state as SelectItemViewModelState ?? new SelectItemViewModelState();
             _state = restoredState;
 
-            // A default state gives index 0; an index outside the current categories throws.
-            SelectedCategory = Categories[restoredState.SelectedIndex];
+            // A default state gives index 0; a negative index leaves no category selected;
+            // an index past the current categories throws.
+            if (restoredState.SelectedIndex >= 0)
+                SelectedCategory = Categories[restoredState.SelectedIndex];
         }
 
         object IStatefulAware.GetCurrentState(GetStateAction action)
         {
-            // IndexOf returns -1 when nothing is selected, which RestoreState would later reject.
+            // IndexOf returns -1 when nothing is selected, which RestoreState treats as no selection.
             _state.SelectedIndex = Categories.IndexOf(SelectedCategory);
 
             return _state;
