@@ -156,7 +156,12 @@ namespace SolnoTix.UI.ViewModels
 		private void OnOpenSoundFile()
 		{
 			_interactionService
-				.ShowOpenDialog(p => SoundFilePath = p, ".wav", "Wav files|*.wav");
+				.ShowOpenDialog(p =>
+				{
+					SoundFilePath = p;
+					PlayCommand.RaiseCanExecuteChanged();
+					StopCommand.RaiseCanExecuteChanged();
+				}, ".wav", "Wav files|*.wav");
 		}
 
 		/// <summary>
