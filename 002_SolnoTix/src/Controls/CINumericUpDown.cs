@@ -777,6 +777,10 @@ namespace SolnoTix.Controls
         /// </summary>
         private void ProcessIncrementallyChange(double delta)
         {
+            if (this.IsReadOnly)
+            {
+                return;
+            }
             // The value is first clamped into the limits, so a step always starts from a value
             // inside the range.
             this.UpdateValue();
@@ -1024,7 +1028,7 @@ namespace SolnoTix.Controls
             {
                 return;
             }
-            // A read-only control is not clamped here, but ChangeValue below still sets the value.
+            // A read-only control is not clamped here, and its value is not stepped either.
             if (!this.IsReadOnly)
             {
                 this.SetCurrentValue(ValueProperty, coercedValue);
