@@ -28,6 +28,10 @@ namespace SolnoTix.Controls
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            if (_decreaseButton != null)
+            {
+                _decreaseButton.Click -= OnDecreaseButtonClick;
+            }
             _decreaseButton = Template.FindName("DecreaseRepeat", this) as RepeatButton;
             if (_decreaseButton != null)
             {
