@@ -20,7 +20,14 @@ namespace SolnoTix.Controls
             _localizationChangedEvent = ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<LocalizationChangedEvent>();
             _localizationChangedEvent.Subscribe(OnLocalizationChangedEvent);
 
+            Loaded += CiDateTimePicker_Loaded;
             Unloaded += CiDateTimePicker_Unloaded;
+        }
+
+        private void CiDateTimePicker_Loaded(object sender, RoutedEventArgs e)
+        {
+            _localizationChangedEvent.Unsubscribe(OnLocalizationChangedEvent);
+            _localizationChangedEvent.Subscribe(OnLocalizationChangedEvent);
         }
 
         private void CiDateTimePicker_Unloaded(object sender, RoutedEventArgs e)
