@@ -273,7 +273,7 @@ namespace SolnoTix.Controls
         /// <param name="filter">The filter.</param>
         public void ApplyFilter(FilterInfo filter)
         {
-            // An unknown tag is ignored. Missing field filters become IsEmpty operators, and
+            // An unknown tag is ignored. Missing field filters are left unset and inactive, and
             // distinct values replace any existing ones.
             var column = this.Columns[filter.Tag];
             if (column == null)
@@ -287,13 +287,13 @@ namespace SolnoTix.Controls
 
             columnFilter.FieldFilter.LogicalOperator = filter.FilterLogicalOperator;
 
-            columnFilter.FieldFilter.Filter1.Value = filter.Filters1?.Value;
+            columnFilter.FieldFilter.Filter1.Value = filter.Filters1 != null ? (object)filter.Filters1.Value : OperatorValueFilterDescriptorBase.UnsetValue;
             columnFilter.FieldFilter.Filter1.IsCaseSensitive = filter.Filters1?.IsCaseSensitive ?? false;
-            columnFilter.FieldFilter.Filter1.Operator = filter.Filters1?.Operator ?? FilterOperator.IsEmpty;
+            columnFilter.FieldFilter.Filter1.Operator = filter.Filters1?.Operator ?? FilterOperator.IsEqualTo;
 
-            columnFilter.FieldFilter.Filter2.Value = filter.Filters2?.Value;
+            columnFilter.FieldFilter.Filter2.Value = filter.Filters2 != null ? (object)filter.Filters2.Value : OperatorValueFilterDescriptorBase.UnsetValue;
             columnFilter.FieldFilter.Filter2.IsCaseSensitive = filter.Filters2?.IsCaseSensitive ?? false;
-            columnFilter.FieldFilter.Filter2.Operator = filter.Filters2?.Operator ?? FilterOperator.IsEmpty;
+            columnFilter.FieldFilter.Filter2.Operator = filter.Filters2?.Operator ?? FilterOperator.IsEqualTo;
 
             // Distinct values are cleared first so the applied filter holds exactly the listed
             // values.
