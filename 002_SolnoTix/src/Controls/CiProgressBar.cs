@@ -24,7 +24,10 @@ namespace SolnoTix.Controls
             {
                 // Restores only what was switched off on hiding.
                 if (_isIndeterminate)
+                {
                     base.IsIndeterminate = true;
+                    _isIndeterminate = false;
+                }
             }
             else
             {
