@@ -130,7 +130,15 @@ namespace SolnoTix.Controls.GridView
             var task = new TaskCompletionSource<Stream>();
             grid.ExportAsync(
                 stream,
-                () => task.TrySetResult(stream),
+                () =>
+                {
+                    if (exportFormat == ExportFormat.Html)
+                    {
+                        grid.ElementExporting -= stylingHandler;
+                    }
+
+                    task.TrySetResult(stream);
+                },
                 new GridViewExportOptions
                 {
                     Format = (Telerik.Windows.Controls.ExportFormat)Enum.Parse(typeof(Telerik.Windows.Controls.ExportFormat), exportFormat.ToString()),
@@ -139,11 +147,6 @@ namespace SolnoTix.Controls.GridView
                     ShowGroupFooters = grid.ShowGroupFooters,
                 },
                 false);
-
-            if (exportFormat == ExportFormat.Html)
-            {
-                grid.ElementExporting -= stylingHandler;
-            };
 
             return task.Task;
         }
