@@ -335,8 +335,8 @@ namespace SolnoTix.Controls.Services
         {
             var saveFileDialog = new SaveFileDialog
             {
-                FileName = "Dump " + DateTime.Now.ToBinary().ToString() + ".txt",
-                RestoreDirectory = true
+                FileName = fileName,
+                RestoreDirectory = restoreDirectory
             };
             
             return saveFileDialog.ShowDialog() == true ? saveFileDialog.FileName : null;

@@ -252,8 +252,8 @@ namespace SolnoTix.UI.Business.Interaction
         {
             SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            saveFileDialog.FileName = "Dump " + DateTime.Now.ToBinary() + ".txt";
-            saveFileDialog.RestoreDirectory = true;
+            saveFileDialog.FileName = fileName;
+            saveFileDialog.RestoreDirectory = restoreDirectory;
             if (saveFileDialog.ShowDialog().GetValueOrDefault())
                 return saveFileDialog.FileName;
 
