@@ -131,7 +131,8 @@ namespace SolnoTix.Controls.Views
 
 		public void ShowAsPanel(RadPane view)
 		{
-			var paneGroup = DockManager.FindChildByType<RadPaneGroup>();
+			var documentGroups = GetDocumentHostPaneGroups();
+			var paneGroup = DockManager.FindChildren<RadPaneGroup>().FirstOrDefault(e => !documentGroups.Contains(e));
 
 			if (paneGroup == null)
 			{

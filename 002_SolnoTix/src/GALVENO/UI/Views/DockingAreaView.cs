@@ -127,7 +127,8 @@ namespace GALVENO.UI.Views
 
         void IDockingHost.ShowAsPanel(RadPane panel)
         {
-            var panelsContainer = DockManager.FindChildByType<RadPaneGroup>();
+            RadPaneGroup[] documentGroups = GetDocumentHostPaneGroups();
+            var panelsContainer = DockManager.FindChildren<RadPaneGroup>().FirstOrDefault(e => !documentGroups.Contains(e));
 
             // With no pane group yet, a vertical split container docked on the right is created to
             // hold panels.
