@@ -31,7 +31,7 @@ namespace SolnoTix.Charts.Alerts
         }
 
         /// <summary>
-        /// Any two with equal IsTicks compare equal, before id and output name are checked.
+        /// Any two tick sources compare equal; indicator sources also compare id and output name.
         /// </summary>
         public bool Equals(SignalSourceInfo other)
         {
@@ -43,24 +43,27 @@ namespace SolnoTix.Charts.Alerts
             {
                 return true;
             }
-            if (other.IsTicks.Equals(IsTicks))
+            if (other.IsTicks && IsTicks)
             {
                 return true;
             }
-            return other.IndicatorId.Equals(IndicatorId) && Equals(other.OutputPropertyName, OutputPropertyName);
+            return other.IsTicks == IsTicks && other.IndicatorId.Equals(IndicatorId) && Equals(other.OutputPropertyName, OutputPropertyName);
         }
 
         /// <summary>
-        /// Includes DisplayName, which Equals ignores.
+        /// Uses only the members that Equals compares.
         /// </summary>
         public override int GetHashCode()
         {
             unchecked
             {
+                if (IsTicks)
+                {
+                    return IsTicks.GetHashCode();
+                }
                 var result = IsTicks.GetHashCode();
                 result = (result * 397) ^ IndicatorId.GetHashCode();
                 result = (result*397) ^ (OutputPropertyName != null ? OutputPropertyName.GetHashCode() : 0);
-                result = (result*397) ^ (DisplayName != null ? DisplayName.GetHashCode() : 0);
                 return result;
             }
         }
