@@ -78,15 +78,15 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 
 		/// <summary>
 		/// Returns (intercept, slope) of y = b + a*x. Example: points (0,10) and (10,20) give a = 1
-		/// and b = 10. The integer x sums can overflow for large x or many bars.
+		/// and b = 10. The x sums are accumulated as doubles.
 		/// </summary>
 		protected Tuple<double, double> CalcCoefs(IXTransformationService xTransformationService, IYTransformationService yTransformationService, IPriceBar[] bars, LineSources defaultLineSource)
 		{
 			int n = 0;
-			int xSum = 0;
+			double xSum = 0;
 			double ySum = 0;
 			double xySum = 0;
-			int x2Sum = 0;
+			double x2Sum = 0;
 
 			// A source set on this object overrides the caller's default.
 			var lineSource = LineSource ?? defaultLineSource;
@@ -98,7 +98,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 				xSum += x;
 				ySum += y;
 				xySum += x * y;
-				x2Sum += x * x;
+				x2Sum += (double)x * x;
 			}
 
 			// A zero denominator means every x is equal, so no slope exists.
