@@ -300,7 +300,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
             {
                 // Going floating: the current screen position is frozen before the anchor is
                 // dropped, so the comment stays where it is.
-                CenterPoint = CenterChartPoint.ToPoint(xTransformationService, yTransformationService);
+                if (CenterChartPoint != null) CenterPoint = CenterChartPoint.ToPoint(xTransformationService, yTransformationService);
                 CenterChartPoint = null;
                 Floating = true;
             }
@@ -384,16 +384,17 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
             var borderWidth = BorderWidth ?? GetTemplate(templateService).BorderWidth;
             var halfWidth = Size.Width / 2f;
             var halfHeight = Size.Height / 2f;
-            // Only the right edge gets twice the border width added. Example: center X 100, width
-            // 80, border 2 gives a right edge at 144 and a left edge at 60.
-            var rightOffset = center.X + halfWidth + borderWidth * 2;
+            // Each side gets the border width added, so the box stays centered. Example: center X
+            // 100, width 80, border 2 gives a right edge at 142 and a left edge at 58.
+            var leftOffset = center.X - halfWidth - borderWidth;
+            var rightOffset = center.X + halfWidth + borderWidth;
 
             return new[]
             {
-                Geometry.RotateToAngle(center, new PointF(center.X - halfWidth, center.Y - halfHeight), Angle),
+                Geometry.RotateToAngle(center, new PointF(leftOffset, center.Y - halfHeight), Angle),
                 Geometry.RotateToAngle(center, new PointF(rightOffset, center.Y - halfHeight), Angle),
                 Geometry.RotateToAngle(center, new PointF(rightOffset, center.Y + halfHeight), Angle),
-                Geometry.RotateToAngle(center, new PointF(center.X - halfWidth, center.Y + halfHeight), Angle),
+                Geometry.RotateToAngle(center, new PointF(leftOffset, center.Y + halfHeight), Angle),
             };
         }
         /// <summary>
