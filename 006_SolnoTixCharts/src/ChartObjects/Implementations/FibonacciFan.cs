@@ -37,7 +37,8 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 			var newY1 = majorLine.Point1.X < majorLine.Point2.X ? majorLine.Point1.Y : majorLine.Point2.Y;
 			// The end Y is interpolated. With Y1=100, Y2=300 and a level of 38.2, Y = 300 − 200 ×
 			// 0.382 = 223.6.
-			var newY2 = majorLine.Point2.Y - (majorLine.Point2.Y - majorLine.Point1.Y) * (float)factor;
+			var rightY = majorLine.Point1.X < majorLine.Point2.X ? majorLine.Point2.Y : majorLine.Point1.Y;
+			var newY2 = rightY - (rightY - newY1) * (float)factor;
 			var newX1 = Math.Min(majorLine.Point1.X, majorLine.Point2.X);
 			var newX2 = Math.Max(majorLine.Point1.X, majorLine.Point2.X);
 
