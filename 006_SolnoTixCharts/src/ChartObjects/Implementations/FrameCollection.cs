@@ -67,7 +67,7 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 			data.Foreach(
 				e =>
 				{
-					e.Container.Dispose();
+					e.Container?.Dispose();
 					this.Items.Remove(e);
 				});
 
