@@ -334,6 +334,10 @@ namespace SolnoTix.Charts.ChartObjects.Implementations.Trading
 
         private static bool HasLoss(AmalgamatePositionDetails details)
         {
+            if (details == null)
+            {
+                return false;
+            }
             Money finalOpenTradeEquity = details.OpenTradeEquity;
             if (ReferenceEquals(finalOpenTradeEquity, null))
             {
