@@ -23,7 +23,7 @@ namespace SolnoTix.Charts.Drawing
 		/// Values at or past these bounds are clamped to them by FixCoordinate so GDI+ never
 		/// receives a coordinate it rejects; widths and heights are passed through unclamped.
 		/// </summary>
-		private const int MaxCoordinate = (1 << 30) + 127;
+		private const int MaxCoordinate = (1 << 30) - 64;
 		private const int MinCoordinate = -(1 << 30) + 64;
         /// <summary>
         /// Rotations smaller than this in magnitude are skipped so near-zero angles leave the
@@ -394,7 +394,7 @@ namespace SolnoTix.Charts.Drawing
 		{
 			if (shape.Pen != null)
 			{
-                _graphics.DrawLine(shape.Pen, shape.Point1, shape.Point2);
+                _graphics.DrawLine(shape.Pen, FixCoordinates(shape.Point1), FixCoordinates(shape.Point2));
 			}
 		}
 
