@@ -38,13 +38,13 @@ namespace SolnoTix.Charts.Drawing
 		{
             var p = new PointF((float)point.X, (float)point.Y);
 
-		    var xInRange = Range<float>.Create(Point1.X, Point2.X).IsInRange(p.X);
+		    var xInRange = Range<float>.Create(Math.Min(Point1.X, Point2.X) - 2, Math.Max(Point1.X, Point2.X) + 2).IsInRange(p.X);
 		    if (!xInRange)
 		    {
 		        return false;
 		    }
 
-			var yInRange = Range<float>.Create(Point1.Y, Point2.Y).IsInRange(p.Y);
+			var yInRange = Range<float>.Create(Math.Min(Point1.Y, Point2.Y) - 2, Math.Max(Point1.Y, Point2.Y) + 2).IsInRange(p.Y);
             if (!yInRange)
 			{
 				return false;

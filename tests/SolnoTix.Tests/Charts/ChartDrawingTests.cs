@@ -1,5 +1,6 @@
 using System.Drawing;
 using Xunit;
+using Line = SolnoTix.Charts.Drawing.Line;
 using Rectangle = SolnoTix.Charts.Drawing.Rectangle;
 
 namespace SolnoTix.Tests.Charts
@@ -22,6 +23,19 @@ namespace SolnoTix.Tests.Charts
             var rectangle = new Rectangle(new PointF(10, 10), new SizeF(20, 20));
 
             Assert.Equal(hit, rectangle.InBound(new System.Windows.Point(x, y)));
+        }
+
+        [Theory]
+        [InlineData(11, 20, true)]   // 1 px right of a vertical line
+        [InlineData(9, 20, true)]    // 1 px left of it
+        [InlineData(20, 11, true)]   // 1 px below a horizontal line
+        [InlineData(13, 20, false)]  // 3 px off: past the margin
+        public void StraightLineIsHitWithinTwoPixels(double x, double y, bool hit)
+        {
+            var vertical = new Line(10, 10, 10, 30);
+            var horizontal = new Line(10, 10, 30, 10);
+
+            Assert.Equal(hit, vertical.InBound(new System.Windows.Point(x, y)) || horizontal.InBound(new System.Windows.Point(x, y)));
         }
     }
 }
