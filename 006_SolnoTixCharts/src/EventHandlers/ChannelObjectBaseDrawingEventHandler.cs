@@ -49,7 +49,10 @@ namespace SolnoTix.Charts.EventHandlers
         {
             // This runs on release before the validity check. With no active drag, ChartObject is
             // null here.
-            ChartObject.IsBorderVisible = false;
+            if (ChartObject != null)
+            {
+                ChartObject.IsBorderVisible = false;
+            }
         }
 
     }

@@ -38,7 +38,11 @@ namespace SolnoTix.Charts.EventHandlers.ChartObjects.ResizeDrawing
 
         protected override void OnResizeCompleted()
         {
-            ChartObject.IsBorderVisible = false;
+            // With no active drag, ChartObject is null here.
+            if (ChartObject != null)
+            {
+                ChartObject.IsBorderVisible = false;
+            }
         }
     }
 }
