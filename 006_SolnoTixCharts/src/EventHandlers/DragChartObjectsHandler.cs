@@ -102,6 +102,7 @@ namespace SolnoTix.Charts.EventHandlers
             _getMoveVisitor = getMoveVisitor;
             _getMoveCompletedVisitor = getMoveCompletedVisitor;
             _getClickVisitor = getClickVisitor;
+            DraggedObjects = new IChartObject[0];
         }
         
         /// <summary>
