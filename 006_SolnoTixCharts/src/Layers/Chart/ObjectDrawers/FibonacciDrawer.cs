@@ -162,12 +162,10 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
                 }
             }
 
-            // When labels are hidden, the method returns before the major line is drawn, so the
-            // major line is drawn only when labels are visible.
-            if (!(arc.IsLabelsVisible ?? template.IsLabelsVisible))
+            // When labels are hidden, only the labels are skipped; the major line is drawn either
+            // way.
+            if (arc.IsLabelsVisible ?? template.IsLabelsVisible)
             {
-                return;
-            }
             var percentBrush = GdiService.CreateBrush((IFontTemplate)(arc.LabelFont ?? template.LabelFont));
             var percentFont = GdiService.CreateFont(arc.LabelFont ?? template.LabelFont);
             
@@ -178,6 +176,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
                     var percent = (float)(arc.MinorLines[i].Value ?? template.MinorLines[i].Value);
                     DrawArcLabel(mainLine, scale, percent, percentFont, percentBrush);
                 }
+            }
             }
 
             var mainColor = arc.MajorLine.Color ?? template.MajorLine.Color;
