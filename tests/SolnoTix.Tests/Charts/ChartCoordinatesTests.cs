@@ -1,11 +1,13 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using IxneDor.Algo;
 using IxneDor.Algo.Interfaces;
 using Prism.Events;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using SolnoTix.Charts.Interfaces;
+using SolnoTix.Charts.Layers.DateRuler;
 using SolnoTix.Charts.Services;
 using SolnoTix.Charts.Services.Enums;
 using SolnoTix.Charts.Templates.Interfaces;
@@ -15,7 +17,7 @@ namespace SolnoTix.Tests.Charts
 {
     /// <summary>
     /// Screen coordinates of the chart (006_SolnoTixCharts): the bar service and X transformation
-    /// the chart uses, read by the regression line.
+    /// the chart uses, read by the date cross-hair label and the regression line.
     /// </summary>
     public class ChartCoordinatesTests
     {
@@ -50,6 +52,23 @@ namespace SolnoTix.Tests.Charts
                 Open = c, High = c, Low = c, Close = c
             }).Reverse().ToList());
             _x.OnPrepareForDrawing(1);
+        }
+
+        [Theory]
+        [InlineData(1975, "10:01")] // over the middle bar
+        [InlineData(1995, "10:03")] // one bar right of the newest bar (10:02)
+        [InlineData(1960, "09:59")] // one bar left of the oldest bar (10:00)
+        public void CrossHairLabelShowsTheDateUnderTheCursor(double x, string expected)
+        {
+            SetBars(1, 2, 3);
+            var layer = new DateCrossHairLayer(Stand<IGdiService>.Make(c => null), null, null, _templates, _bars, _period, _x, _display);
+
+            // The label's date, which Draw formats and writes; the drawing context names WPF types,
+            // which don't load here.
+            var date = (DateTime?)typeof(DateCrossHairLayer).GetMethod("GetCrossHairDate", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(layer, new object[] { new System.Windows.Point(x, 50) });
+
+            Assert.Equal(expected, date?.ToString("HH:mm"));
         }
 
         [Fact]

@@ -66,14 +66,15 @@ namespace SolnoTix.Charts.Layers.DateRuler {
       // itemWidth 8 at zoom 1.5 shifts by 6 px.
       var correction = (double)(itemWidth * zoomX / 2);
       var mouseIndex = _xTransformationService.GetIndexByScreenX ((int)(point.X + correction));
-      // Left of the first bar, the date is extrapolated in period steps from the truncated first
-      // date rather than read from the data.
+      // Right of the newest bar (index 0, the first date), the index is negative and the date is
+      // extrapolated forward in period steps from the truncated first date.
       if (mouseIndex < 0)
         return _dataService.GetFirstDate ().Truncate (_periodService.GetPeriod ()).AddPeriod (_periodService.GetPeriod (), -mouseIndex);
 
-      // Past the last bar, the date is likewise extrapolated from the first date by period steps.
+      // Left of the oldest bar, the date is likewise extrapolated back from the last date by
+      // period steps.
       if (count <= mouseIndex)
-        return _dataService.GetFirstDate ().AddPeriod (_periodService.GetPeriod (), count - mouseIndex - 1);
+        return _dataService.GetDate (count - 1).AddPeriod (_periodService.GetPeriod (), count - mouseIndex - 1);
 
       // Inside the data range, the bar's own date is used.
       return _dataService.GetDate (mouseIndex);
