@@ -44,6 +44,7 @@ namespace SolnoTix.Charts.Services
         {
             _frames = frames;
             _frames.CollectionChanged += OnFramesCollectionChanged;
+            UpdateVisibleFrames();
         }
         private void OnChartTypeServicePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
