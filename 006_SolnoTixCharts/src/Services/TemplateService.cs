@@ -85,9 +85,9 @@ namespace SolnoTix.Charts.Services
 
         public IBalloonTemplateEx GetKnockoutLevelTemplate()
         {
-            // This reads AppearanceTemplates straight from the template, without the default
-            // fallback, so a template with null appearance throws here.
-            return Template.AppearanceTemplates.KnockoutLevelsBalloon ?? DefaultKnockoutLevelsTemplate;
+            // This reads AppearanceTemplates through the property, with the default
+            // fallback, so a template with null appearance uses the default here.
+            return AppearanceTemplates.KnockoutLevelsBalloon ?? DefaultKnockoutLevelsTemplate;
         }
 
         public IAppearanceTemplates GetAppearanceTemplate()
