@@ -281,6 +281,7 @@ namespace SolnoTix.Charts.Services
             _visibleItemCount = int.Parse(reader.GetAttribute("visibleItemCount"));
             _endItemIndex = int.Parse(reader.GetAttribute("endItemIndex"));
             _period = (PeriodType)Enum.Parse(typeof(PeriodType), reader.GetAttribute("period"));
+            reader.Skip();
         }
 
         void IXmlSerializable.WriteXml(XmlWriter writer)
