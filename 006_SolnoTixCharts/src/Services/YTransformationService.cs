@@ -237,7 +237,7 @@ namespace SolnoTix.Charts.Services
         private void SetMinMax()
         {
             if (_displaySettingsService.GetAutoSizeYAxis()
-                || !_displaySettingsService.GetAutoSizeYAxis() && ModelTracker.Model.IsScaleOneToOne
+                || !_displaySettingsService.GetAutoSizeYAxis() && ModelTracker.Model != null && ModelTracker.Model.IsScaleOneToOne
                 || !IsMainFrame
                 )
             {
