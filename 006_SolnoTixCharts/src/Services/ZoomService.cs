@@ -105,7 +105,7 @@ namespace SolnoTix.Charts.Services
             _displaySettingsService.SetZoomY(zoomY, gridType);
             // If the display service capped or adjusted the requested zoom, the ratio is
             // recomputed from the zoom actually applied, so the offset below stays in step.
-            if (zoomY <= _displaySettingsService.GetZoomY(gridType))
+            if (zoomY != _displaySettingsService.GetZoomY(gridType))
             {
                 ratioY = _displaySettingsService.GetZoomY(gridType) / currentZoomY;
             }
