@@ -106,6 +106,7 @@ namespace SolnoTix.Charts.Templates.Implementation
             // The first and second colours are the same dark purple, so the default font colour is
             // set to white to keep the text readable.
             KnockoutLevelRulerBalloon = new CurrentRateBalloonTemplate(Color.FromArgb(63, 13, 99), Color.FromArgb(63, 13, 99)) {Font = {Color = Color.White}};
+            KnockoutLevelBalloon = new BalloonTemplateEx(Color.FromArgb(63, 13, 99), Color.FromArgb(63, 13, 99));
 
             // The high and low lines take the same up and down colours as position profit and
             // loss, including the Forex JP choice, so both places pick their colours by the same
