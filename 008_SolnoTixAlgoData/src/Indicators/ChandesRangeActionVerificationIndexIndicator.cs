@@ -53,10 +53,10 @@ namespace SolnoTix.Algo.Data.Indicators
 		
 		protected override void OnCalculate(int index)
 		{
-			// Absolute gap between the two averages times 1000, divided by the long average; e.g.
-			// averages 103 and 100 give 1000 * 3 / 100 = 30. The long average is computed twice
+			// Absolute gap between the two averages times 100, divided by the long average; e.g.
+			// averages 103 and 100 give 100 * 3 / 100 = 3. The long average is computed twice
 			// with identical inputs.
-			RAVI[index] = All.Div(Math.Abs(1000.0 * (All.Mov(index, _price, ShortPeriod, MovingAverageType.Simple) - All.Mov(index, _price, LongPeriod, MovingAverageType.Simple))), All.Mov(index, _price, LongPeriod, MovingAverageType.Simple));
+			RAVI[index] = All.Div(Math.Abs(100.0 * (All.Mov(index, _price, ShortPeriod, MovingAverageType.Simple) - All.Mov(index, _price, LongPeriod, MovingAverageType.Simple))), All.Mov(index, _price, LongPeriod, MovingAverageType.Simple));
 		}
 	}
 }

@@ -96,5 +96,18 @@ namespace SolnoTix.Tests.Algo
             Assert.False(utility.Cross(noHistory, level, 0));
             Assert.False(utility.Cross(level, touchThenRise, 0));
         }
+
+        [Fact]
+        public void RaviIsAPercentageOfTheLongAverage()
+        {
+            // Short average 102 (the last close), long average 100: a 2 % gap.
+            var ravi = Run<ChandesRangeActionVerificationIndexIndicator>(new double[] { 98, 102 }, a =>
+            {
+                a.ShortPeriod = 1;
+                a.LongPeriod = 2;
+            });
+
+            Assert.Equal(2, ravi.RAVI[0], 9);
+        }
     }
 }
