@@ -57,8 +57,8 @@ Signals can be generated with pinpoint precision, according to Ehlers, by the cr
             var low = All.LLV(_price, index, this.Period);
 
             // 0.66 * (position in range - 0.5) + 0.67 * previous value. On the first bar the
-            // previous value falls back to 0. A flat range (high == low) gives 0/0.
-            val1[index] = .66 * ((_price[index] - low) / (high - low) - .5) + .67 * All.Prev(val1, index, 0d);
+            // previous value falls back to 0. A flat range (high == low) counts as mid-range.
+            val1[index] = .66 * (high == low ? 0d : (_price[index] - low) / (high - low) - .5) + .67 * All.Prev(val1, index, 0d);
 
             // The value is clamped to ±0.999 so that the log stays finite. At x = 0.999 the log
             // term is 0.5*ln(1999), about 3.8.

@@ -59,9 +59,8 @@ namespace SolnoTix.Algo.Indicators
             var Min = All.LLV(_price, index, Period);
 
             // The price is first mapped into -0.5..0.5 within the window's range and then blended
-            // with the previous val1. If Max equals Min, the division is by zero and the result is
-            // NaN or Infinity.
-            val1[index] = 0.66 * ((_price[index] - Min) / (Max - Min) - 0.5) + 0.67 * All.Prev(val1, index, 0);
+            // with the previous val1. If Max equals Min, the price counts as mid-range.
+            val1[index] = 0.66 * (Max == Min ? 0 : (_price[index] - Min) / (Max - Min) - 0.5) + 0.67 * All.Prev(val1, index, 0);
 
             // val1 is clamped to ±0.999 so that the log below never sees 1 + x or 1 - x equal to
             // zero or negative.

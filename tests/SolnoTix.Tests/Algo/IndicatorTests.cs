@@ -109,5 +109,17 @@ namespace SolnoTix.Tests.Algo
 
             Assert.Equal(2, ravi.RAVI[0], 9);
         }
+
+        [Fact]
+        public void FisherTransformCountsAFlatRangeAsMidRange()
+        {
+            // Windows of 2: flat at the second and third bars, then 10..11 with the price at the
+            // top: val1 = 0.66 * 0.5.
+            var fisher = Run<EhlersFisherTransformIndicator>(new double[] { 10, 10, 10, 11 }, a => a.Period = 2);
+
+            Assert.Equal(0, fisher.Fisher[1], 9);
+            Assert.Equal(0.5 * Math.Log(1.33 / 0.67), fisher.Fisher[0], 9);
+            Assert.Equal(0, fisher.SignalLine[0], 9);
+        }
     }
 }
