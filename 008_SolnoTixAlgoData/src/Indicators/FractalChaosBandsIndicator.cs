@@ -62,7 +62,7 @@ namespace SolnoTix.Algo.Data.Indicators
                 FractalChaosBandsLow[index] = 0;
                 return;
             }
-            double temp;
+            double temp, tempLow;
             // Bars ahead of index are read, with NaN treated as zero; the candidate fractal bar is
             // index + 2.
             var hi1 = All.IsNaN(_seriesHigh[index + 4], 0);
@@ -95,16 +95,13 @@ namespace SolnoTix.Algo.Data.Indicators
                 temp = 0;
             }
 
-            if (temp == 0)
+            if (lo < lo1 && lo < lo2 && lo <= lo3 && lo <= _seriesLow[index])
             {
-                if (lo < lo1 && lo < lo2 && lo <= lo3 && lo <= _seriesLow[index])
-                {
-                    temp = FractalChaosBandsLow[index];
-                }
-                else
-                {
-                    temp = 0;
-                }
+                tempLow = FractalChaosBandsLow[index];
+            }
+            else
+            {
+                tempLow = 0;
             }
             // When no fractal is found, the level is copied from the bar at index + 1, so that bar
             // must be calculated before this one.
@@ -117,7 +114,7 @@ namespace SolnoTix.Algo.Data.Indicators
                 FractalChaosBandsHigh[index] = All.IsNaN(FractalChaosBandsHigh[index + 1], 0);
             }
             
-            if (FractalChaosBandsLow[index] == temp)
+            if (FractalChaosBandsLow[index] == tempLow)
             {
                 FractalChaosBandsLow[index] = lo;
             }

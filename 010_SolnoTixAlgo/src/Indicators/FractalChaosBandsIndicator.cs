@@ -99,15 +99,12 @@ namespace SolnoTix.Algo.Indicators
             else
                 currentIndicatorValue = 0;
 
-            // The low test runs only when no high fractal set a value, so a high fractal takes
-            // precedence.
-            if (currentIndicatorValue == 0)
-            {
-                if (f3Low < f5Low && f3Low < f4Low && f3Low <= f2Low && f3Low <= _seriesLow[index])
-                    currentIndicatorValue = FractalChaosBandsLow[index];
-                else
-                    currentIndicatorValue = 0;
-            }
+            // The low test runs on its own, so an outside bar can be a high and a low fractal.
+            double lowIndicatorValue;
+            if (f3Low < f5Low && f3Low < f4Low && f3Low <= f2Low && f3Low <= _seriesLow[index])
+                lowIndicatorValue = FractalChaosBandsLow[index];
+            else
+                lowIndicatorValue = 0;
 
             // On a match the band takes the candidate extreme; otherwise it carries forward the
             // value from index + 1, so each band holds flat between fractals.
@@ -116,7 +113,7 @@ namespace SolnoTix.Algo.Indicators
             else
                 FractalChaosBandsHigh[index] = All.IsNaN(FractalChaosBandsHigh[index + 1], 0);
 
-            if (FractalChaosBandsLow[index] == currentIndicatorValue)
+            if (FractalChaosBandsLow[index] == lowIndicatorValue)
                 FractalChaosBandsLow[index] = f3Low;
             else
                 FractalChaosBandsLow[index] = All.IsNaN(FractalChaosBandsLow[index + 1], 0);
