@@ -63,6 +63,7 @@ namespace SolnoTix.Algo.Data.Indicators
         public IIndicatorDataSeries ImSeries { get; set; }
         public IIndicatorDataSeries SmoothPeriodSeries { get; set; }
         public IIndicatorDataSeries PhaseSeries { get; set; }
+        public IIndicatorDataSeries MamaSeries { get; set; }
 
         protected override void OnInitialize()
         {
@@ -152,13 +153,19 @@ namespace SolnoTix.Algo.Data.Indicators
                 }
             }
 
-            var curMama = alpha*_price[index] + (1 - alpha)*prev;
+            var prevMama = MamaSeries[index + 1];
+            if (Double.IsNaN(prevMama))
+            {
+                prevMama = prev;
+            }
+            var curMama = alpha*_price[index] + (1 - alpha)*prevMama;
             // The following line moves half as fast, using 0.5 × alpha against its own previous
             // value.
             MamaFama[index] = (IsMama == YesNo.Yes) ? curMama : 0.5*alpha*curMama + (1 - 0.5*alpha)*prev;
 
-            // State is stored only after the output. Every read above uses offsets of at least 2,
+            // State is stored only after the output. Every state read above uses earlier bars,
             // so no value from this bar is needed earlier.
+            MamaSeries[index] = curMama;
             SmoothSeries[index] = smooth;
             DetrenderSeries[index] = detrender;
             PeriodSeries[index] = period;
