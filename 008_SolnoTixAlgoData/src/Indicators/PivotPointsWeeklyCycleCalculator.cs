@@ -46,10 +46,9 @@ namespace SolnoTix.Algo.Data.Indicators
          DateTime date = All.GetDate(index);
 
          //set up variables for entry & exit triggers
-         CalculationTimeSource[index] = LogicalExtension.AND(
-                                          LogicalExtension.AND(CalculationDay == date.DayOfWeek,
-                                             LogicalExtension.GreaterOrEqual(date.Hour, CalculationHour)),
-                                          LogicalExtension.GreaterOrEqual(date.Minute, CalculationMinute));
+         CalculationTimeSource[index] = LogicalExtension.AND(CalculationDay == date.DayOfWeek,
+                                             LogicalExtension.GreaterOrEqual(date.Hour * 60 + date.Minute,
+                                                CalculationHour * 60 + CalculationMinute));
 
          // Only the rising edge of the flag counts, so a run of matching bars triggers once per
          // week.
