@@ -56,9 +56,9 @@ PFE readings above zero mean that the trend is up; the higher the value the more
         {
              
            
-            // Straight-line distance over Length bars. The horizontal leg is fixed at 10 whatever
-            // Length is, so this matches the usual form only when Length is 10.
-            var s1 = Math.Sqrt(Math.Pow(All.Roc(index, _price, Length, RocMode.Points), 2) + Math.Pow(10, 2));
+            // Straight-line distance over Length bars. The horizontal leg is Length, one unit per bar,
+            // matching the per-bar horizontal step used below.
+            var s1 = Math.Sqrt(Math.Pow(All.Roc(index, _price, Length, RocMode.Points), 2) + Math.Pow(Length, 2));
 
             // Path length of a single bar: a one-bar price change combined with a horizontal step
             // of 1. Each value is stored so the sum below can read past bars.

@@ -121,5 +121,20 @@ namespace SolnoTix.Tests.Algo
             Assert.Equal(0.5 * Math.Log(1.33 / 0.67), fisher.Fisher[0], 9);
             Assert.Equal(0, fisher.SignalLine[0], 9);
         }
+
+        [Fact]
+        public void PolarizedFractalEfficiencyOfAStraightRiseIs100()
+        {
+            // Closes rise by 1 a bar: over 3 bars the straight line sqrt(3^2 + 3^2) equals the
+            // path 3 * sqrt(1^2 + 1^2), so the efficiency is 100 on every bar.
+            var pfe = Run<PolarizedFractalEfficiencyIndicator>(Enumerable.Range(1, 8).Select(c => (double)c).ToArray(), a =>
+            {
+                a.Price = DataSeriesType.Close;
+                a.Length = 3;
+                a.Smooth = 2;
+            });
+
+            Assert.Equal(100, pfe.Pfe[0], 9);
+        }
     }
 }
