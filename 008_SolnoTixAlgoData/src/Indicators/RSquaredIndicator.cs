@@ -79,10 +79,17 @@ For additional information you may wish to refer to Tushar Chande’s and Stanle
         protected override void OnCalculate(int index)
         {
             // The x term counts down toward the last bar, so the sign of r flips against time;
-            // squaring hides the direction.
-            T1[index] = _price.Count - index;
-            // Squares are stored as series so that each sum below can run over its own window.
-            PoweredT1[index] = Math.Pow(T1[index], 2);
+            // squaring hides the direction. x is written again over the whole window on every
+            // bar: a stored x goes stale once new bars shift the series (a full chart keeps its
+            // bar count, so each new bar would repeat the x of the bar before it).
+            // Squares and xy products are stored as series so that each sum below can run over
+            // its own window.
+            for (var j = index; j < index + Periods && j < _price.Count; j++)
+            {
+                T1[j] = _price.Count - j;
+                PoweredT1[j] = Math.Pow(T1[j], 2);
+                Multiplied[j] = T1[j] * _price[j];
+            }
             T2[index] = _price[index];
             PoweredT2[index] = Math.Pow(T2[index], 2);
 
@@ -92,8 +99,6 @@ For additional information you may wish to refer to Tushar Chande’s and Stanle
             var base1 = period * All.Sum(PoweredT1, index, period, true) - Math.Pow(All.Sum(T1, index, period, true), 2);
             // base2 is zero for a flat price window, and r then divides by zero.
             var base2 = period * All.Sum(PoweredT2, index, period, true) - Math.Pow(All.Sum(T2, index, period, true), 2);
-            // The xy product must be written before its windowed sum is taken.
-            Multiplied[index] = T1[index] * T2[index];
             var numerator = ((period * All.Sum(Multiplied, index, period, true)) - (All.Sum(T1, index, period, true) * 
                 All.Sum(T2, index, period, true)));
             // r = (nΣxy − ΣxΣy) / sqrt(base1·base2), which stays in −1..1.

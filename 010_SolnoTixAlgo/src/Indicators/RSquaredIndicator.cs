@@ -84,10 +84,15 @@ For additional information you may wish to refer to Tushar Chande’s and Stanle
         protected override void OnCalculate(int index)
         {
             // x counts down as index rises (Count 100, index 99 gives 1). The reversed direction
-            // only flips the sign of r, and squaring removes it.
-            T1[index] = _price.Count - index;
-
-            PoweredT1[index] = Math.Pow(T1[index], 2);
+            // only flips the sign of r, and squaring removes it. x is written again over the whole
+            // window on every bar: a stored x goes stale once new bars shift the series (a full
+            // chart keeps its bar count, so each new bar would repeat the x of the bar before it).
+            for (var j = index; j < index + Periods && j < _price.Count; j++)
+            {
+                T1[j] = _price.Count - j;
+                PoweredT1[j] = Math.Pow(T1[j], 2);
+                Multiplied[j] = T1[j] * _price[j];
+            }
 
             T2[index] = _price[index];
 
@@ -103,9 +108,6 @@ For additional information you may wish to refer to Tushar Chande’s and Stanle
             // The same variance term for price. Flat prices make it zero.
             double y2 = period *
                         All.Sum(PoweredT2, index, period, true) - Math.Pow(All.Sum(T2, index, period, true), 2);            
-
-            // Must be stored before the sums below read the window that ends at this bar.
-            Multiplied[index] = T1[index] * T2[index];
 
             // r = (n*sum(xy) - sum x * sum y) / sqrt(y1*y2), so r lies in [-1, 1] and R2 lies in
             // [0, 100].

@@ -136,5 +136,32 @@ namespace SolnoTix.Tests.Algo
 
             Assert.Equal(100, pfe.Pfe[0], 9);
         }
+
+        [Fact]
+        public void RSquaredOfNewBarsOnAFullChartMatchesAFreshCalculation()
+        {
+            // Two new bars arrive on a full chart: the bar tracker drops the oldest bar, so the
+            // count stays 10, and AlgorithmRunnerBase.Recalculate shifts the series by one and
+            // calculates the two newest indexes. The result must be what a fresh run over the
+            // same bars gives.
+            var closes = new double[] { 1, 3, 2, 5, 4, 6, 8, 7, 9, 12, 10, 11 };
+            var live = Run<RSquaredIndicator>(closes.Take(10).ToArray(), a => a.Periods = 3);
+            foreach (var close in closes.Skip(10))
+            {
+                var bars = _series.Bars.ToList();
+                bars.Insert(0, new PriceBar { Open = (decimal)close, High = (decimal)close, Low = (decimal)close, Close = (decimal)close });
+                bars.RemoveAt(bars.Count - 1);
+                _series.Bars = bars;
+                _series.ShiftActiveSeries(1);
+                live.Calculate(1);
+                live.Calculate(0);
+            }
+            double live0 = live.R2[0], live1 = live.R2[1];
+
+            var fresh = Run<RSquaredIndicator>(closes.Skip(2).ToArray(), a => a.Periods = 3);
+
+            Assert.Equal(fresh.R2[0], live0, 9);
+            Assert.Equal(fresh.R2[1], live1, 9);
+        }
     }
 }
