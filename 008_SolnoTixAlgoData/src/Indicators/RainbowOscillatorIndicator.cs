@@ -106,11 +106,11 @@ namespace SolnoTix.Algo.Data.Indicators
             // and -20 on the upper.
             RbLowerBand[index] = -100 * MathUtility.Div(RMin[index] - RMax[index], All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
             RbUpperBand[index] = -RbLowerBand[index];
-            // The rainbow sum is divided by Rbop, not by the ten lines summed, so this is the mean
-            // of the rainbow only when Rbop is 10. Changing Rbop shifts the centre line as well as
-            // the range. For example, price 105, rainbow sum 1000, Rbop 10 and a range of 20 give
+            // The rainbow sum is divided by the ten lines summed, so this is the mean of the
+            // rainbow whatever Rbop is. Changing Rbop shifts only the range. For example, price
+            // 105, rainbow sum 1000 and a range of 20 give
             // 100 * (105 - 100) / 20 = 25.
-            RboSc[index] = 100 * MathUtility.Div(_price[index] - MathUtility.Div(rainbow.Select(x => x).Sum(), Rbop), All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
+            RboSc[index] = 100 * MathUtility.Div(_price[index] - MathUtility.Div(rainbow.Select(x => x).Sum(), rainbow.Count), All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
         }
     }
 }

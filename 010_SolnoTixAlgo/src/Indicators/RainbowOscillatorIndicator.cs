@@ -128,9 +128,9 @@ The Price, Periods, and MA Type inputs of the initial trend line (moving average
             RbLowerBand[index] =-100*MathUtility.Div(RMin[index]-RMax[index], All.HHV(_price, index, Rbop)-All.LLV(_price, index, Rbop));
             // The band pair is always symmetric around zero.
             RbUpperBand[index] = -RbLowerBand[index];
-            // The sum of all ten averages is divided by Rbop rather than by ten, so the subtracted
-            // term is their mean only when Rbop is 10.
-            RboSc[index]= 100*MathUtility.Div(_price[index] - MathUtility.Div(rlist.Select(x => x).Sum(),Rbop), All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
+            // The sum of all ten averages is divided by the ten lines summed, so the subtracted
+            // term is their mean whatever Rbop is.
+            RboSc[index]= 100*MathUtility.Div(_price[index] - MathUtility.Div(rlist.Select(x => x).Sum(),rlist.Count), All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
         }
     }
 }
