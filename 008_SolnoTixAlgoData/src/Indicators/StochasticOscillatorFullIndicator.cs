@@ -111,8 +111,10 @@ Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Metho
         protected override void OnCalculate(Int32 index)
         {
             // Raw %K worked example: close 105, lowest low 100, highest high 110 gives (5 / 10) *
-            // 100 = 50. The division is plain, so equal high and low divides by zero.
-            StK[index]  = (_c[index] - All.LLV(_l, index, K)) / (All.HHV(_h, index, K) - All.LLV(_l, index, K)) * 100;
+            // 100 = 50. When the highest high equals the lowest low the range is empty and raw %K
+            // is set to the midpoint, 50.
+            var range   = All.HHV(_h, index, K) - All.LLV(_l, index, K);
+            StK[index]  = range == 0 ? 50 : (_c[index] - All.LLV(_l, index, K)) / range * 100;
             // With Sl = 3 Simple, this is the mean of the last three raw %K values.
             StdK[index] = All.Mov(index, StK, Sl, MtK);
             // %D smooths the slowed line rather than raw %K, so it lags %K by two smoothing
