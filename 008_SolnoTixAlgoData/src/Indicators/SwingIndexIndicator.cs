@@ -33,8 +33,7 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
         SolnoTix.Algo.Interfaces.IDataSeries _oSeries;
         SolnoTix.Algo.Interfaces.IDataSeries _cSeries;
         /// <summary>
-        /// R is a field, so if none of the three branches below assigns it, such as when two of the
-        /// differences are equal, the previous bar's value is reused.
+        /// R is a field; one of the branches below assigns it on every bar, ties included.
         /// </summary>
         double R;
         #endregion
@@ -84,12 +83,12 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
                 R = double.NaN;
             }
             else
-                if (Math.Abs(hT - cY) > Math.Abs(lT - cY) && Math.Abs(hT - cY) > Math.Abs(hT - lT))
+                if (Math.Abs(hT - cY) >= Math.Abs(lT - cY) && Math.Abs(hT - cY) >= Math.Abs(hT - lT))
                 {
                     R = Math.Abs(hT - cY) - .5 * Math.Abs(lT - cY) + .25 * Math.Abs(cY - oY);
                 }
                 else
-                    if (Math.Abs(lT - cY) > Math.Abs(hT - cY) && Math.Abs(lT - cY) > Math.Abs(hT - lT))
+                    if (Math.Abs(lT - cY) > Math.Abs(hT - cY) && Math.Abs(lT - cY) >= Math.Abs(hT - lT))
                     {
                         R = Math.Abs(lT - cY) - .5 * Math.Abs(hT - cY) + .25 * Math.Abs(cY - oY);
                     }
