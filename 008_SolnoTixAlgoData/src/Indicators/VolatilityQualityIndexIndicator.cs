@@ -72,7 +72,7 @@ The Volatility Quality Index was described by Thomas Stridsman in the August 200
             // When the ATR or the high-low range is zero, the previous Vqi1 is carried forward
             // instead of dividing by zero.
             Vqi1[index] = !LogicalExtension.ToBool(LogicalExtension.Equal(atr, 0)) && !LogicalExtension.ToBool(LogicalExtension.Equal(_h[index] - _l[index], 0)) ? 
-                (_c[index] - MathUtility.Div(refc, atr) + 
+                (MathUtility.Div(_c[index] - refc, atr) + 
                 MathUtility.Div(_c[index] - _o[index], _h[index] - _l[index])) * 0.5 : 
                 All.Prev(Vqi1, index, 0);
 
