@@ -152,14 +152,14 @@ ZigZag can be configured with the help of the following parameters:
                 // next swing to look for is a high or a low.
                 limit = i - 1;
 
-                if (!double.IsNaN(LowSeries[i]))
+                if (!double.IsNaN(LowSeries[limit]))
                 {
-                    curlowval = LowSeries[i]; 
+                    curlowval = LowSeries[limit]; 
                     whatlookfor = 1;
                 }
                 else
                 {
-                    currhigh = HighSeries[i]; 
+                    currhigh = HighSeries[limit]; 
                     whatlookfor = -1;
                 }
 
