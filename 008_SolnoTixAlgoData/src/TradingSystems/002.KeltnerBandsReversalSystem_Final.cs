@@ -139,8 +139,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // In AlwaysInTheMarket mode, SignalRemove is applied against the opposite setup so
             // that repeated same-side setups are dropped. In the other mode, every setup is passed
             // through.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(LongSetup, ShortSetup, index), LongSetup[index]);
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(ShortSetup, LongSetup, index), ShortSetup[index]);
 
             // This is called last because it reads the signals just written for this bar.
             SetBuySellTriggers(index);
