@@ -102,8 +102,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             // The same always-in-the-market filter as the reversal system, applied after both
             // setups are known.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(LongSetup, ShortSetup, index), LongSetup[index]);
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(ShortSetup, LongSetup, index), ShortSetup[index]);
 
             SetBuySellTriggers(index);
 
