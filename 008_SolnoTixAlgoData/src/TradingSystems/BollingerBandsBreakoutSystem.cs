@@ -65,7 +65,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // The breakout-bar level is stored only within 2 bars after a breakout; on other bars
             // LongEntryCond3_PCL keeps whatever value it already holds.
-            if (longEntryCond2 && PriceConfirmation == YesNo.No)
+            if (longEntryCond2 && PriceConfirmation == YesNo.Yes)
             {
                 // Picks the High of the most recent bar where LongEntryCond1 was true.
                 LongEntryCond3_PCL[index] = AnalysisTools.ValueWhen(H, index, 1, i => LongEntryCond1[i]);
@@ -73,9 +73,9 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // Close price then crosses above the high of the breakout bar
             var longEntryCond3 = AnalysisTools.Cross(C, LongEntryCond3_PCL, index);
-            // With confirmation set to Yes, the raw band cross is used directly; otherwise the
+            // With confirmation set to No, the raw band cross is used directly; otherwise the
             // signal needs a recent breakout plus a Close cross over the stored High.
-            LongSetup[index] = If(PriceConfirmation == YesNo.Yes, LongEntryCond1[index], longEntryCond2 && longEntryCond3);
+            LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], longEntryCond2 && longEntryCond3);
 
             #endregion
 
@@ -88,7 +88,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             var shortEntryCond2 = AnalysisTools.BarsSince(ShortEntryCond1, index) <= 2;
 
             // Same as the long side, using the Low of the most recent lower-band breakout.
-            if (shortEntryCond2 && PriceConfirmation == YesNo.No)
+            if (shortEntryCond2 && PriceConfirmation == YesNo.Yes)
             {
                 ShortEntryCond3_PCL[index] = AnalysisTools.ValueWhen(L, index, 1, i => ShortEntryCond1[i]);
             }
@@ -97,7 +97,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // Close price then crosses below the low of the breakout bar
             var shortEntryCond3 = AnalysisTools.Cross(ShortEntryCond3_PCL, C, index);
             // Mirror of the long rule for the lower band.
-            ShortSetup[index] = If(PriceConfirmation == YesNo.Yes, ShortEntryCond1[index], shortEntryCond2 && shortEntryCond3);
+            ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], shortEntryCond2 && shortEntryCond3);
 
             #endregion
 
