@@ -94,33 +94,33 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // description calls the following 2 bars.
             var longEntryPcl = All.BarsSince(LongEntryCond1, index) <= 2;
             // The confirmation line is the High of the most recent breakout bar, drawn only inside
-            // that window. It is filled only when PriceConfirmation is No, so with Yes it is
+            // that window. It is filled only when PriceConfirmation is Yes, so with No it is
             // always NaN.
-            LongEntryCond3_PCL[index] = If(longEntryPcl && PriceConfirmation == YesNo.No, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN);
+            LongEntryCond3_PCL[index] = If(longEntryPcl && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN);
             // Close crossing that High inside the window is the confirmed entry.
             var longEntryCond3Signal = All.Cross(_c, LongEntryCond3_PCL, index);
-            // Yes takes the raw breakout bar as the setup. No requires the window plus the cross
+            // No takes the raw breakout bar as the setup. Yes requires the window plus the cross
             // of the breakout High.
-            LongSetup[index] = PriceConfirmation == YesNo.Yes ? LongEntryCond1[index] : (longEntryPcl && longEntryCond3Signal);
+            LongSetup[index] = PriceConfirmation == YesNo.No ? LongEntryCond1[index] : (longEntryPcl && longEntryCond3Signal);
 
             // Mirror of the long side: Close crosses DownFractal with the operands reversed.
             ShortEntryCond1[index] = All.Cross(DownFractal, _c, index);
             var shortEntryPcl = All.BarsSince(ShortEntryCond1, index) <= 2;
             // Uses the Low of the most recent downside breakout bar, within the same three-bar
             // window.
-            ShortEntryCond3_PCL[index] = If(shortEntryPcl && PriceConfirmation == YesNo.No, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN);
+            ShortEntryCond3_PCL[index] = If(shortEntryPcl && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN);
             var shortEntryCond3Signal = All.Cross(ShortEntryCond3_PCL, _c, index);
-            ShortSetup[index] = PriceConfirmation == YesNo.Yes ? ShortEntryCond1[index] : (shortEntryPcl && shortEntryCond3Signal);
+            ShortSetup[index] = PriceConfirmation == YesNo.No ? ShortEntryCond1[index] : (shortEntryPcl && shortEntryCond3Signal);
 
-            // The AlwaysInTheMarket choice passes the raw setup through. The other method calls
-            // SignalRemove with the opposite setup series.
+            // The AlwaysInTheMarket choice calls SignalRemove with the opposite setup series.
+            // The other method passes the raw setup through.
             LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket,
-                LongSetup[index],
-                All.SignalRemove(LongSetup, ShortSetup, index));
+                All.SignalRemove(LongSetup, ShortSetup, index),
+                LongSetup[index]);
 
             ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket,
-                ShortSetup[index],
-                All.SignalRemove(ShortSetup, LongSetup, index));
+                All.SignalRemove(ShortSetup, LongSetup, index),
+                ShortSetup[index]);
 
             SetBuySellTriggers(index);
         }
