@@ -237,7 +237,7 @@ MACD  = %Fast%, %Signal%, %OsMa%
 				e.SlowPeriod = MacdSlowPeriod;
 				e.SlowPriceType = MacdSlowPriceType;
 				e.SignalMaType = MacdSignalMaType;
-				e.SignalMaType = MacdSignalMaType;
+				e.SignalPeriod = MacdSignalPeriod;
 			});
 
 			// RSI reference lines at 70, 30 and 50. The 50 series is also the threshold that the
