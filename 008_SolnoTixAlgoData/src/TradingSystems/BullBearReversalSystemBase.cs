@@ -50,11 +50,11 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // Mirror of the long setup: counts bars since the last bullish candle (close above
             // open) and compares with NumBearHaCandles.
             ShortSetup[index] = All.BarsSince(C, index, i => LogicalExtension.ToBool(LogicalExtension.Greater(C[i], O[i]))) == NumBearHaCandles;
-            // AlwaysIn passes every setup through; otherwise SignalRemove filters the long setup
+            // AlertForAll passes every setup through; otherwise SignalRemove filters the long setup
             // against the short setup, so the two modes can give different signals on the same
             // bar.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             // Must run after both signals are written for this bar, since the triggers are set
             // from them.
             SetBuySellTriggers(index);

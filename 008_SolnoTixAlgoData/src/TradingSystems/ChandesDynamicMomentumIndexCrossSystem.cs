@@ -143,8 +143,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             ShortSetup[index] = All.Cross(CDMISLevel, DMIndex, index);
             // With both entry levels at the default 50, long and short setups come from crossings
             // of the same line.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             // Must follow the signal assignments, as it reads this bar's signals.
             SetBuySellTriggers(index);
         }

@@ -78,13 +78,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // The same change test on UpFractal gives the short setup.
             ShortSetup[index] = !LogicalExtension.ToBool(LogicalExtension.Equal(UpFractal[index], UpFractal[index + 1]));
 
-            // The AlwaysInTheMarket choice passes the raw setup through. The other method calls
+            // The AlertForAll choice passes the raw setup through. The other method calls
             // SignalRemove with the opposite setup series.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket,
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll,
                 LongSetup[index],
                 All.SignalRemove(LongSetup, ShortSetup, index));
 
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket,
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll,
                 ShortSetup[index],
                 All.SignalRemove(ShortSetup, LongSetup, index));
 

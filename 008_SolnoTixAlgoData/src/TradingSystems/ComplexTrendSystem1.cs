@@ -279,10 +279,10 @@ MACD  = %Fast%, %Signal%, %OsMa%
 			// END SHORT CODE
 
 			// LONG SIGNAL CODE
-			LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+			LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
 
 			// SHORT SIGNAL CODE
-			ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+			ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
             
 			// set our triggers
 			ComplexLongTrend[index] = (LogicalExtension.ToBool(entryCondLongTrendMa) && LogicalExtension.ToBool(entryCondLongTrendRsi) && LogicalExtension.ToBool(entryCondLongTrendMacd));

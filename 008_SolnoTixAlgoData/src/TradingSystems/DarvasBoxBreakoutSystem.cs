@@ -170,9 +170,9 @@ Darvas Box Top / Bottom (%Period%) = %TopBox% / %BottomBox%")]
 
 			// Same signal-method handling as the other systems: pass setups through, or filter
 			// them with All.SignalRemove.
-			LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+			LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(LongSetup, ShortSetup, index), LongSetup[index]);
 
-			ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+			ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, All.SignalRemove(ShortSetup, LongSetup, index), ShortSetup[index]);
 		
 			// apply buy / sell triggers
 			SetBuySellTriggers(index);

@@ -124,11 +124,11 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index],
                 shortBuy && shortPcl);
 
-            // The AlwaysIn setting passes the setup through unchanged, and the other setting thins
+            // The AlertForAll setting passes the setup through unchanged, and the other setting thins
             // it with SignalRemove against the opposite setup, so the two settings differ only at
             // this step and the next.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
             // Must run after both signals are written for this index, since the triggers are
             // derived from them.

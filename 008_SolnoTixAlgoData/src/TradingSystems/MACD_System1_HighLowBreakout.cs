@@ -135,12 +135,12 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], flag3 && flag4);
         
-            // In TradingSystem mode every setup becomes a signal; otherwise SignalRemove filters
+            // In AlertForAll mode every setup becomes a signal; otherwise SignalRemove filters
             // the long setups against the short ones to keep signals in the always-in-the-market
             // manner the description gives.
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
                
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
                          
             SetBuySellTriggers(index);
         }
@@ -188,9 +188,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // steps on each side falling away from it.
             ShortSetup[index] = (OsMA[index] < OsMA[index + 1]) && (OsMA[index + 1] < OsMA[index + 2]) && (OsMA[index + 2] > OsMA[index + 3]) && (OsMA[index + 3] > OsMA[index + 4]);
 
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
+            LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
               
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
            
             SetBuySellTriggers(index);
         }
