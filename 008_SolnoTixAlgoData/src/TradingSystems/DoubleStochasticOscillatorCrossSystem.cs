@@ -63,11 +63,11 @@ Short Exit = DSO crosses above its Signal Line
         {
             base.OnInitialize();
 
-            // Mt is not passed to the indicator, so the slowing method parameter has no effect on
-            // the oscillator built here.
+            // All oscillator parameters, including the slowing method, are passed to the indicator.
             _indicator = CreateIndicator<DoubleStochasticOscillatorIndicator>(i =>
             {
                 i.KPeriod = KPeriod;
+                i.Mt = Mt;
                 i.MtD = MtD;
                 i.DPeriod = DPeriod;
                 i.SlPeriod = SlPeriod;
