@@ -207,7 +207,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // All.Cross(a, b) reads as "a crosses above b" here. Swapping the arguments gives the
             // opposite direction, which is how the exit and short crosses below are built.
             var LongCrossUp = All.Cross(DSt, DStD, index);
-            var LongBullCandle = BullCandleFilter == YesNo.No ? C[index] > O[index] : true;
+            var LongBullCandle = BullCandleFilter == YesNo.Yes ? C[index] > O[index] : true;
             var AllLongsTrue = LongDStoch0 && LongDStochSMA0 && LongCrossUp && LongBullCandle;
 
             // LongExit is the same cross as ShortCross, so one bar can both end a long and start a
@@ -217,7 +217,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
             var ShortDStoch0 = DSt[index + 1] > DStOBL[index] || DSt[index] > DStOBL[index];
             var ShortDStochSMA0 = DStD[index + 1] > DStOBL[index] || DStD[index] > DStOBL[index];
             var ShortCross = All.Cross(DStD, DSt, index);
-            var ShortBearCandle = BearCandleFilter == YesNo.No ? C[index] < O[index] : true;
+            var ShortBearCandle = BearCandleFilter == YesNo.Yes ? C[index] < O[index] : true;
             var AllShortsTrue = ShortDStoch0 && ShortDStochSMA0 && ShortCross && ShortBearCandle;
 
             var ShortExit = All.Cross(DSt, DStD, index);
