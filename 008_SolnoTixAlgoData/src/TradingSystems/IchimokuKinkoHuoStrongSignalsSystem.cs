@@ -140,10 +140,10 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             // These alert-only triggers never reach OpenBuy/OpenSell or the trade-state flags, so
             // they cannot move positions.
-            BuySignal_Medium[index] = SDS == YesNo.No && All.Cross(TS, KS, index) && TS[index + 1].Less(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Min(SSA[index], SSB[index])).ToBool();
-            BuySignal_Weak[index] = SDS == YesNo.No && All.Cross(TS, KS, index) && TS[index + 1].Less(Math.Min(SSA[index], SSB[index])).ToBool() && KS[index + 1].Less(Math.Min(SSA[index], SSB[index])).ToBool();
-            SellSignal_Medium[index] = SDS == YesNo.No && All.Cross(KS, TS, index) && TS[index + 1].Less(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Min(SSA[index], SSB[index])).ToBool();
-            SellSignal_Weak[index] = SDS == YesNo.No && All.Cross(KS, TS, index) && TS[index + 1].Greater(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Max(SSA[index], SSB[index])).ToBool();
+            BuySignal_Medium[index] = SDS == YesNo.Yes && All.Cross(TS, KS, index) && TS[index + 1].Less(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Min(SSA[index], SSB[index])).ToBool();
+            BuySignal_Weak[index] = SDS == YesNo.Yes && All.Cross(TS, KS, index) && TS[index + 1].Less(Math.Min(SSA[index], SSB[index])).ToBool() && KS[index + 1].Less(Math.Min(SSA[index], SSB[index])).ToBool();
+            SellSignal_Medium[index] = SDS == YesNo.Yes && All.Cross(KS, TS, index) && TS[index + 1].Less(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Min(SSA[index], SSB[index])).ToBool();
+            SellSignal_Weak[index] = SDS == YesNo.Yes && All.Cross(KS, TS, index) && TS[index + 1].Greater(Math.Max(SSA[index], SSB[index])).ToBool() && KS[index + 1].Greater(Math.Max(SSA[index], SSB[index])).ToBool();
 
             // A strong long needs both Tenkan and Kijun above the whole cloud, compared against
             // its top. A strong short, on the next line, needs both below the bottom.
