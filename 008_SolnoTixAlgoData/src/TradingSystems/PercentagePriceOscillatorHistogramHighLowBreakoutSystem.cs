@@ -96,16 +96,16 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // window of the description.
             var LongEntryCond2 = All.BarsSince(LongEntryCond1, index) <= 2; // if optional condition C2 is green color background, otherwise red color background
 
-            // Only when confirmation is off is the trigger bar's high kept as a level; otherwise
+            // Only when confirmation is on is the trigger bar's high kept as a level; otherwise
             // NaN leaves no level to cross.
             LongEntryCond3_PCL[index] = // PCL aka cond3
-                If(LongEntryCond2 && PriceConfirmation == YesNo.No, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN); // If C2 is true and no optional confirmation then plot the higher high value of the trigger bar (ie. where signal formed)
+                If(LongEntryCond2 && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN); // If C2 is true and optional confirmation is used then plot the higher high value of the trigger bar (ie. where signal formed)
 
             // Close must cross above the kept high for the confirmed entry.
             var LongEntryCond3 = All.Cross(_c, LongEntryCond3_PCL, index); // if C2 and optional C3 conditions true and break-out of signal bar`s high price then plot signal
-            // With confirmation set to Yes the raw histogram cross is used directly; with No the
+            // With confirmation set to No the raw histogram cross is used directly; with Yes the
             // setup needs the price break within the window.
-            LongSetup[index] = If(PriceConfirmation == YesNo.Yes, LongEntryCond1[index], LongEntryCond2 && LongEntryCond3);
+            LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], LongEntryCond2 && LongEntryCond3);
 
             // short entry cond1 aka lb ppo
             ShortEntryCond1[index] = All.Cross(PPOLLV, PPO_Histogram, index); // generates a trigger/signal and plots where PPO histogram crosses below it`s LLV
@@ -114,11 +114,11 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             var ShortEntryCond2 = All.BarsSince(ShortEntryCond1, index) <= 2; // if optional condition C2 is green color background, otherwise red color background
 
             ShortEntryCond3_PCL[index] = // PCL aka cond3
-                If(ShortEntryCond2 && PriceConfirmation == YesNo.No, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN); // If C2 is true and no optional confirmation then plot the lower low value of the trigger bar (ie. where signal formed)
+                If(ShortEntryCond2 && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN); // If C2 is true and optional confirmation is used then plot the lower low value of the trigger bar (ie. where signal formed)
 
             // Argument order is reversed so this detects Close crossing below the kept low.
             var ShortEntryCond3 = All.Cross(ShortEntryCond3_PCL, _c, index); // if C2 and optional C3 conditions true and break-out of signal bar`s low price then plot signal
-            ShortSetup[index] = If(PriceConfirmation == YesNo.Yes, ShortEntryCond1[index], ShortEntryCond2 && ShortEntryCond3);
+            ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], ShortEntryCond2 && ShortEntryCond3);
 
 
             // Raw mode passes every setup through; the other mode lets SignalRemove filter long
