@@ -154,6 +154,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
             // only take effect after re-initialization.
             _indicator = this.CreateIndicator<QuantitativeQualitativeEstimationIndicator>(i =>
             {
+                i.RsiPrice = RsiPrice;
                 i.AtrPeriods = AtrPeriods;
                 i.AtrsmPeriods = AtrsmPeriods;
                 i.FastAtrMult = FastAtrMult;
@@ -210,13 +211,13 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
             // These supplemental cross alerts test every pair regardless of the chosen entry and
             // exit conditions. They only set alert triggers and are not read by the order logic
             // below.
-            SmRSIndex_FastAtrRsiTL_UpCross[index] = SDS == YesNo.No && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(SmRSIndex, FastAtrRsiTL, index);
-            SmRSIndex_SlowAtrRsiTL_UpCross[index] = SDS == YesNo.No && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(SmRSIndex, SlowAtrRsiTL, index);
-            FastAtrRsiTL_SlowAtrRsiTL_UpCross[index] = SDS == YesNo.No && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(FastAtrRsiTL, SlowAtrRsiTL, index);
+            SmRSIndex_FastAtrRsiTL_UpCross[index] = SDS == YesNo.Yes && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(SmRSIndex, FastAtrRsiTL, index);
+            SmRSIndex_SlowAtrRsiTL_UpCross[index] = SDS == YesNo.Yes && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(SmRSIndex, SlowAtrRsiTL, index);
+            FastAtrRsiTL_SlowAtrRsiTL_UpCross[index] = SDS == YesNo.Yes && (!LongSignal[index] || !ShortExitSignal[index]) && All.Cross(FastAtrRsiTL, SlowAtrRsiTL, index);
 
-            SmRSIndex_FastAtrRsiTL_DownCross[index] = SDS == YesNo.No && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(FastAtrRsiTL, SmRSIndex, index);
-            SmRSIndex_SlowAtrRsiTL_DownCross[index] = SDS == YesNo.No && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(SlowAtrRsiTL, SmRSIndex, index);
-            FastAtrRsiTL_SlowAtrRsiTL_DownCross[index] = SDS == YesNo.No && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(SlowAtrRsiTL, FastAtrRsiTL, index);
+            SmRSIndex_FastAtrRsiTL_DownCross[index] = SDS == YesNo.Yes && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(FastAtrRsiTL, SmRSIndex, index);
+            SmRSIndex_SlowAtrRsiTL_DownCross[index] = SDS == YesNo.Yes && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(SlowAtrRsiTL, SmRSIndex, index);
+            FastAtrRsiTL_SlowAtrRsiTL_DownCross[index] = SDS == YesNo.Yes && (!ShortSignal[index] || !LongExitSignal[index]) && All.Cross(SlowAtrRsiTL, FastAtrRsiTL, index);
 
             //Automated Features
             OpenBuy[index] = Trading.GetBuyPositionCount() == 0 && LongSignal[index];
