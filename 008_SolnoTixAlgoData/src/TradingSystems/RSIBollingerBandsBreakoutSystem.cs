@@ -92,10 +92,10 @@ Note: This trading system`s ""Provide Supplemental Entry Alert Signals?"" settin
             LongEntryCond1[index] = All.Cross(RSIndex, UB, index);
             // This is true only on the bar right after the most recent breakout bar.
             bool LongEntryCond1BarsSince = All.BarsSince(LongEntryCond1, index).Equals(1);
-            bool LongEntryCond2 = LongEntryCond1BarsSince && RsiConfirmation == Enums.YesNo.No && RSIndex[index] > RSIndex[index + 1] && RSIndex[index] > UB[index];
-            // With confirmation set to Yes, the breakout bar itself is the setup. With No, the
+            bool LongEntryCond2 = LongEntryCond1BarsSince && RsiConfirmation == Enums.YesNo.Yes && RSIndex[index] > RSIndex[index + 1] && RSIndex[index] > UB[index];
+            // With confirmation set to No, the breakout bar itself is the setup. With Yes, the
             // setup comes from the following-bar test in LongEntryCond2.
-            LongEntrySetup[index] = If(RsiConfirmation == Enums.YesNo.Yes, LongEntryCond1[index], LongEntryCond1BarsSince && LongEntryCond2);
+            LongEntrySetup[index] = If(RsiConfirmation == Enums.YesNo.No, LongEntryCond1[index], LongEntryCond1BarsSince && LongEntryCond2);
             // A long exit setup is the RSI crossing below the middle band.
             LongExitSetup[index] = All.Cross(MB, RSIndex, index);
 
@@ -103,8 +103,8 @@ Note: This trading system`s ""Provide Supplemental Entry Alert Signals?"" settin
             // This is the same one-bar-later test as on the long side, applied to breakouts below
             // LB.
             bool ShortEntryCond1BarsSince = All.BarsSince(ShortEntryCond1, index).Equals(1);
-            bool ShortEntryCond2 = ShortEntryCond1BarsSince && RsiConfirmation == Enums.YesNo.No && RSIndex[index] < RSIndex[index + 1] && RSIndex[index] < LB[index];
-            ShortEntrySetup[index] = If(RsiConfirmation == Enums.YesNo.Yes, ShortEntryCond1[index], ShortEntryCond1BarsSince && ShortEntryCond2);
+            bool ShortEntryCond2 = ShortEntryCond1BarsSince && RsiConfirmation == Enums.YesNo.Yes && RSIndex[index] < RSIndex[index + 1] && RSIndex[index] < LB[index];
+            ShortEntrySetup[index] = If(RsiConfirmation == Enums.YesNo.No, ShortEntryCond1[index], ShortEntryCond1BarsSince && ShortEntryCond2);
             // A short exit setup is the RSI crossing above the middle band.
             ShortExitSetup[index] = All.Cross(RSIndex, MB, index);
 
@@ -124,8 +124,8 @@ Note: This trading system`s ""Provide Supplemental Entry Alert Signals?"" settin
 
             // A supplemental signal fires only when a long trade is already flagged and this bar
             // is not the primary entry. It never feeds OpenBuy, so it cannot add a position.
-            AddLongEntrySignals[index] = SDS == Enums.YesNo.No && !LongEntrySignal[index] && LongTradeAlert && LongEntrySetup[index];
-            AddShortEntrySignals[index] = SDS == Enums.YesNo.No && !ShortEntrySignal[index] && ShortTradeAlert && ShortEntrySetup[index];
+            AddLongEntrySignals[index] = SDS == Enums.YesNo.Yes && !LongEntrySignal[index] && LongTradeAlert && LongEntrySetup[index];
+            AddShortEntrySignals[index] = SDS == Enums.YesNo.Yes && !ShortEntrySignal[index] && ShortTradeAlert && ShortEntrySetup[index];
 
             // The position counts block a second open or a close with nothing held, whatever the
             // signals say.
