@@ -111,7 +111,7 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
 
 
         /// <summary>
-        /// Despite its name, the supplemental cross triggers below fire only when this is No.
+        /// The supplemental cross triggers below fire only when this is Yes.
         /// </summary>
         [Parameter("Provide Supplemental Alert Signals?", ParameterType.Enumeration, DefaultValue = YesNo.Yes)]
         [SystemProperty("Select whether or not to provide supplemental alert (entry) signals.")]
@@ -278,15 +278,15 @@ Note: This trading system`s ""Provide Supplemental Alert Signals?"" setting lets
 
             // The test (!A || !B) is false only when both A and B fire. A supplemental up-cross is
             // therefore suppressed only on a bar that is both a long entry and a short exit.
-            RSIndex_FastRsiMa_UpCross[index] = (this.SDS == YesNo.No && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(RSIndex, FastRsiMa, index));
-            RSIndex_SlowRsiMa_UpCross[index] = (this.SDS == YesNo.No && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(RSIndex, SlowRsiMa, index));
-            FastRsiMa_SlowRsiMa_UpCross[index] = (this.SDS == YesNo.No && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(FastRsiMa, SlowRsiMa, index));
+            RSIndex_FastRsiMa_UpCross[index] = (this.SDS == YesNo.Yes && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(RSIndex, FastRsiMa, index));
+            RSIndex_SlowRsiMa_UpCross[index] = (this.SDS == YesNo.Yes && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(RSIndex, SlowRsiMa, index));
+            FastRsiMa_SlowRsiMa_UpCross[index] = (this.SDS == YesNo.Yes && (!LongEntrySignal[index] || !ShortExitSignal[index]) && All.Cross(FastRsiMa, SlowRsiMa, index));
 
             // Likewise, a down-cross alert is dropped only when a short entry and a long exit fire
             // together on this bar.
-            RSIndex_FastRsiMa_DownCross[index] = (this.SDS == YesNo.No && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(FastRsiMa, RSIndex, index));
-            RSIndex_SlowRsiMa_DownCross[index] = (this.SDS == YesNo.No && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(SlowRsiMa, RSIndex, index));
-            FastRsiMa_SlowRsiMa_DownCross[index] = (this.SDS == YesNo.No && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(SlowRsiMa, FastRsiMa, index));
+            RSIndex_FastRsiMa_DownCross[index] = (this.SDS == YesNo.Yes && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(FastRsiMa, RSIndex, index));
+            RSIndex_SlowRsiMa_DownCross[index] = (this.SDS == YesNo.Yes && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(SlowRsiMa, RSIndex, index));
+            FastRsiMa_SlowRsiMa_DownCross[index] = (this.SDS == YesNo.Yes && (!ShortEntrySignal[index] || !LongExitSignal[index]) && All.Cross(SlowRsiMa, FastRsiMa, index));
 
             // Order flags check live position counts. A new buy is requested only when no buy
             // position is open, so at most one is added per side, and a close is requested only
