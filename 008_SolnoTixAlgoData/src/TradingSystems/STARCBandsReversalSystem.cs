@@ -136,10 +136,10 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             ShortSetup[index] = shortFormationA | shortFormationB;
 
             // Signals
-            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, LongSetup[index], AnalysisTools.SignalRemove(LongSetup, ShortSetup, index));
-            // Otherwise SignalRemove filters the setup against the opposite one. The argument
+            LongSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, AnalysisTools.SignalRemove(LongSetup, ShortSetup, index), LongSetup[index]);
+            // In always-in-the-market mode SignalRemove filters the setup against the opposite one. The argument
             // order is mirrored here compared with line 461.
-            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, ShortSetup[index], AnalysisTools.SignalRemove(ShortSetup, LongSetup, index));
+            ShortSignal[index] = If(SDS == SignalMethod.AlwaysInTheMarket, AnalysisTools.SignalRemove(ShortSetup, LongSetup, index), ShortSetup[index]);
             SetBuySellTriggers(index);
         }
     }
