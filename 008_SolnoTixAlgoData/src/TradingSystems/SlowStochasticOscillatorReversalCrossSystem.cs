@@ -139,7 +139,7 @@ Short Exit = Slow Stochastic Oscillator`s %K line crosses above its %D line
             // This is the %K-above-%D cross. It is recomputed as cross3 on line 324 for the
             // long-signal and short-exit terms.
             bool cross0 = All.Cross(StdK, StdD, index);
-            bool candleFilterLong = If(BullCandleFilter == YesNo.No, _c[index] > _o[index], true);
+            bool candleFilterLong = If(BullCandleFilter == YesNo.Yes, _c[index] > _o[index], true);
             // A long entry needs all four conditions on the same bar.
             bool longEntry0 = oversold0 && oversold1 && cross0 && candleFilterLong;
             // This is the %K-below-%D cross. It is used both as the long exit and in the second
@@ -150,7 +150,7 @@ Short Exit = Slow Stochastic Oscillator`s %K line crosses above its %D line
             bool overbought0 = StdK[index + 1] > StOBL[index] || StdK[index] > StOBL[index];
             bool overbought1 = StdD[index + 1] > StOBL[index] || StdD[index] > StOBL[index];
             bool cross2 = All.Cross(StdD, StdK, index);
-            bool candleFilterShort = If(BearCandleFilter == YesNo.No, _c[index] < _o[index], true);
+            bool candleFilterShort = If(BearCandleFilter == YesNo.Yes, _c[index] < _o[index], true);
             bool shortEntry0 = overbought0 && overbought1 && cross2 && candleFilterShort;
             bool cross3 = All.Cross(StdK, StdD, index);
             // The second term lets a new long start even while a short is flagged, as long as no
