@@ -104,8 +104,8 @@ namespace SolnoTix.Algo.Data.TradingSystems
             bool le_cond2 = All.BarsSince(LongEntryCond1, index) <= 2;
 
             // The confirmation level is only written during the 2-bar window and only when
-            // PriceConfirmation is No; on other bars it is left unset.
-            if (le_cond2 && PriceConfirmation == YesNo.No)
+            // PriceConfirmation is Yes; on other bars it is left unset.
+            if (le_cond2 && PriceConfirmation == YesNo.Yes)
             {
                 // Holds the high of the most recent breakout bar, so the close must later cross
                 // above that high to confirm.
@@ -115,10 +115,9 @@ namespace SolnoTix.Algo.Data.TradingSystems
             
             bool le_cond4 = All.Cross(C, LongEntryCond3_PCL, index);
 
-            // When PriceConfirmation is Yes, the raw breakout alone sets up the trade. When it is
-            // No, the close must cross the breakout bar's high within the window, so the condition
-            // names read opposite to the setting.
-            LongSetup[index] = (PriceConfirmation == YesNo.Yes) ? LongEntryCond1[index] : (le_cond2 && le_cond4);
+            // When PriceConfirmation is No, the raw breakout alone sets up the trade. When it is
+            // Yes, the close must cross the breakout bar's high within the window.
+            LongSetup[index] = (PriceConfirmation == YesNo.No) ? LongEntryCond1[index] : (le_cond2 && le_cond4);
 
             ShortEntryCond1[index] = All.Cross(Sup, C, index);
 
@@ -126,7 +125,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // window is again 2 bars.
             bool se_cond2 = All.BarsSince(ShortEntryCond1, index)  <= 2;
 
-            if (se_cond2 && PriceConfirmation == YesNo.No)
+            if (se_cond2 && PriceConfirmation == YesNo.Yes)
             {
                 // Holds the low of the most recent breakdown bar for the short confirmation cross.
                 ShortEntryCond3_PCL[index] = All.ValueWhen(L, index, 1,
@@ -135,7 +134,7 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
             bool se_cond4 = All.Cross(ShortEntryCond3_PCL, C, index);
 
-            ShortSetup[index] = (PriceConfirmation == YesNo.Yes) ? ShortEntryCond1[index] : (se_cond2 && se_cond4);
+            ShortSetup[index] = (PriceConfirmation == YesNo.No) ? ShortEntryCond1[index] : (se_cond2 && se_cond4);
 
             // Alert-for-all passes every setup through. Otherwise SignalRemove is given the
             // opposing setup, so repeated setups in one direction are filtered to give "always in
