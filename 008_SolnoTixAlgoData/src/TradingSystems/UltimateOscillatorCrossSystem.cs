@@ -42,8 +42,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         public int UOSL { get; set; }
 
         /// <summary>
-        /// AlwaysInTheMarket passes every setup through; any other value keeps only setups that
-        /// alternate with the opposite side.
+        /// AlwaysInTheMarket keeps only setups that alternate with the opposite side; any other
+        /// value passes every setup through.
         /// </summary>
         [Parameter("Method for Generating Signals", ParameterType.Enumeration, DefaultValue = SignalMethod.AlwaysInTheMarket)]
         public SignalMethod SDS { get; set; }
@@ -86,8 +86,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // SignalRemove takes the setup series themselves, so both setups for this bar must be
             // written before either signal.
-            this.LongSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.LongSetup[index], this.All.SignalRemove(this.LongSetup, this.ShortSetup, index));
-            this.ShortSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.ShortSetup[index], this.All.SignalRemove(this.ShortSetup, this.LongSetup, index));
+            this.LongSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.All.SignalRemove(this.LongSetup, this.ShortSetup, index), this.LongSetup[index]);
+            this.ShortSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.All.SignalRemove(this.ShortSetup, this.LongSetup, index), this.ShortSetup[index]);
 
             // Runs last because the buy and sell triggers are built from the signals written
             // above.
