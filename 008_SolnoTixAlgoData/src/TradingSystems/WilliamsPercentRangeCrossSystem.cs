@@ -97,17 +97,17 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             // Short Entry Setup: % Williams Crossing the below the Short Entry Level
             this.ShortSetup[index] = this.All.Cross(this.RSLevel, this.R, index);
 
-            // Signals: If input ""Method for Generating Signals"" is set to ""AlwaysIn The Market"": 
+            // Signals: If input ""Method for Generating Signals"" is not set to ""AlwaysIn The Market"": 
             //            LongSignal = Long Setup and ShortSignal = Short Setup; 
-            //            If set to anything else:
+            //            If set to ""AlwaysIn The Market"":
             //            LongSignal = Long Setup AND the last Signal displayed was a Short Signal => display the signal
             //            ShortSignal = Short Setup AND the last Signal displayed was a Long Signal => display the signal.
-            this.LongSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.LongSetup[index],
-                                             this.All.SignalRemove(this.LongSetup, this.ShortSetup, index));
+            this.LongSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.All.SignalRemove(this.LongSetup, this.ShortSetup, index),
+                                             this.LongSetup[index]);
             // Both setup series must hold this bar's value before SignalRemove compares them over
             // history.
-            this.ShortSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.ShortSetup[index],
-                                              this.All.SignalRemove(this.ShortSetup, this.LongSetup,index));
+            this.ShortSignal[index] = this.If(this.SDS == SignalMethod.AlwaysInTheMarket, this.All.SignalRemove(this.ShortSetup, this.LongSetup,index),
+                                              this.ShortSetup[index]);
 
             // Kept last so the buy and sell triggers see this bar's signals.
             this.SetBuySellTriggers(index);

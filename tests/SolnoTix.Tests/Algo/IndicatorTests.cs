@@ -163,5 +163,22 @@ namespace SolnoTix.Tests.Algo
             Assert.Equal(fresh.R2[0], live0, 9);
             Assert.Equal(fresh.R2[1], live1, 9);
         }
+
+        [Fact]
+        public void AlwaysInTheMarketDropsRepeatedSameSideSignals()
+        {
+            // %R over 2 bars of these closes is 0 after a rise and -100 after a fall, so it crosses
+            // above -20 on the fourth and sixth bars (index 2 and 0); at -100 nothing crosses
+            // below the short level. Always in the market keeps only the first long.
+            var closes = new double[] { 1, 2, 1, 2, 1, 2 };
+            Action<WilliamsPercentRangeCrossSystem> levels = s => { s.Period = 2; s.RLL = -20; s.RSL = -100; };
+
+            var always = Run(closes, levels);
+            var all = Run<WilliamsPercentRangeCrossSystem>(closes, s => { levels(s); s.SDS = SignalMethod.AlertForAll; });
+
+            Assert.Equal(SignalMethod.AlwaysInTheMarket, always.SDS);
+            Assert.Equal(new[] { 2 }, Enumerable.Range(0, 6).Where(i => always.LongSignal[i]));
+            Assert.Equal(new[] { 0, 2 }, Enumerable.Range(0, 6).Where(i => all.LongSignal[i]));
+        }
     }
 }
