@@ -48,6 +48,7 @@ namespace SolnoTix.Algo.Core
                 // sits at the exact path that was requested.
                 if (File.Exists(parameters.OutputAssembly + ".dll"))
                 {
+                    File.Delete(parameters.OutputAssembly);
                     File.Move(parameters.OutputAssembly + ".dll", parameters.OutputAssembly);
                 }
                 

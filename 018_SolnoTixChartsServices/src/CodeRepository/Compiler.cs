@@ -54,7 +54,10 @@ namespace SolnoTix.Charts.Services.CodeRepository
                 // When the compiler writes the output with an extra ".dll" suffix, it is renamed
                 // to the exact requested path.
                 if(System.IO.File.Exists(p.OutputAssembly+".dll"))
+                {
+                    System.IO.File.Delete(p.OutputAssembly);
                     System.IO.File.Move(p.OutputAssembly+".dll", p.OutputAssembly);
+                }
 
                 // The date goes first and the outcome last, for example "01/02/2012
                 // 10:00:00=============== Build succeeded".
