@@ -52,13 +52,13 @@ Developed by Tushar Chande, The Range Action Verification Index (RAVI) indicator
 
         /// <summary>
         /// The gap between the short and long averages is scaled and divided by the long average.
-        /// Example: 101 against 100 gives 1000 * 1 / 100 = 10.
+        /// Example: 101 against 100 gives 100 * 1 / 100 = 1.
         /// </summary>
         protected override void OnCalculate (int index)
         {
             // The long average is computed twice and used as the divisor, so a zero average goes
             // through All.Div.
-            RAVI [index] = All.Div (Math.Abs (1000 * (All.Mov (index, price, ShortPeriod, MovingAverageType.Simple) - All.Mov (index, price, LongPeriod, MovingAverageType.Simple))), All.Mov (index, price, LongPeriod, MovingAverageType.Simple));
+            RAVI [index] = All.Div (Math.Abs (100 * (All.Mov (index, price, ShortPeriod, MovingAverageType.Simple) - All.Mov (index, price, LongPeriod, MovingAverageType.Simple))), All.Mov (index, price, LongPeriod, MovingAverageType.Simple));
         }
     }
 }
