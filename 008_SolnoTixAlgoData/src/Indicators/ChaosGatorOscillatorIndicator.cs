@@ -107,7 +107,7 @@ namespace SolnoTix.Algo.Data.Indicators
     }
 
     // Histograms of the distances between alligator lines: positive bars from teeth to jaw, and
-    // negative (mirrored) bars from jaw to lip.
+    // negative (mirrored) bars from teeth to lip.
     [Indicator("Chaos Gator Oscillator", "{2FC5C0C8-996F-45E9-8815-B338752298C8}",
         Format =
             "Chaos Gator Osc. (%PriceType%,%PriceType%,%PriceType%,%JawPeriod%)\n" +
@@ -172,8 +172,8 @@ namespace SolnoTix.Algo.Data.Indicators
             //GatorUpRed = IIf(GatorUpGreen < Ref(GatorUpGreen, -1), GatorUpGreen, null);
             this.GatorUpRed[index] = GatorUpGreen[index] < All.Ref(GatorUpGreen, index, -1) ? GatorUpGreen[index] : double.NaN;
 
-            //GatorDownGreen = -Abs(Jaw - Lip);
-            GatorDownGreen[index] = -Math.Abs(Jaw[index] - Lip[index]);
+            //GatorDownGreen = -Abs(Teeth - Lip);
+            GatorDownGreen[index] = -Math.Abs(Teeth[index] - Lip[index]);
 
             //GatorDownRed = IIf(GatorDownGreen > Ref(GatorDownGreen, -1), GatorDownGreen, null);
             this.GatorDownRed[index] = GatorDownGreen[index] > All.Ref(GatorDownGreen, index, -1) ? GatorDownGreen[index] : double.NaN;

@@ -37,7 +37,7 @@ For a full, detailed description of Bill Williams' Chaos trading methods, please
     {
         /// <summary>
         /// The upper bars are the distance between Teeth and Jaw; the lower bars are the negated
-        /// distance between Jaw and Lip.
+        /// distance between Teeth and Lip.
         /// </summary>
         [Output("Gator Up - Green", Style = LineStyle.Histogram, Thickness = 2, Color = OutputColor.Aqua)]
         public IIndicatorDataSeries GatorUpGreen { get; set; }
@@ -63,7 +63,7 @@ For a full, detailed description of Bill Williams' Chaos trading methods, please
             GatorUpRed[index] = GatorUpGreen[index] < All.Ref(GatorUpGreen, index, -1) ? GatorUpGreen[index] : double.NaN;
             // The value is negated so this histogram always plots at or below zero, mirroring the
             // upper bars.
-            GatorDownGreen[index] = -Math.Abs(Jaw[index] - Lip[index]);
+            GatorDownGreen[index] = -Math.Abs(Teeth[index] - Lip[index]);
             // For the negative bars, greater means closer to zero, so red marks where the lower
             // bar is shorter than the value the Ref call returns.
             GatorDownRed[index] = GatorDownGreen[index] > All.Ref(GatorDownGreen, index, -1) ? GatorDownGreen[index] : double.NaN;

@@ -180,5 +180,15 @@ namespace SolnoTix.Tests.Algo
             Assert.Equal(new[] { 2 }, Enumerable.Range(0, 6).Where(i => always.LongSignal[i]));
             Assert.Equal(new[] { 0, 2 }, Enumerable.Range(0, 6).Where(i => all.LongSignal[i]));
         }
+
+        [Fact]
+        public void GatorLowerHistogramIsTheTeethToLipDistance()
+        {
+            var closes = Enumerable.Range(0, 40).Select(i => 100.0 + i + 3 * (i % 4)).ToArray();
+            var gator = Run<ChaosGatorOscillatorIndicator>(closes, a => { });
+
+            Assert.False(double.IsNaN(gator.Teeth[0]) || double.IsNaN(gator.Lip[0]));
+            Assert.Equal(-Math.Abs(gator.Teeth[0] - gator.Lip[0]), gator.GatorDownGreen[0], 9);
+        }
     }
 }
