@@ -63,9 +63,9 @@ namespace SolnoTix.Algo.Data.Indicators
 		protected override void OnCalculate(int index)
 		{
 			base.OnCalculate(index);
-			// Spread of the DI lines over their sum; both at 0 gives 0/0, which is NaN. Example:
+			// Spread of the DI lines over their sum; both at 0 counts as 0, not 0/0. Example:
 			// +DI 30, -DI 10 gives 0.5, and 100 times its smoothing gives ADX.
-			Tmp[index] = Math.Abs(PlusDI[index] - MinusDI[index]) / (PlusDI[index] + MinusDI[index]);
+			Tmp[index] = PlusDI[index] + MinusDI[index] == 0 ? 0 : Math.Abs(PlusDI[index] - MinusDI[index]) / (PlusDI[index] + MinusDI[index]);
 			ADX[index] = 100 * Indicators.Wilders(index, Tmp, SmoothingPeriod);
 			FinalADX[index] = Mode == DirectionalMovementSystemIndicatorMode.ADX ? ADX[index] : CalculateADXR(index);
 		}

@@ -89,8 +89,8 @@ namespace SolnoTix.Algo.Indicators
             base.OnCalculate(index);
 
             // With +DI 30 and -DI 10 this gives 20 / 40 = 0.5. If both lines are 0, the double
-            // division gives NaN, and that NaN reaches the Wilders input.
-            Tmp[index] = System.Math.Abs(PlusDI[index] - MinusDI[index]) / (PlusDI[index] + MinusDI[index]);
+            // division would give NaN, so the ratio is taken as 0 for that bar.
+            Tmp[index] = PlusDI[index] + MinusDI[index] == 0 ? 0 : System.Math.Abs(PlusDI[index] - MinusDI[index]) / (PlusDI[index] + MinusDI[index]);
             // Scaling by 100 puts ADX on the same 0..100 scale as the DI lines and the level line
             // at 20. With the example above, a smoothed 0.5 plots as 50.
             ADX[index] = 100 * Indicators.Wilders(index, Tmp, SmoothingPeriod);
