@@ -86,9 +86,9 @@ Historical Volatility Indicator")]
 
         protected override void OnCalculate(int index)
         {
-            // Base-10 log of the ratio of this price to the previous one; a NaN such as 0/0 is
+            // Natural log of the ratio of this price to the previous one; a NaN such as 0/0 is
             // replaced with 0 so the standard deviation keeps going.
-            Tmp[index] = All.IsNaN(Math.Log10(_series[index] / _series[index + 1]), 0);
+            Tmp[index] = All.IsNaN(Math.Log(_series[index] / _series[index + 1]), 0);
             // Spread of the recent log ratios over Period bars, scaled by the factor set at
             // startup.
             Result[index] = All.StdDev(index, Tmp, Period, MovingAverageType.Simple) * _k;

@@ -56,7 +56,7 @@ Historical Volatility Indicator")]
         {
             // The log ratio of this bar to the one at index + 1; a NaN result, such as from 0/0,
             // becomes 0 so the deviation window stays numeric.
-            Tmp[index] = All.IsNaN(Math.Log10(_series[index]/_series[index + 1]), 0);
+            Tmp[index] = All.IsNaN(Math.Log(_series[index]/_series[index + 1]), 0);
 
             // The deviation is taken over the Tmp series, so Tmp[index] has to be written before
             // this line.

@@ -190,5 +190,19 @@ namespace SolnoTix.Tests.Algo
             Assert.False(double.IsNaN(gator.Teeth[0]) || double.IsNaN(gator.Lip[0]));
             Assert.Equal(-Math.Abs(gator.Teeth[0] - gator.Lip[0]), gator.GatorDownGreen[0], 9);
         }
+
+        [Fact]
+        public void HistoricalVolatilityUsesNaturalLogReturns()
+        {
+            // Log returns +0.1 and -0.1: their deviation is 0.1, times sqrt(1) * 1.
+            var hv = Run<HistoricalVolatilityIndicator>(new[] { 100, 100 * Math.Exp(0.1), 100 }, a =>
+            {
+                a.Period = 2;
+                a.StandardDeviations = 1;
+                a.BarHistory = 1;
+            });
+
+            Assert.Equal(0.1, hv.Result[0], 9);
+        }
     }
 }
