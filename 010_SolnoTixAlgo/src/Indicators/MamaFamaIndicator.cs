@@ -95,6 +95,11 @@ namespace SolnoTix.Algo.Indicators
         public IIndicatorDataSeries PhaseSeries { get; set; }
 
         /// <summary>
+        /// MESA Adaptive Moving Average values used by the following average
+        /// </summary>
+        public IIndicatorDataSeries MamaSeries { get; set; }
+
+        /// <summary>
         /// Resolves the chosen price type into a series once, so every bar reads from the same
         /// series.
         /// </summary>
@@ -209,13 +214,20 @@ namespace SolnoTix.Algo.Indicators
                 }
             }
 
-            double mama = alpha * _price[index] + (1 - alpha) * pMam;
+            double pMama = IsMama == YesNo.Yes ? pMam : MamaSeries[index + 1];
+            if (double.IsNaN(pMama))
+            {
+                pMama = pMam;
+            }
+
+            double mama = alpha * _price[index] + (1 - alpha) * pMama;
             // The following-average output blends with half of alpha, which makes it a slower line
             // than MAMA.
             MamaFama[index] = IsMama == YesNo.Yes ? mama : 0.5 * alpha * mama + (1 - 0.5 * alpha) * pMam;
 
             // Intermediate values are stored only after the output is written. Bars that returned
             // early above keep NaN in these series, which later reads treat as 0.
+            MamaSeries[index] = mama;
             SmoothSeries[index] = smoothValue;
             DetrenderSeries[index] = detrender;
             PeriodSeries[index] = period;
