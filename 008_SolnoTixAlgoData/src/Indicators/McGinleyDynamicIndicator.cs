@@ -40,7 +40,7 @@ McGinley believes that moving averages (and his Dynamic) should be used as smoot
 		[Parameter("Periods",  DefaultValue = 12)]
 		public int Periods { get; set ;}
 
-		[Output("(Dynamic)", Color=OutputColor.Purple, Style=LineStyle.Histogram, Thickness=2)]
+		[Output("(Dynamic)", Color=OutputColor.Purple, Style=LineStyle.Solid, Thickness=2)]
 		public IIndicatorDataSeries McGDynamic {get;set;}
 
 		IDataSeries _price;

@@ -36,7 +36,7 @@ McGinley believes that moving averages (and his Dynamic) should be used as smoot
         [Parameter("Periods", ParameterType.Integer, DefaultValue = 12)]
         public int Periods { get; set; }
 
-        [Output("(Dynamic)", Color = OutputColor.DarkBlue, Thickness = 2, Style = LineStyle.Histogram)]
+        [Output("(Dynamic)", Color = OutputColor.DarkBlue, Thickness = 2, Style = LineStyle.Solid)]
         public IIndicatorDataSeries McGDynamic { get; set; }
 
         protected override void OnInitialize()
