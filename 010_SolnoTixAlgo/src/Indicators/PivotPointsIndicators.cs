@@ -372,13 +372,11 @@ S1 = %Support1%, S2 = %Support2%, S3 = %Support3%",
             // one value.
             var current = All.GetDate(index);
 
-            // The hour and minute tests are independent, not one time-of-day comparison. With
-            // 17:30, a bar at 18:00 fails the minute test and a bar at 18:45 passes. Only the
-            // crossing below turns this into a single start bar.
-            CalculationTimeSource[index] = LogicalExtension.AND(
-                LogicalExtension.AND(CalculationDay == current.DayOfWeek,
-                                     LogicalExtension.GreaterOrEqual(current.Hour, CalculationHour)),
-                LogicalExtension.GreaterOrEqual(current.Minute, CalculationMinute));
+            // Hour and minute are compared together as one time-of-day value in minutes. With
+            // 17:30, bars at 18:00 and 18:45 both pass. Only the crossing below turns this into
+            // a single start bar.
+            CalculationTimeSource[index] = LogicalExtension.AND(CalculationDay == current.DayOfWeek,
+                LogicalExtension.GreaterOrEqual(current.Hour * 60 + current.Minute, CalculationHour * 60 + CalculationMinute));
 
             // Turns the run of qualifying bars on the chosen day into one calculation bar. Without
             // this, every later bar that day would restart the cycle.
