@@ -67,9 +67,9 @@ PFE readings above zero mean that the trend is up; the higher the value the more
 		protected override void OnCalculate(int index)
 		{
 			// Straight-line distance from the bar Length periods back to this one, treating each
-			// bar as one time step: the price change is squared and 100 is added. For a 3-point
-			// change this is sqrt(9 + 100) ≈ 10.44.
-			var mom = System.Math.Sqrt(System.Math.Pow(All.Roc(index, _price, Length, RocMode.Points), 2) + 100);
+			// bar as one time step: the price change is squared and Length squared is added. For a
+			// 3-point change over 10 periods this is sqrt(9 + 100) ≈ 10.44.
+			var mom = System.Math.Sqrt(System.Math.Pow(All.Roc(index, _price, Length, RocMode.Points), 2) + System.Math.Pow(Length, 2));
 
 
 			// Length of the one-bar segment ending here, sqrt(change squared + 1); a bar with no
