@@ -101,10 +101,10 @@ namespace SolnoTix.Algo.Data.Indicators
 
             // Both bands come from the spread between the highest and lowest of the ten rainbow
             // averages, scaled by the price range over the last Rbop bars. Since RMin is never
-            // above RMax, the lower band is always zero or positive and the upper band is its
-            // negation. For example, RMin 99, RMax 101 and a range of 10 give 20 on the lower band
-            // and -20 on the upper.
-            RbLowerBand[index] = -100 * MathUtility.Div(RMin[index] - RMax[index], All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
+            // above RMax, the lower band is always zero or negative and the upper band is its
+            // negation. For example, RMin 99, RMax 101 and a range of 10 give -20 on the lower band
+            // and 20 on the upper.
+            RbLowerBand[index] = 100 * MathUtility.Div(RMin[index] - RMax[index], All.HHV(_price, index, Rbop) - All.LLV(_price, index, Rbop));
             RbUpperBand[index] = -RbLowerBand[index];
             // The rainbow sum is divided by the ten lines summed, so this is the mean of the
             // rainbow whatever Rbop is. Changing Rbop shifts only the range. For example, price

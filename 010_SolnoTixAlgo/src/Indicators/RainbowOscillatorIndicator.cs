@@ -122,10 +122,10 @@ The Price, Periods, and MA Type inputs of the initial trend line (moving average
             rlist.Sort();
             RMin[index] = rlist[0];
             RMax[index] = rlist[rlist.Count-1];
-            // RMin minus RMax is never positive, so negating gives a lower band at or above zero.
-            // For example a spread of 2 against a price range of 10 gives 20 here and -20 for the
+            // RMin minus RMax is never positive, so the lower band is at or below zero.
+            // For example a spread of 2 against a price range of 10 gives -20 here and 20 for the
             // upper band.
-            RbLowerBand[index] =-100*MathUtility.Div(RMin[index]-RMax[index], All.HHV(_price, index, Rbop)-All.LLV(_price, index, Rbop));
+            RbLowerBand[index] =100*MathUtility.Div(RMin[index]-RMax[index], All.HHV(_price, index, Rbop)-All.LLV(_price, index, Rbop));
             // The band pair is always symmetric around zero.
             RbUpperBand[index] = -RbLowerBand[index];
             // The sum of all ten averages is divided by the ten lines summed, so the subtracted

@@ -204,5 +204,26 @@ namespace SolnoTix.Tests.Algo
 
             Assert.Equal(0.1, hv.Result[0], 9);
         }
+
+        [Fact]
+        public void RainbowOscillatorMeasuresPriceAgainstTheMeanOfTheTenAverages()
+        {
+            // Closes 1..12: the ten recursive 2-bar averages at the newest bar run from 11.5 down
+            // to 7 (mean 9.25); over 5 bars the price range is 12 - 8 = 4. Oscillator
+            // 100 * (12 - 9.25) / 4 = 68.75; bands 100 * (11.5 - 7) / 4 = 112.5 above and below 0.
+            var rbo = Run<RainbowOscillatorIndicator>(Enumerable.Range(1, 12).Select(c => (double)c).ToArray(), a =>
+            {
+                a.Prc = DataSeriesType.Close;
+                a.Periods = 2;
+                a.Mat = MovingAverageType.Simple;
+                a.RecPeriods = 2;
+                a.RecMat = MovingAverageType.Simple;
+                a.Rbop = 5;
+            });
+
+            Assert.Equal(68.75, rbo.RboSc[0], 9);
+            Assert.Equal(112.5, rbo.RbUpperBand[0], 9);
+            Assert.Equal(-112.5, rbo.RbLowerBand[0], 9);
+        }
     }
 }
