@@ -80,9 +80,9 @@ When the Schaff Trend Cycle Indicator is declining, the trend cycle is falling a
             // averages.
             Mcd[index] = All.Wilders(index, _price, Sh) - All.Wilders(index, _price, Lg);
             // Places the line within its Cycle-bar range as 0 to 100; a flat window makes the
-            // range zero, giving NaN or an infinite value.
-            St[index] = ((Mcd[index] - All.LLV(Mcd, index, Cycle)) / (All.HHV(Mcd, index, Cycle) - 
-                        All.LLV(Mcd, index, Cycle))) * 100;
+            // range zero, and the previous value is carried (0 on the first bar).
+            var range = All.HHV(Mcd, index, Cycle) - All.LLV(Mcd, index, Cycle);
+            St[index] = range != 0 ? ((Mcd[index] - All.LLV(Mcd, index, Cycle)) / range) * 100 : All.Prev(St, index, 0);
             // Integer division halves the period, so Cycle 10 smooths over 5 and Cycle 1 gives 0.
             StCycle[index] = All.Wilders(index, St, (Cycle / 2));
         }

@@ -90,7 +90,8 @@ When the Schaff Trend Cycle Indicator is declining, the trend cycle is falling a
 
             // Position of Mcd inside its own Cycle-bar range. With low -1, high 5 and Mcd 2, this
             // gives 3/6*100 = 50.
-            St[index] = ((Mcd[index] - All.LLV(Mcd, index, Cycle)) / (All.HHV(Mcd, index, Cycle) - All.LLV(Mcd, index, Cycle))) * 100;
+            var range = All.HHV(Mcd, index, Cycle) - All.LLV(Mcd, index, Cycle);
+            St[index] = range != 0 ? ((Mcd[index] - All.LLV(Mcd, index, Cycle)) / range) * 100 : All.Prev(St, index, 0);
 
             // Cycle / 2 is integer division: 10 and 11 both give 5, and 1 gives 0.
             StCycle[index] = All.Wilders(index, St, Cycle / 2);

@@ -225,5 +225,36 @@ namespace SolnoTix.Tests.Algo
             Assert.Equal(112.5, rbo.RbUpperBand[0], 9);
             Assert.Equal(-112.5, rbo.RbLowerBand[0], 9);
         }
+
+        [Fact]
+        public void FlatRangeGivesANumberNotNaN()
+        {
+            // Full stochastic, K 2: the two newest windows are flat (4, 4), so raw %K is 50 there
+            // and 100 on the bar before; slowing and %D are simple averages over 2.
+            var stoch = Run<StochasticOscillatorFullIndicator>(new double[] { 1, 2, 3, 4, 4, 4 }, a =>
+            {
+                a.K = 2;
+                a.Sl = 2;
+                a.MtK = MovingAverageType.Simple;
+                a.D = 2;
+                a.Mt = MovingAverageType.Simple;
+            });
+
+            Assert.Equal(50, stoch.StdK[0], 9);
+            Assert.Equal(75, stoch.StdK[1], 9);
+            Assert.Equal(62.5, stoch.StdD[0], 9);
+
+            // Schaff trend cycle on an unchanged price: the MACD-like line is 0 on every bar, so
+            // its range is flat and the cycle stays at 0.
+            var stc = Run<SchaffTrendCycleIndicator>(Enumerable.Repeat(100.0, 20).ToArray(), a =>
+            {
+                a.Price = DataSeriesType.Close;
+                a.Sh = 2;
+                a.Lg = 4;
+                a.Cycle = 4;
+            });
+
+            Assert.Equal(0, stc.StCycle[0], 9);
+        }
     }
 }
