@@ -103,7 +103,12 @@ Full Stochastic Oscillator: The %K Periods, %K Slowing Periods, %K Slowing Metho
         protected override void OnCalculate(int index)
         {
             // Raw %K uses plain division here. With low 10, high 20 and close 18, this gives 80.
-            StK[index] = ((_c[index] - All.LLV(_l, index, K)) / (All.HHV(_h, index, K) - All.LLV(_l, index, K)) * 100);
+            // A flat range has no position within it, so the previous raw %K is carried (mid-scale on the first bar).
+            var range = All.HHV(_h, index, K) - All.LLV(_l, index, K);
+            if (range == 0)
+                StK[index] = All.Prev(StK, index, 50);
+            else
+                StK[index] = ((_c[index] - All.LLV(_l, index, K)) / range * 100);
 
             // Slowed %K, an Sl-bar average of raw %K using MtK.
             StdK[index] = All.Mov(index, StK, Sl, MtK);
