@@ -68,9 +68,9 @@ LimitMoveValue is a double value specifying the limit move value to be used in t
             double lT = _lSeries[index];
             double cY = _cSeries[index + 1];
             double cT = _cSeries[index];
-            // Max returns 0 when the two differences are equal and NaN when either is NaN, which
-            // then flows into the result.
-            double tR = Max(Math.Abs(hT - cY), Math.Abs(lT - cY), 0);
+            // Max returns that shared distance when the two differences are equal and NaN when
+            // either is NaN, which then flows into the result.
+            double tR = Max(Math.Abs(hT - cY), Math.Abs(lT - cY), Math.Abs(hT - cY));
 
             double aHY = Math.Abs(hT - cY);
             double aLY = Math.Abs(lT - cY);

@@ -38,22 +38,22 @@ namespace SolnoTix.Algo.Indicators
             double low = this._lSeries[index];
             double prevClose = this._cSeries[index + 1];
             double close = this._cSeries[index];
-            // When high and low are equally far from the previous close, this gives 0.0 rather
-            // than either distance, so the result below falls back to R. A NaN input gives NaN.
-            double maxMove = this.Max(Math.Abs(high - prevClose), Math.Abs(low - prevClose), 0.0);
+            // When high and low are equally far from the previous close, this gives that
+            // shared distance. A NaN input gives NaN.
+            double maxMove = this.Max(Math.Abs(high - prevClose), Math.Abs(low - prevClose), Math.Abs(high - prevClose));
             double highToPrevClose = Math.Abs(high - prevClose);
             double lowToPrevClose = Math.Abs(low - prevClose);
             double highToLow = Math.Abs(high - low);
 
-            // The branches use strict comparisons, so when two distances tie for largest none of
-            // them runs. R then keeps its value from the previous call, because it is a field.
+            // The branches use inclusive comparisons, so when two distances tie for largest the
+            // first matching branch sets R for this bar.
             if (double.IsNaN(highToPrevClose) || double.IsNaN(lowToPrevClose) || double.IsNaN(highToLow))
                 this.R = Double.NaN;
-            else if (highToPrevClose > lowToPrevClose && highToPrevClose > highToLow)
+            else if (highToPrevClose >= lowToPrevClose && highToPrevClose >= highToLow)
                 this.R = Math.Abs(high - prevClose) - 0.5 * Math.Abs(low - prevClose) + 0.25 * Math.Abs(prevClose - prevOpen);
-            else if (lowToPrevClose > highToPrevClose && lowToPrevClose > highToLow)
+            else if (lowToPrevClose >= highToPrevClose && lowToPrevClose >= highToLow)
                 this.R = Math.Abs(low - prevClose) - 0.5 * Math.Abs(high - prevClose) + 0.25 * Math.Abs(prevClose - prevOpen);
-            else if (highToLow > highToPrevClose && highToLow > lowToPrevClose)
+            else if (highToLow >= highToPrevClose && highToLow >= lowToPrevClose)
                 this.R = Math.Abs(high - low) + 0.25 * Math.Abs(prevClose - prevOpen);
             
             // The scaling is only applied when R is positive. Otherwise the raw R, which may be
