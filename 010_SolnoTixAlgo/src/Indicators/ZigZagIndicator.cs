@@ -76,14 +76,14 @@ namespace SolnoTix.Algo.Indicators
 				// Restarts from just before the third pivot found. That pivot's type decides
 				// whether the search continues for a low (1) or a high (-1).
 				shift = i - 1;
-				if (!Double.IsNaN(LowSeries[i]))
+				if (!Double.IsNaN(LowSeries[shift]))
 				{
-					lastLowValue = LowSeries[i];
+					lastLowValue = LowSeries[shift];
 					ExtremumSearch = 1;
 				}
 				else
 				{
-					lastHighValue = HighSeries[i];
+					lastHighValue = HighSeries[shift];
 					ExtremumSearch = -1;
 				}
 				i = shift - 1;
