@@ -9,10 +9,11 @@ namespace SolnoTix.Algo.Data.TradingSystems
 {
     /// <summary>
     ///     This is the base trading system for the Heikin-Ashi reversal systems.
-    ///     A "Buy" setup is generated when the number of bars since the last bearish candle
-    ///     equals the required number of bullish Heikin-Ashi candles.
-    ///     A "Sell" setup is generated when the number of bars since the last bullish candle
-    ///     equals the required number of bearish Heikin-Ashi candles.
+    ///     A "Buy" setup is generated on a bullish candle when the number of bullish candles since
+    ///     the last bearish candle equals the required number of bullish Heikin-Ashi candles.
+    ///     A "Sell" setup is generated on a bearish candle when the number of bearish candles since
+    ///     the last bullish candle equals the required number of bearish Heikin-Ashi candles.
+    ///     A doji (close equal to open) neither counts nor ends a run.
     /// </summary>
     /// <seealso cref="SolnoTix.Algo.Data.TradingSystems.ExtendedTradingSystem" />
     /// <seealso cref="IxneDor.Algo.Interfaces.ITriggerDataSeriesProvider" />
@@ -43,13 +44,13 @@ namespace SolnoTix.Algo.Data.TradingSystems
 
         protected override void OnCalculate(int index)
         {
-            // Long setup is true only on the bar where the count since the last bearish candle
-            // (close below open) equals NumBullHaCandles, so it fires once per run rather than on
-            // every later bar.
-            LongSetup[index] = All.BarsSince(C, index, i => LogicalExtension.ToBool(LogicalExtension.Less(C[i], O[i]))) == NumBullHaCandles;
-            // Mirror of the long setup: counts bars since the last bullish candle (close above
-            // open) and compares with NumBearHaCandles.
-            ShortSetup[index] = All.BarsSince(C, index, i => LogicalExtension.ToBool(LogicalExtension.Greater(C[i], O[i]))) == NumBearHaCandles;
+            // Long setup is true only on the bullish bar where the count of bullish candles since the
+            // last bearish candle (close below open) equals NumBullHaCandles, so it fires once per
+            // run rather than on every later bar.
+            LongSetup[index] = C[index] > O[index] && CountRun(index, 1, NumBullHaCandles) == NumBullHaCandles;
+            // Mirror of the long setup: counts bearish candles since the last bullish candle (close
+            // above open) and compares with NumBearHaCandles.
+            ShortSetup[index] = C[index] < O[index] && CountRun(index, -1, NumBearHaCandles) == NumBearHaCandles;
             // AlertForAll passes every setup through; otherwise SignalRemove filters the long setup
             // against the short setup, so the two modes can give different signals on the same
             // bar.
@@ -58,6 +59,16 @@ namespace SolnoTix.Algo.Data.TradingSystems
             // Must run after both signals are written for this bar, since the triggers are set
             // from them.
             SetBuySellTriggers(index);
+        }
+
+        // Walks back to older bars (index + 1 on) counting bars of one colour, sign 1 bullish and -1
+        // bearish, until a bar of the other colour; as BarsSince, no count (-1) without such a bar.
+        private int CountRun(int index, int sign, int limit)
+        {
+            int n = 0, i = index;
+            for (; i < C.Count && !(sign * (C[i] - O[i]) < 0) && n <= limit; i++)
+                if (sign * (C[i] - O[i]) > 0) n++;
+            return i < C.Count ? n : -1;
         }
     }
 }

@@ -28,11 +28,11 @@ namespace SolnoTix.Algo.TradingSystems
 		
 		protected override void OnCalculate(int index)
 		{
-			// Counts bars since the last bearish bar, so a setup fires exactly when the run of
+			// Counts the bullish (bearish on the short side) bars since the last opposite bar, so a setup fires exactly when the run of
 			// bullish bars reaches NumBullHaCandles and not again while it continues. A doji
 			// neither starts nor breaks a run.
-			LongSetup[index] = All.BarsSince(C, index, i => C[i] < O[i]) == NumBullHaCandles;
-			ShortSetup[index] = All.BarsSince(C, index, i => C[i] > O[i]) == NumBearHaCandles;
+			LongSetup[index] = C[index] > O[index] && CountRun(index, 1, NumBullHaCandles) == NumBullHaCandles;
+			ShortSetup[index] = C[index] < O[index] && CountRun(index, -1, NumBearHaCandles) == NumBearHaCandles;
 			
 			// AlertForAll passes every setup; otherwise SignalRemove keeps only signals that
 			// alternate between long and short.
@@ -40,6 +40,16 @@ namespace SolnoTix.Algo.TradingSystems
 			ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 			
 			SetBuySellTriggers(index);
+		}
+
+		// Walks back to older bars (index + 1 on) counting bars of one colour, sign 1 bullish and -1
+		// bearish, until a bar of the other colour; as BarsSince, no count (-1) without such a bar.
+		private int CountRun(int index, int sign, int limit)
+		{
+			int n = 0, i = index;
+			for (; i < C.Count && !(sign * (C[i] - O[i]) < 0) && n <= limit; i++)
+				if (sign * (C[i] - O[i]) > 0) n++;
+			return i < C.Count ? n : -1;
 		}
 
     }

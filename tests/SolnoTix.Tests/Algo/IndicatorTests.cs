@@ -256,5 +256,43 @@ namespace SolnoTix.Tests.Algo
 
             Assert.Equal(0, stc.StCycle[0], 9);
         }
+
+        [Fact]
+        public void DojiNeitherStartsNorEndsACandleRun()
+        {
+            // Bull, bear, doji, bull (oldest first): with one candle required the long setup is on
+            // the last bull bar (index 0), not on the doji (index 1); the short one is on the bear.
+            var system = RunBars<BullBearJapaneseCandlesticksReversalSystem>(new[]
+            {
+                Bar(1, 2), Bar(2, 1), Bar(1, 1), Bar(1, 2)
+            }, s => { });
+
+            Assert.Equal(new[] { 0 }, Enumerable.Range(0, 4).Where(i => system.LongSetup[i]));
+            Assert.Equal(new[] { 2 }, Enumerable.Range(0, 4).Where(i => system.ShortSetup[i]));
+        }
+
+        private static IDataBar Bar(double open, double close)
+        {
+            return new PriceBar
+            {
+                Open = (decimal)open, Close = (decimal)close,
+                High = (decimal)Math.Max(open, close), Low = (decimal)Math.Min(open, close)
+            };
+        }
+
+        /// <summary>
+        /// <see cref="Run{T}"/> over whole bars, oldest first.
+        /// </summary>
+        private T RunBars<T>(IDataBar[] barsOldestFirst, Action<T> setup) where T : IAlgorithm
+        {
+            _series.Bars = Enumerable.Reverse(barsOldestFirst).ToList();
+            var utility = AllUtility.Create(_series, new NullMarketUtility(), new NullTradingUtility());
+            var algo = (T)new AlgorithmFactory(_series, null, utility).Create(typeof(T));
+            setup(algo);
+            algo.Initialize();
+            for (var i = _series.Bars.Count - 1; i >= 0; i--)
+                algo.Calculate(i);
+            return algo;
+        }
     }
 }
