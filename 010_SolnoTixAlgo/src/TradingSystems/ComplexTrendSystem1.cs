@@ -221,7 +221,7 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
                         e.SlowPeriod = MacdSlowPeriod;
                         e.SlowPriceType = MacdSlowPriceType;
                         e.SignalMaType = MacdSignalMaType;
-                        e.SignalMaType = MacdSignalMaType;
+                        e.SignalPeriod = MacdSignalPeriod;
                     });
 
             // The RSI 70 and 30 lines are drawn only; the logic compares RSI against the 50 mid
