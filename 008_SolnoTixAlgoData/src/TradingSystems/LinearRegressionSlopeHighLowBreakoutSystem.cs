@@ -34,12 +34,6 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         private IDataSeries _c;
         private IDataSeries _h;
         private IDataSeries _l;
-        /// <summary>
-        /// These hold the high and low computed on the previous call and start as NaN. The first
-        /// bar's HHV and LLV are therefore NaN, so no cross can fire on it.
-        /// </summary>
-        private double hhv = double.NaN;
-        private double llv = double.NaN;
         private LinearRegressionSlopeIndicator _indicator;
 
         [Parameter("LRS Regression Periods", ParameterType.Integer, DefaultValue = 13, MinValue = 1)]
@@ -113,9 +107,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         }
 
         /// <summary>
-        /// The HHV and LLV fields carry state between calls. This assumes each index is calculated
-        /// once and in bar order. Recalculating the same index would move the lag forward by one
-        /// more bar.
+        /// The HHV and LLV bands are taken over the LBP bars before index, so they lag the slope by
+        /// one bar however often an index is calculated.
         /// </summary>
         protected override void OnCalculate(int index)
         {
@@ -128,8 +121,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             //
             //  Calculate long & short entry signals
             //
-            LRSHHV[index] = hhv; hhv = All.HHV(LRS, index, LBP);
-            LRSLLV[index] = llv; llv = All.LLV(LRS, index, LBP);
+            LRSHHV[index] = All.HHV(LRS, index + 1, LBP);
+            LRSLLV[index] = All.LLV(LRS, index + 1, LBP);
 
             // This fires on the bar where LRS moves above the lagged HHV. LongEntryCond1 is then
             // used as the breakout bar.

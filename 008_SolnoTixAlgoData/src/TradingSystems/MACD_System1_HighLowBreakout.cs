@@ -62,9 +62,6 @@ namespace SolnoTix.Algo.Data.TradingSystems
         private IDataSeries _c;
         private IDataSeries _l;
 
-        private double PrevHHV = double.NaN;
-        private double PrevLLV = double.NaN;
-
         /// <summary>
         /// Adds the high, close and low price series used for the optional price confirmation after
         /// a histogram breakout.
@@ -86,19 +83,14 @@ namespace SolnoTix.Algo.Data.TradingSystems
         {  
             MacdZeroLevel[index] = 0;
 
-            // The band drawn at this bar is the HHV taken on the previous call, so the breakout is
-            // tested against the prior LBP-bar high and never against a window that already holds
-            // the current histogram value; the first bar plots NaN.
-            OsMaHHV[index] = PrevHHV;
-            // Computed after the plot so the next call gets it; with LBP = 20 at bar 50, this
-            // holds the highest histogram value of the 20 bars ending at 50, and bar 51 is then
-            // compared with it.
-            PrevHHV = All.HHV(OsMA, index, LBP);
+            // The band drawn at this bar is the HHV of the LBP bars before it (index + 1 on), so
+            // the breakout is tested against the prior LBP-bar high and never against a window
+            // that already holds the current histogram value; the oldest bars plot NaN.
+            OsMaHHV[index] = All.HHV(OsMA, index + 1, LBP);
         
             // Same one-bar lag as the high band, so a new histogram low is measured against the
             // previous LBP bars only.
-            OsMaLLV[index] = PrevLLV;
-            PrevLLV = All.LLV(OsMA, index, LBP);
+            OsMaLLV[index] = All.LLV(OsMA, index + 1, LBP);
         
             // A long breakout is the histogram crossing up through the lagged highest value.
             LongEntryCond1[index] = All.Cross(OsMA, OsMaHHV, index);

@@ -45,10 +45,6 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             _l = CreateSeries(DataSeriesType.Low);
         }
 
-        // Hold the lookback extreme computed on the previous call, so each bar is compared with
-        // the HHV/LLV of earlier bars only; both start as NaN, so the first bar never triggers.
-        double PrevHHV = double.NaN, PrevLLV = double.NaN;
-
         [Parameter("PPO High/Low Lookback Periods", ParameterType.Integer, Order = 10, DefaultValue = 20, MinValue = 1, MaxValue = 9999)]
         public int LBP { get; set; }
 
@@ -80,14 +76,11 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
         protected override void OnCalculate(int index)
         {
             // PPOHHV aka LBPHIGH
-            PPOHHV[index] = PrevHHV;
-            // Computed after the plot is written, so a bar's own histogram value is excluded from
-            // the level it must cross; with LBP = 20, bar n is tested against the extreme ending
-            // at bar n-1.
-            PrevHHV = All.HHV(PPO_Histogram, index, LBP);
+            // Taken from index + 1, so a bar's own histogram value is excluded from the level it
+            // must cross; with LBP = 20, bar n is tested against the extreme ending at bar n-1.
+            PPOHHV[index] = All.HHV(PPO_Histogram, index + 1, LBP);
             // PPOLLV aka LBPLOW
-            PPOLLV[index] = PrevLLV;
-            PrevLLV = All.LLV(PPO_Histogram, index, LBP);
+            PPOLLV[index] = All.LLV(PPO_Histogram, index + 1, LBP);
 
             // long entry cond1 aka lb ppo
             LongEntryCond1[index] = All.Cross(PPO_Histogram, PPOHHV, index); // generates a trigger/signal and plots where PPO histogram crosses above it`s HHV

@@ -110,13 +110,12 @@ namespace SolnoTix.Algo.TradingSystems
             UpSlope[index] = If(LRS[index] >= LRS[index + 1], LRS[index], double.NaN);
             DownSlope[index] = If(LRS[index] < LRS[index + 1], LRS[index], double.NaN);
             
-            // LRSHHV gets the value worked out on the previous call, so the band lags the slope by
-            // one call and the slope can cross it. Computing the HHV first would make the band
-            // include the current value, and the slope could never cross above it. The first call
-            // writes NaN.
-            LRSHHV[index] = hhv; hhv = All.HHV(LRS, index, LBP);
-            // Same one-call lag as the HHV band, so a new low of LRS can cross below it.
-            LRSLLV[index] = llv; llv = All.LLV(LRS, index, LBP);
+            // LRSHHV is the HHV of the bars before this one, so the band lags the slope by one bar
+            // and the slope can cross it. Including the current value in the band would mean the
+            // slope could never cross above it.
+            hhv = All.HHV(LRS, index + 1, LBP); LRSHHV[index] = hhv;
+            // Same one-bar lag as the HHV band, so a new low of LRS can cross below it.
+            llv = All.LLV(LRS, index + 1, LBP); LRSLLV[index] = llv;
             
             // Long Entry Conditions
             LongEntryCond1[index] = All.Cross(LRS, LRSHHV, index);

@@ -92,28 +92,18 @@ namespace SolnoTix.Algo.TradingSystems
 			_l = CreateSeries(DataSeriesType.Low);
 		}
 		
-		/// <summary>
-		/// These hold the extremes from the previous OnCalculate call, so they start as NaN. The
-		/// first bar's band is therefore empty and cannot produce a cross.
-		/// </summary>
-		double PrevHHV = double.NaN;
-		double PrevLLV = double.NaN;
-		
 		protected override void OnCalculate(int index)
 		{
 			MacdZeroLevel[index] = 0;
 			
-			// The value stored for this bar is the one computed on the previous call, so the band
-			// lags one call and excludes the current histogram value. If HHV included the current
-			// bar, the histogram could never rise above it. This relies on OnCalculate being
-			// called once per bar in bar order.
-			OsMaHHV[index] = PrevHHV;
-            PrevHHV = All.HHV(OsMA, index, LBP);
+			// The value stored for this bar is the HHV of the bars before it (index + 1 on), so the
+			// band lags one bar and excludes the current histogram value. If HHV included the
+			// current bar, the histogram could never rise above it.
+			OsMaHHV[index] = All.HHV(OsMA, index + 1, LBP);
 			
-			// The low band lags one call in the same way, so the histogram can fall below the
+			// The low band lags one bar in the same way, so the histogram can fall below the
 			// lowest value of the earlier bars.
-			OsMaLLV[index] = PrevLLV;
-            PrevLLV = All.LLV(OsMA, index, LBP);
+			OsMaLLV[index] = All.LLV(OsMA, index + 1, LBP);
 
             // A long breakout is the histogram crossing above the lagged high band.
             LongEntryCond1[index] = All.Cross(OsMA, OsMaHHV, index);

@@ -141,23 +141,16 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 			_l = CreateSeries(DataSeriesType.Low);
 		}
 
-		double PrevHHV = double.NaN;
-		double PrevLLV = double.NaN;
-		
 		protected override void OnCalculate(int index)
 		{
-			// The HHV written here is the one computed on the previous bar, so the histogram is
-			// compared with the highest value of the n bars before this one. Writing the current
-			// HHV first would include this bar and a cross above it could never happen.
-			PPOHHV[index] = PrevHHV;
-			// Computed after the store so it is only used on the next call. This relies on
-			// OnCalculate running once per bar in order; on the first bar PPOHHV holds NaN.
-			PrevHHV = All.HHV(PPO_Histogram, index, LBP); // End of Bar
+			// The HHV written here is taken from index + 1, so the histogram is compared with the
+			// highest value of the n bars before this one. Including the current bar would mean a
+			// cross above it could never happen.
+			PPOHHV[index] = All.HHV(PPO_Histogram, index + 1, LBP);
 			
 			// Same one-bar lag as PPOHHV, so the histogram is compared with the lowest value of
 			// the previous n bars.
-			PPOLLV[index] = PrevLLV;
-			PrevLLV = All.LLV(PPO_Histogram, index, LBP); // End of Bar
+			PPOLLV[index] = All.LLV(PPO_Histogram, index + 1, LBP);
 
 			LongEntryCond1[index] = All.Cross(PPO_Histogram, PPOHHV, index);
 			// True on the breakout bar and the two bars after it, which is the confirmation

@@ -294,5 +294,27 @@ namespace SolnoTix.Tests.Algo
                 algo.Calculate(i);
             return algo;
         }
+
+        [Fact]
+        public void SlopeBreakoutHoldsWhenTheLiveBarIsCalculatedAgain()
+        {
+            // LRS, the slope over 3 closes in percent of the close, falls from -20 to -50 and -75,
+            // then jumps to 31.25 on the newest bar, above the highest LRS of the 3 bars before it
+            // (-20). A tick recalculates index 0 as the chart runner does; the band must still
+            // leave out the bar itself.
+            var system = Run<LinearRegressionSlopeHighLowBreakoutSystem>(new double[] { 10, 9, 7, 6, 5, 3, 2, 8 }, s =>
+            {
+                s.RegPeriods = 3;
+                s.LBP = 3;
+            });
+            Assert.True(system.LongSignal[0]);
+            var band = system.LRSHHV[0];
+            Assert.Equal(-20, band, 9);
+
+            system.Calculate(0);
+
+            Assert.Equal(band, system.LRSHHV[0]);
+            Assert.True(system.LongSignal[0]);
+        }
     }
 }
