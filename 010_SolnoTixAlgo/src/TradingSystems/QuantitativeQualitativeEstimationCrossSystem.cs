@@ -188,10 +188,11 @@ Slow ATR TL (%atrperiods%,%atrsmperiods%,%slowatrmult%) = %SlowAtrRsiTL%")]
         {
             base.OnInitialize();
 
-            // RsiPrice is not passed to the indicator here, so changing it alters the displayed
-            // format text but not the calculation.
+            // RsiPrice is passed to the indicator here, so changing it alters both the displayed
+            // format text and the calculation.
             _indicator = CreateIndicator<QuantitativeQualitativeEstimationIndicator>(i =>
             {
+                i.RsiPrice = RsiPrice;
                 i.AtrPeriods = AtrPeriods;
                 i.AtrsmPeriods = AtrsmPeriods;
                 i.FastAtrMult = FastAtrMult;
