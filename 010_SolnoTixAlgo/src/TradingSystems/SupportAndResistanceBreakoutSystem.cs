@@ -95,7 +95,7 @@ public class SupportAndResistanceBreakoutSystem : ExtendedTradingSystem {
         // True on the breakout bar and for the following 2 bars.
         bool longEntryCond2 = tools.BarsSince(LongEntryCond1, index) <= 2;
         // Cond 3 - 2 bar price confirmation - PCL
-        if (longEntryCond2 && PriceConfirmation == YesNo.No) {
+        if (longEntryCond2 && PriceConfirmation == YesNo.Yes) {
             // Most recent breakout bar's high. Outside the 2-bar window the value is not
             // rewritten.
             LongEntryCond3_PCL[index] = All.ValueWhen(H, index, 1, i => LongEntryCond1[i]);
@@ -111,7 +111,7 @@ public class SupportAndResistanceBreakoutSystem : ExtendedTradingSystem {
         // Support is the first argument, so this is the close crossing below support.
         bool shortEntryCond2 = tools.BarsSince(ShortEntryCond1, index) <= 2;
         // Cond 3 - 2 bar price confirmation - PCL
-        if (shortEntryCond2 && PriceConfirmation == YesNo.No) {
+        if (shortEntryCond2 && PriceConfirmation == YesNo.Yes) {
             // Most recent breakdown bar's low. It feeds the short confirmation cross.
             ShortEntryCond3_PCL[index] = All.ValueWhen(L, index, 1, i => ShortEntryCond1[i]);
         }
