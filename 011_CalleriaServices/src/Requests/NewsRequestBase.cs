@@ -113,6 +113,16 @@ namespace Calleria.Services.Requests
                 return;
             
             var filterOperator = filterObj.Item as FilterOperator;
+            if (filterObj.Item != null && (filterObj.ItemElementName != ItemChoiceType1.And || filterOperator == null))
+            {
+                filterOperator = new FilterOperator
+                {
+                    ItemsElementName = new[] { (ItemsChoiceType1)System.Enum.Parse(typeof(ItemsChoiceType1), filterObj.ItemElementName.ToString()) },
+                    Items = new object[] { filterObj.Item }
+                };
+                filterObj.ItemElementName = ItemChoiceType1.And;
+                filterObj.Item = filterOperator;
+            }
             if (filterOperator != null)
             {
                 filterOperator.Items = filterOperator.Items.Concat(

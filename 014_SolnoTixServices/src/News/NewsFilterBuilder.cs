@@ -158,8 +158,8 @@ namespace SolnoTix.Services.News
 		}
 
 		/// <summary>
-		/// Appends a Language constraint to the top-level operator. Filters whose root is not an
-		/// operator are left unchanged.
+		/// Appends a Language constraint to the top-level And operator. A root that is not an And
+		/// operator is first wrapped in one, so the language always restricts the results.
 		/// </summary>
 		private static void AddLanguageFilter(string cultureId, Filter filterObj)
 		{
@@ -169,6 +169,16 @@ namespace SolnoTix.Services.News
 			}
 
 			var filter = filterObj.Item as FilterOperator;
+			if (filterObj.Item != null && (filterObj.ItemElementName != ItemChoiceType1.And || filter == null))
+			{
+				filter = new FilterOperator
+				{
+					ItemsElementName = new[] { (ItemsChoiceType1)Enum.Parse(typeof(ItemsChoiceType1), filterObj.ItemElementName.ToString()) },
+					Items = new object[] { filterObj.Item }
+				};
+				filterObj.ItemElementName = ItemChoiceType1.And;
+				filterObj.Item = filter;
+			}
 			if (filter == null)
 			{
 				return;
