@@ -342,6 +342,10 @@ namespace SolnoTix.Services.DataObjects
             BetPer = market.BetPer;
             PointFactorDivisor = market.PointFactorDivisor;
             QuantityConversionFactor = market.QuantityConversionFactor;
+            TrailingStopConversionFactor = market.TrailingStopConversionFactor;
+            MarketType = market.MarketType;
+            MarketCurrencyId = market.MarketCurrencyId;
+            IsKnockout = market.IsKnockout;
             KnockoutInfo = market.KnockoutInfo;
 
             // Tolerances are kept when the source has none; every other copied field is
