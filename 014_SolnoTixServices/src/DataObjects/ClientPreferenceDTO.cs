@@ -98,6 +98,12 @@ namespace SolnoTix.Services.DataObjects
                     });
                     _value = JsonConvert.SerializeObject(temp);
                     break;
+                case ClientPreferenceType.MarketQuantities when value is Dictionary<int, decimal?> quantities:
+                    _value = JsonConvert.SerializeObject(quantities.Select(e => new object[] { e.Key, e.Value }));
+                    break;
+                case ClientPreferenceType.MarketPriceTolerances when value is Dictionary<int, int?> tolerances:
+                    _value = JsonConvert.SerializeObject(tolerances.Select(e => new object[] { e.Key, e.Value }));
+                    break;
                default:
                     _value = JsonConvert.SerializeObject(value);
                     break;
