@@ -7,7 +7,7 @@ namespace SolnoTix.Services.DataObjects.Constants
 		/// </summary>
 		public static readonly string GoodForDay = "0";
 		public static readonly string GoodTillDate = "6";
-		public static readonly string GoodTillCancelled = "3";
+		public static readonly string GoodTillCancelled = "1";
 
 	}
 }
