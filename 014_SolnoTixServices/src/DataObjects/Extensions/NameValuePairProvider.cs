@@ -125,7 +125,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
 		{
 			// bool.Parse accepts only "true" or "false" in any case, with surrounding spaces
 			// trimmed; anything else gives null.
-			return pairs.GetValue(key, bool.Parse);
+			return GetValue(pairs, key, bool.Parse);
 		}
 
 		/// <summary>
