@@ -28,7 +28,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
         public static string GetValue(this IEnumerable<INameValuePair<string>> pairs, string key, string defaultValue = "")
         {
             // An empty value counts as missing and yields the default.
-            var pair = pairs.Find(key);
+            var pair = NameValuePairSearcher.Find(pairs, key);
             if (pair != null && !string.IsNullOrEmpty(pair.Value))
             {
                 return pair.Value;
@@ -44,7 +44,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
         /// <param name="defaultValue">Default value.</param>
         public static int GetInt(this IEnumerable<INameValuePair<string>> pairs, string key, int defaultValue = 0)
         {
-            var pair = pairs.Find(key);
+            var pair = NameValuePairSearcher.Find(pairs, key);
             if (pair == null) return defaultValue;
             int result;
             // Values that do not parse, including null or empty text, fall back to the default.
@@ -55,7 +55,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
 
         public static string GetUrl(this IEnumerable<INameValuePair<string>> pairs, string key)
         {
-            var pair = pairs.Find(key);
+            var pair = NameValuePairSearcher.Find(pairs, key);
             if (pair == null || string.IsNullOrWhiteSpace(pair.Value)) return null;
 
             var value = pair.Value.Replace("}", string.Empty).Replace("{", string.Empty);
@@ -67,7 +67,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
             INameValuePair<string> pair;
             try
             {
-                pair = pairs.Find(key);
+                pair = NameValuePairSearcher.Find(pairs, key);
                 // "N/A" and a missing key give null; the value is trimmed before conversion.
                 return pair != null && pair.Value != null && pair.Value != "N/A" ? converter(pair.Value.Trim()) : (T?) null;
             }
@@ -89,7 +89,7 @@ namespace SolnoTix.Services.DataObjects.Extensions
         /// </summary>
         public static T[] GetArray<T>(this IEnumerable<INameValuePair<string>> pairs, string key, Func<string, T> converter)
         {
-            var pair = pairs.Find(key);
+            var pair = NameValuePairSearcher.Find(pairs, key);
             if (pair == null || string.IsNullOrWhiteSpace(pair.Value))
                 return new T[0];
             try
