@@ -25,7 +25,7 @@ namespace SolnoTix.Services.DataObjects.Responses
         /// Private serialized backing string; OrderStatus converts it to and from DmaOrderStatus,
         /// so set the enum, not this field.
         /// </summary>
-        [DataMember]
+        [DataMember(Name = "OrderStatus")]
         private string _orderStatus { get; set; }
 
         public DmaOrderStatus OrderStatus
