@@ -75,6 +75,7 @@ namespace SolnoTix.Services.Diagnostics
                             break;
                         }
 
+                        traceResults.AppendLine();
                         packOptions.Ttl++;
                     }
                 }
