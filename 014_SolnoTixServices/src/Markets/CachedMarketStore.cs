@@ -164,9 +164,16 @@ namespace SolnoTix.Services.Markets
         /// </summary>
         public async void RefreshCache()
         {
-            var marketIds = Markets.Keys.ToArray();
-            var response = await _tradingApiService.ListMarketInformation(marketIds);
-            UpdateMarkets(response.MarketInformation);
+            try
+            {
+                var marketIds = Markets.Keys.ToArray();
+                var response = await _tradingApiService.ListMarketInformation(marketIds);
+                UpdateMarkets(response.MarketInformation);
+            }
+            catch (Exception ex)
+            {
+                _logger.Warning(ex);
+            }
         }
 
         private ApiMarketInformationDTO Get(int marketId)
@@ -256,7 +263,7 @@ namespace SolnoTix.Services.Markets
             {
                 // On failure the placeholders are removed so a later lookup sends a new request
                 // instead of waiting forever on a dead one.
-                if (task.IsFaulted)
+                if (task.IsFaulted || task.IsCanceled)
                 {
                     foreach (var id in needToRequest)
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading.Tasks;
@@ -46,6 +47,38 @@ namespace SolnoTix.Tests.Services
         private static MarketsService Service(ITradingApiService api) =>
             new MarketsService(new EventAggregator(), new LoggerBase("test"), api,
                 new CachedMarketStore(api, new EventAggregator(), new LoggerBase("test")), Server.Of<ISession>(name => null));
+
+        [Fact]
+        public void AMarketWhoseRequestWasCancelledIsAskedForAgainOnTheNextLookup()
+        {
+            var requests = new List<int>();
+            var api = Server.Of<ITradingApiService>(name =>
+            {
+                if (name != nameof(ITradingApiService.ListMarketInformation))
+                {
+                    return null;
+                }
+
+                // The first request times out (is cancelled); the next one answers.
+                requests.Add(requests.Count);
+                var answer = new TaskCompletionSource<ListMarketInformationResponseDTO>();
+                if (requests.Count == 1)
+                {
+                    answer.SetCanceled();
+                }
+                else
+                {
+                    answer.SetResult(new ListMarketInformationResponseDTO { MarketInformation = new[] { new ApiMarketInformationDTO { MarketId = 10, Name = "EUR/USD" } } });
+                }
+
+                return answer.Task;
+            });
+            var service = Service(api);
+
+            Assert.Null(service.GetMarketAsync(10).Result);
+            Assert.Equal("EUR/USD", service.GetMarketAsync(10).Result.Name);
+            Assert.Equal(2, requests.Count);
+        }
 
         [Fact]
         public void ACachedMarketTakesTheNewConversionFactorAndTypeOfAnUpdate()
