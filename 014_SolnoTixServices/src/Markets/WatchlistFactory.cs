@@ -37,6 +37,7 @@ namespace SolnoTix.Services.Markets
         private readonly ILocalizationRegistry _localizationRegistry;
         private readonly IMarketsService _marketService;
         private readonly IBrandedApplication _application;
+        private int _allMarketsLoadVersion;
 
         internal readonly Watchlist PopularMarketsWatchlist;
         internal readonly Watchlist CryptoMarketsWatchlist;
@@ -116,6 +117,7 @@ namespace SolnoTix.Services.Markets
 
         public void Clear()
         {
+            _allMarketsLoadVersion++;
             PopularMarketsWatchlist.Items = ArrayUtility<ApiClientAccountWatchlistItemDTO>.Empty;
             CryptoMarketsWatchlist.Items = ArrayUtility<ApiClientAccountWatchlistItemDTO>.Empty;
             AllMarketsWatchlist.Items = ArrayUtility<ApiClientAccountWatchlistItemDTO>.Empty;
@@ -211,6 +213,8 @@ namespace SolnoTix.Services.Markets
 
         private async Task LoadAllMarkets()
         {
+            var loadVersion = ++_allMarketsLoadVersion;
+
             // Needs both the server flag and a selected account; otherwise the list is emptied
             // silently.
             if (!this.HasAllMarketsWatchlist || _session?.ClientAccountId == null)
@@ -220,6 +224,11 @@ namespace SolnoTix.Services.Markets
             }
 
             var cfdMarkets = await _marketService.ListCfdMarkets(_session.ClientAccountId);
+
+            if (loadVersion != _allMarketsLoadVersion)
+            {
+                return;
+            }
 
             AllMarketsWatchlist.Items = CreateWatchlistItems(cfdMarkets, AllMarketsWatchlistId);
 
