@@ -100,19 +100,23 @@ namespace SolnoTix.Services.Markets
             ValidateName(watchlist.Name);
 
 
+            return SaveAndCache(watchlist);
+
+        }
+
+        private async Task SaveAndCache(Watchlist watchlist)
+        {
+            // The server call comes first; if it throws, the cached entry is not replaced and no
+            // change event is published.
+            await _tradingApiService.TradingApiV2.SaveWatchlist(new ApiSaveWatchlistRequestDTO { Watchlist = watchlist.ToDto() });
+
             // Replaces the cached entry with the same id. If none is found, Remove(null) does
             // nothing and the watchlist is simply added, which is how a new watchlist with no id
             // yet gets cached.
             var foundInCache = Storage.FirstOrDefault(x => x.Id == watchlist.Id);
             Storage.Remove(foundInCache);
             Storage.Add(watchlist);
-
-            // The cache is updated before the server call, and the change event is published even
-            // if the save fails, because ContinueWith runs for faulted tasks as well.
-            return _tradingApiService
-                .TradingApiV2.SaveWatchlist(new ApiSaveWatchlistRequestDTO { Watchlist = watchlist.ToDto() })
-                .ContinueWith(task => NotifyWatchlistChanged());
-
+            NotifyWatchlistChanged();
         }
 
         public Task RemoveItem(Watchlist watchlist, int marketId)
@@ -276,6 +280,7 @@ namespace SolnoTix.Services.Markets
             // publishes the change event, so no explicit notify is needed in this branch.
             if (data.IsEmpty())
             {
+                Clear();
                 await CreateEmptyWatchList();
             }
             else
@@ -292,7 +297,7 @@ namespace SolnoTix.Services.Markets
             {
                 Name = LocalizationRegistryHelper.GetString(_localizationRegistry, NewWatchlistKey),
             };
-            return Save(watchList);
+            return Add(watchList);
 
         }
 

@@ -178,6 +178,45 @@ namespace SolnoTix.Tests.Terminal
             Assert.Single(Saved(server));
         }
 
+        [Fact]
+        public void AnAccountWithoutWatchlistsShowsOnlyANewDefaultOneUnderTheIdTheServerGaveIt()
+        {
+            var accountHasWatchlists = true;
+            var v2 = new TradingServer(typeof(ITradingApiServiceV2), (name, args) =>
+                name == nameof(ITradingApiServiceV2.GetWatchlists)
+                    ? new ListWatchlistResponseDTO
+                    {
+                        ClientAccountWatchlists = accountHasWatchlists
+                            ? new[] { new ApiClientAccountWatchlistDTO { WatchlistId = 1, WatchlistDescription = "FX", Items = new[] { Item(1, 10, 0) } } }
+                            : new ApiClientAccountWatchlistDTO[0],
+                    }
+                    : name == nameof(ITradingApiServiceV2.SaveWatchlist) ? new ApiSaveWatchlistResponseDTO { WatchlistId = 77 } : (object)null);
+            var api = new TradingServer(typeof(ITradingApiService),
+                (name, args) => name == "get_TradingApiV2" ? v2.GetTransparentProxy() : null);
+            var texts = new TradingServer(typeof(IxneDor.Interfaces.Localization.ILocalizationProvider),
+                (name, args) => name == "GetString" ? "New watchlist" : null);
+            var localization = new TradingServer(typeof(IxneDor.Interfaces.Localization.ILocalizationRegistry),
+                (name, args) => name == "get_CurrentProvider" ? texts.GetTransparentProxy() : null);
+            var aggregator = new EventAggregator();
+            var service = new WatchlistService(aggregator, (IxneDor.Interfaces.Localization.ILocalizationRegistry)localization.GetTransparentProxy(),
+                (ITradingApiService)api.GetTransparentProxy(), new LoggerBase("test"));
+            service.Start();
+            aggregator.GetEvent<SessionStatusChangedEvent>()
+                .Publish(new SessionStatusChangedEventArgs(SessionStatus.LoginInProgress, SessionStatus.LoggedIn));
+            Assert.Equal(new[] { 1 }, service.GetWatchlists().Select(w => w.Id));
+
+            // The user switches to a client account that holds no watchlist: one is created and
+            // saved, and it is kept under the id the server gives it, without the previous
+            // account's watchlist.
+            accountHasWatchlists = false;
+            aggregator.GetEvent<ClientAccountChangedEvent>().Publish(EventArgs.Empty);
+
+            var created = Assert.Single(service.GetWatchlists());
+            Assert.Equal(77, created.Id);
+            Assert.Equal("New watchlist", created.Name);
+            Assert.Equal("New watchlist", Assert.Single(Saved(v2)).WatchlistDescription);
+        }
+
         /// <summary>
         /// The client as the module registers it as ITradingApiService, with its WCF channel to the
         /// current server replaced by the in-memory server (Mono's web channel cannot write a JSON
