@@ -21,11 +21,11 @@ namespace SolnoTix.Services.Notifications.Messages
             : base(order, market)
         {
             // An if-done stop's knockout level takes precedence over the position's own level.
-            if (order.IfDone?.Any() == true)
+            // If no if-done entry has a stop with a knockout level, the position's own level is used.
+            var ifDoneLevel = order.IfDone?.Select(f => f.Stop?.KnockoutLevel).FirstOrDefault(s => s.HasValue);
+            if (ifDoneLevel.HasValue)
             {
-                // First throws if no if-done entry has a stop with a knockout level, even though
-                // the list is not empty.
-                KnockoutLevel = order.IfDone.Select(f => f.Stop?.KnockoutLevel).First(s => s.HasValue).GetValueOrDefault();
+                KnockoutLevel = ifDoneLevel.Value;
             }
             else if (order.KnockoutLevel.HasValue)
             {
