@@ -61,13 +61,13 @@ namespace SolnoTix.Services.Portfolio
 
         public PendingOrders.PendingOrder[] GetPendingOrders()
         {
-            return null;
+            return new PendingOrders.PendingOrder[0];
         }
 
 
         public PendingOrders.DmaPendingOrder[] GetDmaPendingOrders()
         {
-            return null;
+            return new PendingOrders.DmaPendingOrder[0];
         }
 
         public PendingOrders.PendingOrder GetPendingOrder(int orderId)
