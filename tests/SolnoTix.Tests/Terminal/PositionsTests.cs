@@ -10,9 +10,12 @@ using SolnoTix.Services.DataObjects.Responses;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Markets;
+using SolnoTix.Services.Enums;
 using SolnoTix.Services.Portfolio;
+using SolnoTix.Services.Portfolio.OrderHandlers;
 using SolnoTix.Services.Portfolio.PendingOrders;
 using SolnoTix.Services.Portfolio.Positions;
+using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.Settings;
 using Xunit;
@@ -88,6 +91,44 @@ namespace SolnoTix.Tests.Terminal
             Assert.Equal(2, Assert.Single(position.StopOrders).OrderId);
             Assert.Empty(position.LimitOrders);
             Assert.Equal(2, Assert.Single(service.GetPendingOrders()).OrderId);
+        }
+
+        [Fact]
+        public void ADmaOrderPendingCancelStaysInTheOrdersUntilTheCancelIsConfirmed()
+        {
+            var events = new EventAggregator();
+            var positions = new OpenPositionCollection(events,
+                Server.Of<IPnlProcessorFactory>(name => Server.Of<IPnlProcessor>()));
+            var orders = new PendingOrderCollection(events);
+            var dmaOrders = new DmaPendingOrderCollection(events);
+            var market = new ApiMarketInformationDTO { MarketId = 10 };
+            var markets = Server.Of<IMarketsService>(name =>
+                name == nameof(IMarketsService.GetMarketsAsync) ? new Dictionary<int, ApiMarketInformationDTO> { { 10, market } }
+                : name == nameof(IMarketsService.GetMarket) ? market
+                : (object)null);
+            var api = Server.Of<ITradingApiService>(name =>
+                name == nameof(ITradingApiService.ListActiveOrders) ? new ListActiveOrdersResponseDTO { ActiveOrders = new ApiActiveOrderDTO[0] }
+                : name == nameof(ITradingApiService.ListActiveDmaOrders) ? new ListActiveDmaOrdersResponseDTO
+                {
+                    ExecutionReports = new[] { new DmaOrderDTO { OrderId = "D1", ClientOrderId = "AP.1", MarketId = 10, OrderStatus = DmaOrderStatus.New, OrderType = OrderType.Limit, OrderQty = 5, Price = 1.2m } },
+                }
+                : (object)null);
+            var session = Server.Of<ISession>(name => name == "get_" + nameof(ISession.IsDmaClient) ? (object)true : null);
+            // The handlers as the module injects them into PortfolioService, over the same collections.
+            var handler = new OrderHandler(new ErrorOrderHandler(markets, events, orders, dmaOrders),
+                new CancelOrderHandler(markets, events, orders, dmaOrders, positions));
+            var service = new PortfolioService(markets, events, handler, session, null, api,
+                orders, dmaOrders, positions, Server.Of<IPriceSubscriptionService>());
+            service.RequestPortfolioData(true).Wait();
+            Assert.Equal("D1", Assert.Single(service.GetDmaPendingOrders()).OrderId);
+
+            // The user cancels: the server reports the cancel as pending; the order is still live.
+            handler.Process(new DmaOrderDTO { OrderId = "D1", ClientOrderId = "AP.1", MarketId = 10, OrderStatus = DmaOrderStatus.PendingCancel });
+            Assert.Equal("D1", Assert.Single(service.GetDmaPendingOrders()).OrderId);
+
+            // Once the server confirms the cancel, the order goes.
+            Assert.True(handler.Process(new DmaOrderDTO { OrderId = "D1", ClientOrderId = "AP.1", MarketId = 10, OrderStatus = DmaOrderStatus.Canceled }));
+            Assert.Empty(service.GetDmaPendingOrders());
         }
     }
 }

@@ -69,8 +69,7 @@ namespace SolnoTix.Services.Portfolio.OrderHandlers
 
             RaisePendingOrdersChangedEvent();
 
-            // PendingCancel also lands here through OrderHandler and returns false, as only
-            // Canceled counts.
+            // Only Canceled counts; Rejected and Expired report false after removal.
             return order.OrderStatus == DmaOrderStatus.Canceled;
         }
 

@@ -43,8 +43,10 @@ namespace SolnoTix.Services.Portfolio.OrderHandlers
         {
             switch (order.OrderStatus)
             {
-                // PendingCancel already removes the DMA order before the cancel is confirmed.
+                // PendingCancel needs no action until the cancel is confirmed.
                 case DmaOrderStatus.PendingCancel:
+                    return true;
+
                 case DmaOrderStatus.Canceled:
                     return _cancelOrderHandler.Process(order);
 
