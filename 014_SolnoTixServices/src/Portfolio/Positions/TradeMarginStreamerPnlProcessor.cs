@@ -74,8 +74,8 @@ namespace SolnoTix.Services.Portfolio.Positions
         protected void UpdateOpenTradeEquity(OpenPositionBase position, int currency, decimal value)
         {
             // With conversion on, the money service decides the currency from side and product
-            // type; otherwise the given currency is used as is. Needs a non-null Market.
-            position.OpenTradeEquity = _session.ServerSettings.EnableConversion ? MoneyService.CheckCurrency(position.IsBuy, position.Market.ProductType,
+            // type; otherwise, or while the Market is not set, the given currency is used as is.
+            position.OpenTradeEquity = _session.ServerSettings.EnableConversion && position.Market != null ? MoneyService.CheckCurrency(position.IsBuy, position.Market.ProductType,
                 currency, value) : MoneyService.Create(currency, value);
 
         }
