@@ -154,7 +154,7 @@ namespace SolnoTix.Services.Queues
         }
 
         /// <summary>
-        /// Exceptions are logged, never rethrown. Dispose runs only when Execute succeeds.
+        /// Exceptions are logged, never rethrown. Dispose runs whether or not Execute succeeds.
         /// </summary>
         protected void ExecuteRequest(IRequest request)
         {
@@ -163,8 +163,14 @@ namespace SolnoTix.Services.Queues
             {
                 _logger.Info("Start request {0}", requestType);
 
-                request.Execute(_dispatcher);
-                request.Dispose();
+                try
+                {
+                    request.Execute(_dispatcher);
+                }
+                finally
+                {
+                    request.Dispose();
+                }
 
                 _logger.Info("End request {0}", requestType);
             }
