@@ -23,21 +23,40 @@ namespace SolnoTix.Services.Quotes
             [NotNull]
             private readonly List<Action<PriceDTO>> _invokes = new List<Action<PriceDTO>>();
 
+            [CanBeNull]
+            private PriceDTO _price;
+
             public void Add(Action<PriceDTO> onPrice)
             {
-                _invokes.Add(onPrice);
+                PriceDTO price;
+                lock (_invokes)
+                {
+                    price = _price;
+                    if (price == null)
+                    {
+                        _invokes.Add(onPrice);
+                        return;
+                    }
+                }
+
+                // The price has already arrived for this queue, so run the callback now.
+                ThreadPool.QueueUserWorkItem(o => onPrice(price));
             }
 
             public void Invoke(PriceDTO priceChangeInfo)
             {
-                foreach (Action<PriceDTO> action in _invokes)
+                lock (_invokes)
                 {
-                    // Each callback runs on a thread-pool thread, so a slow callback does not
-                    // delay the event handler or the other waiters.
-                    ThreadPool.QueueUserWorkItem(o =>
+                    _price = priceChangeInfo;
+                    foreach (Action<PriceDTO> action in _invokes)
                     {
-                        action(priceChangeInfo);
-                    });
+                        // Each callback runs on a thread-pool thread, so a slow callback does not
+                        // delay the event handler or the other waiters.
+                        ThreadPool.QueueUserWorkItem(o =>
+                        {
+                            action(priceChangeInfo);
+                        });
+                    }
                 }
             }
         }
