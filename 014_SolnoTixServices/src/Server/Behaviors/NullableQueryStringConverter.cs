@@ -45,6 +45,11 @@ namespace SolnoTix.Services.Server.Behaviors
 				return base.ConvertValueToString(parameter, parameterType);
 			}
 
+			if (parameter == null)
+			{
+				return null;
+			}
+
 			// Unwraps the nullable's Value and formats it as the underlying type.
 			return base.ConvertValueToString(parameterType.GetProperty("Value").GetValue(parameter, null), underlyingType);
 		}
