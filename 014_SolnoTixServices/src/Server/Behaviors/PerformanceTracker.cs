@@ -47,7 +47,7 @@ namespace SolnoTix.Services.Server.Behaviors
             urlTokenReplaced =  (request.IsEmpty ? Get : Post) + urlTokenReplaced;
 
             // An activity id may be in flight only once; Dictionary.Add throws on a duplicate key.
-            _requests.Add(activityId, urlTokenReplaced);
+            lock (_requests) _requests.Add(activityId, urlTokenReplaced);
             _performanceService.Start(PerformanceCounterType.Requests, urlTokenReplaced, activityId);
 
             // Handed back by WCF as correlationState in AfterReceiveReply.
@@ -64,7 +64,7 @@ namespace SolnoTix.Services.Server.Behaviors
             
             string operation;
 
-            _requests.TryGetValue(activityId, out operation);
+            lock (_requests) _requests.TryGetValue(activityId, out operation);
 
             if (operation == null)
             {
@@ -72,7 +72,7 @@ namespace SolnoTix.Services.Server.Behaviors
             }
 
             // Removed before the counter call so the entry does not linger.
-            _requests.Remove(activityId);
+            lock (_requests) _requests.Remove(activityId);
 
             // A fault aborts the timing and records a failed hit with zero duration instead of a
             // stopped measurement.
