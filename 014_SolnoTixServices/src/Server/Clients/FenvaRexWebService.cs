@@ -216,9 +216,9 @@ namespace SolnoTix.Services.Server.Clients
 
     public ListCfdMarketsResponseDTO ListCfdMarkets(string searchByMarketName, string searchByMarketCode, int clientAccountId, int maxResults)
     {
-      // Search text is inserted without URL encoding; a market name containing '&' or '=' would
-      // split into extra parameters.
-      string query = string.Format("MarketName={0}&MarketCode={1}&ClientAccountId={2}&MaxResults={3}", searchByMarketName, searchByMarketCode, clientAccountId, maxResults);
+      // Search text is URL encoded, so a market name containing '&' or '=' stays a single
+      // parameter value.
+      string query = string.Format("MarketName={0}&MarketCode={1}&ClientAccountId={2}&MaxResults={3}", Uri.EscapeDataString(searchByMarketName ?? string.Empty), Uri.EscapeDataString(searchByMarketCode ?? string.Empty), clientAccountId, maxResults);
 
       return SendGetRequest<ListCfdMarketsResponseDTO>("cfd/markets", query);
     }
@@ -266,9 +266,9 @@ namespace SolnoTix.Services.Server.Clients
     /// <param name="tradingAccountId">The trading account id.</param>
     public MarketInformationSearchWithTagsResponseDTO SearchWithTags(string query, int tagId, bool cfdProductType, bool spreadProductType, bool includeOptions, bool useMobileShortName, int maxResults, int? tradingAccountId)
     {
-      // Booleans are formatted with bool.ToString, giving "True"/"False"; query text is not URL
+      // Booleans are formatted with bool.ToString, giving "True"/"False"; query text is URL
       // encoded.
-      string urlQuery = string.Format("Query={0}&TagId={1}&CfdProductType={2}&SpreadProductType={3}&includeOptions={4}&UseMobileShortName={5}&MaxResults={6}", query, tagId, cfdProductType, spreadProductType, includeOptions, useMobileShortName, maxResults);
+      string urlQuery = string.Format("Query={0}&TagId={1}&CfdProductType={2}&SpreadProductType={3}&includeOptions={4}&UseMobileShortName={5}&MaxResults={6}", Uri.EscapeDataString(query ?? string.Empty), tagId, cfdProductType, spreadProductType, includeOptions, useMobileShortName, maxResults);
 
       // TradingAccountId is sent only when supplied, e.g. 12 appends "&TradingAccountId=12";
       // otherwise the parameter is left out.
@@ -588,8 +588,8 @@ namespace SolnoTix.Services.Server.Clients
     /// <param name="request">The request.</param>
     public GetClientPreferenceResponseDTO GetClientPreference(GetClientPreferenceRequestDTO request)
     {
-      // The action string ends with an apostrophe, which is sent as part of the path.
-      return SendPostRequest<GetClientPreferenceResponseDTO>("clientpreference/get'", request);
+      // The action string is sent as the relative path.
+      return SendPostRequest<GetClientPreferenceResponseDTO>("clientpreference/get", request);
     }
 
     /// <summary>
@@ -598,7 +598,7 @@ namespace SolnoTix.Services.Server.Clients
     /// <param name="request">The request.</param>
     public GetClientPreferencesResponseDto GetClientPreferences(GetClientPreferencesRequestDto request)
     {
-      return SendPostRequest<GetClientPreferencesResponseDto>("clientpreferences/get'", request);
+      return SendPostRequest<GetClientPreferencesResponseDto>("clientpreference/getlist", request);
     }
 
     /// <summary>
