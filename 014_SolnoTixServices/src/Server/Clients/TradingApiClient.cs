@@ -344,11 +344,9 @@ namespace SolnoTix.Services.Server.Clients
             // three must stay in step, because the server receives the same strings.
             string intervalStr = interval.ToString().ToUpper(CultureInfo.InvariantCulture);
             string priceTypeStr = priceType.ToString().ToUpper(CultureInfo.InvariantCulture);
-            // Both ends are cut to midnight via .Date before conversion, so any time of day in the
-            // range is dropped. A range from 14:30 to 09:00 the next day is sent as two whole-day
-            // boundaries.
-            long fromTs = range.From.Date.ToUnixTimestamp();
-            long toTs = range.To.Date.ToUnixTimestamp();
+            // Both ends are converted as given, so any time of day in the range is kept.
+            long fromTs = range.From.ToUnixTimestamp();
+            long toTs = range.To.ToUnixTimestamp();
 
             var response = Channel.GetBarHistoryBetween(marketId.ToString(), intervalStr,
                 maxBarsCount.ToString(), span.ToString(), priceTypeStr,
