@@ -33,12 +33,14 @@ namespace SolnoTix.TerminalModule.Business.Services.DataObjects.Extensions
         }
         
         /// <summary>
-        /// Limits come first, then stops. IfDone must not be null here, unlike GetStopOrders and
+        /// Limits come first, then stops. A null IfDone gives an empty result, as in GetStopOrders and
         /// GetLimitOrders.
         /// </summary>
         public static IEnumerable<ApiStopLimitOrderDTO> GetAttachedOrders(this ApiOrderDTO parent)
         {
-            return parent.IfDone.Select(e => e.Limit).Concat(parent.IfDone.Select(e => e.Stop)).Where(e => e != null);
+            return parent.IfDone == null
+                ? _emptyResult
+                : parent.IfDone.Select(e => e.Limit).Concat(parent.IfDone.Select(e => e.Stop)).Where(e => e != null);
         }
 
         /// <summary>
