@@ -102,6 +102,26 @@ namespace SolnoTix.Tests.Services
         }
 
         [Fact]
+        public void PriceAlertUpdateWithoutANotificationMethodMapsToUndefined()
+        {
+            var mapper = new PriceAlertMapper();
+            var update = new Update(mapper.Schema, new Dictionary<string, string>
+            {
+                { "AlertId", "501" }, { "AlertState", "Triggered" }, { "ClientAccountId", "10" }, { "Comment", "" },
+                { "CreateDate", "/Date(1600000000000)/" }, { "Criterion", "1" }, { "Direction", "1" },
+                { "EmailAddress", "" }, { "Expiry", "0" }, { "ExpiryDate", "" }, { "FillRate", "1.1" },
+                { "MarketId", "99" }, { "MarketName", "EUR/USD" }, { "TriggeredPrice", "1.1" },
+                { "TriggeredDate", "/Date(1600000000000)/" }
+            });
+
+            var alert = mapper.Map(update);
+
+            Assert.Equal(501, alert.AlertId);
+            Assert.Equal(PriceAlertState.Triggered, alert.AlertState);
+            Assert.Equal(NotificationMethod.Undefined, alert.NotificationMethod);
+        }
+
+        [Fact]
         public void MarginUpdateFillsTheClientAccountMargin()
         {
             var mapper = new AccountMarginMapper();

@@ -60,7 +60,7 @@ namespace SolnoTix.Services.Streaming.Mappers
         static NotificationMethod ToNotificationMethod(object value)
         {
             // An empty field maps to Undefined; other values are read as numbers and cast.
-            return string.IsNullOrEmpty(value.ToString()) ? NotificationMethod.Undefined : (NotificationMethod)Convert.ToInt32(value);
+            return value == null || string.IsNullOrEmpty(value.ToString()) ? NotificationMethod.Undefined : (NotificationMethod)Convert.ToInt32(value);
         }
     }
 }
