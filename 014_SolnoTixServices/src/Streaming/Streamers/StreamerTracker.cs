@@ -104,23 +104,24 @@ namespace SolnoTix.Services.Streaming.Streamers
 
         protected override void Process()
         {
+            var activeStreamers = _activeStreamers;
             // Nothing to do during or after logout, or before a set has been built.
-            if (IsStopping || _activeStreamers == null || _session.Status == SessionStatus.LoggedOut || _session.Status == SessionStatus.LogoutInProgress)
+            if (IsStopping || activeStreamers == null || _session.Status == SessionStatus.LoggedOut || _session.Status == SessionStatus.LogoutInProgress)
                 return;
 
             bool loggedIn = _session.Status == SessionStatus.LoggedIn;
             // A restart is only tried when every active streamer allows it; otherwise each one
             // that can start is started on its own.
-            if (loggedIn && _activeStreamers.All(e => e.CanRestart))
+            if (loggedIn && activeStreamers.All(e => e.CanRestart))
             {
                 // No logger is passed, so a failure here only shows up as a false result.
-                var success = Invoke(() => _activeStreamers.Foreach(RestartStreamer));
+                var success = Invoke(() => activeStreamers.Foreach(RestartStreamer));
                 NotifyStreamerStatusChanged(success, "restarted");
                 return;
             }
 
 
-            var streamersToStart = _activeStreamers.Where(e => e.CanStart).ToArray();
+            var streamersToStart = activeStreamers.Where(e => e.CanStart).ToArray();
             if (streamersToStart.Any())
             {
                 var success = Invoke(() => streamersToStart.Foreach(StartStreamer));
@@ -129,8 +130,9 @@ namespace SolnoTix.Services.Streaming.Streamers
 
             // Retries adapters whose subscription failed earlier, each second, until all enabled
             // ones are subscribed.
-            if (ConnectedStreamers.Any(e => e.HasUncompletedSubscription))
-                Invoke(() => ConnectedStreamers.Foreach(e => e.CompleteSubscription()));
+            var connectedStreamers = activeStreamers.Where(e => e.Status == StreamerStatus.Connected);
+            if (connectedStreamers.Any(e => e.HasUncompletedSubscription))
+                Invoke(() => connectedStreamers.Foreach(e => e.CompleteSubscription()));
         }
 
         protected override void Dispose(bool disposing)
