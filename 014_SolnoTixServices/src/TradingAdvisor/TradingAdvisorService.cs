@@ -117,7 +117,7 @@ namespace SolnoTix.Services.TradingAdvisor
 		public Task DeleteProfile(int id)
 		{
 			// Profiles are reloaded once the delete task ends, whether it succeeded or failed.
-			return _tradingApi.DeleteProfile(id).ContinueWith(task => LoadProfiles());
+			return _tradingApi.DeleteProfile(id).ContinueWith(async task => { await LoadProfiles(); await task; }).Unwrap();
 		}
 
 		public Task SaveProfile(Profile profile)
@@ -140,7 +140,7 @@ namespace SolnoTix.Services.TradingAdvisor
 				Entries = entries
 			};
 
-			return _tradingApi.SaveProfile(dto).ContinueWith(task => LoadProfiles());
+			return _tradingApi.SaveProfile(dto).ContinueWith(async task => { await LoadProfiles(); await task; }).Unwrap();
 		}
 
 		public async Task LoadProfiles()
