@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using CydaFen.DeveloperModule.Business.Data.SQLite;
@@ -114,6 +115,30 @@ namespace SolnoTix.Tests.Studio
 
             Assert.ThrowsAny<CydaFen.DeveloperModule.Business.Data.Common.ConstraintException>(() => AddInstrument("EUR/GBP"));
             Assert.Single(_store.GetInstruments());
+        }
+
+        [Fact]
+        public void OpeningTheStoreWhileAnotherConnectionHoldsItLockedFailsAndKeepsTheStoredData()
+        {
+            AddInstrument("EUR/USD");
+
+            using (var other = new SQLiteConnection("data source=" + Path.Combine(_folder, "TradeData.db")))
+            {
+                other.Open();
+                using (var command = other.CreateCommand())
+                {
+                    command.CommandText = "BEGIN EXCLUSIVE;";
+                    command.ExecuteNonQuery();
+                }
+
+                // A locked file is not taken for a file without a version, so it is not rebuilt.
+                Assert.Throws<SQLiteException>(() => new TradeDataProvider(new FolderPathBuilder(_folder), new NullLogger()));
+            }
+
+            using (var reopened = new TradeDataProvider(new FolderPathBuilder(_folder), new NullLogger()))
+            {
+                Assert.Equal(new[] { "EUR/USD" }, reopened.GetInstruments().Select(i => i.Symbol));
+            }
         }
 
         private sealed class FolderPathBuilder : IPathBuilder

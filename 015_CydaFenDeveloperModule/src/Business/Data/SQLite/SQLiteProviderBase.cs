@@ -105,9 +105,15 @@ namespace CydaFen.DeveloperModule.Business.Data.SQLite
 
             try
             {
-                var command = DbHelper.CreateCommand(Connection, "SELECT [ver] FROM [Version]");
-                var result = command.ExecuteScalar();
-                return (long)result;
+                using (var command = DbHelper.CreateCommand(Connection, "SELECT [ver] FROM [Version]"))
+                {
+                    var result = command.ExecuteScalar();
+                    return (long)result;
+                }
+            }
+            catch (SQLiteException ex) when (ex.ErrorCode == (int)SQLiteErrorCode.Busy || ex.ErrorCode == (int)SQLiteErrorCode.Locked)
+            {
+                throw;
             }
             catch (Exception ex)
             {
