@@ -191,6 +191,9 @@ namespace CydaFen.DeveloperModule.Business.QuoteStorage
         public void Clear()
         {
             _storage.Clear();
+            OnPropertyChanged("Count");
+            OnPropertyChanged("Item[]");
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
      
@@ -290,7 +293,11 @@ namespace CydaFen.DeveloperModule.Business.QuoteStorage
         }
         public void RemoveAt(int index)
         {
+            var item = _storage.Values[index];
             _storage.RemoveAt(index);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index));
+            OnPropertyChanged("Count");
+            OnPropertyChanged("Item[]");
         }
 
         /// <summary>
@@ -310,7 +317,24 @@ namespace CydaFen.DeveloperModule.Business.QuoteStorage
             // Reading a missing date throws KeyNotFoundException. Writing adds a new tick or
             // replaces the one at that date.
             get { return _storage[index]; }
-            set { _storage[index] = value; }
+            set
+            {
+                Tick old;
+                bool existed = _storage.TryGetValue(index, out old);
+                _storage[index] = value;
+                int position = _storage.IndexOfKey(index);
+                if (existed)
+                {
+                    OnPropertyChanged("Item[]");
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value, old, position));
+                }
+                else
+                {
+                    OnPropertyChanged("Count");
+                    OnPropertyChanged("Item[]");
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value, position));
+                }
+            }
         }
 
         #endregion

@@ -35,7 +35,21 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             }
             set
             {
+                PriceBar old;
+                bool existed = _storage.TryGetValue(index, out old);
                 _storage[index] = value;
+                int position = _storage.IndexOfKey(index);
+                if (existed)
+                {
+                    OnPropertyChanged("Item[]");
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value, old, position));
+                }
+                else
+                {
+                    OnPropertyChanged("Count");
+                    OnPropertyChanged("Item[]");
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value, position));
+                }
             }
         }
 
@@ -176,8 +190,10 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
 
         public void Clear()
         {
-            // No change notification is raised here.
             _storage.Clear();
+            OnPropertyChanged("Count");
+            OnPropertyChanged("Item[]");
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         bool ICollection<IDatePoint>.Contains(IDatePoint item)
@@ -242,8 +258,11 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
 
         public void RemoveAt(int index)
         {
-            // No change notification is raised here.
+            var item = _storage.Values[index];
             _storage.RemoveAt(index);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index));
+            OnPropertyChanged("Count");
+            OnPropertyChanged("Item[]");
         }
 
         public PriceBar this[int index]
