@@ -167,9 +167,10 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
         private static int GetVersion(string name)
         {
             if (!name.Contains("_")) return 0;
-            // Assumes the text after the first underscore is an integer; any other suffix throws
-            // FormatException.
-            return int.Parse(name.Split('_')[1]);
+            // The text after the last underscore is taken as the version; a non-numeric suffix
+            // counts as version 0.
+            int version;
+            return int.TryParse(name.Substring(name.LastIndexOf('_') + 1), out version) ? version : 0;
         }
 
         /// <summary>
