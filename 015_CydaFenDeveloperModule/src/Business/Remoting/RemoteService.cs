@@ -73,7 +73,10 @@ namespace CydaFen.DeveloperModule.Business.Remoting
             var indicatorsState = _indicatorManager.GetState();
             var tradingSystemsState = _tradingSystemManager.GetState();
 
-            // The old domain is not unloaded here, unlike in ReloadDomain.
+            // The old domain is unloaded here, as in ReloadDomain.
+            AppDomain.Unload(_domain);
+            _domain = null;
+            _compilationCount = 0;
             Initialize();
 
             _indicatorManager.RestoreState(indicatorsState);
