@@ -19,6 +19,8 @@ namespace GALVENO.UI.Core
 		protected IApplication Application { get; }
 		protected ILogger Logger { get; }
 		private IRunnable[] _services;
+		private readonly object _servicesLock = new object();
+		private volatile bool _stopped;
 
 		[SuppressMessage("Microsoft.Design", "CA1006:DoNotNestGenericTypesInMemberSignatures")]
 		public ApplicationLifetimeManagerBase(
@@ -69,9 +71,17 @@ namespace GALVENO.UI.Core
 			{
 				// Services are created and started off the calling thread. Distinct drops
 				// duplicate instances, so a runnable is never started twice.
-				_services = _factoryRunnables().Distinct().ToArray();
-				foreach (var runnable in _services)
+				IRunnable[] services;
+				lock (_servicesLock)
 				{
+					if (_stopped)
+						return;
+					services = _services = _factoryRunnables().Distinct().ToArray();
+				}
+				foreach (var runnable in services)
+				{
+					if (_stopped)
+						break;
 					try
 					{
 						Logger.Trace("Starting runner {0}", runnable.GetType().Name);
@@ -102,11 +112,18 @@ namespace GALVENO.UI.Core
 			SystemEvents.PowerModeChanged -= SystemEvents_OnPowerModeChanged;
 
             Logger.Trace("Start stopping runners");
-            _services.ForEach(StopService);
+            IRunnable[] services;
             // Clearing both fields releases the runnables and their factory once they have
             // stopped.
-            _services = null;
-            _factoryRunnables = null;
+            lock (_servicesLock)
+            {
+                _stopped = true;
+                services = _services;
+                _services = null;
+                _factoryRunnables = null;
+            }
+            if (services != null)
+                services.ForEach(StopService);
             Logger.Trace("End stopping runners");
 
             Logger.Info("Shutdown application");
