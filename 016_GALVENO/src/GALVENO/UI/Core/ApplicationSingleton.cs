@@ -16,6 +16,8 @@ namespace GALVENO.UI.Core
             Justification = "Mutex for detecting launched copies of an application")]
         private readonly Mutex _preventSecondLaunchMutex;
 
+        private bool _ownsMutex;
+
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic",
             Justification = "Property is used in other assemblies")]
         public bool IsFirstInstance => _isFirstInstance;
@@ -25,6 +27,7 @@ namespace GALVENO.UI.Core
             // createdNew is false when the named mutex already exists, which marks this process as
             // a second instance.
             _preventSecondLaunchMutex = new Mutex(initiallyOwned: true, name: mutexName, createdNew: out _isFirstInstance);
+            _ownsMutex = _isFirstInstance;
         }
 
         public ApplicationSingleton(string mutexName, bool restartIsPending)
@@ -36,7 +39,7 @@ namespace GALVENO.UI.Core
             // On restart, waits up to 5 seconds for the previous instance to release the mutex;
             // getting it counts as first instance.
             if (!_isFirstInstance && restartIsPending)
-                _isFirstInstance = _preventSecondLaunchMutex.WaitOne(TimeSpan.FromSeconds(5));
+                _ownsMutex = _isFirstInstance = _preventSecondLaunchMutex.WaitOne(TimeSpan.FromSeconds(5));
         }
 
         public void Dispose()
@@ -47,6 +50,11 @@ namespace GALVENO.UI.Core
 
         protected virtual void Dispose(bool disposing)
         {
+            if (_ownsMutex)
+            {
+                _ownsMutex = false;
+                _preventSecondLaunchMutex.ReleaseMutex();
+            }
             _preventSecondLaunchMutex.Dispose();
         }
     }
