@@ -70,6 +70,9 @@ namespace SolnoTix.Controls.Helpers
             if (item is T)
                 return item as T;
 
+            if (item is ContentElement)
+                return null;
+
             DependencyObject parent = VisualTreeHelper.GetParent(item);
             if (parent == null)
                 return null;

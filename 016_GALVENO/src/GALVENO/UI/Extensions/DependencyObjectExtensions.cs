@@ -135,6 +135,7 @@ namespace GALVENO.UI.Extensions
 
             // Uses the visual parent only, so the search stops at content elements and at
             // logical-only parents.
+            if (item is ContentElement) return null;
             var parentObject = VisualTreeHelper.GetParent(item);
             if (parentObject == null) return null;
 
