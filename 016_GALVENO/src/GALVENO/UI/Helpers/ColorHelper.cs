@@ -34,17 +34,17 @@ namespace GALVENO.UI.Helpers
                 (byte)(255 - color.G),
                 (byte)(255 - color.B));
             // When the inverse lies within 80 on average of the original (mid greys such as 128
-            // give 127), each channel is lightened by 80 instead. The byte casts wrap channels
-            // above 175, so 200 becomes 24.
+            // give 127), each channel is lightened by 80 instead. Channels above 175 are capped
+            // at 255.
             if ((Math.Abs(color.R - result.R) + Math.Abs(color.B - result.B) + Math.Abs(color.G - result.G)) / 3 > 80)
             {
                 return result;
             }
             return System.Windows.Media.Color.FromArgb(
                 color.A,
-                (byte)(80 + color.R),
-                (byte)(80 + color.G),
-                (byte)(80 + color.B));
+                (byte)Math.Min(255, 80 + color.R),
+                (byte)Math.Min(255, 80 + color.G),
+                (byte)Math.Min(255, 80 + color.B));
         }
 
         public static System.Drawing.Color Inverse(this System.Drawing.Color color)
@@ -54,16 +54,16 @@ namespace GALVENO.UI.Helpers
                 (byte)(255 - color.R),
                 (byte)(255 - color.G),
                 (byte)(255 - color.B));
-            // Same rule as the WPF overload. Channels above 175 wrap when 80 is added.
+            // Same rule as the WPF overload. Channels above 175 are capped at 255 when 80 is added.
             if ((Math.Abs(color.R - result.R) + Math.Abs(color.B - result.B) + Math.Abs(color.G - result.G)) / 3 > 80)
             {
                 return result;
             }
             return System.Drawing.Color.FromArgb(
                 color.A,
-                (byte)(80 + color.R),
-                (byte)(80 + color.G),
-                (byte)(80 + color.B));
+                (byte)Math.Min(255, 80 + color.R),
+                (byte)Math.Min(255, 80 + color.G),
+                (byte)Math.Min(255, 80 + color.B));
         }
 
         /// <summary>
