@@ -5,15 +5,14 @@ namespace GALVENO.UI.Helpers
     using System.Windows.Media;
 
     /// <summary>
-    /// Sizes are cached per family name only, so the width passed on the first call for a family is
-    /// reused for every later call, whatever width those calls pass.
+    /// Sizes are cached per family name and available width.
     /// </summary>
     public static class FontFamilyHelper
     {
         /// <summary>
         /// Подбирает наибольший размер шрифта (от 5 до 20), при котором строка из заданного
         /// количества символов уместится на доступной ширине. Ширина символа оценивается
-        /// по строке "99". Результат кэшируется по семейству шрифта.
+        /// по строке "99". Результат кэшируется по семейству шрифта и ширине.
         /// </summary>
         /// <param name="family">Семейство шрифта</param>
         /// <param name="stringLength">Количество символов</param>
@@ -30,14 +29,19 @@ namespace GALVENO.UI.Helpers
         private static readonly ReaderWriterLockSlim Lock = new ReaderWriterLockSlim();
         private static readonly Dictionary<string, SizeCollection> Sizes = new Dictionary<string, SizeCollection>();
 
+        private static string GetCacheKey(string key, double actualWidth)
+        {
+            return key + "|" + actualWidth.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         private static double GetSize(int count, string key, double actualWidth)
         {
             SizeCollection result;
-            if (!TryGetSize(key, out result))
+            if (!TryGetSize(GetCacheKey(key, actualWidth), out result))
             {
-                // Two threads can miss the cache together. The second Add then throws on the
-                // duplicate key, and if the write lock is not taken within 100 ms the result is
-                // simply not cached.
+                // Two threads can miss the cache together. The later one then overwrites the
+                // entry with an equal result, and if the write lock is not taken within 100 ms
+                // the result is simply not cached.
                 result = CreateCollection(key, actualWidth);
             }
             return result.GetSize(count);
@@ -63,7 +67,7 @@ namespace GALVENO.UI.Helpers
             {
                 try
                 {
-                    Sizes.Add(key, result);
+                    Sizes[GetCacheKey(key, actualWidth)] = result;
                 }
                 finally
                 {
