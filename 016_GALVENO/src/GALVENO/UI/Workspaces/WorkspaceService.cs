@@ -186,14 +186,17 @@ namespace GALVENO.UI.Workspaces
 		}
 
 		/// <summary>
-		/// The old file is deleted before the new one is written. If the save fails, the contents
-		/// remain only in the variable.
+		/// The new file is written before the old one is deleted. If the save fails, the old file
+		/// is kept.
 		/// </summary>
 		public virtual void Rename(string oldWorkspace, string newWorkspace)
 		{
 			var text = StorageService.LoadText(oldWorkspace, Folder);
-			StorageService.DeleteFile(oldWorkspace, Folder);
 			StorageService.SaveText(newWorkspace, Folder, text);
+			if (!string.Equals(oldWorkspace, newWorkspace, StringComparison.OrdinalIgnoreCase))
+			{
+				StorageService.DeleteFile(oldWorkspace, Folder);
+			}
 			NotifyWorkspaceListChanged();
 		}
 
