@@ -29,9 +29,9 @@ namespace SolnoTix.Controls.Helpers
                 return clr;
             }
 
-            // Near mid-grey the inverse looks almost the same, so lift each channel by 80 instead:
+            // Near mid-grey the inverse looks almost the same, so lift each channel by 80 (capped at 255) instead:
             // (128,128,128) gives inverse (127,127,127), distance 1, and returns (208,208,208).
-            return System.Windows.Media.Color.FromArgb(c.A, (byte)(80 + c.R), (byte)(80 + c.G), (byte)(80 + c.B));
+            return System.Windows.Media.Color.FromArgb(c.A, (byte)Math.Min(255, 80 + c.R), (byte)Math.Min(255, 80 + c.G), (byte)Math.Min(255, 80 + c.B));
         }
 
         public static System.Drawing.Color Inverse(this System.Drawing.Color c)
@@ -47,7 +47,7 @@ namespace SolnoTix.Controls.Helpers
                 return clr;
             }
 
-            return System.Drawing.Color.FromArgb(c.A, (byte)(80 + c.R), (byte)(80 + c.G), (byte)(80 + c.B));
+            return System.Drawing.Color.FromArgb(c.A, (byte)Math.Min(255, 80 + c.R), (byte)Math.Min(255, 80 + c.G), (byte)Math.Min(255, 80 + c.B));
         }
 
         public static System.Windows.Media.Color ToColor(this string obj)
