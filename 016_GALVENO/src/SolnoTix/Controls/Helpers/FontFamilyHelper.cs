@@ -8,15 +8,14 @@ using System.Windows.Media;
 namespace SolnoTix.Controls.Helpers
 {
     /// <summary>
-    /// Picks a font size at which a string of a given length fits a width, cached per font family.
+    /// Picks a font size at which a string of a given length fits a width, cached per font family and width.
     /// </summary>
     public static class FontFamilyHelper
     {
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
         public static double GetCompatibleSize(this FontFamily family, int stringLength, double possibleWidth)
         {
-            // The cache key is only the family source, so the first width requested for a family
-            // is used for every later width too.
+            // The cache key combines the family source and the width.
             return GetSize(stringLength, family.Source, possibleWidth);
         }
 
@@ -24,10 +23,15 @@ namespace SolnoTix.Controls.Helpers
         {
             SizeCollection sizes;
             // Two threads can both miss and build a collection; each uses its own result.
-            if (!TryGetSize(key, out sizes))
+            if (!TryGetSize(CacheKey(key, actualWidth), out sizes))
                 sizes = CreateCollection(key, actualWidth);
 
             return sizes.GetSize(count);
+        }
+
+        private static string CacheKey(string key, double actualWidth)
+        {
+            return key + "|" + actualWidth.ToString("R", CultureInfo.InvariantCulture);
         }
 
         private static bool TryGetSize(string key, out SizeCollection res)
@@ -54,8 +58,8 @@ namespace SolnoTix.Controls.Helpers
             {
                 try
                 {
-                    // Add throws if another thread already cached the same key.
-                    Sizes.Add(key, res);
+                    // If another thread already cached the same key, its entry is replaced.
+                    Sizes[CacheKey(key, actualWidth)] = res;
                 }
                 finally
                 {
