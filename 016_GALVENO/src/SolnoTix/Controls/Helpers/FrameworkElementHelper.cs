@@ -29,9 +29,12 @@ namespace SolnoTix.Controls.Helpers
             using (var stream = new MemoryStream())
             {
                 encoder.Save(stream);
-                // A GDI+ image loaded from a stream needs that stream to stay open, and this one
-                // is disposed on return.
-                return Image.FromStream(stream);
+                // A GDI+ image loaded from a stream needs that stream to stay open, so it is
+                // copied into a new bitmap before this one is disposed on return.
+                using (var image = Image.FromStream(stream))
+                {
+                    return new Bitmap(image);
+                }
             }
         }
     }
