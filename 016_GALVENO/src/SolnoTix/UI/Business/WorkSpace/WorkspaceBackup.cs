@@ -17,7 +17,8 @@ namespace SolnoTix.UI.Business.WorkSpace
         public WorkspaceBackup(string key)
         {
             Key = key;
-            string[] splitStrs = Key.Split('_');
+            int sep = Key.LastIndexOf('_');
+            string[] splitStrs = sep < 0 ? new[] { Key } : new[] { Key.Substring(0, sep), Key.Substring(sep + 1) };
             // A key without "_" or with non-numeric ticks throws here.
             DateTime date = new DateTime(long.Parse(splitStrs[1].Trim()));
             // Key "Main_635000000000000000" gives Name "Main - " plus the short date and time of
