@@ -131,11 +131,13 @@ namespace SolnoTix.UI.Business.WorkSpace
 
         public virtual void Rename(string oldWorkspace, string newWorkspace)
         {
-            // Order is load, delete, save, so a failure in the save leaves only the loaded text in
-            // memory.
+            // Order is load, save, delete, so a failure in the save leaves the old file in place.
             var workspace = StorageService.LoadText(oldWorkspace, Folder);
-            StorageService.DeleteFile(oldWorkspace, Folder);
             StorageService.SaveText(newWorkspace, Folder, workspace);
+            if (!string.Equals(oldWorkspace, newWorkspace, StringComparison.OrdinalIgnoreCase))
+            {
+                StorageService.DeleteFile(oldWorkspace, Folder);
+            }
             NotifyWorkspaceListChanged();
         }
 
