@@ -31,7 +31,7 @@ namespace SolnoTix.Charts.Services.Indicators.Adapters
         /// values from.
         /// </summary>
         public TrendAdapter(PropertyInfo property)
-            : base(property, null)
+            : base(null, property)
         {
         }
     }
