@@ -24,6 +24,6 @@ namespace SolnoTix.Charts.Services.Indicators.Adapters
         /// Built with no algorithm instance behind it.
         /// </summary>
         public TriggerAdapter(PropertyInfo property)
-            : base(property, null) {}
+            : base((IAlgorithm)null, property) {}
     }
 }
