@@ -32,6 +32,7 @@ namespace SolnoTix.Charts.Services.Indicators.Helpers
             var intervalDataCollection = new IntervalDataCollection();
 
             // This must be read before Read() moves the reader off the root element.
+            reader.MoveToContent();
             var isEmptyElement = reader.IsEmptyElement;
 
             reader.Read();
