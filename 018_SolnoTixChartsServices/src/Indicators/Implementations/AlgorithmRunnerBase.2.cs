@@ -86,6 +86,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             }
 
             _adapters.Remove(obj);
+            _seriesManager.RemoveSeries(obj.Algorithm);
 
             return Add(obj.Id, obj.TypeName, propertyValues);
         }
