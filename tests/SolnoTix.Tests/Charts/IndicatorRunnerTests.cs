@@ -65,5 +65,24 @@ namespace SolnoTix.Tests.Charts
             Assert.Equal(5.0, result[1], 6);
             Assert.Equal(2.0, result[4], 6);
         }
+
+        [Fact]
+        public void UpdateDropsTheReplacedIndicatorsSeriesSoNewBarsNoLongerMoveThem()
+        {
+            var runner = CreateRunner();
+            var bars = NewestFirst(1, 2, 3, 4, 5, 6);
+            runner.RecalculateAll(bars);
+            var adapter = runner.Add(Guid.NewGuid(), typeof(MovingAverageSimpleIndicator).AssemblyQualifiedName,
+                new Dictionary<string, object> { { "Period", 3 } });
+            var replaced = ((MovingAverageSimpleIndicator)adapter.Algorithm).Result;
+
+            var updated = runner.Update(adapter.Id, new Dictionary<string, object> { { "Period", 2 } });
+
+            // A new bar shifts only the series of the indicators the runner still holds.
+            bars.Insert(0, NewestFirst(10)[0]);
+            runner.Recalculate(bars, false);
+            Assert.Equal(8.0, ((MovingAverageSimpleIndicator)updated.Algorithm).Result[0], 6);
+            Assert.Equal(5.0, replaced[0], 6);
+        }
     }
 }

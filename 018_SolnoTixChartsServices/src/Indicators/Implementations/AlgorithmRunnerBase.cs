@@ -98,6 +98,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             // Updating removes the old adapter and rebuilds it under the same Id. If the rebuild
             // throws, the old adapter stays removed.
             _adapters.Remove(obj);
+            _seriesManager.RemoveSeries(obj.Algorithm);
             return Add(obj.Id, obj.TypeName, propertyValues);
         }
 
