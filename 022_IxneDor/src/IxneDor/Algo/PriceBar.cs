@@ -32,6 +32,7 @@ namespace IxneDor.Algo
             Low = bar.Low;
             Close = bar.Close;
             Date = bar.Date;
+            HaOpen = bar.HaOpen;
         }
 
         /// <summary>
