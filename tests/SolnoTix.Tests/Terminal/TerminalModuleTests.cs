@@ -82,6 +82,17 @@ namespace SolnoTix.Tests.Terminal
         }
 
         [Fact]
+        public void EditAlertCannotRunBeforeItsParameterIsBound()
+        {
+            var session = Stand<SolnoTix.Services.Interfaces.ISession>.Make(call => call.MethodName == "get_Status" ? (object)SolnoTix.Services.SessionManagement.SessionStatus.LoggedIn : null);
+            // The dialogs' service names WPF types, so none is given; asking whether a command can run uses none.
+            var commands = new AlertCommands(null, Stand<IAlertService>.Make(call => null), session, new EventAggregator());
+
+            // A button asks its command before the binding of its parameter has a value.
+            Assert.False(commands.EditCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void WorkspaceSavedIsLoadedBackFromTheStorage()
         {
             var root = Path.Combine(Path.GetTempPath(), "solnotix-ws-" + Guid.NewGuid().ToString("N"));

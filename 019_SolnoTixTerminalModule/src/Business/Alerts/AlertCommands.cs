@@ -124,9 +124,8 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private bool CanEditCommand(IUpdateAlertParameters arg)
         {
-            // This assumes arg is not null, because arg.Alert is read before any null check. Only
-            // a null Alert is handled, by CanDeleteCommand.
-            return CanDeleteCommand(arg.Alert);
+            // A null arg yields a null Alert, and a null Alert is handled by CanDeleteCommand.
+            return CanDeleteCommand(arg?.Alert);
         }
 
         private bool CanDeleteCommand(Alert arg)
