@@ -170,8 +170,9 @@ namespace SolnoTix.TerminalModule.Business.Instruments
             set
             {
                 Set(ref _selectedTradeAmount, value);
-                // A null selection throws here, because value.Value is read without a check.
-                Amount = value.Value;
+                // A null selection leaves the amount as it is.
+                if (value != null)
+                    Amount = value.Value;
             }
         }
 
