@@ -18,7 +18,7 @@ namespace SolnoTix.TerminalModule.Business.Services
     using SolnoTix.Services.Performance.Filters;
     using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 
-    using GoogleAnalytics.Services;
+    using global::GoogleAnalytics.Services;
 
     using JetBrains.Annotations;
 
