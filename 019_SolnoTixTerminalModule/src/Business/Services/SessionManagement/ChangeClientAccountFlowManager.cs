@@ -86,9 +86,10 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 
             try
             {
-                // Stopping streamers runs on the thread pool alongside the clears and server
-                // requests; all are awaited together before anything new is applied.
+                // Stopping streamers runs on the thread pool and finishes before the clears;
+                // the server requests are awaited together before anything new is applied.
                 var stopSteamersTask = Task.Run(StopStreamers);
+                await stopSteamersTask;
 
                 _priceSubscriptionManager.Clear();
                 _marketsService.Clear();
