@@ -139,6 +139,33 @@ namespace SolnoTix.Tests.Terminal
         }
 
         [Fact]
+        public void ALoginsBackupPruningKeepsTheNewestBesideAnOlderBackupOfTheSameDay()
+        {
+            var paths = new PathProvider { Brand = "Test" + Guid.NewGuid().ToString("N"), IsPortable = true };
+            try
+            {
+                var fileSystem = new FileSystem();
+                var storage = new StorageService(new PathBuilder(fileSystem, paths), fileSystem);
+                var folder = storage.PathBuilder.GetFolderPath(FolderType.ServerRootBackup);
+                // 08:45 under the name of the earlier versions, then 09:15 of the same day.
+                File.WriteAllText(Path.Combine(folder, "backup_2024061545.zip"), "x");
+                File.WriteAllText(Path.Combine(folder, "backup_202406150915.zip"), "x");
+
+                // Room for one more of at most two backups: the older one goes.
+                Stand<IMigrationService>.Make(name => null).CreateEnvironmentPackage(storage, "bob", 2);
+
+                Assert.Equal(new[] { "backup_202406150915.zip" }, storage.ListFiles(FolderType.ServerRootBackup, "backup_*.zip", true));
+            }
+            finally
+            {
+                if (Directory.Exists(paths.BrokerPath))
+                {
+                    Directory.Delete(paths.BrokerPath, true);
+                }
+            }
+        }
+
+        [Fact]
         public void ReplaceUserRetargetsAUsersFolderAtTheStartAndLeavesAFileOfThatName()
         {
             var builder = new PredefinedUserPathBuilder(new FileSystem(), new PathProvider()) { UserName = "alice" };

@@ -56,19 +56,20 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
 
         private static string GetNewPackageFileName(IStorageService storageService, int maxCount)
         {
-            // The ordering below is by name, and the yyyyMMdd... timestamp in the name makes this
-            // oldest to newest.
+            // The ordering below is by name, and the yyyyMMddHHmm timestamp in the name makes this
+            // oldest to newest. Names written before the hour was added (yyyyMMddmm) sort as hour 00
+            // of their day, so they come before the backups made since.
             var backupNames = storageService.ListFiles(FolderType.ServerRootBackup, Prefix + "*" + Extension, true);
             if (backupNames.Length >= maxCount)
             {
                 // Keeps the newest maxCount - 1 files and deletes the rest to leave room for the
                 // new one, e.g. maxCount 5 with 7 files keeps 4 and deletes 3.
-                backupNames.OrderByDescending(e => e)
+                backupNames.OrderByDescending(e => e.Length == Prefix.Length + 10 + Extension.Length ? e.Insert(Prefix.Length + 8, "00") : e)
                     .Skip(maxCount - 1)
                     .ForEach(name => storageService.DeleteFile(name, FolderType.ServerRootBackup));
             }
             // A second package created with the same timestamp gets the same name.
-            return Path.Combine(storageService.PathBuilder.GetFolderPath(FolderType.ServerRootBackup), Prefix + System.DateTime.Now.ToString("yyyyMMddmm") + Extension);
+            return Path.Combine(storageService.PathBuilder.GetFolderPath(FolderType.ServerRootBackup), Prefix + System.DateTime.Now.ToString("yyyyMMddHHmm") + Extension);
         }
     }
 }
