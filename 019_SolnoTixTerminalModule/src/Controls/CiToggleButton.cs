@@ -65,6 +65,7 @@ namespace SolnoTix.TerminalModule.Controls
 
 		public override void OnApplyTemplate()
 		{
+			base.OnApplyTemplate();
 			_checkedVisual = GetTemplateChild("CheckedVisual") as Border;
 			_outerPressedBorder = GetTemplateChild("OuterPressedBorder") as Border;
 			// Applies a PressedColor set before the template existed, since the change callback
