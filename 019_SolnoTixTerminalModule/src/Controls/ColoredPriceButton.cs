@@ -64,7 +64,7 @@ namespace SolnoTix.TerminalModule.Controls
                 "MarketColors",
                 typeof(MarketPropertyInfo),
                 typeof(ColoredPriceButton),
-                new PropertyMetadata(null));
+                new PropertyMetadata(null, OnStateChanged));
 
         private static readonly SolidColorBrush TransparentBrush = 
             ColorHelper.ToBrush(System.Drawing.Color.Transparent);

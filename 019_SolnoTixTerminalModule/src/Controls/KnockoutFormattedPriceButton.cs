@@ -16,7 +16,7 @@ namespace SolnoTix.TerminalModule.Controls
     /// <summary>
     /// Price box for one knockout side. The side that matches the knockout direction is
     /// highlighted, and a closed market is greyed out. It is repainted on any change of price,
-    /// version, arrow, side or highlight flags, but not when MarketColors alone changes.
+    /// version, arrow, side, highlight flags or MarketColors.
     /// </summary>
     public class KnockoutFormattedPriceButton : Button
     {
@@ -83,7 +83,7 @@ namespace SolnoTix.TerminalModule.Controls
                 "MarketColors",
                 typeof(MarketPropertyInfo),
                 typeof(KnockoutFormattedPriceButton),
-                new PropertyMetadata(null));
+                new PropertyMetadata(null, OnStateChanged));
 
         private static readonly SolidColorBrush TransparentBrush = 
             ColorHelper.ToBrush(System.Drawing.Color.Transparent);
