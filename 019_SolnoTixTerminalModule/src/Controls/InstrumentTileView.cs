@@ -13,7 +13,7 @@ namespace SolnoTix.TerminalModule.Controls
 {
     /// <summary>
     /// Templated tile that writes prices straight into named template parts. It holds a DataChanged
-    /// subscription on its view model from DataContext change until Unloaded.
+    /// subscription on its view model from DataContext change or Loaded until Unloaded.
     /// </summary>
     public class InstrumentTileView : Control
     {
@@ -27,6 +27,24 @@ namespace SolnoTix.TerminalModule.Controls
         {
             DataContextChanged += InstrumentTileView_OnDataContextChanged;
             Unloaded += OnUnloaded;
+            Loaded += OnLoaded;
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            if (_model != null)
+            {
+                return;
+            }
+
+            _model = DataContext as InstrumentViewModel;
+            if (_model == null)
+            {
+                return;
+            }
+
+            _model.DataChanged += DataChanged;
+            FillData();
         }
 
         /// <summary>
