@@ -100,6 +100,15 @@ namespace SolnoTix.TerminalModule.Controls
             // react to events while off screen.
             _eventAggregator.GetEvent<GlobalSettingsChangedEvent>().Subscribe(OnGlobalSettingsChanged, ThreadOption.UIThread);
             _eventAggregator.GetEvent<LocalizationChangedEvent>().Subscribe(OnLocalizationChanged, ThreadOption.UIThread);
+
+            _model = DataContext as InstrumentViewModel;
+            if (_model != null)
+            {
+                _model.DataChanged -= DataChanged;
+                _model.DataChanged += DataChanged;
+            }
+
+            FillData();
         }
 
         private void OnLocalizationChanged(EventArgs obj)
