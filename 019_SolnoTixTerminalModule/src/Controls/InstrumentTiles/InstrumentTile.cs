@@ -90,6 +90,13 @@ namespace SolnoTix.TerminalModule.Controls.InstrumentTiles
             // global events.
             _eventAggregator.GetEvent<GlobalSettingsChangedEvent>().Subscribe(OnGlobalSettingsChanged, ThreadOption.UIThread);
             _eventAggregator.GetEvent<LocalizationChangedEvent>().Subscribe(OnLocalizationChanged, ThreadOption.UIThread);
+            if (_model == null && DataContext is InstrumentViewModel)
+            {
+                _model = (InstrumentViewModel)DataContext;
+                _model.DataChanged += DataChanged;
+                UpdateDisplayMode();
+                FillData();
+            }
         }
 
 
@@ -118,8 +125,9 @@ namespace SolnoTix.TerminalModule.Controls.InstrumentTiles
             {
                 _model.DataChanged -= DataChanged;
             }
-            // Clearing the model stops FillData until a new data context arrives; the price
-            // subscription itself is released only when the data context changes.
+            // Clearing the model stops FillData until the tile is loaded again or a new data
+            // context arrives; the price subscription itself is released only when the data
+            // context changes.
             _model = null;
         }
 
