@@ -424,17 +424,16 @@ namespace SolnoTix.TerminalModule.Controls.InstrumentTiles
         }
 
         /// <summary>
-        /// Before initialization there is nothing drawn yet; afterwards the typefaces are rebuilt
-        /// and every layer redrawn.
+        /// The typefaces are always rebuilt; once the element has a size every layer is redrawn.
         /// </summary>
         private void OnFontPropertiesChanged()
         {
-            if (!_isInitialized)
+            _boldTypeFace = null;
+            _normalTypeFace = null;
+            if (!IsRendered)
                 return;
 
             _isInitialized = false;
-            _boldTypeFace = null;
-            _normalTypeFace = null;
             Initialize();
         }
 
