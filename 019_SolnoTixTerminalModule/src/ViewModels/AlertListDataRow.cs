@@ -72,9 +72,9 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             get
             {
-                // Sell and any non-Buy direction compare against the offer; Buy compares against
+                // Buy compares against the offer; Sell and any non-Buy direction compare against
                 // the bid.
-                if (Alert.Direction != SolnoTix.Enums.OrderDirection.Buy)
+                if (Alert.Direction == SolnoTix.Enums.OrderDirection.Buy)
                     return InstrumentViewModel.MarketPrice.OfferModel;
 
                 return InstrumentViewModel.MarketPrice.BidModel;

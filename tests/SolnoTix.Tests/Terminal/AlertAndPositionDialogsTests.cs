@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using IxneDor.Interfaces.Localization;
+using Prism.Events;
+using SolnoTix.Enums;
+using SolnoTix.Interfaces;
+using SolnoTix.Services.DataObjects;
+using SolnoTix.Services.DataObjects.Responses;
+using SolnoTix.Services.Enums;
+using SolnoTix.Services.Interfaces;
+using SolnoTix.Services.Markets;
+using SolnoTix.Services.Origins;
+using SolnoTix.Services.TradingAdvisor;
+using SolnoTix.Tests.Shell;
+using SolnoTix.TerminalModule.Business.Alerts;
+using SolnoTix.TerminalModule.Business.Events;
+using SolnoTix.TerminalModule.Business.Instruments;
+using SolnoTix.TerminalModule.Business.Queues.Requests;
+using SolnoTix.TerminalModule.ViewModels;
+using SolnoTix.TerminalModule.ViewModels.Dialogs;
+using SolnoTix.TerminalModule.ViewModels.Dialogs.Positions;
+using Xunit;
+
+namespace SolnoTix.Tests.Terminal
+{
+    /// <summary>
+    /// View models of the terminal's alerts, positions and profiles. Where they look their market up
+    /// (IInstrumentService.GetModelAsync), the lookup is still pending when they start, as it is when
+    /// the market comes from the server. They derive from the WPF view-model base, so each case runs
+    /// in the start chain's launcher.
+    /// </summary>
+    public class AlertAndPositionDialogsTests
+    {
+        private static void Check(string name)
+        {
+            var output = StartChainTests.Launch(name, "new SolnoTix.Tests.Terminal.AlertAndPositionDialogsTests.Dialogs().Run(\"" + name + "\")", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
+        [Fact]
+        public void ABuyAlertRowShowsTheOfferAndItsDistanceFromIt() => Check("BuyAlertRow");
+
+        /// <summary>
+        /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
+        /// </summary>
+        internal sealed class Inline : SynchronizationContext
+        {
+            public List<Exception> Failures { get; } = new List<Exception>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try
+                {
+                    d(state);
+                }
+                catch (Exception e)
+                {
+                    this.Failures.Add(e);
+                }
+            }
+
+            public override void Send(SendOrPostCallback d, object state) => this.Post(d, state);
+
+            /// <summary>
+            /// Makes a new one current, for an event aggregator and async methods.
+            /// </summary>
+            public static Inline Start()
+            {
+                var context = new Inline();
+                SetSynchronizationContext(context);
+                return context;
+            }
+        }
+
+        /// <summary>
+        /// The cases, in the launcher's process; each gives its failure, if any.
+        /// </summary>
+        public sealed class Dialogs
+        {
+            private const int MarketId = 401;
+
+            private readonly List<object> _subscribers = new List<object>();
+            private readonly ApiMarketInformationDTO _market = new ApiMarketInformationDTO { MarketId = MarketId, Name = "EUR/USD", PriceDecimalPlaces = 4 };
+            private MarketPrice _price;
+
+            public string Run(string name)
+            {
+                StartChainTests.LoadWpf();
+                try
+                {
+                    // Only now may a method that names WPF types be compiled.
+                    typeof(Dialogs).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
+                    return string.Empty;
+                }
+                catch (TargetInvocationException e)
+                {
+                    return e.InnerException.ToString();
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            /// <summary>
+            /// AlertListDataRow.PriceModel: a buy alert is compared with the offer, the price it
+            /// would deal at.
+            /// </summary>
+            private void BuyAlertRow()
+            {
+                Inline.Start();
+                var row = new AlertListDataRow(new Alert { MarketId = MarketId, Direction = OrderDirection.Buy, Price = 1.1010m },
+                    Localization(), new EventAggregator(), this.Instrument(1.1000m, 1.1004m), Stand<IDataFormatter>.Make(call => null));
+
+                Assert.Equal(1.1004m, row.Price);
+                Assert.Equal(0.0006m, row.DistanceAway);
+            }
+
+            /// <summary>
+            /// The market's instrument with its bid and offer; it lists who subscribes to it.
+            /// </summary>
+            private IInstrumentViewModel Instrument(decimal bid, decimal offer)
+            {
+                var formatter = Stand<IDataFormatter>.Make(call => null);
+                this._price = new MarketPrice();
+                this._price.BidModel.Init(formatter, this._market);
+                this._price.OfferModel.Init(formatter, this._market);
+                this._price.Bid = bid;
+                this._price.Offer = offer;
+                return Stand<IInstrumentViewModel>.Make(call =>
+                {
+                    switch (call.MethodName)
+                    {
+                        case "get_MarketPrice": return this._price;
+                        case "get_Market": return this._market;
+                        case "get_MarketId": return MarketId;
+                        case "get_Name": return this._market.Name;
+                        case nameof(IInstrumentViewModel.Subscribe):
+                            this._subscribers.Add(call.InArgs[0]);
+                            return null;
+                        case nameof(IInstrumentViewModel.Unsubscribe):
+                            this._subscribers.Remove(call.InArgs[0]);
+                            return null;
+                        default: return null;
+                    }
+                });
+            }
+
+            /// <summary>
+            /// Texts are their keys.
+            /// </summary>
+            private static ILocalizationRegistry Localization()
+            {
+                var provider = Stand<ILocalizationProvider>.Make(call => call.InArgs.FirstOrDefault()?.ToString());
+                return Stand<ILocalizationRegistry>.Make(call => provider);
+            }
+        }
+    }
+}
