@@ -26,6 +26,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         private readonly IDataFormatter _dataFormatter;
         private readonly IAlertCommands _alertCommands;
         private readonly IInstrumentService _instrumentService;
+        private int _refreshVersion;
 
         /// <summary>
         /// Повідомлення про зміни у сітці
@@ -145,6 +146,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             // Remember the selection by id so it can be restored after the merge; selection is
             // cleared meanwhile.
+            var version = ++_refreshVersion;
             var selectedItemId = SelectedItem?.Alert.Id;
             SelectedItem = null;
 
@@ -162,8 +164,13 @@ namespace SolnoTix.TerminalModule.ViewModels
                 if (existing == null)
                 {
                     // Each new row awaits its instrument model, so rows are added one at a time
-                    // and another refresh may interleave at this await.
-                    Items.Add(new AlertListDataRow(alert, LocalizationRegistry, EventAggregator, await _instrumentService.GetModelAsync(alert.MarketId),
+                    // and another refresh may interleave at this await; a superseded refresh stops here.
+                    var model = await _instrumentService.GetModelAsync(alert.MarketId);
+                    if (version != _refreshVersion)
+                    {
+                        return;
+                    }
+                    Items.Add(new AlertListDataRow(alert, LocalizationRegistry, EventAggregator, model,
                             _dataFormatter));
                 }
                 else

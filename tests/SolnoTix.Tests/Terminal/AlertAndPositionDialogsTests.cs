@@ -44,6 +44,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void ABuyAlertRowShowsTheOfferAndItsDistanceFromIt() => Check("BuyAlertRow");
 
+        [Fact]
+        public void TwoAlertListChangesDuringTheMarketLookupAddTheNewAlertOnce() => Check("AlertListRefreshedTwice");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -85,6 +88,7 @@ namespace SolnoTix.Tests.Terminal
 
             private readonly List<object> _subscribers = new List<object>();
             private readonly ApiMarketInformationDTO _market = new ApiMarketInformationDTO { MarketId = MarketId, Name = "EUR/USD", PriceDecimalPlaces = 4 };
+            private readonly TaskCompletionSource<IInstrumentViewModel> _loading = new TaskCompletionSource<IInstrumentViewModel>();
             private MarketPrice _price;
 
             public string Run(string name)
@@ -118,6 +122,34 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.Equal(1.1004m, row.Price);
                 Assert.Equal(0.0006m, row.DistanceAway);
+            }
+
+            /// <summary>
+            /// AlertListViewModel.RefreshAlerts: a second change event arrives while the new
+            /// alert's market is still being looked up.
+            /// </summary>
+            private void AlertListRefreshedTwice()
+            {
+                var ui = Inline.Start();
+                var events = new EventAggregator();
+                var alert = new Alert { Id = 7, MarketId = MarketId, Direction = OrderDirection.Sell, Price = 1.0990m };
+                var list = new AlertListViewModel(Stand<IAlertService>.Make(call => new Alert[0]), events, Stand<IAlertCommands>.Make(call => null),
+                    Localization(), Stand<IDataFormatter>.Make(call => null), this.Instruments(), Stand<GALVENO.UI.Workspaces.IGridAware>.Make(call => null));
+
+                events.GetEvent<AlertListChangedEvent>().Publish(new[] { alert });
+                events.GetEvent<AlertListChangedEvent>().Publish(new[] { alert });
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+
+                Assert.Empty(ui.Failures);
+                Assert.Equal(new[] { 7 }, list.Items.Select(row => row.Alert.Id));
+            }
+
+            /// <summary>
+            /// The instrument service, whose lookup ends when the case sets <see cref="_loading"/>.
+            /// </summary>
+            private IInstrumentService Instruments()
+            {
+                return Stand<IInstrumentService>.Make(call => call.MethodName == nameof(IInstrumentService.GetModelAsync) ? this._loading.Task : null);
             }
 
             /// <summary>
