@@ -58,7 +58,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             get { return _isBusy; }
             // A fresh token source is created on each busy start, and it is dropped when the form
             // becomes idle; Cancel relies on it being non-null while busy.
-            set { Set(ref _isBusy, value, OnIsBusyChanged); _cancellationTokenSource = value ? new CancellationTokenSource() : null; }
+            set { _cancellationTokenSource = value ? new CancellationTokenSource() : null; Set(ref _isBusy, value, OnIsBusyChanged); }
         }
 
         public OptionViewModel[] Folders { get; private set; }
