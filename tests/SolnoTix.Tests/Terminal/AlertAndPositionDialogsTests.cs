@@ -47,6 +47,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void TwoAlertListChangesDuringTheMarketLookupAddTheNewAlertOnce() => Check("AlertListRefreshedTwice");
 
+        [Fact]
+        public void EditingAnAlertWhileItsMarketLoadsSetsTheConditionOnceItArrives() => Check("EditAlert");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -145,6 +148,24 @@ namespace SolnoTix.Tests.Terminal
             }
 
             /// <summary>
+            /// AlertDialogViewModel.Initialize(Alert, Origin): the alert's price is set before its
+            /// market has arrived; the condition follows once it has.
+            /// </summary>
+            private void EditAlert()
+            {
+                Inline.Start();
+                var dialog = new AlertDialogViewModel(null, Stand<IAlertService>.Make(call => null), Stand<SolnoTix.Services.Interfaces.IPriceProvider>.Make(call => null),
+                    new EventAggregator(), Properties(), this.Instruments(), null, null, Stand<IDataFormatter>.Make(call => null), null);
+
+                dialog.Initialize(new Alert { Id = 7, MarketId = MarketId, Direction = OrderDirection.Buy, Price = 1.1010m }, Origin.PriceAlerts);
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+
+                // 1.1010 is above the offer of 1.1004: the alert fires on a rise.
+                Assert.Equal("AlertView_Higher", dialog.ConditionText);
+                Assert.False(dialog.IsBusy);
+            }
+
+            /// <summary>
             /// The instrument service, whose lookup ends when the case sets <see cref="_loading"/>.
             /// </summary>
             private IInstrumentService Instruments()
@@ -189,6 +210,19 @@ namespace SolnoTix.Tests.Terminal
             {
                 var provider = Stand<ILocalizationProvider>.Make(call => call.InArgs.FirstOrDefault()?.ToString());
                 return Stand<ILocalizationRegistry>.Make(call => provider);
+            }
+
+            /// <summary>
+            /// The terminal's settings with the default alert sound.
+            /// </summary>
+            private static SolnoTix.TerminalModule.Business.Storage.PropertyRegistry.IPropertyRegistry Properties()
+            {
+                var global = (SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.GlobalSettingsPropertyViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(
+                    typeof(SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.GlobalSettingsPropertyViewModel));
+                global.Sounds = new SolnoTix.TerminalModule.ViewModels.Properties.Helpers.SoundPropertyModel();
+                var properties = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.PropertyViewModel));
+                properties.GetType().GetField("<GlobalSettings>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(properties, global);
+                return Stand<SolnoTix.TerminalModule.Business.Storage.PropertyRegistry.IPropertyRegistry>.Make(call => call.MethodName == "get_Properties" ? properties : null);
             }
         }
     }

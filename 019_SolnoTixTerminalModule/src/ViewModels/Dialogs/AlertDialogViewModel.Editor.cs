@@ -422,6 +422,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 SetPrice(centerPrice ?? 0);
             }
 
+            SetCondition();
             PriceFormatInfo = DataFormatter.GetNumberFormat(market.PriceDecimalPlaces);
             PriceSmallChange = PipsHelper.ToPipSize(market.PriceDecimalPlaces);
             // Clears the busy flag raised while the instrument was being loaded.
@@ -534,7 +535,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             }
             catch (Exception e)
             {
-                // The busy flag is not cleared here, so it stays set after a failed save.
+                // ShowError clears the busy flag, so the user can submit again after a failed save.
                 Logger.Warning(e);
                 ShowError(GetString(SaveAlertFailedMessageKey));
             }
@@ -617,7 +618,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 
         private void SetCondition()
         {
-            if (PriceBinding.HasValue)
+            if (PriceBinding.HasValue && Instrument != null)
             {
                 // A target above the live price alerts on rising, otherwise on falling; a target
                 // equal to it counts as Lower but cannot be submitted.
