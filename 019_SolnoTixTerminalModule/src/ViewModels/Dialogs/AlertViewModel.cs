@@ -401,6 +401,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             PriceSmallChange = market.PriceDecimalPlaces.ToPipSize();
             // Clears the busy flag set by the MarketId setter.
             IsBusy = false;
+            SetCondition();
             Instrument.DataChanged += DataChanged;
         }
 
@@ -531,7 +532,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 
         private void SetCondition()
         {
-            if (PriceBinding.HasValue)
+            if (PriceBinding.HasValue && Instrument != null)
             {
                 // A target above the current price fires on GreaterThan. A target at or below it
                 // fires on LessThan.
