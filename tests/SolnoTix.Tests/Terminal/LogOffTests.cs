@@ -27,7 +27,8 @@ namespace SolnoTix.Tests.Terminal
     /// of 014 and 019 (Session, TerminalSessionManager, LoginFlowManager, EnvironmentService). Mono
     /// cannot compile LoginFlowManager.Logout itself (it names the confirm dialog's WPF view and the
     /// WPF property view model), so the test takes its path from the status it sets, LogoutInProgress,
-    /// and runs its last step, LoginFlowManagerBase.Logout, on the same object.
+    /// and runs its last step, LoginFlowManagerBase.Logout, on the same object. The answer of the
+    /// confirm dialog that Logout shows first is read from its view model.
     /// </summary>
     public class LogOffTests
     {
@@ -123,6 +124,62 @@ namespace SolnoTix.Tests.Terminal
 
             Assert.Equal(new[] { "DeleteSession bob S1" }, server.Calls);
             Assert.Equal("LogoutInProgress LoggedOut", string.Join(" ", statuses));
+        }
+
+        [Fact]
+        public void APlainNoWhilePositionsLackStopsCancelsTheLogOff()
+        {
+            // The confirm dialog's view model derives from the WPF view-model base: it runs in the start chain's launcher.
+            var output = Shell.StartChainTests.Launch("ConfirmLogOff", "new SolnoTix.Tests.Terminal.LogOffTests.Confirm().Run()", string.Empty);
+            Assert.True(output == Shell.StartChainTests.End, output);
+        }
+
+        /// <summary>
+        /// The log-off confirmation (ConfirmLogOffViewModel) as LoginFlowManager.Logout shows it, in the
+        /// launcher's process: the server does not ask for the count of positions without stops, one
+        /// open position has none, and the user answers No. It gives the failure, if any.
+        /// </summary>
+        public sealed class Confirm
+        {
+            public string Run()
+            {
+                Shell.StartChainTests.LoadWpf();
+                try
+                {
+                    // Only now may a method that names WPF types be compiled.
+                    this.AnswerNo();
+                    return string.Empty;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void AnswerNo()
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
+                var settings = Stand<SolnoTix.Services.Settings.IServerSettings>.Make(call => null);
+                var account = new SolnoTix.Services.DataObjects.Responses.AccountInformationResponseDTO();
+                var session = Stand<ISession>.Make(call => call.MethodName == "get_ServerSettings" ? settings : call.MethodName == "get_ActiveClientAccount" ? (object)account : null);
+                var positions = Stand<SolnoTix.Services.Portfolio.IPortfolioService>.Make(call => new[] { new SolnoTix.Services.Portfolio.Positions.OpenPosition() });
+                var margin = Stand<SolnoTix.Services.Portfolio.IAccountMarginService>.Make(call => new SolnoTix.Services.Queues.Mappers.DataObjects.ClientAccountMarginDTO());
+
+                // The saved expanded state of the dialog (MiscellaneousProperties.ExpandCfo).
+                var properties = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.PropertyViewModel));
+                properties.GetType().GetField("<MiscellaneousProperties>k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(properties, new SolnoTix.TerminalModule.ViewModels.Properties.ViewModels.MiscellaneousPropertyViewModel());
+                var registry = Stand<SolnoTix.TerminalModule.Business.Storage.PropertyRegistry.IPropertyRegistry>.Make(call => properties);
+
+                var dialog = new SolnoTix.TerminalModule.ViewModels.Dialogs.ConfirmLogOffViewModel(null, new EventAggregator(), margin, null, positions, registry, null, session);
+                Assert.Equal("Confirmation_No", dialog.CloseButtonText);
+
+                dialog.CloseCommand.Execute();
+                dialog.OnClose();
+
+                Assert.Equal(SolnoTix.TerminalModule.ViewModels.Dialogs.ConfirmLogOffResult.SkipLogout, dialog.Result);
+            }
         }
     }
 }

@@ -123,9 +123,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             }
             else
             {
-                // Any explicit "No" answer while unprotected positions exist is turned into a
-                // request to review them; with none, "No" just cancels the log-off.
-                Result = _positionsCountWithoutStopLimits == 0 ? ConfirmLogOffResult.SkipLogout : ConfirmLogOffResult.Review;
+                // An explicit answer while the Review button is shown is turned into a request to
+                // review the unprotected positions; otherwise "No" just cancels the log-off.
+                Result = _session.ServerSettings.LogOutPositionCount && _positionsCountWithoutStopLimits > 0 ? ConfirmLogOffResult.Review : ConfirmLogOffResult.SkipLogout;
             }
 
             // Unsubscribing here is what ends the subscriptions taken in the constructor; without
