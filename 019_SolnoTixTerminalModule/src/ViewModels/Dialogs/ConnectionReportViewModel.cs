@@ -157,7 +157,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 
         protected override bool CanSubmit()
         {
-            return !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Email);
+            return !IsBusy && !string.IsNullOrEmpty(UserName) && !string.IsNullOrEmpty(Email);
         }
 
         protected override void OnSubmit()
