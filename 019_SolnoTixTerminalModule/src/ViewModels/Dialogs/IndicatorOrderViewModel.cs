@@ -116,12 +116,16 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         public bool IsBuy
         {
             get { return _isBuy; }
-            set { Set(ref _isBuy, value); }
+            set
+            {
+                Set(ref _isBuy, value);
+                SubmitCommand.RaiseCanExecuteChanged();
+            }
         }
 
         /// <summary>
-        /// Submit is allowed only with indicator, output, trigger value and amount all set, a
-        /// non-knockout market, and an amount within the instrument's inclusive min and max.
+        /// Submit is allowed only with indicator, output, trigger value and amount all set, a buy
+        /// direction on a knockout market, and an amount within the instrument's inclusive min and max.
         /// </summary>
         private bool IsValid
         {
@@ -132,9 +136,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                     return false;
                 }
 
-                // Knockout markets never pass, so on such a market the dialog can be shown but
+                // Knockout markets permit only buy orders, so a sell order on such a market is
                 // never submitted.
-                if (IsKnockoutMarket)
+                if (IsKnockoutMarket && !IsBuy)
                 {
                     return false;
                 }
