@@ -50,6 +50,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void EditingAnAlertWhileItsMarketLoadsSetsTheConditionOnceItArrives() => Check("EditAlert");
 
+        [Fact]
+        public void AFailedMarketLookupAfterAReverseCloseIsReportedInTheDialog() => Check("ReverseLookupFails");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -90,6 +93,7 @@ namespace SolnoTix.Tests.Terminal
             private const int MarketId = 401;
 
             private readonly List<object> _subscribers = new List<object>();
+            private readonly List<string> _calls = new List<string>();
             private readonly ApiMarketInformationDTO _market = new ApiMarketInformationDTO { MarketId = MarketId, Name = "EUR/USD", PriceDecimalPlaces = 4 };
             private readonly TaskCompletionSource<IInstrumentViewModel> _loading = new TaskCompletionSource<IInstrumentViewModel>();
             private MarketPrice _price;
@@ -166,6 +170,26 @@ namespace SolnoTix.Tests.Terminal
             }
 
             /// <summary>
+            /// ReversePositionViewModel: the close has succeeded (the tracker's OnSuccess), then
+            /// the market lookup for the opposite order fails.
+            /// </summary>
+            private void ReverseLookupFails()
+            {
+                var ui = Inline.Start();
+                var failed = new TaskCompletionSource<ApiMarketInformationDTO>();
+                failed.SetException(new TimeoutException("market 401"));
+                var dialog = new ReversePositionViewModel(null, null, null, null, new EventAggregator(), Stand<SolnoTix.TerminalModule.Business.Notifications.ITerminalMessageVisitor>.Make(call => null),
+                    this.Record<SolnoTix.TerminalModule.ViewModels.Helpers.IDealerActionTracker>(), this.Instruments(), null, null, Stand<IMarketsService>.Make(call => failed.Task));
+
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+                dialog.PositionInfo = new PositionInfo { MarketId = MarketId, OrderId = 3001, TicketId = "3001", Amount = 10m, IsBuy = true };
+                typeof(ReversePositionViewModel).GetMethod("OnSuccessClosePosition", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null);
+
+                Assert.Empty(ui.Failures);
+                Assert.Contains("ProcessResult True", this._calls);
+            }
+
+            /// <summary>
             /// The instrument service, whose lookup ends when the case sets <see cref="_loading"/>.
             /// </summary>
             private IInstrumentService Instruments()
@@ -200,6 +224,18 @@ namespace SolnoTix.Tests.Terminal
                             return null;
                         default: return null;
                     }
+                });
+            }
+
+            /// <summary>
+            /// An interface that lists the calls made to it.
+            /// </summary>
+            private T Record<T>()
+            {
+                return Stand<T>.Make(call =>
+                {
+                    this._calls.Add(call.MethodName + " " + string.Join(" ", call.InArgs));
+                    return null;
                 });
             }
 

@@ -260,9 +260,22 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
         {
             // DMA markets take a separate request type. If the market lookup returns null, the
             // standard trade path is used.
-            var market = await MarketService.GetMarketAsync(PositionInfo.MarketId);
+            bool isDma;
 
-            if (market != null && market.IsDMA)
+            try
+            {
+                var market = await MarketService.GetMarketAsync(PositionInfo.MarketId);
+
+                isDma = market != null && market.IsDMA;
+            }
+            catch (Exception e)
+            {
+                OnSubmitError(e);
+
+                return;
+            }
+
+            if (isDma)
             {
                 await CreateDmaOrder();
 
