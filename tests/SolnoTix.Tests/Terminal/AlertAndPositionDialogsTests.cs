@@ -51,6 +51,12 @@ namespace SolnoTix.Tests.Terminal
         public void EditingAnAlertWhileItsMarketLoadsSetsTheConditionOnceItArrives() => Check("EditAlert");
 
         [Fact]
+        public void ClosingAPositionShowsItsBidOnceTheMarketArrives() => Check("ClosePosition");
+
+        [Fact]
+        public void ACloseDialogShutBeforeTheMarketArrivesStaysUnsubscribed() => Check("ClosePositionShutEarly");
+
+        [Fact]
         public void AFailedMarketLookupAfterAReverseCloseIsReportedInTheDialog() => Check("ReverseLookupFails");
 
         /// <summary>
@@ -170,6 +176,35 @@ namespace SolnoTix.Tests.Terminal
             }
 
             /// <summary>
+            /// ClosePositionViewModelBase.PositionInfo: the close dialog of a long position, its
+            /// market still being looked up.
+            /// </summary>
+            private void ClosePosition()
+            {
+                var dialog = this.CloseDialog();
+
+                dialog.PositionInfo = new PositionInfo { MarketId = MarketId, OrderId = 3001, TicketId = "3001", Amount = 10m, IsBuy = true };
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+
+                Assert.Same(this._price.BidModel, dialog.PriceModel);
+                Assert.Equal(new object[] { dialog }, this._subscribers);
+            }
+
+            /// <summary>
+            /// ClosePositionViewModelBase.OnClose before the market has arrived.
+            /// </summary>
+            private void ClosePositionShutEarly()
+            {
+                var dialog = this.CloseDialog();
+
+                dialog.PositionInfo = new PositionInfo { MarketId = MarketId, OrderId = 3001, TicketId = "3001", Amount = 10m, IsBuy = true };
+                dialog.OnClose();
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+
+                Assert.Empty(this._subscribers);
+            }
+
+            /// <summary>
             /// ReversePositionViewModel: the close has succeeded (the tracker's OnSuccess), then
             /// the market lookup for the opposite order fails.
             /// </summary>
@@ -187,6 +222,16 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.Empty(ui.Failures);
                 Assert.Contains("ProcessResult True", this._calls);
+            }
+
+            private ClosePositionViewModel CloseDialog()
+            {
+                // The submit command's KPI timing takes its services from the locator, as the bootstrapper sets it.
+                var container = new IxneDor.Container();
+                container.RegisterFallback((type, name) => type.IsInterface, request => null);
+                Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => new GALVENO.Services.Core.LightInjectServiceLocator(container));
+                return new ClosePositionViewModel(null, null, null, new EventAggregator(), null, this.Record<SolnoTix.TerminalModule.ViewModels.Helpers.IDealerActionTracker>(), null,
+                    this.Instruments(), null, null, null);
             }
 
             /// <summary>

@@ -63,6 +63,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
         private decimal? _initialAmount;
         private decimal? _amount;
         private PriceViewModel _priceModel;
+        private bool _isClosed;
 
         protected IPerformanceService PerformanceService { get; }
 
@@ -82,7 +83,6 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
                 // this dialog to the instrument. OnClose removes the subscription.
                 _positionInfo = value;
                 InitializePriceModel(value);
-                _instrument.Subscribe(this);
             }
         }
 
@@ -204,7 +204,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
         {
             base.OnClose();
 
-            _instrument.Unsubscribe(this);
+            _isClosed = true;
+            _instrument?.Unsubscribe(this);
         }
 
         protected override Task OnSubmitCommand()
@@ -306,6 +307,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Positions
             // This method is async void, so the caller does not wait for the instrument or
             // PriceModel to be assigned.
             _instrument = await _instrumentService.GetModelAsync(value.MarketId);
+            if (_isClosed)
+                return;
+            _instrument.Subscribe(this);
 
             // The position's own knockout level overrides the level on both sides of the shared
             // instrument price.
