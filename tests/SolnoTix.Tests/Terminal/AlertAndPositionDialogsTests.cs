@@ -59,6 +59,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void AFailedMarketLookupAfterAReverseCloseIsReportedInTheDialog() => Check("ReverseLookupFails");
 
+        [Fact]
+        public void TheProfileTypeChosenInTheEditorIsSaved() => Check("SavedProfileType");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -222,6 +225,35 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.Empty(ui.Failures);
                 Assert.Contains("ProcessResult True", this._calls);
+            }
+
+            /// <summary>
+            /// ProfileEditorViewModel: a NAV profile turned into a multi-account one and submitted.
+            /// </summary>
+            private void SavedProfileType()
+            {
+                Inline.Start();
+                var saved = new List<Profile>();
+                var account = new AccountInformationResponseDTO
+                {
+                    TradingAccounts = new[] { new SolnoTix.TerminalModule.Business.Services.DataObjects.TradingAccountDTO { TradingAccountId = 7001, TradingAccountType = "CFD" } },
+                };
+                var advisor = Stand<ITradingAdvisorService>.Make(call =>
+                {
+                    if (call.MethodName == nameof(ITradingAdvisorService.SaveProfile))
+                    {
+                        saved.Add((Profile)call.InArgs[0]);
+                    }
+
+                    return call.MethodName == nameof(ITradingAdvisorService.GetManagedAccounts) ? new TradingAccount[0] : (object)Task.FromResult(0);
+                });
+                var editor = new ProfileEditorViewModel(Stand<ISession>.Make(call => call.MethodName == "get_ActiveClientAccount" ? account : null), null, advisor, new EventAggregator());
+                editor.Init(new Profile(12, 7001, ProfileType.Nav, "Growth", ProductType.ContractForDifference, false));
+
+                editor.SelectedProfileType = editor.ProfileTypes.Single(e => e.Value == ProfileType.MultiAccount);
+                editor.SubmitCommand.ExecuteAsync().Wait();
+
+                Assert.Equal(ProfileType.MultiAccount, saved.Single().ProfileType);
             }
 
             private ClosePositionViewModel CloseDialog()

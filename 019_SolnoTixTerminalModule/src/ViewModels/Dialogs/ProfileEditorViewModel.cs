@@ -68,6 +68,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             {
                 if (Set(ref _selectedProfileType, value))
                 {
+                    ProfileType = _selectedProfileType?.Value ?? ProfileType;
                     OnPropertyChanged("IsDefaultEnabled");
                 }
             }
