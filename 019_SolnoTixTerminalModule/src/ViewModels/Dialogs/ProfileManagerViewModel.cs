@@ -125,7 +125,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
 
         #region Commands
 
-        private bool CanCreateProfileCommand() => !IsBusy;
+        private bool CanCreateProfileCommand() => !IsBusy && SelectedProductType != null;
 
         private void OnCreateProfileCommand()
         {
