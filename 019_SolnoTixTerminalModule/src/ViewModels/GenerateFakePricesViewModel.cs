@@ -164,6 +164,7 @@ namespace SolnoTix.TerminalModule.ViewModels
             _priceProvider = priceProvider;
             _eventAggregator = eventAggregator;
             _timeService = timeService;
+            _startTime = _timeService.Now - _priceProvider.ElapsedTime;
             StartCommand = new DelegateCommandEx(OnStartCommand, CanStartCommand);
             StopCommand = new DelegateCommandEx(OnStopCommand, CanStopCommand);
             // A positive total time means the provider has already been started, so the fields
