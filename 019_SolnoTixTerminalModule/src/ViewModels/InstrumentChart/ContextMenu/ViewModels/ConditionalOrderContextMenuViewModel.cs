@@ -98,7 +98,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         private bool CanRemoveAllAttachedOrders()
         {
 
-            if (!CanDeal)
+            if (!CanDeal || _order == null)
             {
                 return false;
             }
@@ -150,7 +150,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         {
             base.OnContextChange();
             // The order can be null if the portfolio has no pending order with that id; the
-            // handlers and CanRemoveAllAttachedOrders then dereference it.
+            // handlers then dereference it, while CanRemoveAllAttachedOrders reports false.
             _order = _portfolioService.GetPendingOrder(((OrderBalloon)Context.AssociatedObject).OrderId);
             // These two are refreshed explicitly because their state depends on the newly loaded
             // order.
