@@ -29,8 +29,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         private bool CanDeleteIndicator()
         {
             // _indicatorObject is null when no indicator could be resolved for the clicked object,
-            // so this would throw in that case.
-            return ChartModel.IndicatorsModel.DeleteIndicatorCommand.CanExecute(_indicatorObject.Adapter);
+            // so deletion is unavailable in that case.
+            return _indicatorObject != null && ChartModel.IndicatorsModel.DeleteIndicatorCommand.CanExecute(_indicatorObject.Adapter);
         }
 
         private void OnDeleteIndicator()
