@@ -91,9 +91,9 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
 		private bool CanShowTradingSystemEventsCommand()
 		{
-			// Dereferences tradingSystemObject without a null check, unlike the knockout check in
-			// CanStartStopTradingSystem.
-			return ChartModel.TradingSystemsModel.ShowTradingSystemEventsCommand.CanExecute(tradingSystemObject.Adapter);
+			// Returns false when no trading system was resolved for the clicked object.
+			return tradingSystemObject != null
+			       && ChartModel.TradingSystemsModel.ShowTradingSystemEventsCommand.CanExecute(tradingSystemObject.Adapter);
 		}
 
 		private void OnShowTradingSystemEvents()
@@ -103,7 +103,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
 		private bool CanDeleteTradingSystem()
 		{
-			return this.ChartModel.TradingSystemsModel.DeleteTradingSystemCommand.CanExecute(tradingSystemObject.Adapter);
+			return tradingSystemObject != null
+			       && this.ChartModel.TradingSystemsModel.DeleteTradingSystemCommand.CanExecute(tradingSystemObject.Adapter);
 		}
 
 		private void OnDeleteTradingSystem()
@@ -119,8 +120,9 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 		private bool CanStartStopTradingSystem()
 		{
 			// A null market gives false, so start/stop is disabled both for knockout markets and
-			// when no market is set.
-			return this.ChartModel.Market?.IsKnockout == false
+			// when no market is set; so does a clicked object with no trading system.
+			return this.tradingSystemObject != null
+			       && this.ChartModel.Market?.IsKnockout == false
 			       && this.ChartModel.TradingSystemsModel.StartStopTradingSystemCommand.CanExecute(this.tradingSystemObject.Adapter);
 		}
 
