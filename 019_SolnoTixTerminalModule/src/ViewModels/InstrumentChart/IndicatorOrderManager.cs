@@ -58,6 +58,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 		private readonly ILocalizationRegistry _localizationRegistry;
 		private readonly IEventAggregator _eventAggregator;
 		private readonly System.Collections.Generic.List<IndicatorOrder> _orders = new System.Collections.Generic.List<IndicatorOrder>();
+		private readonly System.Collections.Generic.HashSet<IndicatorOrder> _pendingOrders = new System.Collections.Generic.HashSet<IndicatorOrder>();
 
 		#endregion
 
@@ -147,8 +148,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 			}
 
 			var tasks = _orders
-				.Where(p => p.IsConditionSatisfied)
-				.Select(p => SubmitOrder(p))
+				.Where(p => p.IsConditionSatisfied && _pendingOrders.Add(p))
+				.Select(p => SubmitPendingOrder(p))
 				.ToArray();
 
 			// This call does not wait for the tasks. The collection-changed event fires before any
@@ -320,8 +321,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 			// becomes the next PrevValue.
 			if ((prevValue > triggerValue) && (triggerValue > curValue))
 			{
-				// IsConditionSatisfied is never reset, so an order stays satisfied until
-				// SubmitOrder removes it.
+				// IsConditionSatisfied is reset only when sending the order fails, so an order
+				// stays satisfied until SubmitOrder removes it.
 				order.IsConditionSatisfied = true;
 				return;
 			}
@@ -364,6 +365,26 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 			// The order is removed only after the trade task finishes, whatever the response says.
 			// If Trade throws, the order stays.
 			_orders.Remove(indicatorOrder);
+		}
+
+		private async Task SubmitPendingOrder(IndicatorOrder indicatorOrder)
+		{
+			try
+			{
+				await SubmitOrder(indicatorOrder);
+			}
+			catch (Exception ex)
+			{
+				// A failed order waits for a new crossing instead of being sent again at once: the
+				// next check only records a value, as PrevValue is cleared.
+				indicatorOrder.IsConditionSatisfied = false;
+				indicatorOrder.PrevValue = null;
+				System.Diagnostics.Trace.TraceError(ex.ToString());
+			}
+			finally
+			{
+				_pendingOrders.Remove(indicatorOrder);
+			}
 		}
 
 		private bool GetAutoRollover()
