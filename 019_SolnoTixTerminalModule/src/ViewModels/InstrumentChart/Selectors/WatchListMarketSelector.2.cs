@@ -38,6 +38,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.Selectors
 		}
 
 		public WatchListMarketSelector(IMarketsService marketsService, IEventAggregator eventAggregator, ILocalizationRegistry localizationRegistry, ILogger logger)
+			: base(marketsService)
 		{
 			if (marketsService == null)
 				throw new ArgumentNullException("marketsService");
