@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using SolnoTix.Algo.Core.Interfaces;
 using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Services.DataObjects;
 using SolnoTix.Services.DataObjects.Requests;
 using SolnoTix.Services.DataObjects.Responses;
+using SolnoTix.Services.Enums;
 using SolnoTix.Services.Interfaces;
 using SolnoTix.Services.Queues.Mappers.DataObjects;
 using SolnoTix.Services.Server.Clients;
@@ -19,9 +21,9 @@ namespace SolnoTix.Tests.Charts
 {
     /// <summary>
     /// The orders a chart sends by itself (019 ViewModels/InstrumentChart): the indicator orders
-    /// (IndicatorOrderManager) that trade when an indicator's output crosses their trigger, with
-    /// the trading API answered in memory. They hold the chart's WPF view model, so they run in
-    /// the start chain's launcher.
+    /// (IndicatorOrderManager) that trade when an indicator's output crosses their trigger, and the
+    /// trading systems' orders (TradingSystemOrderTracker), with the trading API answered in memory.
+    /// Both hold the chart's WPF view model, so they run in the start chain's launcher.
     /// </summary>
     public class ChartOrdersTests
     {
@@ -39,6 +41,13 @@ namespace SolnoTix.Tests.Charts
             Assert.True(output == "trades: 1" + StartChainTests.End, output);
         }
 
+        [Fact]
+        public void ATradingSystemResendThatFaultsLeavesTheTerminalRunning()
+        {
+            var output = StartChainTests.Launch("TradingSystemResend", "new SolnoTix.Tests.Charts.ChartOrdersTests.Orders().Resend()", string.Empty);
+            Assert.True(output == "trades: 2" + StartChainTests.End, output);
+        }
+
         /// <summary>
         /// The orders, in the launcher's process; each run gives the number of trades sent, or the failure.
         /// </summary>
@@ -53,6 +62,26 @@ namespace SolnoTix.Tests.Charts
                 {
                     // Only now may a method that names WPF types be compiled.
                     this.CrossTheTrigger(pending);
+                    return "trades: " + this.Sent();
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            public string Resend()
+            {
+                // A fault that escapes to the thread pool ends the process; it is written first.
+                AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
+                {
+                    Console.Write("unhandled: " + e.ExceptionObject);
+                    Console.Out.Flush();
+                };
+                StartChainTests.LoadWpf();
+                try
+                {
+                    this.SendATradingSystemOrder();
                     return "trades: " + this.Sent();
                 }
                 catch (Exception e)
@@ -133,6 +162,31 @@ namespace SolnoTix.Tests.Charts
                 value = 1.1990;
                 manager.Recalculate();
                 manager.Recalculate();
+            }
+
+            /// <summary>
+            /// A trading system's buy on market 401: the server answers the trade with an error, and
+            /// the tracker's resend faults (the connection is lost).
+            /// </summary>
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void SendATradingSystemOrder()
+            {
+                var order = Stand<ITradingSystemOrder>.Make(call => call.MethodName == "get_Amount" ? (object)1m : call.MethodName == "get_IsOpen" || call.MethodName == "get_IsBuy" ? (object)true : null);
+                var systems = Stand<ITradingSystemRunner>.Make(call => call.MethodName == nameof(ITradingSystemRunner.GetOrdersToSubmit) ? new[] { order } : null);
+                var api = this.TradingApi(n => n == 1
+                    ? Task.FromResult(new ApiTradeOrderResponseDTO { Status = InstructionStatus.Error })
+                    : Task.FromException<ApiTradeOrderResponseDTO>(new TimeoutException()));
+                var tracker = new TradingSystemOrderTracker(Prices(), null, null, api, systems, Chart(null));
+
+                tracker.ProcessOrders();
+
+                // The resend is sent from the first trade's continuation; its fault would end the process.
+                for (var wait = 0; wait < 50 && this.Sent() < 2; wait++)
+                {
+                    Thread.Sleep(100);
+                }
+
+                Thread.Sleep(1000);
             }
         }
     }

@@ -152,7 +152,17 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                     // Each resend waits for its own response and then checks it again with attempt
                     // + 1. A response that is waiting for a quote still stops the runner at this
                     // point.
-                    OnTradeResponse(await _tradingApiService.Trade(request), tradingSystemId, request, attempt + 1);
+                    SolnoTix.Services.DataObjects.Responses.ApiTradeOrderResponseDTO retryResponse;
+                    try
+                    {
+                        retryResponse = await _tradingApiService.Trade(request);
+                    }
+                    catch (Exception)
+                    {
+                        // A resend that faults is dropped, like a first trade that faults.
+                        return;
+                    }
+                    OnTradeResponse(retryResponse, tradingSystemId, request, attempt + 1);
                 }
             }
         }
