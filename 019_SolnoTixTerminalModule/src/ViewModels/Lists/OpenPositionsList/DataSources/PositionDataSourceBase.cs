@@ -102,7 +102,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 
 		private bool CanEditPositionCommand()
 		{
-			if (!OrderCommands.CanDeal)
+			if (!OrderCommands.CanDeal || Position == null)
 			{
 				return false;
 			}
@@ -150,8 +150,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 			switch (e.PropertyName)
 			{
 				case nameof(Position.OpenTradeEquity):
-					Row.OpenTradeEquity = Position.OpenTradeEquity.Value;
-					Row.Currency = Position.OpenTradeEquity.Currency.IsoCode;
+					Row.OpenTradeEquity = Position.OpenTradeEquity?.Value;
+					Row.Currency = Position.OpenTradeEquity?.Currency.IsoCode;
 					return;
 
 				case nameof(Position.Margin):
@@ -162,7 +162,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 					// On FX JPY knockout markets the pip/point P&L is divided by 100, so a value
 					// of 250 shows as 2.5. Line 193 applies the same rule and the two must stay in
 					// step.
-					Row.PipPointPnl = Market.IsFxJpyMarket && Market.IsKnockout ? Position.PipPointPnl.Value / 100m : Position.PipPointPnl.Value;
+					Row.PipPointPnl = Market.IsFxJpyMarket && Market.IsKnockout ? Position.PipPointPnl?.Value / 100m : Position.PipPointPnl?.Value;
 					return;
 			}
 		}
