@@ -41,6 +41,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
 		private int? _maxResults = 100;
 		private NumberFormatInfo _maxResultsFormatInfo;
+		private int _refreshGeneration;
 
 		public IAsyncCommand RefreshOrderListCommand { get; }
 
@@ -136,17 +137,28 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 
 			// Cleared before the await, so the grid is empty while the request is in flight and a
 			// failed request leaves it empty.
+			var generation = ++_refreshGeneration;
 			Items.Clear();
 
 		    // The session's own account id wins; the active account's id is used only when that is
 		    // null. MaxResults caps how many orders the server returns.
 		    var orderList = await this._tradingApiClient.ListStopLimitOrderHistory(this._session.TradingAccountId ?? this._session.ActiveTradingAccount?.TradingAccountId, MaxResults);
 
+			if (generation != _refreshGeneration)
+			{
+				return;
+			}
+
 			foreach (var order in orderList.StopLimitOrderHistory)
 			{
 				// Markets are fetched one by one in server order, so rows appear in that order as
 				// each lookup finishes.
 				var market = await this._marketsService.GetMarketAsync(order.MarketId);
+
+				if (generation != _refreshGeneration)
+				{
+					return;
+				}
 
 				var item = new OrderHistoryViewModel(this._dataFormatter, LocalizationRegistry as ITraderLocalizationRegistry, market, order)
 						   {
