@@ -211,8 +211,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
 
         private void SetDefaults()
         {
-            // Only TillDate is reset here; FromDate keeps its previous value.
+            // Both dates are reset; FromDate is set to the default span before TillDate.
             TillDate = _dataFormatter.ConvertToLocalTime(DateTime.Now);
+            FromDate = TillDate - DefaultReportTimeSpan;
             AutocompleteMarket.Clear();
             Items.Clear();
         }
