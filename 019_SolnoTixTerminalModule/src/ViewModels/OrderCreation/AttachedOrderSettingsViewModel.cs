@@ -191,9 +191,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             set
             {
                 Set(ref _selectedApplicability, value, SelectedApplicabilityPropertyName);
-                // An expiry date is required only for AllDayOrder. ExpiryDate is re-notified so
+                // An expiry date is required only for GoodTillDate. ExpiryDate is re-notified so
                 // its binding picks up the new requirement.
-                Set(ref _isExpiryDateRequired, value == OrderApplicability.AllDayOrder, IsExpiryDateRequiredPropertyName, ExpiryDatePropertyName);
+                Set(ref _isExpiryDateRequired, value == OrderApplicability.GoodTillDate, IsExpiryDateRequiredPropertyName, ExpiryDatePropertyName);
             }
         }
 
