@@ -118,6 +118,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
 			SetParentTriggerPriceForPoints(estimatedPrice);
 			SetIsBuy(Parent.IsBuy);
 			SetIsUpdateOrder(Parent.IsUpdateOrder);
+			SetParentKnockoutClosePrice(Parent.KnockoutClosePrice);
 		}
 
 		protected override void OnParentPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -152,9 +153,26 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
 				return;	
 			}
 
+			if (e.PropertyName == "TriggerPrice" && !Parent.KnockoutLevel.HasValue)
+			{
+				SetParentTriggerPriceForEstimatedPnl(Parent.TriggerPrice);
+				SetParentTriggerPriceForPoints(Parent.TriggerPrice);
+				return;
+			}
+
 			if (e.PropertyName == "KnockoutLevel")
 			{
 				UpdateKoLevel(Parent.KnockoutLevel);
+
+				// Without a level the reference price is the trigger price again. With one it is the
+				// knockout open price, on the terms of a change of that price above; an open price
+				// not computed yet leaves the reference as it is.
+				if (!Parent.KnockoutLevel.HasValue || (Parent.KnockoutOpenPrice.HasValue && !Parent.IsUpdateOrder))
+				{
+					var price = Parent.KnockoutLevel.HasValue ? Parent.KnockoutOpenPrice : Parent.TriggerPrice;
+					SetParentTriggerPriceForEstimatedPnl(price);
+					SetParentTriggerPriceForPoints(price);
+				}
 				return;
 			}
 		}
