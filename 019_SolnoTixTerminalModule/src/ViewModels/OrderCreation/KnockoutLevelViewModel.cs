@@ -76,9 +76,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 {
                     if (SelectedKnockoutLevel.HasValue)
                     {
-                        // Assumes both the old and the new arrays have at least one entry; an
-                        // empty array here throws.
-                        if (previousValues[0].Value == SelectedKnockoutLevel.Value)
+                        // The first entries are compared only when both arrays have one.
+                        if (previousValues.Length > 0 && value.Length > 0 && previousValues[0].Value == SelectedKnockoutLevel.Value)
                         {
                             // A selection that sat on the first level moves to the new first
                             // level; any other selection is kept as is and may no longer be
@@ -104,8 +103,12 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                 return false;
             }
 
-            // Both lists must be non-empty here; an empty list with an empty array fails on this
-            // index.
+            if (size == 0)
+            {
+                return true;
+            }
+
+            // Both lists are non-empty here.
             if (_knockoutLevels[0].Value != newLevels[0])
             {
                 return false;
