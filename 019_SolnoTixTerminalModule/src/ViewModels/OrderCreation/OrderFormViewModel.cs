@@ -467,9 +467,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             // Wraps the base submit command so each run is measured for the StartEnd metric.
             SubmitCommand = SubmitCommand.WithKpi(SolnoTix.Services.Enums.KpiMetric.StartEnd);
 
-            // Prices and market-info events are delivered on the publisher's thread, not the UI
-            // thread. Session, profile and min-distance events are marshalled to the UI thread.
-            _eventAggregator.GetEvent<PricesSnapshotChangedEvent>().Subscribe(OnPricesChanged);
+            // Market-info events are delivered on the publisher's thread, not the UI thread.
+            // Price, session, profile and min-distance events are marshalled to the UI thread.
+            _eventAggregator.GetEvent<PricesSnapshotChangedEvent>().Subscribe(OnPricesChanged, ThreadOption.UIThread);
             _eventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(OnSessionChanged, ThreadOption.UIThread);
             _eventAggregator.GetEvent<ProfilesLoadedEvent>().Subscribe(OnProfilesLoaded, ThreadOption.UIThread);
             _eventAggregator.GetEvent<MarketInformationChangedEvent>().Subscribe(OnMarketMarketChanged);
@@ -715,6 +715,7 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
         private async Task OnSwitchToKoMarketAsync(int marketId)
         {
             RemoveMarketFromMinDistDictionary();
+            Instrument.Unsubscribe(this);
             // Kept before re-initialising because the rebuilt order model starts from the form's
             // Amount, not from the previous model.
             var currentAmount = OrderModel.Amount.GetValueOrDefault();
