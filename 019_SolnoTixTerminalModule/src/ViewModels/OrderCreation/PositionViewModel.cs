@@ -161,9 +161,17 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
                             // update.
                             if (!attached.LimitModel.IsEnabled && associated.Limit != null) //delete limit
                             {
-                                // If both cancellations run, response holds only the stop
-                                // cancellation result. The limit result is overwritten.
+                                // A rejected limit cancellation is reported at once. A successful
+                                // one may be overwritten by the stop cancellation result.
                                 response = await TradingApiService.CancelOrder(associated.Limit.OrderId, MarketId, Market.IsDMA);
+                                if (response != null
+                                    && (response.Status != SolnoTix.Services.Enums.InstructionStatus.Accepted)
+                                    && (response.Status != SolnoTix.Services.Enums.InstructionStatus.Pending))
+                                {
+                                    SendAnalytics(response, this);
+                                    onRedCard.Invoke(response);
+                                    return;
+                                }
                                 isAssociatedLimitDeleted = true;
                             }
                             if (!attached.StopModel.IsEnabled && associated.Stop != null)
