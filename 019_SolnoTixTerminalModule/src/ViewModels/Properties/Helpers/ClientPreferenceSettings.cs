@@ -140,14 +140,19 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Helpers
                 GetSaveTask(ClientPreferenceType.RecogniaSendEmail, RecogniaSendEmail)
             };
 
-            // The dictionaries are sent as arrays of [key, value] pairs. This throws if
-            // MarketQuantities or MarketPriceTolerances was never loaded from the server and is
-            // still null.
-            var qaps = MarketQuantities.Select(e => new object[] { e.Key, e.Value }).ToArray();
-            saveTasks.Add(GetSaveTask(ClientPreferenceType.MarketQuantities, qaps));
+            // The dictionaries are sent as arrays of [key, value] pairs. A dictionary that was
+            // never loaded from the server is still null and is not sent.
+            if (MarketQuantities != null)
+            {
+                var qaps = MarketQuantities.Select(e => new object[] { e.Key, e.Value }).ToArray();
+                saveTasks.Add(GetSaveTask(ClientPreferenceType.MarketQuantities, qaps));
+            }
 
-            object[][] maps = MarketPriceTolerances.Select(e => new object[] { e.Key, e.Value }).ToArray();
-            saveTasks.Add(GetSaveTask(ClientPreferenceType.MarketPriceTolerances, maps));
+            if (MarketPriceTolerances != null)
+            {
+                object[][] maps = MarketPriceTolerances.Select(e => new object[] { e.Key, e.Value }).ToArray();
+                saveTasks.Add(GetSaveTask(ClientPreferenceType.MarketPriceTolerances, maps));
+            }
 
             if (_settings?.ShowPlatformPiiMessage ?? false)
             {
