@@ -118,7 +118,13 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
 
         public PriceUpdateFrequency PriceUpdateFrequency { get; set; }
 
-        public bool? OneLineFxPricing { get; set; }
+        private bool? _oneLineFxPricing;
+
+        public bool? OneLineFxPricing
+        {
+            get { return _oneLineFxPricing; }
+            set { Set(ref _oneLineFxPricing, value, OneLineFxPricingKey); }
+        }
         #endregion
 
         #region Construction
@@ -205,8 +211,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
 
         protected override void RestoreState(PropertiesState document)
         {
-            // ServerSettings is dereferenced here without a null check, unlike in SetDefaultState.
-            var useForexJpColors = _session.ServerSettings.IsForexJp;
+            // ServerSettings may not be known yet, as in SetDefaultState; the default colours are used then.
+            var useForexJpColors = _session.ServerSettings?.IsForexJp == true;
             var defaultColors = _application.Configuration.Colors;
             var forexJpColors = _application.Configuration.ForexJpColors;
             var defaultMarketSettings = new TerminalMarketPropertyInfo()
