@@ -378,7 +378,8 @@ namespace SolnoTix.TerminalModule.ViewModels
             // The disclaimer is shown only when switching from confirmed entry to one-click and
             // the settings ask for it. If the user does not accept, the backing field is reset to
             // false directly, so the setter does not fire again. The stored setting then still
-            // matches the old value.
+            // matches the old value, and Set announces the property after this method returns, so
+            // the toggle shows the reset value.
             if (_isOneClickTradingMode && !globalSettingsVM.IsOneClickTradeMode && globalSettingsVM.IsOcoDisclaimer)
             {
                 if (!InteractionService.ShowDialog<OneClickOrderDisclaimerView, OneClickOrderDisclaimerViewModel>().GetValueOrDefault())
@@ -407,9 +408,10 @@ namespace SolnoTix.TerminalModule.ViewModels
         {
             var watchLists = _watchlistService.GetWatchlists();
             // With no watchlists, the watchlist menu is cleared and disabled. MarketsMenuItems
-            // keeps whatever it held before, and DmaWidgetUrl is not refreshed.
+            // holds only the common entries.
             if (watchLists.IsEmpty())
             {
+                MarketsMenuItems = new ObservableCollectionEx<MenuItemInfo>(CreateMarketsCommonMenuItem());
                 WatchlistsMenuItems.Clear();
                 WatchlistsEnabled = false;
                 return;
