@@ -100,7 +100,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// Knockout markets that have a knockout price show the knockout price instead of the order
         /// price.
         /// </summary>
-        public string PriceValue => Market.IsKnockout && KnockoutPrice.HasValue ? _knockoutPriceValue : _priceValue;
+        public string PriceValue => Market?.IsKnockout == true && KnockoutPrice.HasValue ? _knockoutPriceValue : _priceValue;
 
         public decimal? KnockoutPrice
         {
@@ -186,7 +186,7 @@ namespace SolnoTix.TerminalModule.ViewModels
         public bool IsExpandable
         {
             // True only while the flag is set and at least one opening order exists.
-            get { return _isExpandable && OpeningOrders.Count > 0; }
+            get { return _isExpandable && OpeningOrders?.Count > 0; }
             set
             {
                 // Collapses the row before disabling expansion so it does not stay open with its
