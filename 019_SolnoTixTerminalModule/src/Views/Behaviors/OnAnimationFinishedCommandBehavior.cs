@@ -54,10 +54,11 @@ namespace SolnoTix.TerminalModule.Views.Behaviors
 						var command = GetCommand(obj);
 
 						// when no command or cannot execute return;
-						if (command == null || !command.CanExecute(null))
+						var parameter = GetCommandParameter(obj);
+						if (command == null || !command.CanExecute(parameter))
 							return;
 
-						GetCommand(obj).Execute(null);
+						command.Execute(parameter);
 					};
 				}
 			}
