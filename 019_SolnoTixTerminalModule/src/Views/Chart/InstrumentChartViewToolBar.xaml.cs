@@ -41,7 +41,9 @@ namespace SolnoTix.TerminalModule.Views.Chart
 			if (vm == null)
 				return;
 
-			// Assumes the combo box values are ints; an empty selection would fail to unbox here.
+			// Assumes the combo box values are ints; an empty selection is skipped.
+			if (SelectMarketComboBox.SelectedValue == null)
+				return;
 			var marketId = (int)SelectMarketComboBox.SelectedValue;
 
 			vm.SelectMarketIdCommand.Execute(marketId);
