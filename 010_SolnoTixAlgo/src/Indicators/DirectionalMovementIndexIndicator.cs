@@ -1,177 +1,132 @@
 using System;
 using SolnoTix.Algo.Attributes;
+using SolnoTix.Algo.Indicators;
 using SolnoTix.Algo.Enums;
 using SolnoTix.Algo.Interfaces;
 
 namespace SolnoTix.Algo.Indicators
 {
-	/// <summary>
-	/// Base class for DMI indicators
-	/// </summary>
-	[LevelLine(20, Style = LineStyle.Dot, Color = OutputColor.Red)]
-	public class AverageDirectionalMovementIndexIndicatorBase : Indicator
-	{
-		/// <summary>
-		/// High, low and close series for true range and directional movement.
-		/// </summary>
-		private IDataSeries _h;
-		private IDataSeries _l;
-		private IDataSeries _c;
+    /// <summary>
+    /// Directional Movement Index
+    /// 
+    /// Overview
+    /// 
+    /// The Directional Movement Index (DX) was developed by J. Welles Wilder and described in his book "New Concepts 
+    /// In Technical Trading Systems", written in 1978. 
+    /// The DX consists of two parts: the Positive Directional Index 
+    /// (+DI) and the Negative Directional Index (-DI). The DX's main purpose is to help identify equilibrium 
+    /// points in the price movement by measuring true directional movement. The +DI line measures positive 
+    /// (upward) movement while the -DI measures negative (downward) movement.
+    /// 
+    /// Interpretation
+    /// 
+    /// Below are a few common methods for generating trading signals using the Directional Movement Index.
+    /// 
+    /// +DI/-DI Crossovers: When the +DI line crosses above the -DI line a buy signal is initiated (indicating 
+    /// that positive price direction is greater than negative price direction).
+    /// Conversely, when the -DI line crosses above the +DI line a sell signal is initiated (indicating that negative price direction is greater than positive price direction). 
+    /// When using the DMI crossover method to generate trading signals, Wilder stresses the use of an additional "extreme point rule". The extreme price rule states that when the +DI/-DI crossover occurs, the extreme point will become the high or low of that bar. Before entering a trade based on the direction of the +DI/-DI crossover, the price 
+    /// must first break above the high (for a buy) or break below the low (for a sell) and remain above/below those respective levels for several bars before intiating a new trade or exiting a existing trade. The "extreme point rule" is useful in reducing the number of whipsaws and false breakouts a trader may encounter if trading based on +DI/-DI crossovers alone.
+    /// 
+    /// Directional Movement System: Wilder typically suggests to 
+    /// use the DX as a filter along with other indicators (such as the ADX or ADX(R)) to create a more 
+    /// concrete trading methodology. Wilder suggests using the DMI as part of a system that includes the 
+    /// ADX indicator. (See the Directional Movement System indicator for additional details)
+    /// 
+    /// Implementation
+    /// 
+    /// Users can define the Periods to allow
+    /// for full customization of the DX indicator. A horizontal reference line is displayed at the +20 level.
+    /// 
+    /// </summary>
 
-		/// <summary>
-		/// Lookback period for calculation
-		/// </summary>
-		[Parameter("DX Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
-		public int Period { get; set; }
+    [Indicator(
+        "Directional Movement Index",
+        "{068E1428-831D-41D5-8DF2-235BCCA89EBC}",
+        Format = "Directional Movement Index (%Period%)\r\n+DI = %PlusDI%, -D = %MinusDI%",
+        IsOverlay = false,
+        Description = "\r\nDirectional Movement Index\r\n\r\n" +
+            "Overview\r\n\r\n" +
+            "The Directional Movement Index (DX) was developed by J. Welles Wilder and described in his book \"New Concepts In Technical Trading Systems\", written in 1978. The DX consists of two parts: the Positive Directional Index (+DI) and the Negative Directional Index (-DI). The DX's main purpose is to help identify equilibrium points in the price movement by measuring true directional movement. The +DI line measures positive (upward) movement while the -DI measures negative (downward) movement.\r\n\r\n" +
+            "Interpretation\r\n\r\n" +
+            "Below are a few common methods for generating trading signals using the Directional Movement Index.\r\n\r\n" +
+            "+DI/-DI Crossovers: When the +DI line crosses above the -DI line a buy signal is initiated (indicating that positive price direction is greater than negative price direction).\r\n" +
+            "Conversely, when the -DI line crosses above the +DI line a sell signal is initiated (indicating that negative price direction is greater than positive price direction). \r\n" +
+            "When using the DMI crossover method to generate trading signals, Wilder stresses the use of an additional \"extreme point rule\". The extreme price rule states that when the +DI/-DI crossover occurs, the extreme point will become the high or low of that bar. Before entering a trade based on the direction of the +DI/-DI crossover, the price must first break above the high (for a buy) or break below the low (for a sell) and remain above/below those respective levels for several bars before intiating a new trade or exiting a existing trade. The \"extreme point rule\" is useful in reducing the number of whipsaws and false breakouts a trader may encounter if trading based on +DI/-DI crossovers alone.\r\n\r\n" +
+            "Directional Movement System: Wilder typically suggests to use the DX as a filter along with other indicators (such as the ADX or ADX(R)) to create a more concrete trading methodology. Wilder suggests using the DMI as part of a system that includes the ADX indicator. (See the Directional Movement System indicator for additional details)\r\n\r\n" +
+            "Implementation\r\n\r\n" +
+            "Users can define the Periods to allow for full customization of the DX indicator. A horizontal reference line is displayed at the +20 level.\r\n\r\n"
+    )]
 
-		/// <summary>
-		/// Smoothing is applied to DX to give ADX; ADXR also uses it as the lookback distance.
-		/// </summary>
-		[Parameter("ADX/ADXR Smoothing Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 100)]
-		public int SmoothingPeriod { get; set; }
+    [LevelLine(20, Style = LineStyle.Dash, Color = OutputColor.Red)]
+    public class DirectionalMovementIndexIndicator : Indicator
+    {
+        #region Public properties
 
-		/// <summary>
-		/// ADX indicator output
-		/// </summary>
-		public virtual IIndicatorDataSeries ADX { get; set; }
+        // Smoothing length given to the Wilders averages of the directional movement and of the
+        // true range.
+        [Parameter("Period", ParameterType.Integer, DefaultValue = 14, MinValue = 1, MaxValue = 9999)]
+        public int Period { get; set; }
 
-		/// <summary>
-		/// True range intermediate calculation
-		/// </summary>
-		public IIndicatorDataSeries Tr { get; set; }
+        [Output("+DI", Color = OutputColor.Blue, Thickness = 1, Style = LineStyle.Solid)]
+        public IIndicatorDataSeries PlusDI { get; set; }
 
-		/// <summary>
-		/// Plus DM intermediate calculation
-		/// </summary>
-		public IIndicatorDataSeries PlusDm { get; set; }
+        [Output("-DI", Color = OutputColor.Red, Thickness = 1, Style = LineStyle.Solid)]
+        public IIndicatorDataSeries MinusDI { get; set; }
 
-		/// <summary>
-		/// Minus DM intermediate calculation
-		/// </summary>
-		public IIndicatorDataSeries MinusDm { get; set; }
+        // Unplotted series of the raw upward movement, which the Wilders smoothing reads over
+        // earlier bars.
+        public IIndicatorDataSeries PlusDM { get; set; }
+        // Unplotted series of the raw downward movement, which the Wilders smoothing reads over
+        // earlier bars.
+        public IIndicatorDataSeries MinusDM { get; set; }
+        // Unplotted true range series that is used as the denominator for both lines.
+        public IIndicatorDataSeries Tr { get; set; }
 
-		/// <summary>
-		/// DX indicator output
-		/// </summary>
-		public IIndicatorDataSeries Dif { get; set; }
+        #endregion
 
-		protected override void OnInitialize()
-		{
-			_h = CreateSeries(DataSeriesType.High);
-			_l = CreateSeries(DataSeriesType.Low);
-			_c = CreateSeries(DataSeriesType.Close);
-		}
+        private IDataSeries _c;
+        private IDataSeries _h;
+        private IDataSeries _l;
 
-		/// <summary>
-		/// Order matters: Tr, PlusDm and MinusDm must be stored for this index before Wilders reads
-		/// them, and Dif before ADX.
-		/// </summary>
-		protected override void OnCalculate(int index)
-		{
-			// Calculate True Range (Tr)
-			var h = All.Ref(_c, index, -1) > _h[index] ? All.Ref(_c, index, -1) : _h[index];
-			// True range runs from the higher of the high and the previous close down to the lower
-			// of the low and the previous close. High 12, low 10 and previous close 9 give 12 - 9
-			// = 3.
-			var l = All.Ref(_c, index, -1) < _l[index] ? All.Ref(_c, index, -1) : _l[index];
-			// On the first bar, what Ref returns for index -1 decides this value.
-			Tr[index] = h - l;
+        protected override void OnInitialize()
+        {
+            _c = CreateSeries(DataSeriesType.Close);
+            _h = CreateSeries(DataSeriesType.High);
+            _l = CreateSeries(DataSeriesType.Low);
+        }
 
-			// Calculate PDM
-			PlusDm[index] =
-				_h[index] > All.Ref(_h, index, -1) && _l[index] >= All.Ref(_l, index, -1) ? _h[index] - All.Ref(_h, index, -1) :
-				_h[index] > All.Ref(_h, index, -1) && _l[index] < All.Ref(_l, index, -1) && _h[index] - All.Ref(_h, index, -1) > All.Ref(_l, index, -1) - _l[index] ? _h[index] - All.Ref(_h, index, -1) : 0;
+        // Index + 1 is the previous bar. Each raw series has to be written before the Wilders call
+        // that reads it in the same step.
+        protected override void OnCalculate(int index)
+        {
+            var h = _h[index];
+            var l = _l[index];
+            var c = _c[index];
+            var c1 = _c[index + 1];
+            var h1 = _h[index + 1];
+            var l1 = _l[index + 1];
 
-			// Calculate MDM
-			MinusDm[index] =
-				_l[index] < All.Ref(_l, index, -1) && _h[index] <= All.Ref(_h, index, -1) ? All.Ref(_l, index, -1) - _l[index] :
-				_h[index] > All.Ref(_h, index, -1) && _l[index] < All.Ref(_l, index, -1) && _h[index] - All.Ref(_h, index, -1) < All.Ref(_l, index, -1) - _l[index] ? All.Ref(_l, index, -1) - _l[index] : 0;
+            // True range widens the bar's range to include the previous close. Example: h = 12, l
+            // = 10, previous close 9 gives 12 - 9 = 3.
+            var hc1 = (c1 > h) ? c1 : h;
+            var lc1 = (c1 < l) ? c1 : l;
+            Tr[index] = hc1 - lc1;
 
-			// Intermediate calculations
-			var pDI = All.Div(100 * All.Wilders(index, PlusDm, Period), All.Wilders(index, Tr, Period));
-			// Both DIs share the smoothed Tr denominator; All.Div is used so a flat market with Tr
-			// 0 does not divide by zero.
-			var mDI = All.Div(100 * All.Wilders(index, MinusDm, Period), All.Wilders(index, Tr, Period));
+            // Upward movement counts when the high rises and the low does not fall, or on an
+            // outside bar when the rise in the high is larger than the drop in the low. Otherwise
+            // it is 0, so an outside bar where both changes are equal adds nothing to either side.
+            PlusDM[index] = If(h > h1 && l >= l1, h - h1,
+                If(h > h1 && l < l1 && h - h1 > l1 - l, h - h1, 0));
+            // When the smoothed true range is 0, which happens when prices are flat over the
+            // period, the division gives NaN or infinity.
+            PlusDI[index] = 100.0 * Indicators.Wilders(index, (IDataSeries)PlusDM, Period) / Indicators.Wilders(index, (IDataSeries)Tr, Period);
 
-			// Final calcs
-			var num = Math.Abs(pDI - mDI);
-			// If both DIs are 0, den is 0 and All.Div handles the DX.
-			var den = pDI + mDI;
-
-			// Calculate DIF and ADX
-			Dif[index] = All.Div(num, den);
-			// Dif holds DX as a 0..1 fraction; scaling by 100 after smoothing gives ADX on the
-			// 0..100 scale. pDI 30 and mDI 10 give 20/40 = 0.5, so DX is 50.
-			ADX[index] = 100 * (All.Wilders(index, Dif, SmoothingPeriod));
-		}
-	}
-
-	/// <summary>
-	/// Directional Movement Index Indicator (ADX)
-	/// </summary>
-	[Indicator("Average Directional Movement Index (ADX)", "{D3A37CD3-81C9-4E34-986B-6E7DF0904BFF}", IsOverlay = false,
-		Format = @"ADX (%Period%,%SmoothingPeriod%) = %ADX%",
-		Description = @"Average Directional Movement Index (ADX)
-
-Overview
-
-The Average Directional Movement Index (ADX) is a momentum indicator developed by J. Welles Wilder and described in his book 'New Concepts in Technical Trading Systems', written in 1978. The ADX is constructed from two other Wilders' indicators: the Positive Directional indicator (+DI) and the Negative Directional Indicator (-DI). The +DI and -DI indicators are commonly referred to as the Directional Movement Index. Combining the +/-DI and applying a Wilders() smoothing filter results in the final ADX value.
-
-Interpretation
-
-The ADX's main purpose is to measure the strength of market trends on a 0-100 scale; the higher the ADX value the stronger the trend. It should be noted that while the direction of price is important to the ADX's calculation, the ADX itself is not a directional indicator. Values above 40 indicate very strong trending while values below 20 indicate non-trending or ranging market conditions. 
-
-Traders typically use the ADX as a filter along with other indicators to create a more concrete trading methodology. Many traders view ADX turning up from below 20 as an early signal of a new emerging trend while, conversely, a declining ADX turning down from above 40 as deterioration of the current trend. Wilder suggests using the ADX as part of a system that includes the +DI and -DI indicators. (See the Directional Movement System indicator for additional details)
-
-Implementation
-
-Users can define the DMI Periods and the ADX Smoothing Periods to allow for full customization of the ADX indicator. Often times these values will be the set the same, but users are encouraged to experiment with a variety of their own combinations of values. A horizontal reference line is displayed at the +20 level.")]
-	public class AverageDirectionalMovementIndexIndicator : AverageDirectionalMovementIndexIndicatorBase
-	{
-		/// <summary>
-		/// ADX indicator output
-		/// </summary>
-		[Output("(ADX)", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Aqua)]
-		public override IIndicatorDataSeries ADX { get; set; }
-	}
-
-	/// <summary>
-	/// Directional Movement Index Rating Indicator (ADXR)
-	/// </summary>
-	[Indicator("Average Directional Movement Index Rating (ADXR)", "{854A5E13-AD5E-4F06-A678-945DB447EAD9}", IsOverlay = false,
-		Format = @"ADXR (%Period%,%SmoothingPeriod%) = %ADXR%",
-		Description = @"Average Directional Movement Index Rating (ADXR)
-
-Overview
-
-The Average Directional Movement Index Rating (ADXR) indicator is an attempt to quantify the momentum change of the ADX indicator. It was developed by J. Welles Wilder and described in his book 'New Concepts in Technical Trading Systems', written in 1978. The ADXR is constructed adding the current ADX value and an ADX value n-Periods ago and then dividing that sum by two. This additional smoothing step causes the ADXR to be slightly less responsive to changes in the trend than the ADX. According to Wilder, this smoothing step was used to help compensate for the variance of excessive tops and bottoms.
-
-Interpretation
-
-The ADXR is used in much the same way as the ADX; the higher the ADXR value the stronger the trend. Values above 40 indicate very strong trending while values below 20 indicate non-trending or ranging market conditions. 
-
-Wilder suggests using the ADXR (or ADX) as part of a system that includes the +DI and -DI indicators. (See the Directional Movement System indicator for additional details)
-
-Implementation
-
-Users can define the DMI Periods and the ADX Smoothing Periods to allow for full customization of the ADXR indicator. Often times these values will be the set the same, but users are encouraged to experiment with a variety of their own combinations of values. A horizontal reference line is displayed at the +20 level.")]
-	public class AverageDirectionalMovementIndexRatingIndicator : AverageDirectionalMovementIndexIndicatorBase
-	{
-		/// <summary>
-		/// ADXR indicator output
-		/// </summary>
-		[Output("ADXR", Style = LineStyle.Solid, Thickness = 2, Color = OutputColor.Blue)]
-		public IIndicatorDataSeries ADXR { get; set; }
-
-		// The base fills ADX at this index first; ADXR averages it with ADX from SmoothingPeriod -
-		// 1 bars back. With SmoothingPeriod 14, that is index - 13. A smoothing period of 1 gives
-		// ADXR equal to ADX.
-		protected override void OnCalculate(int index)
-		{
-			base.OnCalculate(index);
-
-			// Calculate ADXR
-			ADXR[index] = (ADX[index] + All.Ref(ADX, index, 1 - SmoothingPeriod)) / 2;
-		}
-	}
+            // This mirrors the upward case: the low falls and the high does not rise, or on an
+            // outside bar the drop in the low is larger than the rise in the high.
+            MinusDM[index] = If(l < l1 && h <= h1, l1 - l,
+                If(h > h1 && l < l1 && h - h1 < l1 - l, l1 - l, 0));
+            MinusDI[index] = 100.0 * Indicators.Wilders(index, (IDataSeries)MinusDM, Period) / Indicators.Wilders(index, (IDataSeries)Tr, Period);
+        }
+    }
 }
