@@ -3,6 +3,9 @@ using System.Collections.Generic;
 
 namespace SolnoTix.TerminalModule.ViewModels
 {
+    /// <summary>
+    /// Daily is zero, so January is 1 through December at 12.
+    /// </summary>
     public enum OptionFilter
     {
         Daily,
