@@ -135,35 +135,35 @@ namespace SolnoTix.Algo.Data.Indicators
 			Stdev[index] = Indicators.StdDev(index, _price, StdevPeriods, MovingAverageType.Simple);
 			// Volatility ratio: current deviation over its own average. A ratio above 1 means
 			// volatility is higher than usual.
-			double num = MathUtility.Div(Stdev[index], Indicators.Mov(index, Stdev, StdeVmaper, StdevMaType));
+			double volatilityRatio = MathUtility.Div(Stdev[index], Indicators.Mov(index, Stdev, StdeVmaper, StdevMaType));
 			// Period is DmiPeriods divided by the ratio and truncated, e.g. 14 / 2.0 = 7, 14 / 0.5
 			// = 28. Higher volatility gives a shorter period.
-			double num2 = MathUtility.Int(MathUtility.Div(DmiPeriods, num));
+			double dynamicPeriod = MathUtility.Int(MathUtility.Div(DmiPeriods, volatilityRatio));
 			// Clamped into [DmiLowerLimit, DmiUpperLimit]; with defaults 3 and 30, a raw 28 stays
 			// 28 and a raw 40 becomes 30. Min runs before Max, so if the lower limit exceeds the
 			// upper, the lower limit wins.
-			num2 = Math.Max(Math.Min(num2, DmiUpperLimit), DmiLowerLimit);
+			dynamicPeriod = Math.Max(Math.Min(dynamicPeriod, DmiUpperLimit), DmiLowerLimit);
 			// Td keeps the clamped period for every bar whichever mode is plotted.
-			Td[index] = num2;
+			Td[index] = dynamicPeriod;
 			// In period-length mode the Wilder series are not updated at all for these bars.
 			if (Mode == ChandesDynamicMomentumIndexIndicatorMode.DynamicPeriodsLength)
 			{
-				IndicatorPlot[index] = num2;
+				IndicatorPlot[index] = dynamicPeriod;
 				return;
 			}
 
-			IndicatorPlot[index] = this.ComputeDMIndex(index, num2);
+			IndicatorPlot[index] = this.ComputeDMIndex(index, dynamicPeriod);
 		}
 		
 		private double ComputeDMIndex(int index, double td)
 		{
 			// Change from the previous bar; index + 1 is the older bar, so series run
 			// newest-first.
-			double num = this._price[index] - this._price[index + 1];
+			double priceChange = this._price[index] - this._price[index + 1];
 			// Up moves only; down and flat bars contribute zero.
-			this.Tmp1[index] = (LogicalExtension.ToBool(LogicalExtension.Greater(num, 0.0)) ? num : 0.0);
+			this.Tmp1[index] = (LogicalExtension.ToBool(LogicalExtension.Greater(priceChange, 0.0)) ? priceChange : 0.0);
 			// Down moves as positive magnitudes so both smoothed sums stay non-negative.
-			this.Tmp2[index] = (LogicalExtension.ToBool(LogicalExtension.Less(num, 0.0)) ? Math.Abs(num) : 0.0);
+			this.Tmp2[index] = (LogicalExtension.ToBool(LogicalExtension.Less(priceChange, 0.0)) ? Math.Abs(priceChange) : 0.0);
 			// Tmp1 and Tmp2 are still written before this return, so their history stays complete
 			// for later bars.
 			if (double.IsNaN(td))
@@ -174,9 +174,9 @@ namespace SolnoTix.Algo.Data.Indicators
 			int period = (int)td;
 			this.Indicators.Wilders(index, this.Tmp1, this.Wilder1, period);
 			this.Indicators.Wilders(index, this.Tmp2, this.Wilder2, period);
-			double d = MathUtility.Div(this.Wilder1[index], this.Wilder2[index]);
+			double relativeStrength = MathUtility.Div(this.Wilder1[index], this.Wilder2[index]);
 			// RSI form 100 - 100 / (1 + up/down); e.g. up 2, down 1 gives 100 - 100/3 ≈ 66.7.
-			return 100.0 - MathUtility.Div(100.0, 1.0 + d);
+			return 100.0 - MathUtility.Div(100.0, 1.0 + relativeStrength);
 		}
 	}
 }
