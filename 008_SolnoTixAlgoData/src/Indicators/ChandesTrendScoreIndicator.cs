@@ -39,17 +39,17 @@ namespace SolnoTix.Algo.Data.Indicators
 		
 		protected override void OnCalculate(int index)
 		{
-			double num = _series[index];
-			double num2 = 0.0;
+			double currentPrice = _series[index];
+			double trendScore = 0.0;
 			// Only lags 11 through 20 are compared, ten in all, so each bar scores an even number
 			// between -10 and +10.
 			for (int i = 11; i <= 20; i++)
 			{
 				// A tie counts as up; e.g. seven older prices at or below the current price and
 				// three above give 7 - 3 = 4.
-				num2 += ((num >= _series[index + i]) ? 1 : -1);
+				trendScore += ((currentPrice >= _series[index + i]) ? 1 : -1);
 			}
-			TrendScore[index] = num2;
+			TrendScore[index] = trendScore;
 		}
 	}
 }
