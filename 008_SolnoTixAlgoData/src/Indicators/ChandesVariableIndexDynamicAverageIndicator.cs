@@ -75,8 +75,8 @@ namespace SolnoTix.Algo.Data.Indicators
 		
 		protected override void OnCalculate(int index)
 		{
-			double num = _price[index];
-			double num2 = _price[index + 1];
+			double currentPrice = _price[index];
+			double previousPrice = _price[index + 1];
 			double cmo = Indicators.CMO(index, _price, Period);
 			// CMO scaled into 0..1; e.g. a CMO of -40 gives 0.4, so strong moves in either
 			// direction speed the average up.
@@ -85,10 +85,10 @@ namespace SolnoTix.Algo.Data.Indicators
 			bool enoughPriceData = _price.HasEnoughData(index, pds + 2);
 			// The first computed bar has no previous result, so it seeds from the previous price,
 			// or the current price in TsMode.
-			double prev = All.IsNaN(Res[index + 1], TsMode ? num : num2);
-			Res[index] = enoughPriceData ? Indicators.VIDYA(absCmo, num, prev, pds) : double.NaN;
+			double prev = All.IsNaN(Res[index + 1], TsMode ? currentPrice : previousPrice);
+			Res[index] = enoughPriceData ? Indicators.VIDYA(absCmo, currentPrice, prev, pds) : double.NaN;
 			// Before enough data exists the plot shows raw price, unless TsMode leaves it empty.
-			Vidya[index] = (enoughPriceData ? Res[index] : (TsMode ? double.NaN : num));
+			Vidya[index] = (enoughPriceData ? Res[index] : (TsMode ? double.NaN : currentPrice));
 		}
 	}
 }
