@@ -79,14 +79,14 @@ namespace SolnoTix.Algo.Data.Indicators
 		
 		protected override void OnCalculate(int index)
 		{
-			double num = Indicators.Mov(index, _price, ShortMAPer, MovingAverageType.Simple);
-			double num2 = Indicators.Mov(index, _price, LongMAPer, MovingAverageType.Simple);
+			double shortMA = Indicators.Mov(index, _price, ShortMAPer, MovingAverageType.Simple);
+			double longMA = Indicators.Mov(index, _price, LongMAPer, MovingAverageType.Simple);
 			// DiffMA must be stored before the signal average reads its history on the next line.
-			DiffMA[index] = num - num2;
-			double num3 = Indicators.Mov(index, DiffMA, SignalMAPer, MovingAverageType.Simple);
+			DiffMA[index] = shortMA - longMA;
+			double signalMA = Indicators.Mov(index, DiffMA, SignalMAPer, MovingAverageType.Simple);
 			// AC is the difference's distance from its signal; e.g. DiffMA 1.2 with signal 0.8
 			// gives 0.4.
-			AC[index] = DiffMA[index] - num3;
+			AC[index] = DiffMA[index] - signalMA;
 			// ACGreen plots every bar; ACRed overlays it only where AC is falling.
 			ACGreen[index] = AC[index];
 			// Falling means below the previous bar's AC; equal or rising leaves NaN so the green
