@@ -97,35 +97,35 @@ namespace SolnoTix.Algo.Data.TradingSystems
         
             // Keeps the confirmation window open for the breakout bar and the two bars after it;
             // the confirmation level below is NaN outside it.
-            bool flag1 = All.BarsSince(LongEntryCond1, index) <= 2;
+            bool isInLongConfirmationWindow = All.BarsSince(LongEntryCond1, index) <= 2;
         
             // The confirmation level is the high of the latest breakout bar, found by ValueWhen
             // with occurrence 1, shown only while the window is open and confirmation is switched
             // on.
-            LongEntryCond3_PCL[index] = If(flag1 == true && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, (i) => { return LongEntryCond1[i]; }), double.NaN);
+            LongEntryCond3_PCL[index] = If(isInLongConfirmationWindow == true && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, (i) => { return LongEntryCond1[i]; }), double.NaN);
         
             // While the level is NaN the close has nothing to cross, so no confirmed long can fire
             // outside the window.
-            bool flag2 = All.Cross(_c, LongEntryCond3_PCL, index);
+            bool closeCrossedAboveBreakoutHigh = All.Cross(_c, LongEntryCond3_PCL, index);
         
             // Without confirmation the raw breakout is the setup; with it, the close must cross
             // above the breakout bar's high within the window.
-            LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], flag1 && flag2);
+            LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], isInLongConfirmationWindow && closeCrossedAboveBreakoutHigh);
         
             // Argument order is reversed from the long test, so this is true when the histogram
             // crosses down through the lagged lowest value.
             ShortEntryCond1[index] = All.Cross(OsMaLLV, OsMA, index);
         
-            bool flag3 = All.BarsSince(ShortEntryCond1, index) <= 2;
+            bool isInShortConfirmationWindow = All.BarsSince(ShortEntryCond1, index) <= 2;
         
             // Mirror of the long level, using the low of the latest downside breakout bar.
-            ShortEntryCond3_PCL[index] = If(flag3 && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, (i) => { return ShortEntryCond1[i]; }), double.NaN);
+            ShortEntryCond3_PCL[index] = If(isInShortConfirmationWindow && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, (i) => { return ShortEntryCond1[i]; }), double.NaN);
         
             // The level comes first, so this is true when the close crosses below the breakout
             // bar's low.
-            bool flag4 = All.Cross(ShortEntryCond3_PCL, _c, index);
+            bool closeCrossedBelowBreakoutLow = All.Cross(ShortEntryCond3_PCL, _c, index);
 
-            ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], flag3 && flag4);
+            ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], isInShortConfirmationWindow && closeCrossedBelowBreakoutLow);
         
             // In AlertForAll mode every setup becomes a signal; otherwise SignalRemove filters
             // the long setups against the short ones to keep signals in the always-in-the-market
