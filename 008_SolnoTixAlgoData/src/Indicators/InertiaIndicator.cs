@@ -66,18 +66,18 @@ The Inertia indicator is relatively simple to interpret. If the Inertia indicato
 
             // Standard deviation of the highs over a fixed 10 bars. This window does not follow
             // the Period parameter.
-            var d = All.StdDev(index, _h, 10, MovingAverageType.Simple);
+            var highStdDev = All.StdDev(index, _h, 10, MovingAverageType.Simple);
             // A rising high puts the deviation in the up bucket and a falling high puts it in the
             // down bucket. An unchanged high puts 0 in both, so that bar adds nothing to either
             // side.
-            StDevH1[index] = If(high.Greater(_h[index + 1]), d, 0.0);
-            StDevH2[index] = If(high.Less(_h[index + 1]), d, 0.0);
+            StDevH1[index] = If(high.Greater(_h[index + 1]), highStdDev, 0.0);
+            StDevH2[index] = If(high.Less(_h[index + 1]), highStdDev, 0.0);
 
-            var l = All.StdDev(index, _l, 10, MovingAverageType.Simple);
+            var lowStdDev = All.StdDev(index, _l, 10, MovingAverageType.Simple);
             // The lows are split into up and down buckets the same way as the highs, using their
             // own 10-bar deviation.
-            StDevL1[index] = If(low.Greater(_l[index + 1]), l, 0.0);
-            StDevL2[index] = If(low.Less(_l[index + 1]), l, 0.0);
+            StDevL1[index] = If(low.Greater(_l[index + 1]), lowStdDev, 0.0);
+            StDevL2[index] = If(low.Less(_l[index + 1]), lowStdDev, 0.0);
 
             // Both buckets are smoothed with a fixed 14-bar exponential average before the ratio
             // is taken.
