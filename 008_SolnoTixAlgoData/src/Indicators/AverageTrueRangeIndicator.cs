@@ -31,12 +31,12 @@ namespace SolnoTix.Algo.Data.Indicators
         {
             // This reads index + 1 as the previous bar, whereas the ADX base reads the previous
             // close through Ref(_c, index, -1).
-            var y = _c[index + 1];
+            var previousClose = _c[index + 1];
             // Widening the high and low to include the previous close makes gaps count toward the
             // range.
-            var d1 = Math.Max(y, _h[index]);
-            var d2 = Math.Min(y, _l[index]);
-            TR[index] = d1 - d2;
+            var trueHigh = Math.Max(previousClose, _h[index]);
+            var trueLow = Math.Min(previousClose, _l[index]);
+            TR[index] = trueHigh - trueLow;
             // Any SmoothingType other than Wilders falls through to the simple moving average.
             ATR[index] = SmoothingType == SmoothingType.Wilders ? Indicators.Wilders(index, TR, Period) : Indicators.Mov(index, TR, Period, MovingAverageType.Simple);
         }
