@@ -38,12 +38,12 @@ namespace SolnoTix.Algo.Data.Indicators
         {
             // This is the one-bar change, so this indicator matches the Relative Momentum Index
             // with a momentum period of 1.
-            var x = _price[index] - All.Ref(_price, index, -1);
+            var priceChange = _price[index] - All.Ref(_price, index, -1);
 
             // Gains and losses are split so each can be smoothed on its own. Both are zero or
             // positive, and a flat bar puts zero in both.
-            RsiR1[index] = (x.Greater(0) == 1) ? x : 0;
-            RsiR2[index] = (x.Less(0) == 1) ? Math.Abs(x) : 0;
+            RsiR1[index] = (priceChange.Greater(0) == 1) ? priceChange : 0;
+            RsiR2[index] = (priceChange.Less(0) == 1) ? Math.Abs(priceChange) : 0;
 
             // Wilders smoothing over Tpr bars is applied to each side. A zero loss average is
             // passed to MathUtility.Div unchanged.
