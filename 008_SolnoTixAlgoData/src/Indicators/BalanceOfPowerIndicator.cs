@@ -37,8 +37,8 @@ namespace SolnoTix.Algo.Data.Indicators
             // When the high equals the low, a small fixed divisor replaces the zero range. It is
             // 0.00001 when SymbolPoint is 0.0001 and 0.001 otherwise, so a flat bar with a nonzero
             // body yields a large ratio rather than a divide by zero.
-            var z = h.Equal(l).ToBool() ? All.SymbolPoint() == 0.0001m ? 0.00001 : 0.001 : h - l;
-            Tmp[index] = MathUtility.Div(_c[index] - _o[index], z);
+            var range = h.Equal(l).ToBool() ? All.SymbolPoint() == 0.0001m ? 0.00001 : 0.001 : h - l;
+            Tmp[index] = MathUtility.Div(_c[index] - _o[index], range);
             // The smoothing reads Tmp through the current index, so Tmp must be written first.
             BOP[index] = All.Mov(index, Tmp, SmPer, SmType);
         }
