@@ -94,11 +94,11 @@ The Gann HiLo Activator is meant to be used in conjunction with the Gann Swing a
             HLd[index] = If(c > hMA[index + 1], 1, If(c < lMA[index + 1], -1, 0));
             // Carries forward the most recent nonzero direction, so a bar that closes between the
             // two averages keeps the last side instead of flipping.
-            var tt = All.ValueWhen(HLd, index,1, i => HLd[i] != 0);
+            var lastDirection = All.ValueWhen(HLd, index,1, i => HLd[i] != 0);
             // In a down state the line follows the average of highs and acts as a sell stop;
             // otherwise it follows the average of lows, including before any direction has been
             // set.
-            HiLo[index] =  If(tt == -1, hMA[index], lMA[index]);
+            HiLo[index] =  If(lastDirection == -1, hMA[index], lMA[index]);
         }
 
         #endregion On Initialize / Calculate
