@@ -132,14 +132,14 @@ namespace SolnoTix.Algo.Utilities
                 return false;
 
             double value1Previous, value2Previous;
-            int temp = 1;
+            int barsBack = 1;
             // Walks back until the two values differ. A NaN on either side stops the walk and
             // yields false.
             do
             {
-                value1Previous = series1[index + temp];
-                value2Previous = series2[index + temp];
-                temp++;
+                value1Previous = series1[index + barsBack];
+                value2Previous = series2[index + barsBack];
+                barsBack++;
             } while (!Double.IsNaN(value2Previous) && !Double.IsNaN(value1Previous) && value1Previous.Equal(value2Previous).ToBool());
 
             if (Double.IsNaN(value1Previous) || Double.IsNaN(value2Previous))
