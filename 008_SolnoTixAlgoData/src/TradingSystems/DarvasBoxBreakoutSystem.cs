@@ -135,20 +135,20 @@ Darvas Box Top / Bottom (%Period%) = %TopBox% / %BottomBox%")]
 
 			// True on the breakout bar (0 bars since) and on the next two bars (1 and 2), giving a
 			// three-bar confirmation window.
-			var darvComf = All.BarsSince(LongEntryCond1, index) <= 2;
+			var isInLongConfirmationWindow = All.BarsSince(LongEntryCond1, index) <= 2;
 
 			// Takes the high of the most recent breakout bar as the confirmation level. Outside
 			// the window, or when confirmation is off, the value is NaN, so no line is plotted and
 			// no cross can occur against it.
-			LongEntryCond3_PCL[index] = If((darvComf) && (PriceConfirmation == YesNo.Yes), All.ValueWhen(_h, index, 1, (i => LongEntryCond1[i])), double.NaN);
+			LongEntryCond3_PCL[index] = If((isInLongConfirmationWindow) && (PriceConfirmation == YesNo.Yes), All.ValueWhen(_h, index, 1, (i => LongEntryCond1[i])), double.NaN);
 
 			//long condition price confirm - close above high price of breakout bar
-			var top3Long = All.Cross(_c, LongEntryCond3_PCL, index);
+			var closeCrossedAboveBreakoutHigh = All.Cross(_c, LongEntryCond3_PCL, index);
 
 			// Without confirmation the raw breakout is the setup. With confirmation the breakout
 			// bar alone is not enough, and the close must also cross the breakout high within the
 			// window.
-			LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], darvComf && top3Long);
+			LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index], isInLongConfirmationWindow && closeCrossedAboveBreakoutHigh);
 
 
 			// Arguments are reversed relative to the long side, so this detects the close crossing
@@ -156,16 +156,16 @@ Darvas Box Top / Bottom (%Period%) = %TopBox% / %BottomBox%")]
 			ShortEntryCond1[index] = All.Cross(BottomBox, _c, index);
 
 			// short condition: within 2 bars since the close crossed under the bottom box
-			var bot3Short = All.BarsSince(ShortEntryCond1, index) <= 2;
+			var isInShortConfirmationWindow = All.BarsSince(ShortEntryCond1, index) <= 2;
 
 			// short condition price confirm - low price of breakout bar
-			ShortEntryCond3_PCL[index] = If((bot3Short) && (PriceConfirmation == YesNo.Yes), All.ValueWhen(_l, index, 1, (i => ShortEntryCond1[i])), double.NaN);
+			ShortEntryCond3_PCL[index] = If((isInShortConfirmationWindow) && (PriceConfirmation == YesNo.Yes), All.ValueWhen(_l, index, 1, (i => ShortEntryCond1[i])), double.NaN);
 
 			//short condition price confirm
-			var bot3Short2 = All.Cross(ShortEntryCond3_PCL, _c, index);
+			var closeCrossedBelowBreakoutLow = All.Cross(ShortEntryCond3_PCL, _c, index);
 
 			// Mirrors the long setup so both sides apply the same confirmation rule.
-			ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], bot3Short && bot3Short2);
+			ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index], isInShortConfirmationWindow && closeCrossedBelowBreakoutLow);
 		
 
 			// Same signal-method handling as the other systems: pass setups through, or filter
