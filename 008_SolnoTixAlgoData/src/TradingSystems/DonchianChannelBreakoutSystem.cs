@@ -96,33 +96,33 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
 
             // True on the breakout bar and the two bars after it, which is the confirmation
             // window.
-            var longBuy = All.BarsSince(LongEntryCond1, index) <= 2;
+            var isInLongConfirmationWindow = All.BarsSince(LongEntryCond1, index) <= 2;
 
             // With confirmation on, this holds the high of the most recent breakout bar during the
             // window and NaN otherwise, so it is only plotted while a confirmation can still
             // happen.
-            LongEntryCond3_PCL[index] = If(longBuy && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN);
+            LongEntryCond3_PCL[index] = If(isInLongConfirmationWindow && PriceConfirmation == YesNo.Yes, All.ValueWhen(_h, index, 1, i => LongEntryCond1[i]), double.NaN);
 
             // Confirmation is the close crossing above that held high; a NaN level outside the
             // window is what should keep this from firing.
-            var longPcl = All.Cross(_c, LongEntryCond3_PCL, index);
+            var closeCrossedAboveBreakoutHigh = All.Cross(_c, LongEntryCond3_PCL, index);
 
             // Without confirmation the bare breakout is the setup; with it, the close must clear
             // the breakout high within the window.
             LongSetup[index] = If(PriceConfirmation == YesNo.No, LongEntryCond1[index],
-                longBuy && longPcl);
+                isInLongConfirmationWindow && closeCrossedAboveBreakoutHigh);
 
             // Mirror of the long side: the close crossing below the lower channel.
             ShortEntryCond1[index] = All.Cross(DL, _c, index);
 
-            var shortBuy = All.BarsSince(ShortEntryCond1, index) <= 2;
+            var isInShortConfirmationWindow = All.BarsSince(ShortEntryCond1, index) <= 2;
 
-            ShortEntryCond3_PCL[index] = If(shortBuy && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN);
+            ShortEntryCond3_PCL[index] = If(isInShortConfirmationWindow && PriceConfirmation == YesNo.Yes, All.ValueWhen(_l, index, 1, i => ShortEntryCond1[i]), double.NaN);
 
-            var shortPcl = All.Cross(ShortEntryCond3_PCL, _c, index);
+            var closeCrossedBelowBreakoutLow = All.Cross(ShortEntryCond3_PCL, _c, index);
 
             ShortSetup[index] = If(PriceConfirmation == YesNo.No, ShortEntryCond1[index],
-                shortBuy && shortPcl);
+                isInShortConfirmationWindow && closeCrossedBelowBreakoutLow);
 
             // The AlertForAll setting passes the setup through unchanged, and the other setting thins
             // it with SignalRemove against the opposite setup, so the two settings differ only at
