@@ -12,23 +12,23 @@ namespace SolnoTix
         /// </summary>
         public static decimal? RoundOff(decimal minDistance, decimal price, decimal increment, Enums.BullBear bullBear)
         {
-            decimal? komu = null;
+            decimal? knockoutLevel = null;
 
             // Any BullBear value other than Bull or Bear leaves the result null. An increment of
             // zero throws DivideByZeroException.
             switch (bullBear)
             {
                 case Enums.BullBear.Bull:
-                    var katomu = price - minDistance;
-                    komu = (decimal)Math.Floor(katomu / increment) * increment;
+                    var unroundedBullLevel = price - minDistance;
+                    knockoutLevel = Math.Floor(unroundedBullLevel / increment) * increment;
                 break;
                 case Enums.BullBear.Bear:
-                    var katomi = price + minDistance;
-                    komu = (decimal)Math.Ceiling(katomi / increment) * increment;
+                    var unroundedBearLevel = price + minDistance;
+                    knockoutLevel = Math.Ceiling(unroundedBearLevel / increment) * increment;
                 break;
             }
 
-            return komu;
+            return knockoutLevel;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace SolnoTix
         {
             var roundFactor = RoundFactor(places);
             number *= roundFactor;
-            number = ((decimal)Math.Ceiling(number));
+            number = Math.Ceiling(number);
             number /= roundFactor;
             return number;
         }
@@ -52,7 +52,7 @@ namespace SolnoTix
         {
             var roundFactor = RoundFactor(places);
             number *= roundFactor;
-            number = ((decimal)Math.Floor(number));
+            number = Math.Floor(number);
             number /= roundFactor;
             return number;
         }
