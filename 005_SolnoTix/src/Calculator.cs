@@ -264,11 +264,11 @@ namespace SolnoTix
             // With pointFactor 10000 and betPer 1 a handle is 100 points, so 150 points give 1 +
             // 50 * 1 = 51; non-zero points with a zero pointFactor throw.
             var pointsEachHandle = pointFactor / (100 * betPerFactor);
-            var pr = decimal.Truncate(points * trailingStopConversionFactor / pointsEachHandle);
+            var wholeHandles = decimal.Truncate(points * trailingStopConversionFactor / pointsEachHandle);
 
-            var pm = (points * trailingStopConversionFactor - pr * pointsEachHandle) * betPerFactor;
+            var remainder = (points * trailingStopConversionFactor - wholeHandles * pointsEachHandle) * betPerFactor;
 
-            return pr + pm;
+            return wholeHandles + remainder;
         }
 
         public static decimal ToPoints(decimal pointFactor, decimal betPerFactor, decimal trailingStopConversionFactor, decimal price)
@@ -279,10 +279,10 @@ namespace SolnoTix
                 return decimal.Zero;
             }
 
-            var l = decimal.Truncate(price);
-            var s = price - l;
+            var wholePart = decimal.Truncate(price);
+            var fractionalPart = price - wholePart;
 
-            return ((l / betPerFactor * (pointFactor / 100)) + (s / betPerFactor)) / trailingStopConversionFactor;
+            return ((wholePart / betPerFactor * (pointFactor / 100)) + (fractionalPart / betPerFactor)) / trailingStopConversionFactor;
         }
 
         public static decimal? GetMinDistance(IMarket instrument, bool isGuaranteed, decimal? parentPrice)
