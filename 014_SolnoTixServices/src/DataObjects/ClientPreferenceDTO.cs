@@ -91,12 +91,12 @@ namespace SolnoTix.Services.DataObjects
                     _value = EnumHelper.GetDescription((bool) value ? Switch.On : Switch.Off, false);
                     break;
                 case ClientPreferenceType.PiiMessages:
-                    var temp = ((Dictionary<int, DateTime?>) value).Select(e => new PiiMessageDTO
+                    var piiMessages = ((Dictionary<int, DateTime?>) value).Select(e => new PiiMessageDTO
                     {
                         EpochTime = e.Value,
                         ClientAccountId = e.Key
                     });
-                    _value = JsonConvert.SerializeObject(temp);
+                    _value = JsonConvert.SerializeObject(piiMessages);
                     break;
                 case ClientPreferenceType.MarketQuantities when value is Dictionary<int, decimal?> quantities:
                     _value = JsonConvert.SerializeObject(quantities.Select(e => new object[] { e.Key, e.Value }));
@@ -132,7 +132,7 @@ namespace SolnoTix.Services.DataObjects
                     _realvalue = switchValue != null && switchValue.Value == Switch.On;
                     break;
                 case ClientPreferenceType.MarketQuantities:
-                    var probablyNewValue = new Dictionary<int, decimal?>();
+                    var quantities = new Dictionary<int, decimal?>();
                     try
                     {
                         // Expects pairs such as [[12.7, 5]]. The first element is truncated to an
@@ -143,7 +143,7 @@ namespace SolnoTix.Services.DataObjects
                         {
                             if (item[0].HasValue)
                             {
-                                probablyNewValue[(int) item[0].Value] = item[1];
+                                quantities[(int) item[0].Value] = item[1];
                             }
                         }
                     }
@@ -152,10 +152,10 @@ namespace SolnoTix.Services.DataObjects
                         // ignore
                     }
 
-                    _realvalue = probablyNewValue;
+                    _realvalue = quantities;
                     break;
                 case ClientPreferenceType.MarketPriceTolerances:
-                    var probablyNewValue1 = new Dictionary<int, int?>();
+                    var tolerances = new Dictionary<int, int?>();
                     try
                     {
                         // Same rules as the quantities case, with int keys and int values.
@@ -163,7 +163,7 @@ namespace SolnoTix.Services.DataObjects
                         {
                             if (item[0].HasValue)
                             {
-                                probablyNewValue1[item[0].Value] = item[1];
+                                tolerances[item[0].Value] = item[1];
                             }
                         }
                     }
@@ -172,15 +172,15 @@ namespace SolnoTix.Services.DataObjects
                         // ignore
                     }
 
-                    _realvalue = probablyNewValue1;
+                    _realvalue = tolerances;
                     break;
                 case ClientPreferenceType.PiiMessages:
                     try
                     {
-                        var temp = JsonConvert.DeserializeObject<PiiMessageDTO[]>(_value);
+                        var piiMessages = JsonConvert.DeserializeObject<PiiMessageDTO[]>(_value);
                         // Duplicate account ids make ToDictionary throw, and the whole value then
                         // falls back to an empty dictionary.
-                        _realvalue = temp.ToDictionary(e => e.ClientAccountId, e => e.EpochTime);
+                        _realvalue = piiMessages.ToDictionary(e => e.ClientAccountId, e => e.EpochTime);
                     }
                     catch (Exception)
                     {
