@@ -59,13 +59,13 @@ namespace SolnoTix.Services
 				return FilterDecision.Neutral;
 
 			var exc = loggingEvent.ExceptionObject;
-			var t = exc.GetType();
+			var exceptionType = exc.GetType();
 			// Push connection exceptions are keyed by message, since their stack traces differ
 			// even when the failure is the same.
-			var stackTrace = t == typeof(PushConnException) ? exc.Message : exc.StackTrace;
+			var stackTrace = exceptionType == typeof(PushConnException) ? exc.Message : exc.StackTrace;
 
 			List<string> messages;
-			if (_dictionary.TryGetValue(t, out messages))
+			if (_dictionary.TryGetValue(exceptionType, out messages))
 			{
 				// Before any failed restart every trace is recorded but nothing is denied.
 				if (_ignoreDuplicates && messages.Contains(stackTrace))
@@ -75,7 +75,7 @@ namespace SolnoTix.Services
 			}
 			else
 			{
-				_dictionary[t] = new List<string> { stackTrace };
+				_dictionary[exceptionType] = new List<string> { stackTrace };
 			}
 
 			return FilterDecision.Neutral;
