@@ -284,9 +284,9 @@ namespace SolnoTix.Services.Portfolio.Positions
         /// Returns true if the position or any managed child changed. acceptedMessages lists the
         /// child changes in order: closes first, then new and updated children.
         /// </summary>
-        private bool Init(OpenPosition p, ApiTradeOrderDTO dto, out Message[] acceptedMessages)
+        private bool Init(OpenPosition position, ApiTradeOrderDTO dto, out Message[] acceptedMessages)
         {
-            var hasUpdates = p.Initialize(dto);
+            var hasUpdates = position.Initialize(dto);
 
             // _childMessages is a shared buffer, so Init must not run on two threads at once.
             _childMessages.Clear();
@@ -296,29 +296,29 @@ namespace SolnoTix.Services.Portfolio.Positions
             if (dto.ManagedTrades != null)
             {
                 var managedOrderIds = dto.ManagedTrades.Select(e => e.OrderId).Distinct().ToArray();
-                // Copied with ToArray because the loop removes items from p.ManagedPositions.
-                foreach (var managedTrade in p.ManagedPositions.Where(e => !managedOrderIds.Contains(e.OrderId))
+                // Copied with ToArray because the loop removes items from position.ManagedPositions.
+                foreach (var managedTrade in position.ManagedPositions.Where(e => !managedOrderIds.Contains(e.OrderId))
                                               .ToArray())
                 {
-                    p.ManagedPositions.Remove(managedTrade);
+                    position.ManagedPositions.Remove(managedTrade);
                     _childMessages.Add(new CloseManagedTradeMessage(managedTrade));
                     hasUpdates = true;
                 }
 
                 foreach (var managedTradeOrderDto in dto.ManagedTrades)
                 {
-                    var managedPosition = p.ManagedPositions.FirstOrDefault(
+                    var managedPosition = position.ManagedPositions.FirstOrDefault(
                         e => e.OrderId == managedTradeOrderDto.OrderId);
 
                     if (managedPosition == null)
                     {
-                        var m2 = new ManagedPosition
+                        var newManagedPosition = new ManagedPosition
                         {
-                            Market = p.Market
+                            Market = position.Market
                         };
-                        m2.Initialize(dto, managedTradeOrderDto);
-                        p.ManagedPositions.Add(m2);
-                        _childMessages.Add(new NewManagedTradeMessage(m2));
+                        newManagedPosition.Initialize(dto, managedTradeOrderDto);
+                        position.ManagedPositions.Add(newManagedPosition);
+                        _childMessages.Add(new NewManagedTradeMessage(newManagedPosition));
                         hasUpdates = true;
                     }
                     else
