@@ -350,9 +350,9 @@ namespace SolnoTix.Services.SessionManagement
                 }
 
                 // Update server messages
-                var res = await _tradingApiService.GetServerSettings(ActiveClientAccount.AccountOperatorId, _localizationService.CurrentProvider.CultureId);
+                var response = await _tradingApiService.GetServerSettings(ActiveClientAccount.AccountOperatorId, _localizationService.CurrentProvider.CultureId);
 
-                var serverSettings = res.TranslationKeyValuePairs;
+                var serverSettings = response.TranslationKeyValuePairs;
                 ApplyServerSettings(serverSettings);
             }
 
@@ -386,18 +386,18 @@ namespace SolnoTix.Services.SessionManagement
                     var previousTradingAccountId = (int)State["TradingAccountId"];
                     // ReSharper disable once ExplicitCallerInfoArgument
                     _logger.Trace("Previous account id={0}", previousTradingAccountId);
-                    var c = LogonClientAccount.TradingAccounts.FirstOrDefault(e => e.TradingAccountId == previousTradingAccountId);
+                    var previousAccount = LogonClientAccount.TradingAccounts.FirstOrDefault(e => e.TradingAccountId == previousTradingAccountId);
 
-                    if (c != null)
+                    if (previousAccount != null)
                     {
                         // ReSharper disable once ExplicitCallerInfoArgument
-                        _logger.Trace("Account found (TradingAccountId={0}, TradingAccountCode={1}, TradingAccountStatus={2})", c.TradingAccountId, c.TradingAccountCode, c.TradingAccountStatus);
+                        _logger.Trace("Account found (TradingAccountId={0}, TradingAccountCode={1}, TradingAccountStatus={2})", previousAccount.TradingAccountId, previousAccount.TradingAccountCode, previousAccount.TradingAccountStatus);
 
                         // A remembered account that is no longer open is skipped, falling back to
                         // the first open account, or null if none is open.
-                        if (c.TradingAccountStatus == TradingAccountStatus.Open)
+                        if (previousAccount.TradingAccountStatus == TradingAccountStatus.Open)
                         {
-                            return c;
+                            return previousAccount;
                         }
                     }
                 }
