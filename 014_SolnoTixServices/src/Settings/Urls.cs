@@ -217,8 +217,8 @@ namespace SolnoTix.Services.Settings
                     return null;
                 // The value is JSON with Title and Link fields. A literal "null" gives a null
                 // object, and the member access then throws into the catch below.
-                var obj = JsonConvert.DeserializeObject<LinkInfo>(value);
-                return new KeyInformationDocument(obj.Link, obj.Title, key);
+                var linkInfo = JsonConvert.DeserializeObject<LinkInfo>(value);
+                return new KeyInformationDocument(linkInfo.Link, linkInfo.Title, key);
             }
             catch (Exception exception)
             {
