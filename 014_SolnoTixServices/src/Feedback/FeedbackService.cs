@@ -62,17 +62,17 @@ namespace SolnoTix.Services.Feedback
 
             string result = response.GetString();
 
-            JavaScriptSerializer ser = new JavaScriptSerializer();
+            JavaScriptSerializer serializer = new JavaScriptSerializer();
             // One character is stripped from each end before parsing, e.g. a reply
             // ({"Success":true}) parses as {"Success":true}. A reply shorter than two characters
             // throws.
-            FeedbackSubmitResponseDTO t = ser.Deserialize<FeedbackSubmitResponseDTO>(result.Substring(1, result.Length - 2));
+            FeedbackSubmitResponseDTO submitResponse = serializer.Deserialize<FeedbackSubmitResponseDTO>(result.Substring(1, result.Length - 2));
 
-            if (!t.Success)
+            if (!submitResponse.Success)
             {
                 // The outer message is the server's text; the inner exception keeps the raw reply
                 // for logs.
-                throw new WebException(t.Response, new Exception(String.Format(SubmitErrorFormat, result, t.Response)));
+                throw new WebException(submitResponse.Response, new Exception(String.Format(SubmitErrorFormat, result, submitResponse.Response)));
             }
         }
 
