@@ -392,18 +392,18 @@ namespace SolnoTix.Services.Portfolio
             // Handles positions with knockout level
             tradeOrders.Foreach(e => e.SetKnockoutToAttachedOrders());
 
-            var attached1 = tradeOrders
+            var attachedToTrades = tradeOrders
                 .SelectMany(e => e.GetAttachedOrders())
                 .Where(s => s.TriggerPrice != s.KnockoutLevel)
                 .ToArray();
 
-            IEnumerable<ApiStopLimitOrderDTO> attached2 = stopLimitOrders.SelectMany(e => e.GetAttachedOrders()).ToArray();
+            IEnumerable<ApiStopLimitOrderDTO> attachedToStopLimitOrders = stopLimitOrders.SelectMany(e => e.GetAttachedOrders()).ToArray();
 
             // Pending orders are standalone stop/limit orders plus the orders attached to trades
             // and to stop/limit orders; null entries are dropped.
             var pendingOrders = stopLimitOrders
-                .Concat(attached1)
-                .Concat(attached2)
+                .Concat(attachedToTrades)
+                .Concat(attachedToStopLimitOrders)
                 .Where(e => e != null)
                 .Select(e => new PendingOrder(e)).ToArray();
             
