@@ -48,9 +48,9 @@ namespace SolnoTix.Services.DataObjects
 
 		    // Sorting happens on each enumeration, so the order in the source array does not
 		    // matter. Execution is deferred until the caller iterates.
-		    foreach (var b in PriceBars.OrderByDescending( e => e.BarDate ))
+		    foreach (var priceBar in PriceBars.OrderByDescending( e => e.BarDate ))
 		    {
-		        yield return b.ToBar();
+		        yield return priceBar.ToBar();
 		    }
 		}
 	}
