@@ -29,7 +29,7 @@ namespace SolnoTix.Services.Diagnostics
                 // text back.
                 var entry = Dns.GetHostEntry(targetAddress);
                 var addresses = entry.AddressList;
-                var alias = entry.Aliases;
+                var aliases = entry.Aliases;
 
                 results.AppendLine("Host name : " + entry.HostName);
 
@@ -37,9 +37,9 @@ namespace SolnoTix.Services.Diagnostics
 
                 // Aliases and addresses are written one per line, unindented. An empty list leaves
                 // only its heading.
-                foreach (var d in alias)
+                foreach (var aliasName in aliases)
                 {
-                    results.AppendLine(d);
+                    results.AppendLine(aliasName);
                 }
 
                 results.AppendLine("IP Address list :");
