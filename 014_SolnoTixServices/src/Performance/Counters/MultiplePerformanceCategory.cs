@@ -42,20 +42,20 @@ namespace SolnoTix.Services.Performance.Counters
             return _categories.Values.Cast<IPerformanceCategory>().SelectMany(e => e.GetHits()).ToArray();
         }
 
-        private IPerformanceCounter GetCounter(object obj, bool needToAdd)
+        private IPerformanceCounter GetCounter(object id, bool needToAdd)
         {
-            return GetCategory(obj, needToAdd)?.GetCounter(null);
+            return GetCategory(id, needToAdd)?.GetCounter(null);
         }
 
-        private IPerformanceCategory GetCategory(object obj, bool needToAdd)
+        private IPerformanceCategory GetCategory(object id, bool needToAdd)
         {
             // A null id cannot be stored, so starts, stops and hits with a null id are silently
             // ignored.
-            if (obj == null)
+            if (id == null)
             {
                 return null;
             }
-            if (!(_categories[obj] is IPerformanceCategory cat))
+            if (!(_categories[id] is IPerformanceCategory cat))
             {
                 if (!needToAdd)
                 {
@@ -64,7 +64,7 @@ namespace SolnoTix.Services.Performance.Counters
                 // The child is created with a null id, so it is a single-counter category and
                 // nesting never goes deeper than one level.
                 cat = _factory.Create(Type, Category, null);
-                _categories.Add(obj, cat);
+                _categories.Add(id, cat);
             }
             return cat;
         }
