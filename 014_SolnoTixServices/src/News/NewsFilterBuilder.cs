@@ -168,25 +168,23 @@ namespace SolnoTix.Services.News
 				return;
 			}
 
-			var filter = filterObj.Item as FilterOperator;
-			if (filterObj.Item != null && (filterObj.ItemElementName != ItemChoiceType1.And || filter == null))
+			var filterOperator = filterObj.Item as FilterOperator;
+			if (filterObj.Item != null && (filterObj.ItemElementName != ItemChoiceType1.And || filterOperator == null))
 			{
-				filter = new FilterOperator
+				filterOperator = new FilterOperator
 				{
 					ItemsElementName = new[] { (ItemsChoiceType1)Enum.Parse(typeof(ItemsChoiceType1), filterObj.ItemElementName.ToString()) },
 					Items = new object[] { filterObj.Item }
 				};
 				filterObj.ItemElementName = ItemChoiceType1.And;
-				filterObj.Item = filter;
+				filterObj.Item = filterOperator;
 			}
-			if (filter == null)
+			if (filterOperator == null)
 			{
 				return;
 			}
 
-			var operatorObj = filter;
-
-			var oldFilters = filter.Items;
+			var oldFilters = filterOperator.Items;
 			var newFilters = new[]
 			{
 				new MetaDataConstraint
@@ -203,11 +201,11 @@ namespace SolnoTix.Services.News
 				},
 			};
 
-			operatorObj.Items = oldFilters.Concat(newFilters).ToArray();
+			filterOperator.Items = oldFilters.Concat(newFilters).ToArray();
 
 			// ItemsElementName parallels Items, so a matching entry must be appended, or
 			// serialization mismatches the elements.
-			filter.ItemsElementName = filter.ItemsElementName
+			filterOperator.ItemsElementName = filterOperator.ItemsElementName
 				.Concat(new[]
 				{
 					ItemsChoiceType1.MetaDataConstraint,
