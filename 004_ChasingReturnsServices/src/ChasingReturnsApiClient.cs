@@ -29,9 +29,9 @@ namespace ChasingReturns.Services
             aggregator.GetEvent<ServerSettingsChangedEvent>().Subscribe(OnServerChangedEvent);
         }
 
-        private void OnServerChangedEvent(SolnoTix.Services.Settings.IServerSettings obj)
+        private void OnServerChangedEvent(SolnoTix.Services.Settings.IServerSettings serverSettings)
         {
-            _url = obj?.PerformanceAnalytic?.ApiUrl;
+            _url = serverSettings?.PerformanceAnalytic?.ApiUrl;
         }
 
         public async Task<ChasingReturnsClientInfoResponseDTO> GetClientInfoAsync(int clientAccountId)
