@@ -82,11 +82,11 @@ namespace GoogleAnalytics.Services
             _eventAggregator.GetEvent<SessionStatusChangedEvent>().Unsubscribe(OnSessionStatusChanged);
         }
 
-        private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
             // Builds the parameters before publishing the logon analytics, so that logon hit
             // already carries the account identifiers.
-            if (obj.NewStatus == SessionStatus.LoggedIn)
+            if (args.NewStatus == SessionStatus.LoggedIn)
             {
                 //https://developers.google.com/analytics/devguides/collection/protocol/v1/parameters#cid
                 //Unique identifier for a particular user, device, or browser instance.For browser implementations, this is generally stored as an HTTP cookie.
@@ -126,7 +126,7 @@ namespace GoogleAnalytics.Services
                 _eventAggregator.GetEvent<AnalyticsHappenedEvent>().Publish(new LogOnAnalytics(_session.LogonClientAccount));
             }
 
-            if (obj.NewStatus == SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 // Clearing here stops account identifiers from being attached to hits sent after
                 // logout.

@@ -108,11 +108,11 @@ namespace GoogleAnalytics.Services
             }            
         }
 
-        private void OnError(Task<byte[]> obj)
+        private void OnError(Task<byte[]> sendTask)
         {
-            if (obj.Exception != null)
+            if (sendTask.Exception != null)
             {
-                _logger.Warning(obj.Exception);
+                _logger.Warning(sendTask.Exception);
             }
         }
     }
