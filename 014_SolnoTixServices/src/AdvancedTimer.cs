@@ -46,11 +46,11 @@ namespace SolnoTix.Services
 				InitializeTimer(_session.ServerSettings);
 		}
 
-		private void InitializeTimer(IServerSettings obj)
+		private void InitializeTimer(IServerSettings serverSettings)
 		{
-			if (obj != null)
+			if (serverSettings != null)
 			{
-				var interval = _getTimerInterval(obj);
+				var interval = _getTimerInterval(serverSettings);
 				if (interval.HasValue)
 				{
 					// A due time of zero fires the callback at once, then repeats every interval.

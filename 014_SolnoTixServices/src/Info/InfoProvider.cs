@@ -64,9 +64,9 @@ namespace SolnoTix.Services.Info
             return _statistics.Values.ToArray();
         }
 
-        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs args)
         {
-            switch (obj.NewStatus)
+            switch (args.NewStatus)
             {
                 case SessionManagement.SessionStatus.LoggedIn:
                     TRow[] statistics = _settingsService.LoadData<TRow[]>(_key);

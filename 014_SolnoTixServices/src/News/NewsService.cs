@@ -163,14 +163,14 @@ namespace SolnoTix.Services.News
 			_eventAggregator.GetEvent<NewsChangedEvent>().Publish(System.EventArgs.Empty);
 		}
 
-		private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
+		private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
 		{
-			if (obj.NewStatus == SessionStatus.LogoutInProgress)
+			if (args.NewStatus == SessionStatus.LogoutInProgress)
 			{
 				_storageService.Save(FileName, FolderType.TempTimestampedFiles, _readIds);
 			}
 
-			if (obj.NewStatus == SessionStatus.LoggedIn)
+			if (args.NewStatus == SessionStatus.LoggedIn)
 			{
 				LoadState();
 			}

@@ -77,9 +77,9 @@ namespace SolnoTix.Services.Quotes
             }
         }
 
-        private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
-            if (obj.NewStatus == SessionManagement.SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionManagement.SessionStatus.LoggedOut)
             {
                 QuotesDictionary.Clear();
             }

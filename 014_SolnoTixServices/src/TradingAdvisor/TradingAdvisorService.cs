@@ -173,17 +173,17 @@ namespace SolnoTix.Services.TradingAdvisor
 			return _profiles;
 		}
 		
-		private void OnSessionStatusChanged(Events.SessionStatusChangedEventArgs obj)
+		private void OnSessionStatusChanged(Events.SessionStatusChangedEventArgs args)
 		{
 			// Logging out clears all cached advisor data so the next session starts empty.
-			if (obj.NewStatus == SessionManagement.SessionStatus.LoggedOut)
+			if (args.NewStatus == SessionManagement.SessionStatus.LoggedOut)
 			{
 				_profiles = ArrayUtility<Profile>.Empty;
 				_tradingAccounts = ArrayUtility<TradingAccount>.Empty;
 				_productTypes = ArrayUtility<string>.Empty;
 			}
 
-			if (obj.NewStatus == SessionManagement.SessionStatus.LoggedIn)
+			if (args.NewStatus == SessionManagement.SessionStatus.LoggedIn)
 			{
 				// Set as master account details from Login
 				MasterTradingAccount = new TradingAccount

@@ -160,9 +160,9 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 		/// On logout every feed subscription is dropped and the table is emptied before the session
 		/// ends.
 		/// </summary>
-		private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
+		private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs args)
 		{
-			if (obj.NewStatus == SessionStatus.LogoutInProgress)
+			if (args.NewStatus == SessionStatus.LogoutInProgress)
 			{
 				Clear();
 			}
@@ -173,7 +173,7 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 		/// and resubscribes markets that have an active listener again. The entry keeps its
 		/// listeners in both cases.
 		/// </summary>
-		private void OnLocalTimeChangedEvent(DateTime obj)
+		private void OnLocalTimeChangedEvent(DateTime localTime)
 		{
 			lock (_syncRoot)
 			{
@@ -211,10 +211,10 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 				// again from this tick.
 				if (_toUnSubscribe.Count > 0 || _toSubscribe.Count > 0)
 				{
-					_lastChangeDate = obj;
+					_lastChangeDate = localTime;
 					return;
 				}
-				if (obj.Ticks - _lastChangeDate.Ticks > OneMinute)
+				if (localTime.Ticks - _lastChangeDate.Ticks > OneMinute)
 				{
 					// Removes entries that are paused and have no live listener. IsNotEmpty also
 					// prunes dead weak references as it runs.
@@ -223,7 +223,7 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 					{
 						_subscriptions.RemoveRange(array);
 					}
-					_lastChangeDate = obj;
+					_lastChangeDate = localTime;
 				}
 			}
 		}

@@ -63,14 +63,14 @@ namespace SolnoTix.Services.Server.Clients
             Channel = CreateChannel(serverRegistry.CurrentServer);
         }
 
-        private void OnServerChangedEvent(ServerInfo obj)
+        private void OnServerChangedEvent(ServerInfo serverInfo)
         {
             var channel = Channel;
             // The old channel is disposed before the replacement is assigned, so a call reading
             // Channel in between can get a disposed instance.
             channel?.Dispose();
 
-            Channel = CreateChannel(obj);
+            Channel = CreateChannel(serverInfo);
         }
 
         public void Dispose()

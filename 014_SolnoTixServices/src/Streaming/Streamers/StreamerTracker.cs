@@ -78,9 +78,9 @@ namespace SolnoTix.Services.Streaming.Streamers
             base.Start();
         }
 
-        private void OnServerChanged(ServerInfo obj)
+        private void OnServerChanged(ServerInfo serverInfo)
         {
-            _streamUrl = obj.StreamingUrl;
+            _streamUrl = serverInfo.StreamingUrl;
 
             // With no active set nothing is running, so only the new address is kept for the next
             // start.
