@@ -86,8 +86,7 @@ namespace SolnoTix.Services.Info
 
             // Highest AddedCount comes first. Unmatched entries are dropped before Take, so up to
             // 20 matched adapters are returned.
-            TIAdapter[] adapters = _infoProvider.GetAll().Where(e => e.AddedCount != 0).OrderByDescending(e => e.AddedCount).Select(e => allAdapters.FirstOrDefault(a => a.TypeId == e.Key)).Where(e => e != null).Take(20).ToArray();
-            return adapters;
+            return _infoProvider.GetAll().Where(e => e.AddedCount != 0).OrderByDescending(e => e.AddedCount).Select(e => allAdapters.FirstOrDefault(a => a.TypeId == e.Key)).Where(e => e != null).Take(20).ToArray();
         }
     }
 }

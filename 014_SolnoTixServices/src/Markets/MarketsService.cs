@@ -155,9 +155,7 @@ namespace SolnoTix.Services.Markets
                 return new ApiMarketInformationDTO[0];
             }
 
-            var cachedMarkets = await _cachedMarketStore.GetMarkets(result.Markets.GetIds());
-
-            return cachedMarkets;
+            return await _cachedMarketStore.GetMarkets(result.Markets.GetIds());
 
         }
 

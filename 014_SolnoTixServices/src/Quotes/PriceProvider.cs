@@ -97,8 +97,7 @@ namespace SolnoTix.Services.Quotes
         [CanBeNull]
         public PriceDTO GetPrice(int marketId)
         {
-            PriceDTO priceFromStorage = _priceStorage.GetPrice(marketId);
-            return priceFromStorage;
+            return _priceStorage.GetPrice(marketId);
         }
 
         /// <summary>

@@ -24,10 +24,8 @@ namespace SolnoTix.Services.Queues.Requests
         {
             // The trading account comes from SessionManager at call time, so the result reflects
             // whichever account is active when the request runs.
-            var result = client.ListMarketInformation(
+            return client.ListMarketInformation(
                 new ListMarketInformationRequestDTO { MarketIds = MarketIds, TradingAccountId = SessionManager.TradingAccountId });
-
-            return result;
         }
     }
 }

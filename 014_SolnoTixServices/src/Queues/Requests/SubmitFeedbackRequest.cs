@@ -54,9 +54,7 @@ namespace SolnoTix.Services.Queues.Requests
             responseString = responseString.Substring(1, responseString.Length - 2);
 
             var deserializer = new JavaScriptSerializer();
-            var result = deserializer.Deserialize<FeedbackSubmitResponseDTO>(responseString);
-
-            return result;
+            return deserializer.Deserialize<FeedbackSubmitResponseDTO>(responseString);
         }
 
         private string GetResponse()

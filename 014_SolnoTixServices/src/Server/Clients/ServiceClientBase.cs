@@ -171,8 +171,7 @@ namespace SolnoTix.Services.Server.Clients
                     Query = BuildQuery(query)
                 };
 
-            Uri uri = builder.Uri;
-            return uri;
+            return builder.Uri;
         }
     }
 }

@@ -297,9 +297,7 @@ namespace SolnoTix.Services.Server.Clients
 
         public Task<GetPriceTickResponseDTO> GetPriceTicks(int marketId, int maxItemCount)
         {
-            var response = Channel.GetPriceTicks(marketId.ToString(), maxItemCount).WithExceptionWrapping();
-
-            return response;
+            return Channel.GetPriceTicks(marketId.ToString(), maxItemCount).WithExceptionWrapping();
         }
 
         public Task<MarketHistoryDTO> GetPriceBars(int marketId, PeriodType periodType, int barsCount, PriceType priceType)
@@ -312,11 +310,9 @@ namespace SolnoTix.Services.Server.Clients
             IntervalType interval;
             periodType.GetIntervalInfo(out interval, out span);
 
-            var response = Channel.GetPriceBars(marketId.ToString(),
+            return Channel.GetPriceBars(marketId.ToString(),
                 interval.ToString().ToUpper(CultureInfo.InvariantCulture),
                 barsCount.ToString(), span.ToString(), priceType.ToString().ToUpper(CultureInfo.InvariantCulture)).WithExceptionWrapping();
-
-            return response;
         }
 
         public Task<MarketHistoryDTO> GetBarHistoryBefore(int marketId, PeriodType periodType, int maxBarsCount,
@@ -326,11 +322,9 @@ namespace SolnoTix.Services.Server.Clients
             IntervalType interval;
             periodType.GetIntervalInfo(out interval, out span);
 
-            var response = Channel.GetBarHistoryBefore(marketId.ToString(), interval.ToString().ToUpper(CultureInfo.InvariantCulture),
+            return Channel.GetBarHistoryBefore(marketId.ToString(), interval.ToString().ToUpper(CultureInfo.InvariantCulture),
                 maxBarsCount.ToString(), span.ToString(), priceType.ToString().ToUpper(CultureInfo.InvariantCulture),
                 fromDate.ToUnixTimestamp()).WithExceptionWrapping();
-
-            return response;
         }
 
         public Task<MarketHistoryDTO> GetBarHistoryBetween(int marketId, PeriodType periodType, int maxBarsCount,
@@ -348,11 +342,9 @@ namespace SolnoTix.Services.Server.Clients
             long fromTs = range.From.ToUnixTimestamp();
             long toTs = range.To.ToUnixTimestamp();
 
-            var response = Channel.GetBarHistoryBetween(marketId.ToString(), intervalStr,
+            return Channel.GetBarHistoryBetween(marketId.ToString(), intervalStr,
                 maxBarsCount.ToString(), span.ToString(), priceTypeStr,
                 fromTs, toTs).WithExceptionWrapping();
-
-            return response;
 
 
         }

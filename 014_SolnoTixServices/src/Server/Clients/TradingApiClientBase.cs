@@ -86,8 +86,7 @@ namespace SolnoTix.Services.Server.Clients
 			
 			// The account is chosen from the market info, so live and practice markets map to
 			// their own accounts.
-			var accountId = this.Session.GetAccountId(marketInfo);
-			return accountId;
+			return this.Session.GetAccountId(marketInfo);
 		}
 	}
 }

@@ -62,9 +62,7 @@ namespace SolnoTix.Services.Server.Clients
                     var clientCommunicationMessagesDtoResponse =
                         await Channel.GetClientMessages(cultureId, ClientAccountId);
 
-                    var clientMessageDto = clientCommunicationMessagesDtoResponse.ClientCommunicationMessages;
-
-                    return clientMessageDto;
+                    return clientCommunicationMessagesDtoResponse.ClientCommunicationMessages;
                 }));
         }
 

@@ -16,9 +16,7 @@ namespace SolnoTix.Services.Notifications.Messages.Builders
         {
             // Example: "<title>: <market> EUR/USD, <buy>, <amount> 1,000, <id> 123". The amount is
             // formatted, but no price is included.
-            var usageText = GetString(message.MessageTitleKey) + ": " + GetString(TradeMessage.MarketKey) + " " + message.MarketName + ", " + GetString(message.IsBuy ? TradeMessage.BuyKey : TradeMessage.SellKey) + ", " + GetString(TradeMessage.AmountKey) + " " + DataFormatter.FormatAmount(message.Amount) + ", " + GetString(IdKey) + " " + message.TicketId;
-
-            return usageText;
+            return GetString(message.MessageTitleKey) + ": " + GetString(TradeMessage.MarketKey) + " " + message.MarketName + ", " + GetString(message.IsBuy ? TradeMessage.BuyKey : TradeMessage.SellKey) + ", " + GetString(TradeMessage.AmountKey) + " " + DataFormatter.FormatAmount(message.Amount) + ", " + GetString(IdKey) + " " + message.TicketId;
         }
     }
 }

@@ -19,9 +19,7 @@ namespace SolnoTix.Services.Notifications.Messages.Builders
 
         public string Build(ManagedTradeMessage message)
         {
-            var usageText = message.TradingAccountName + " - " + message.TradingAccountCode + Environment.NewLine + base.Build(message);
-
-            return usageText;
+            return message.TradingAccountName + " - " + message.TradingAccountCode + Environment.NewLine + base.Build(message);
         }
     }
 }
