@@ -83,7 +83,7 @@ namespace Calleria.Services.Requests
                 code = newsUnderlyingOverrideCode;
             }
 
-            var callToArrayFilter = new Filter
+            return new Filter
             {
                 ItemElementName = ItemChoiceType1.And,
                 Item = new FilterOperator
@@ -103,8 +103,6 @@ namespace Calleria.Services.Requests
                     }
                 }
             };
-
-            return callToArrayFilter;
         }
 
         protected static void AddLanguageFilter(string cultureId, Filter filterObj)
