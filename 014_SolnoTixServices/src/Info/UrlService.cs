@@ -110,9 +110,9 @@ namespace SolnoTix.Services.Info
         public Func<UrlInfo>[] GetAutochartistUrls() =>
             Patterns(_urls?.AutochartistPatterns).Select(e => (Func<UrlInfo>)(() => ToUrlInfo(e, GetResearchArguments(false)))).ToArray();
 
-        public virtual UrlInfo GetGettingStartedUrl() => new UrlInfo(Fill(_urls?.GettingStartedUrl), (string)null);
+        public virtual UrlInfo GetGettingStartedUrl() => new UrlInfo(Fill(_urls?.GettingStartedUrl), null);
 
-        public UrlInfo GetMyAccountPiiUrl() => new UrlInfo(Fill(_urls?.MyAccountPiiUrl), (string)null);
+        public UrlInfo GetMyAccountPiiUrl() => new UrlInfo(Fill(_urls?.MyAccountPiiUrl), null);
 
         /// <summary>
         /// Null when the server gives no complete widget pattern.
