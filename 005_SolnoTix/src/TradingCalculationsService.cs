@@ -302,13 +302,10 @@ namespace SolnoTix
             // rethrown as InvalidOperationException carrying the market configuration.
             try
             {
-                decimal price1Value = price1;
-                decimal price2Value = price2;
-                decimal quantityValue = quantity;
                 decimal pointFactor = instrument.PointFactorDivisor;
                 decimal betPer = instrument.BetPer ?? 1;
                 decimal quantityConversionFactor = instrument.QuantityConversionFactor ?? 1;
-                return ComputePnl(price1Value, price2Value, quantityValue, pointFactor, betPer, quantityConversionFactor);
+                return ComputePnl(price1, price2, quantity, pointFactor, betPer, quantityConversionFactor);
             }
             catch (Exception ex)
             {
@@ -331,12 +328,10 @@ namespace SolnoTix
                 // A TrailingStopConversionFactor of zero is replaced by 1. Null is replaced by 1
                 // in the call below.
                 var trailingStopConversionFactor = (instrument.TrailingStopConversionFactor == default(decimal)) ? defaultTrailingStopConversionFactor : instrument.TrailingStopConversionFactor;
-                decimal price1Value = price1;
-                decimal price2Value = price2;
                 decimal pointFactor = instrument.PointFactorDivisor;
                 decimal betPer = instrument.BetPer ?? 1;
                 decimal quantityConversionFactor = instrument.QuantityConversionFactor ?? 1;
-                return ComputePipPointPnl(price1Value, price2Value, pointFactor, betPer, quantityConversionFactor, trailingStopConversionFactor ?? 1);
+                return ComputePipPointPnl(price1, price2, pointFactor, betPer, quantityConversionFactor, trailingStopConversionFactor ?? 1);
             }
             catch (Exception ex)
             {
