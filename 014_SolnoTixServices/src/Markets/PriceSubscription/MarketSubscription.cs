@@ -71,8 +71,8 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 
 		private int CountActive()
 		{
-			var array = _subscriptions.Where(p => !p.IsAlive).ToArray();
-			_subscriptions.RemoveRange(array);
+			var deadSubscriptions = _subscriptions.Where(p => !p.IsAlive).ToArray();
+			_subscriptions.RemoveRange(deadSubscriptions);
 			return _subscriptions.Count;
 		}
 	}

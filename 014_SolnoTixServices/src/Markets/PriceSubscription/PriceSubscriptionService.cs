@@ -111,9 +111,9 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 		{
 			lock (_syncRoot)
 			{
-				var array = markets.ToArray();
-				SubscribeImpl(array, listener);
-				_queueFacade.SubscribeMarkets(array);
+				var marketIds = markets.ToArray();
+				SubscribeImpl(marketIds, listener);
+				_queueFacade.SubscribeMarkets(marketIds);
 			}
 		}
 
@@ -218,10 +218,10 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 				{
 					// Removes entries that are paused and have no live listener. IsNotEmpty also
 					// prunes dead weak references as it runs.
-					var array = _subscriptions.Where(e => !e.Value.IsSubscribed && !e.Value.IsNotEmpty).Select(e => e.Key).ToArray();
-					if (array.Length > 0)
+					var unusedMarketIds = _subscriptions.Where(e => !e.Value.IsSubscribed && !e.Value.IsNotEmpty).Select(e => e.Key).ToArray();
+					if (unusedMarketIds.Length > 0)
 					{
-						_subscriptions.RemoveRange(array);
+						_subscriptions.RemoveRange(unusedMarketIds);
 					}
 					_lastChangeDate = localTime;
 				}
@@ -242,10 +242,10 @@ namespace SolnoTix.Services.Markets.PriceSubscription
 		/// </summary>
 		private void UnsubscribeImpl(IEnumerable<int> marketIds, object listener)
 		{
-			var array = marketIds.Where(marketId => UnsubscribeCommon(marketId, listener)).ToArray();
-			if (array.Length > 0)
+			var releasedMarketIds = marketIds.Where(marketId => UnsubscribeCommon(marketId, listener)).ToArray();
+			if (releasedMarketIds.Length > 0)
 			{
-				_queueFacade.UnsubscribeMarkets(array);
+				_queueFacade.UnsubscribeMarkets(releasedMarketIds);
 			}
 		}
 
