@@ -78,9 +78,9 @@ namespace IxneDor.Collections
         /// </summary>
         public static void Fill<T>(this ICollection<T> collection, IEnumerable<T> items)
         {
-            var array = items?.ToArray() ?? new T[0];
+            var newItems = items?.ToArray() ?? new T[0];
             collection.Clear();
-            foreach (var item in array)
+            foreach (var item in newItems)
                 collection.Add(item);
         }
 

@@ -89,12 +89,12 @@ namespace IxneDor.Collections
         /// </summary>
         public void AddRange(IEnumerable<T> items)
         {
-            var array = items?.ToArray() ?? new T[0];
-            if (array.Length == 0)
+            var newItems = items?.ToArray() ?? new T[0];
+            if (newItems.Length == 0)
                 return;
 
             this.CheckReentrancy();
-            foreach (var item in array)
+            foreach (var item in newItems)
                 this.Items.Add(item);
 
             this.OnReset();
