@@ -99,14 +99,14 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public static void LoadPreset(ColorVariation variation)
         {
-            var p = Palette;
+            var palette = Palette;
             var main = variation == ColorVariation.DarkGray ? "#FFC6C6C6" : variation == ColorVariation.LightGray ? "#FFF3F3F3" : "#FFFFFFFF";
-            p.MainColor = (Color)ColorConverter.ConvertFromString(main);
-            p.InvertedColor = Colors.Black;
-            p.HighDarkColor = (Color)ColorConverter.ConvertFromString("#FFABABAB");
-            p.MediumDarkColor = (Color)ColorConverter.ConvertFromString("#FFC6C6C6");
-            p.AccentColor = (Color)ColorConverter.ConvertFromString("#FF0072C6");
-            p.AccentMainColor = (Color)ColorConverter.ConvertFromString("#FF2A8DD4");
+            palette.MainColor = (Color)ColorConverter.ConvertFromString(main);
+            palette.InvertedColor = Colors.Black;
+            palette.HighDarkColor = (Color)ColorConverter.ConvertFromString("#FFABABAB");
+            palette.MediumDarkColor = (Color)ColorConverter.ConvertFromString("#FFC6C6C6");
+            palette.AccentColor = (Color)ColorConverter.ConvertFromString("#FF0072C6");
+            palette.AccentMainColor = (Color)ColorConverter.ConvertFromString("#FF2A8DD4");
         }
     }
 }

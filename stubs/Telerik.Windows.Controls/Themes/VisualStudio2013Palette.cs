@@ -69,29 +69,29 @@ namespace Telerik.Windows.Controls
         /// </summary>
         public static void LoadPreset(ColorVariation variation)
         {
-            var p = Palette;
+            var palette = Palette;
             switch (variation)
             {
                 case ColorVariation.Dark:
-                    Set(p, "#FF2D2D30", "#FFF1F1F1", "#FF3F3F46", "#FF333337", "#FF007ACC", "#FF1C97EA");
+                    Set(palette, "#FF2D2D30", "#FFF1F1F1", "#FF3F3F46", "#FF333337", "#FF007ACC", "#FF1C97EA");
                     break;
                 case ColorVariation.Blue:
-                    Set(p, "#FFCFD6E5", "#FF1E1E1E", "#FF8E9BBC", "#FFBCC7D8", "#FF3399FF", "#FFFFF29D");
+                    Set(palette, "#FFCFD6E5", "#FF1E1E1E", "#FF8E9BBC", "#FFBCC7D8", "#FF3399FF", "#FFFFF29D");
                     break;
                 default:
-                    Set(p, "#FFF5F5F5", "#FF1E1E1E", "#FFCCCEDB", "#FFE0E3E6", "#FF007ACC", "#FF3399FF");
+                    Set(palette, "#FFF5F5F5", "#FF1E1E1E", "#FFCCCEDB", "#FFE0E3E6", "#FF007ACC", "#FF3399FF");
                     break;
             }
         }
 
-        private static void Set(VisualStudio2013Palette p, string main, string marker, string basic, string complementary, string accent, string accentMain)
+        private static void Set(VisualStudio2013Palette palette, string main, string marker, string basic, string complementary, string accent, string accentMain)
         {
-            p.MainColor = (Color)ColorConverter.ConvertFromString(main);
-            p.MarkerColor = (Color)ColorConverter.ConvertFromString(marker);
-            p.BasicColor = (Color)ColorConverter.ConvertFromString(basic);
-            p.ComplementaryColor = (Color)ColorConverter.ConvertFromString(complementary);
-            p.AccentColor = (Color)ColorConverter.ConvertFromString(accent);
-            p.AccentMainColor = (Color)ColorConverter.ConvertFromString(accentMain);
+            palette.MainColor = (Color)ColorConverter.ConvertFromString(main);
+            palette.MarkerColor = (Color)ColorConverter.ConvertFromString(marker);
+            palette.BasicColor = (Color)ColorConverter.ConvertFromString(basic);
+            palette.ComplementaryColor = (Color)ColorConverter.ConvertFromString(complementary);
+            palette.AccentColor = (Color)ColorConverter.ConvertFromString(accent);
+            palette.AccentMainColor = (Color)ColorConverter.ConvertFromString(accentMain);
         }
     }
 }
