@@ -19,12 +19,12 @@ namespace SolnoTix.Tests.Services
         [Fact]
         public void PublisherThreadSubscribersRunInsidePublishAndAHandlerFaultStaysThere()
         {
-            var e = new CiPubSubEvent<int>();
+            var pubSubEvent = new CiPubSubEvent<int>();
             var seen = new List<string>();
             int publisherThread = Thread.CurrentThread.ManagedThreadId;
-            e.Subscribe(p => throw new InvalidOperationException("handler fault"), ThreadOption.PublisherThread, true);
-            e.Subscribe(p => seen.Add(p + "@" + (Thread.CurrentThread.ManagedThreadId == publisherThread)), ThreadOption.PublisherThread, true);
-            e.Subscribe(p => seen.Add("even " + p), ThreadOption.PublisherThread, true, p => p % 2 == 0);
+            pubSubEvent.Subscribe(p => throw new InvalidOperationException("handler fault"), ThreadOption.PublisherThread, true);
+            pubSubEvent.Subscribe(p => seen.Add(p + "@" + (Thread.CurrentThread.ManagedThreadId == publisherThread)), ThreadOption.PublisherThread, true);
+            pubSubEvent.Subscribe(p => seen.Add("even " + p), ThreadOption.PublisherThread, true, p => p % 2 == 0);
 
             // The fault goes to the subscriptions' exception handler (here one that records it, so it
             // is not raised on the context another test's aggregator captured).
@@ -33,8 +33,8 @@ namespace SolnoTix.Tests.Services
             SubscriptionExceptionHandler.Default = handled;
             try
             {
-                e.Publish(3);
-                e.Publish(4);
+                pubSubEvent.Publish(3);
+                pubSubEvent.Publish(4);
             }
             finally
             {
@@ -48,13 +48,13 @@ namespace SolnoTix.Tests.Services
         [Fact]
         public void BackgroundSubscribersRunOnAnotherThreadAfterPublishReturns()
         {
-            var e = new CiPubSubEvent<string>();
+            var pubSubEvent = new CiPubSubEvent<string>();
             int publisherThread = Thread.CurrentThread.ManagedThreadId;
             var gate = new ManualResetEventSlim();
             var done = new TaskCompletionSource<int>();
-            e.Subscribe(p => { gate.Wait(Wait); done.SetResult(Thread.CurrentThread.ManagedThreadId); }, ThreadOption.BackgroundThread, true);
+            pubSubEvent.Subscribe(p => { gate.Wait(Wait); done.SetResult(Thread.CurrentThread.ManagedThreadId); }, ThreadOption.BackgroundThread, true);
 
-            e.Publish("x");
+            pubSubEvent.Publish("x");
             Assert.False(done.Task.IsCompleted);
             gate.Set();
 
@@ -67,11 +67,11 @@ namespace SolnoTix.Tests.Services
         public void UiThreadSubscribersRunWhenTheUiContextRunsThePost()
         {
             var ui = new QueueContext();
-            var e = new CiPubSubEvent<int> { SynchronizationContext = ui };
+            var pubSubEvent = new CiPubSubEvent<int> { SynchronizationContext = ui };
             var seen = new List<int>();
-            e.Subscribe(seen.Add, ThreadOption.UIThread, true);
+            pubSubEvent.Subscribe(seen.Add, ThreadOption.UIThread, true);
 
-            e.Publish(7);
+            pubSubEvent.Publish(7);
             Assert.Empty(seen);
             ui.RunPosted();
             Assert.Equal(new[] { 7 }, seen);
@@ -83,25 +83,25 @@ namespace SolnoTix.Tests.Services
         [Fact]
         public async Task UnsubscribedHandlersGetNothing()
         {
-            var e = new CiPubSubEvent<int>();
+            var pubSubEvent = new CiPubSubEvent<int>();
             var seen = new List<string>();
             Action<int> byAction = p => seen.Add("action " + p);
             Func<int, Task> byTask = p => { seen.Add("task " + p); return Task.CompletedTask; };
-            var token = e.Subscribe(p => seen.Add("token " + p), ThreadOption.PublisherThread, true);
-            e.Subscribe(byAction, ThreadOption.PublisherThread, true);
-            e.SubscribeTask(byTask);
-            e.SubscribeTask(byTask);
+            var token = pubSubEvent.Subscribe(p => seen.Add("token " + p), ThreadOption.PublisherThread, true);
+            pubSubEvent.Subscribe(byAction, ThreadOption.PublisherThread, true);
+            pubSubEvent.SubscribeTask(byTask);
+            pubSubEvent.SubscribeTask(byTask);
 
-            e.Publish(1);
-            e.Unsubscribe(token);
-            e.Unsubscribe(byAction);
-            e.UnsubscribeTask(byTask);
-            e.Publish(2);
+            pubSubEvent.Publish(1);
+            pubSubEvent.Unsubscribe(token);
+            pubSubEvent.Unsubscribe(byAction);
+            pubSubEvent.UnsubscribeTask(byTask);
+            pubSubEvent.Publish(2);
             await Task.Yield();
 
             Assert.Equal(new[] { "token 1", "action 1", "task 1" }, seen);
-            Assert.False(e.Contains(token));
-            Assert.False(e.Contains(byAction));
+            Assert.False(pubSubEvent.Contains(token));
+            Assert.False(pubSubEvent.Contains(byAction));
         }
 
         /// <summary>
