@@ -54,25 +54,25 @@ namespace SolnoTix.Tests.Algo
         [Fact]
         public void TradingSystemWithTwoOutputsOfOneNameFailsAnalysis()
         {
-            var res = Compile(Usings + "[TradingSystem(\"Twin\", \"" + Guid.NewGuid().ToString("B") + "\")]\npublic class Twin : TradingSystem\n{\n" +
-                              "  [Output(\"Signal\")] public IIndicatorDataSeries A { get; set; }\n" +
-                              "  [Output(\"Signal\")] public IIndicatorDataSeries B { get; set; }\n}\n");
+            var results = Compile(Usings + "[TradingSystem(\"Twin\", \"" + Guid.NewGuid().ToString("B") + "\")]\npublic class Twin : TradingSystem\n{\n" +
+                                  "  [Output(\"Signal\")] public IIndicatorDataSeries A { get; set; }\n" +
+                                  "  [Output(\"Signal\")] public IIndicatorDataSeries B { get; set; }\n}\n");
 
-            _analyzer.AnalyzeTradingSystems(res, res.CompiledAssembly, new IAlgorithmAdapter[0]);
+            _analyzer.AnalyzeTradingSystems(results, results.CompiledAssembly, new IAlgorithmAdapter[0]);
 
-            Assert.False(res.IsSuccess);
-            Assert.Contains("Error: Twin has outputs A, B with equal name Signal", res.Output.Cast<string>());
+            Assert.False(results.IsSuccess);
+            Assert.Contains("Error: Twin has outputs A, B with equal name Signal", results.Output.Cast<string>());
         }
 
         [Fact]
         public void SourceThatDoesNotCompileReportsErrorWithLine()
         {
-            var res = new Compiler().Compile(CompilationParameters.Create(new CodePackage { Code = "public class Broken\n{\n  int x = ;\n}\n" }));
+            var results = new Compiler().Compile(CompilationParameters.Create(new CodePackage { Code = "public class Broken\n{\n  int x = ;\n}\n" }));
 
-            Assert.False(res.IsSuccess);
-            Assert.Null(res.CompiledAssembly);
-            Assert.Contains(res.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning && e.Line == 3);
-            Assert.EndsWith("Build failed", res.Output.Cast<string>().Last());
+            Assert.False(results.IsSuccess);
+            Assert.Null(results.CompiledAssembly);
+            Assert.Contains(results.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning && e.Line == 3);
+            Assert.EndsWith("Build failed", results.Output.Cast<string>().Last());
         }
     }
 }
