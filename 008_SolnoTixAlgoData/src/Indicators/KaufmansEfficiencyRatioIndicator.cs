@@ -66,11 +66,11 @@ Efficiency Ratio values above +30 generally indicate a smoother uptrend while va
             // Absolute bar-to-bar change. It must be written before the sum below, because the sum
             // includes the current bar.
             PrevDiff[index] = Math.Abs(_price[index] - _price[index + 1]);
-            var sumpergoup = All.Sum(PrevDiff, index, Period, true);
+            var pathLength = All.Sum(PrevDiff, index, Period, true);
             // Net change as a percent of the total path length. Example with Period 3 and prices
             // 10, 11, 12, 13: change 3 over path 3 gives 100. With 10, 12, 10, 11: change 1 over
             // path 2 + 2 + 1 = 5 gives 20.
-            KER[index] = (trendchange / sumpergoup) * 100;
+            KER[index] = (trendchange / pathLength) * 100;
 
         }
     }
