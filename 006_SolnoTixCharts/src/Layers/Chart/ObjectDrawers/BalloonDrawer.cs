@@ -102,20 +102,20 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 		{
 			// The balloon is drawn first because that call sets Width, Height and, when unset, Y,
 			// which the connector math below reads.
-			int num = DecimalHelper.ToInt(_yTransformationService.GetYByValue(balloon.TriggerPrice));
-			Draw(balloon, num);
-			int num2 = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
+			int triggerPriceY = DecimalHelper.ToInt(_yTransformationService.GetYByValue(balloon.TriggerPrice));
+			Draw(balloon, triggerPriceY);
+			int balloonConnectorX = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
 			// The object end is never left of the position's last change date on screen, taking
 			// the larger of the sloped X and that date's X.
-			int num3 = Math.Max(GetObjectConnectorX(num2, (int)balloon.Y, num, NormalAngleRation), _xTransformationService.GetScreenXByDate(balloon.Position.LastChangeDate));
+			int objectConnectorX = Math.Max(GetObjectConnectorX(balloonConnectorX, (int)balloon.Y, triggerPriceY, NormalAngleRation), _xTransformationService.GetScreenXByDate(balloon.Position.LastChangeDate));
 
-			DrawConnector(balloon, num2, GetObjectConnectorY((int)balloon.Y), num3, num);
+			DrawConnector(balloon, balloonConnectorX, GetObjectConnectorY((int)balloon.Y), objectConnectorX, triggerPriceY);
 			if (!balloon.Position.KnockoutLevel.HasValue)
 			{
 				return;
 			}
 			
-			DrawKoLevelConnector(balloon.Position.KnockoutLevel.Value, balloon, num2, balloon.Position.LastChangeDate);
+			DrawKoLevelConnector(balloon.Position.KnockoutLevel.Value, balloon, balloonConnectorX, balloon.Position.LastChangeDate);
 		}
 
 		public void Draw(AmalgamatePositionBalloon balloon)
@@ -212,15 +212,15 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 				return DecimalHelper.ToInt(_yTransformationService.GetYByValue(balloon.TriggerPrice));
 			}
 			int balloonConnectorX = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
-			foreach (System.Drawing.Rectangle current in _extremasCalculator.CreateAreas(_yTransformationService))
+			foreach (System.Drawing.Rectangle area in _extremasCalculator.CreateAreas(_yTransformationService))
 			{
-				if (current.X <= balloonConnectorX && current.X + current.Width >= balloonConnectorX)
+				if (area.X <= balloonConnectorX && area.X + area.Width >= balloonConnectorX)
 				{
 					if (balloon.RateType != RateType.Low)
 					{
-						return current.Y;
+						return area.Y;
 					}
-					return current.Y + current.Height;
+					return area.Y + area.Height;
 				}
 			}
 			return DecimalHelper.ToInt(_yTransformationService.GetYByValue(balloon.TriggerPrice));
@@ -320,11 +320,11 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 			{
 				// Example: with text height 12 and connectorY 10, 10 is less than 19, so Y becomes
 				// 15; with connectorY 100 it becomes 81.
-				decimal num = (connectorY < textSize.Height + 7f) ? (connectorY + 5) : (connectorY - ((int)textSize.Height + 7));
+				decimal placedY = (connectorY < textSize.Height + 7f) ? (connectorY + 5) : (connectorY - ((int)textSize.Height + 7));
 				var minMax = _yTransformationService.GetMinMaxValue();
-				decimal num2 = _yTransformationService.GetYByValue(minMax.Max) - ((int)textSize.Height + 15);
-				num = Math.Min(_yTransformationService.GetYByValue(minMax.Min), Math.Max(num, num2));
-				balloon.Y = (double)num;
+				decimal topLimitY = _yTransformationService.GetYByValue(minMax.Max) - ((int)textSize.Height + 15);
+				placedY = Math.Min(_yTransformationService.GetYByValue(minMax.Min), Math.Max(placedY, topLimitY));
+				balloon.Y = (double)placedY;
 			}
 
 			int balloonX = (int) balloon.X;
@@ -357,12 +357,12 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 			}
 			Pen pen = _gdiService.CreatePen(balloon.GetLineColor(), balloon.GetLineWidth());
 			int height = balloon.GetBoundingRect(_gdiService, _tradeTextBuilder).Height;
-			int height2 = balloon.OcoOrderBalloon.GetBoundingRect(_gdiService, _tradeTextBuilder).Height;
+			int ocoHeight = balloon.OcoOrderBalloon.GetBoundingRect(_gdiService, _tradeTextBuilder).Height;
 			// The OCO link is a bracket: out to the left of this balloon, across to the paired
 			// balloon, then back into it, each at its vertical middle.
 			_graphics.DrawLine(pen, (int) balloon.X - 2*OrderBalloonPadding, (int) balloon.Y + height/2, (int) balloon.X, (int) balloon.Y + height/2);
-			_graphics.DrawLine(pen, (int) balloon.X - 2*OrderBalloonPadding, (int) balloon.Y + height/2, (int) balloon.OcoOrderBalloon.X - 2*OrderBalloonPadding, (int) balloon.OcoOrderBalloon.Y + height2/2);
-			_graphics.DrawLine(pen, (int) balloon.OcoOrderBalloon.X - 2*OrderBalloonPadding, (int) balloon.OcoOrderBalloon.Y + height2/2, (int) balloon.OcoOrderBalloon.X, (int) balloon.OcoOrderBalloon.Y + height2/2);
+			_graphics.DrawLine(pen, (int) balloon.X - 2*OrderBalloonPadding, (int) balloon.Y + height/2, (int) balloon.OcoOrderBalloon.X - 2*OrderBalloonPadding, (int) balloon.OcoOrderBalloon.Y + ocoHeight/2);
+			_graphics.DrawLine(pen, (int) balloon.OcoOrderBalloon.X - 2*OrderBalloonPadding, (int) balloon.OcoOrderBalloon.Y + ocoHeight/2, (int) balloon.OcoOrderBalloon.X, (int) balloon.OcoOrderBalloon.Y + ocoHeight/2);
 		}
 
 		private static Brush CreateBalloonBrush(int balloonX, int balloonY, Color labelColor, SizeF size)
@@ -379,8 +379,8 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
 		private void DrawConnector(BalloonObject balloon, int triggerPriceY, int angleRatio)
 		{
-			var balloonX = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
-			DrawConnector(balloon, balloonX, GetObjectConnectorY((int)balloon.Y), GetObjectConnectorX(balloonX, (int)balloon.Y, triggerPriceY, angleRatio), triggerPriceY);
+			var balloonConnectorX = GetBalloonConnectorX((int)balloon.X, (int)balloon.Width);
+			DrawConnector(balloon, balloonConnectorX, GetObjectConnectorY((int)balloon.Y), GetObjectConnectorX(balloonConnectorX, (int)balloon.Y, triggerPriceY, angleRatio), triggerPriceY);
 		}
 
 		private int GetObjectConnectorY(int balloonY)
@@ -392,16 +392,16 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 		{
 			// Right-aligned labels connect from the balloon's left edge, otherwise from its right
 			// edge.
-			int num = balloonWidth*((_templateService.GetSurfaceTemplate().LabelAlignment == LabelAlignment.Right) ? 0 : 1);
-			return balloonX + num;
+			int offsetX = balloonWidth*((_templateService.GetSurfaceTemplate().LabelAlignment == LabelAlignment.Right) ? 0 : 1);
+			return balloonX + offsetX;
 		}
 
 		private int GetObjectConnectorX(int balloonX, int balloonY, int triggerPriceY, int angleRatio)
 		{
 			// Example: balloon text middle at 110, trigger at 60, ratio 5 gives 10 px, moved away
 			// from the label side.
-			int num = Math.Abs((balloonY + OrderBalloonPadding + _font.Height/2 - triggerPriceY)/angleRatio);
-			return balloonX - num*((_templateService.GetSurfaceTemplate().LabelAlignment == LabelAlignment.Right) ? 1 : -1);
+			int offsetX = Math.Abs((balloonY + OrderBalloonPadding + _font.Height/2 - triggerPriceY)/angleRatio);
+			return balloonX - offsetX*((_templateService.GetSurfaceTemplate().LabelAlignment == LabelAlignment.Right) ? 1 : -1);
 		}
 
 		private void DrawConnector(BalloonObject balloon, int connectorStartX, int connectorStartY, int connectorEndX, int connectorEndY)
