@@ -64,17 +64,16 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 		{
 			int screenXByDate = _xTransformationService.GetScreenXByDate(symbol.Date);
 			var screenValue = _yTransformationService.GetYByValue(symbol.Value);
-			IGdiService gdiService = _gdiService;
-			Brush brush = gdiService.CreateBrush((symbol.Color != null) ? symbol.Color.GetValueOrDefault() : Templates.Symbol.Color);
+			Brush brush = _gdiService.CreateBrush((symbol.Color != null) ? symbol.Color.GetValueOrDefault() : Templates.Symbol.Color);
 			Pen pen = _gdiService.CreatePen(Templates.SelectionColor);
 			var symbolSize = (symbol.Size != null) ? symbol.Size.GetValueOrDefault() : Templates.Symbol.Size;
 			SizeF textSize = _graphics.MeasureString(symbol.Text, symbolSize.ToFont());
 			// Offsetting by half the measured size centers the text: a 40 by 12 text at X 100, Y
 			// 50 starts at 80, 44.
-			float num = screenXByDate - textSize.Width / 2f;
-			float num2 = (float) screenValue - textSize.Height / 2f;
+			float textX = screenXByDate - textSize.Width / 2f;
+			float textY = (float) screenValue - textSize.Height / 2f;
 
-			_graphics.DrawString(symbol.Text, symbolSize.ToFont(), brush, num, num2, false);
+			_graphics.DrawString(symbol.Text, symbolSize.ToFont(), brush, textX, textY, false);
 			if (!symbol.IsSelected)
 			{
 				return;
@@ -84,7 +83,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 			// padding too.
 			textSize.Width += SymbolConstants.ContentPadding * 2;
 			textSize.Height += SymbolConstants.ContentPadding * 2;
-			_graphics.DrawRectangle(pen, num - SymbolConstants.ContentPadding, num2 - SymbolConstants.ContentPadding, textSize.Width, textSize.Height);
+			_graphics.DrawRectangle(pen, textX - SymbolConstants.ContentPadding, textY - SymbolConstants.ContentPadding, textSize.Width, textSize.Height);
 		}
 	}
 }
