@@ -63,17 +63,17 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 			if (labelVisibility)
 			{
 				PointF center = screenShape.GetCenter();
-				int num = 0;
-				foreach (PointF item in screenShape.Points)
+				int pointIndex = 0;
+				foreach (PointF point in screenShape.Points)
 				{
 					// For a parallelogram only every other corner is labelled (indexes 0, 2, ...);
-					// num is advanced only in that case, so other shapes label all points.
-					if (polygon is Parallelogram && num++%2 == 1)
+					// pointIndex is advanced only in that case, so other shapes label all points.
+					if (polygon is Parallelogram && pointIndex++%2 == 1)
 					{
 						continue;
 					}
 
-					DrawLabel(item, center, labelFont, labelBrush);
+					DrawLabel(point, center, labelFont, labelBrush);
 				}
 			}
 
