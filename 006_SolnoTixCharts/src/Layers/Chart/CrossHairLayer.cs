@@ -108,18 +108,18 @@ namespace SolnoTix.Charts.Layers.Chart
         /// </summary>
         private Rectangle GetLabelRect(IDrawingContext graphics, string text, Font font)
         {
-            var textWidth = graphics.MeasureString(text, font);
+            var labelSize = graphics.MeasureString(text, font);
             // Adds 3 px on each side, which matches the RectanglePadding used when drawing the
             // text.
-            textWidth.Width += 6;
-            textWidth.Height += 6;
+            labelSize.Width += RectanglePadding * 2;
+            labelSize.Height += RectanglePadding * 2;
             var endPoint = _crossHairService.GetPositionPoint().Value;
             var originPoint = _crossHairService.GetKeyDownPoint().Value;
-            var startPointX = endPoint.X > originPoint.X ? endPoint.X : endPoint.X - textWidth.Width;
+            var startPointX = endPoint.X > originPoint.X ? endPoint.X : endPoint.X - labelSize.Width;
 
-            var startPointY = endPoint.Y > originPoint.Y ? endPoint.Y : endPoint.Y - textWidth.Height;
+            var startPointY = endPoint.Y > originPoint.Y ? endPoint.Y : endPoint.Y - labelSize.Height;
 
-            return new Rectangle((int)startPointX, (int)startPointY, (int)textWidth.Width, (int)textWidth.Height);
+            return new Rectangle((int)startPointX, (int)startPointY, (int)labelSize.Width, (int)labelSize.Height);
         }
 
         private void DrawCrossHairLabel(IDrawingContext graphics, Brush backgroundBrush, Font font, Brush fontBrush)
