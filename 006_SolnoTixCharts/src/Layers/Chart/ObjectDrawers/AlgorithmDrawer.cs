@@ -188,14 +188,14 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
         /// Highlighted bars are redrawn over the chart in the highlight color using the current
         /// chart type's bar shapes.
         /// </summary>
-        private void DrawHighlights(IHighlight h)
+        private void DrawHighlights(IHighlight highlight)
         {
-            var brush = _gdiService.CreateBrush(h.Color);
-            var pen = _gdiService.CreatePen(h.Color);
+            var brush = _gdiService.CreateBrush(highlight.Color);
+            var pen = _gdiService.CreatePen(highlight.Color);
 
             foreach (var barInfo in  _barsCollection)
             {
-                if (!h.Series[barInfo.BarIndex])
+                if (!highlight.Series[barInfo.BarIndex])
                 {
                     continue;
                 }
@@ -218,38 +218,36 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
         /// </summary>
         private void DrawGraphics(GraphicData[] graphics, BarData barInfo)
         {
-            int c = 0;
-            var l = SymbolLocation.Above;
+            int stackIndex = 0;
+            var stackLocation = SymbolLocation.Above;
             for (var i = 0; i < graphics.Length; ++i)
             {
-                var g = graphics[i];
-                if (!g.Series[barInfo.BarIndex])
+                var graphic = graphics[i];
+                if (!graphic.Series[barInfo.BarIndex])
                 {
                     continue;
                 }
 
-                var g2 = graphics[i];
-
                 // The counter counts consecutive symbols at the same location and restarts at zero
                 // when the location changes. The first symbol is always at offset zero because the
                 // counter and location start as 0 and Above.
-                if (l == g.Location)
+                if (stackLocation == graphic.Location)
                 {
-                    ++c;
+                    ++stackIndex;
                 }
                 else
                 {
-                    c = 0;
-                    l = g.Location;
+                    stackIndex = 0;
+                    stackLocation = graphic.Location;
                 }
 
-                var y = g.Location == SymbolLocation.Above ? 
-                    (float)_yTransformationService.GetYByValue(barInfo.Bar.Max) - g2.Size.Height * c :
-                    (float)_yTransformationService.GetYByValue(barInfo.Bar.Min) + g2.Size.Height * c;
+                var y = graphic.Location == SymbolLocation.Above ? 
+                    (float)_yTransformationService.GetYByValue(barInfo.Bar.Max) - graphic.Size.Height * stackIndex :
+                    (float)_yTransformationService.GetYByValue(barInfo.Bar.Min) + graphic.Size.Height * stackIndex;
                 // The text is centered on the bar's x, with a one-pixel shift to the right.
-                var x = _xTransformationService.GetXByIndex(barInfo.BarIndex) - g2.Size.Width / 2 + 1;
+                var x = _xTransformationService.GetXByIndex(barInfo.BarIndex) - graphic.Size.Width / 2 + 1;
 
-                _graphics.DrawString(g2.Text, g2.Font, g2.Brush, x, y, false);
+                _graphics.DrawString(graphic.Text, graphic.Font, graphic.Brush, x, y, false);
             }
         }
 
@@ -260,7 +258,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             {
                 // Each level line spans the full chart width at the floored pixel row of its
                 // value.
-                var y = (int)Math.Floor(_yTransformationService.GetYByValue(line.Value)).ToInt();
+                var y = Math.Floor(_yTransformationService.GetYByValue(line.Value)).ToInt();
                 _graphics.DrawLine(_gdiService.CreatePen(line), 0, y, width, y);
             }
         }
