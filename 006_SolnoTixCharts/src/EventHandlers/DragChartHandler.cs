@@ -64,22 +64,21 @@ namespace SolnoTix.Charts.EventHandlers
         public override void OnMouseMove(Point point)
         {
             base.OnMouseMove(point);
-            var p = point;
             // Pixel motion is divided by the horizontal zoom to get offset units; dragging right
             // lowers the offset. E.g. a 40 px move at zoom 4 shifts the offset by 10.
-            decimal x = _displaySettingsService.GetCenterOffsetX() - (decimal)(p.X - PreviousPoint.X) / _displaySettingsService.GetZoomX();
+            decimal x = _displaySettingsService.GetCenterOffsetX() - (decimal)(point.X - PreviousPoint.X) / _displaySettingsService.GetZoomX();
             _displaySettingsService.SetCenterOffsetX(x);
 
             // Vertical panning applies only to the default frame; other frames pan horizontally
             // only.
             if (FrameId == _frameService.GetDefault().Id)
             {
-                decimal y = _displaySettingsService.GetCorrectCenterOffsetY(FrameId) - (decimal)(p.Y - PreviousPoint.Y);
+                decimal y = _displaySettingsService.GetCorrectCenterOffsetY(FrameId) - (decimal)(point.Y - PreviousPoint.Y);
                 _displaySettingsService.SetCenterOffsetY(y , FrameId);
             }
 
             // Store the point so the next move applies only the new motion, not the total drag.
-            PreviousPoint = p;
+            PreviousPoint = point;
         }
 
         /// <summary>
