@@ -355,16 +355,16 @@ namespace SolnoTix.Charts.Drawing
 		{
 			// Size is the radius, so the bounding box is twice Size wide and starts Size left of
 			// and above the center.
-			var d = circle.Size*2;
+			var diameter = circle.Size*2;
 			
             if (circle.Brush != null)
             {
-                _graphics.FillEllipse(circle.Brush, FixCoordinate(circle.Point.X - circle.Size), FixCoordinate(circle.Point.Y - circle.Size), d, d);
+                _graphics.FillEllipse(circle.Brush, FixCoordinate(circle.Point.X - circle.Size), FixCoordinate(circle.Point.Y - circle.Size), diameter, diameter);
             }
 			
             if (circle.Pen != null)
 			{
-				_graphics.DrawEllipse(circle.Pen, FixCoordinate(circle.Point.X - circle.Size), FixCoordinate(circle.Point.Y - circle.Size), d, d);
+				_graphics.DrawEllipse(circle.Pen, FixCoordinate(circle.Point.X - circle.Size), FixCoordinate(circle.Point.Y - circle.Size), diameter, diameter);
 			}
 		}
 
