@@ -53,7 +53,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             DrawMinorLines(fan, template, extending);
             DrawMajorLines(fan, template, extending);
 
-            var percentBrush = GdiService.CreateBrush((IFontTemplate)(fan.LabelFont ?? template.LabelFont));
+            var percentBrush = GdiService.CreateBrush(fan.LabelFont ?? template.LabelFont);
             var percentFont = GdiService.CreateFont(fan.LabelFont ?? template.LabelFont);
 
             for (var i = 0; i < fan.MinorLines.Length; ++i)
@@ -87,7 +87,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             Color color;
             int width;
 
-            var labelBrush = GdiService.CreateBrush((IFontTemplate)(extension.LabelFont ?? template.LabelFont));
+            var labelBrush = GdiService.CreateBrush(extension.LabelFont ?? template.LabelFont);
             var labelFont = GdiService.CreateFont(extension.LabelFont ?? template.LabelFont);
 
             for (var i = 0; i < extension.MinorLines.Length; ++i)
@@ -166,7 +166,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             // way.
             if (arc.IsLabelsVisible ?? template.IsLabelsVisible)
             {
-            var percentBrush = GdiService.CreateBrush((IFontTemplate)(arc.LabelFont ?? template.LabelFont));
+            var percentBrush = GdiService.CreateBrush(arc.LabelFont ?? template.LabelFont);
             var percentFont = GdiService.CreateFont(arc.LabelFont ?? template.LabelFont);
             
             for (var i = 0; i < arc.MinorLines.Length; ++i)
@@ -207,7 +207,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             {
                 return;
             }
-            var percentBrush = GdiService.CreateBrush((IFontTemplate)(channel.LabelFont ?? template.LabelFont));
+            var percentBrush = GdiService.CreateBrush(channel.LabelFont ?? template.LabelFont);
             var percentFont = GdiService.CreateFont(channel.LabelFont ?? template.LabelFont);
 
             for (var i = 0; i < channel.MinorLines.Length; ++i)
@@ -269,7 +269,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             var percentExtending = obj.PercentsExtending ?? template.PercentsExtending;
             var priceExtending = obj.PricesExtending ?? template.PricesExtending;
 
-            var percentBrush = GdiService.CreateBrush((IFontTemplate)(obj.LabelFont ?? template.LabelFont));
+            var percentBrush = GdiService.CreateBrush(obj.LabelFont ?? template.LabelFont);
             var percentFont = GdiService.CreateFont(obj.LabelFont ?? template.LabelFont);
 
             for (var i = 0; i < obj.MinorLines.Length; ++i)
