@@ -40,7 +40,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
         protected void DrawBaloon(IDrawingContext graphics, IBalloonTemplate template, decimal value)
         {
             var text = _dataFormatterService.GetFormatter().FormatPrice(value, ModelTracker.Model.Market);
-            var y = (int)YTransformationService.GetYByValue(value).ToInt();
+            var y = YTransformationService.GetYByValue(value).ToInt();
 
             DrawBaloon(graphics, template, y, text);
         }

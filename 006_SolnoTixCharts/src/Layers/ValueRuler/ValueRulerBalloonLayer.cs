@@ -101,7 +101,7 @@ namespace SolnoTix.Charts.Layers.ValueRuler
             // price of the selected price type, so the two can differ.
             var text = _tradeTextBuilder.GetCurrentRateText();
             var value = tick.GetPrice(ModelTracker.Model.SelectedPriceType);
-            var y = (int)YTransformationService.GetYByValue(value).ToInt();
+            var y = YTransformationService.GetYByValue(value).ToInt();
 
             DrawBaloon(graphics, template, y, text, true);
         }
