@@ -85,7 +85,7 @@ namespace SolnoTix.Charts.Layers.Drawing
 			// from SelectBars, so it matches each bar's position only while SelectBars returns one
 			// bar per visible slot from that point on.
 			var barIndex = barService.NormalizeIndex(startIndex);
-			var previousBar = (T)default(T);
+			var previousBar = default(T);
 			var itemWidth = (int)_xTransformationService.GetEffectiveItemWidth();
 
 			// OfType silently skips bars of the wrong kind, so a Renko or point-and-figure request
