@@ -41,7 +41,7 @@ namespace SolnoTix.Charts.Services
 			_boxSize = template.BoxSize;
 			// The reversal is stored in points. Example: box 5 and reversal 3 give 15.
 			_reversalAmount = template.ReversalAmount * _boxSize;
-			_priceType = (DataSeriesType)template.Price;
+			_priceType = template.Price;
 			_currentBar = null;
 			_secondStep = null;
 			List<IDataBar> result = new List<IDataBar>();
@@ -109,7 +109,7 @@ namespace SolnoTix.Charts.Services
 		}
 		private decimal GetPrice(IDataBar bar)
 		{
-			return _market.ToPoints((decimal)bar.GetValue((DataSeriesType)_priceType));
+			return _market.ToPoints((decimal)bar.GetValue(_priceType));
 		}
 
 		private void CreateBoxes(decimal diff, decimal price, DateTime date)
