@@ -105,8 +105,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 			// enough; full containment would rarely be possible.
 			if (Selection.IntersectsWith(GetLineAsRect(line.Value)))
 			{
-				// The cast fails at run time if the line type does not implement IChartObject.
-				_selectedObjects.Add((IChartObject)line);
+				_selectedObjects.Add(line);
 			}
 		}
 
@@ -115,7 +114,7 @@ namespace SolnoTix.Charts.ChartObjects.Visitors
 		{
             if (Selection.IntersectsWith(GetVerticalLineAsRect(line)))
 			{
-				_selectedObjects.Add((IChartObject)line);
+				_selectedObjects.Add(line);
 			}
 		}
 
