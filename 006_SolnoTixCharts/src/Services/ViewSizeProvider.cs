@@ -21,8 +21,7 @@ namespace SolnoTix.Charts.Services
 
         public Size GetDateRulerSize()
         {
-            // Throws if the child returned is not a DateRulerView.
-            DateRulerView dateRulerrView = (DateRulerView)_view.GetChildren<DateRulerView>();
+            DateRulerView dateRulerrView = _view.GetChildren<DateRulerView>();
 
             return new Size
             {
