@@ -54,7 +54,7 @@ namespace SolnoTix.Charts.Drawing
             var lenS = lenX * lenX + lenY * lenY;
             // Size acts as a radius measured from Point, with a 3-pixel tolerance. Example: Size 4
             // hits a point up to 7 pixels away.
-            return Size + 3 >= Math.Sqrt(lenS);
+            return Size + InBoundOffset >= Math.Sqrt(lenS);
         }
 
         public override bool InHorizontalRange(System.Windows.Point point, bool considerOffset = true)

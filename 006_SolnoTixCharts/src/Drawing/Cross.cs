@@ -26,8 +26,8 @@ namespace SolnoTix.Charts.Drawing
         {
             // The hit box starts 3 pixels up and to the left but grows by only 3 in width and
             // height, so the right and bottom edges get no extra margin.
-            var lightPoint = new PointF(Point.X - 3, Point.Y - 3);
-            var largeSize = new SizeF(Size.Width + 3, Size.Height + 3);
+            var lightPoint = new PointF(Point.X - InBoundOffset, Point.Y - InBoundOffset);
+            var largeSize = new SizeF(Size.Width + InBoundOffset, Size.Height + InBoundOffset);
             var rectangleLight = new RectangleF(lightPoint, largeSize);
             return rectangleLight.Contains((float)point.X, (float)point.Y);
         }
