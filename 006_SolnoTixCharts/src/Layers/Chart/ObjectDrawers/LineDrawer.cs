@@ -33,12 +33,12 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             var width = SizeService.GetWidth();
 
             var color = line.Color ?? Templates.ChartLines.HorizontalLine.Color;
-            var w = line.Width ?? Templates.ChartLines.HorizontalLine.Width;
+            var lineWidth = line.Width ?? Templates.ChartLines.HorizontalLine.Width;
             var style = line.Style ?? Templates.ChartLines.HorizontalLine.Style;
 
-            var xy = new Line(0, y, width, y);
+            var screenLine = new Line(0, y, width, y);
 
-            Draw(xy, color, w, style, LineExtendings.None, false);
+            Draw(screenLine, color, lineWidth, style, LineExtendings.None, false);
 
             if (!line.IsSelected)
             {
@@ -65,9 +65,9 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             var width = line.Width ?? Templates.ChartLines.VerticalLine.Width;
             var style = line.Style ?? Templates.ChartLines.VerticalLine.Style;
 
-            var xy = new Line(x, 0, x, height);
+            var screenLine = new Line(x, 0, x, height);
 
-            Draw(xy, color, width, style, LineExtendings.None, false);
+            Draw(screenLine, color, width, style, LineExtendings.None, false);
 
             if (!line.IsSelected)
             {
@@ -85,15 +85,15 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
         public void Draw(TrendLine line)
         {
-            var t = Templates.ChartLines.TrendLine;
-            var lineExtending = line.LineExtending ?? t.LineExtending;
-            var showAbsoluteChange = line.IsAbsoluteChangeLabelVisible ?? t.AbsoluteChangeLabelVisiblity;
-            var showPercentChange = line.IsPercentChangeLabelVisible ?? t.PercentChangeLabelVisiblity;
-            var showValues = line.IsStartEndLabelVisible ?? t.StartEndLabelVisiblity;
+            var template = Templates.ChartLines.TrendLine;
+            var lineExtending = line.LineExtending ?? template.LineExtending;
+            var showAbsoluteChange = line.IsAbsoluteChangeLabelVisible ?? template.AbsoluteChangeLabelVisiblity;
+            var showPercentChange = line.IsPercentChangeLabelVisible ?? template.PercentChangeLabelVisiblity;
+            var showValues = line.IsStartEndLabelVisible ?? template.StartEndLabelVisiblity;
 
             // The returned screen start and end points anchor the labels, so they must be taken
             // before the labels are drawn.
-            var locations = Draw(line, lineExtending, t);
+            var locations = Draw(line, lineExtending, template);
 
             if (!showAbsoluteChange && !showPercentChange && !showValues)
             {
@@ -102,9 +102,9 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
             var location = locations.GetCenter();
 
-            var templ = line.LabelFont ?? t.LabelFont;
-            var font = GdiService.CreateFont(templ);
-            var brush = GdiService.CreateBrush(templ);
+            var fontTemplate = line.LabelFont ?? template.LabelFont;
+            var font = GdiService.CreateFont(fontTemplate);
+            var brush = GdiService.CreateBrush(fontTemplate);
             var sb = new StringBuilder();
 
             // Both prices are rounded to the displayed decimal places first, so the change matches
@@ -137,21 +137,21 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
 
         public void Draw(TrendLineByAngle line)
         {
-            var t = Templates.ChartLines.TrendLineByAngle;
-            var lineExtending = line.LineExtending ?? t.LineExtending;
-            var showAbsoluteChange = line.IsAbsoluteChangeLabelVisible ?? t.AbsoluteChangeLabelVisiblity;
-            var showPercentChange = line.IsPercentChangeLabelVisible ?? t.PercentChangeLabelVisiblity;
-            var showValues = line.IsStartEndLabelVisible ?? t.StartEndLabelVisiblity;
-            var showAngle = line.IsAngleLabelVisible ?? t.AngleLabelVisibility;
+            var template = Templates.ChartLines.TrendLineByAngle;
+            var lineExtending = line.LineExtending ?? template.LineExtending;
+            var showAbsoluteChange = line.IsAbsoluteChangeLabelVisible ?? template.AbsoluteChangeLabelVisiblity;
+            var showPercentChange = line.IsPercentChangeLabelVisible ?? template.PercentChangeLabelVisiblity;
+            var showValues = line.IsStartEndLabelVisible ?? template.StartEndLabelVisiblity;
+            var showAngle = line.IsAngleLabelVisible ?? template.AngleLabelVisibility;
 
-            var locations = Draw(line, lineExtending, t);
+            var locations = Draw(line, lineExtending, template);
 
             if (showAbsoluteChange || showPercentChange || showValues || showAngle)
             {
                 var location = locations.GetCenter();
-                var templ = line.LabelFont ?? t.LabelFont;
-                var font = GdiService.CreateFont(templ);
-                var brush = GdiService.CreateBrush(templ);
+                var fontTemplate = line.LabelFont ?? template.LabelFont;
+                var font = GdiService.CreateFont(fontTemplate);
+                var brush = GdiService.CreateBrush(fontTemplate);
 
                 var sb = new StringBuilder();
                 var sbValues = new StringBuilder();
@@ -206,30 +206,30 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             // The reference runs from the start point straight to the right chart edge, at the
             // start's height, always 1 pixel wide and solid.
             var end = new Line(width, 0, width, height).PerpendicularIntersection(start);
-            var ll = new Line(start, end);
+            var referenceLine = new Line(start, end);
 
-            var color = line.Color ?? t.Color;
+            var color = line.Color ?? template.Color;
 
-            Draw(ll, color, 1, DashStyle.Solid, LineExtendings.None, false);
+            Draw(referenceLine, color, 1, DashStyle.Solid, LineExtendings.None, false);
         }
 
         public void Draw(EquidistantChannel channel)
         {
-            var t = Templates.ChannelObjects.EquidistantChannel;
-            var lineExtending = channel.LineExtending ?? t.LineExtending;
+            var template = Templates.ChannelObjects.EquidistantChannel;
+            var lineExtending = channel.LineExtending ?? template.LineExtending;
 
 
             // The base line and its parallel line are drawn with the same extending and template.
-            Draw(channel, lineExtending, t);
+            Draw(channel, lineExtending, template);
 
-            var l = channel.GetParallelLine(XTransformationService, YTransformationService);
+            var parallelLine = channel.GetParallelLine(XTransformationService, YTransformationService);
 
             // The parallel line takes the channel's own style values, so null values fall back to
             // the template in the same way.
-            l.Color = channel.Color;
-            l.Width = channel.Width;
-            l.Style = channel.Style;
-            Draw(l, lineExtending, t);
+            parallelLine.Color = channel.Color;
+            parallelLine.Width = channel.Width;
+            parallelLine.Style = channel.Style;
+            Draw(parallelLine, lineExtending, template);
 
             if (channel.IsSelected)
             {
@@ -237,7 +237,7 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
                 // squares come from its own draw call.
                 DrawSelectionSquares(new[]
                 {
-                    l.StartPoint.ToPoint(XTransformationService, YTransformationService)
+                    parallelLine.StartPoint.ToPoint(XTransformationService, YTransformationService)
                 });
             }
         }
@@ -255,8 +255,8 @@ namespace SolnoTix.Charts.Layers.Chart.ObjectDrawers
             var width = line.Width ?? template.Width;
             var style = line.Style ?? template.Style;
 
-            var xy = new Line(Point.Truncate(start), Point.Truncate(end));
-            Draw(xy, color, width, style, extending, line.IsSelected);
+            var screenLine = new Line(Point.Truncate(start), Point.Truncate(end));
+            Draw(screenLine, color, width, style, extending, line.IsSelected);
 
             return new[]
             {
