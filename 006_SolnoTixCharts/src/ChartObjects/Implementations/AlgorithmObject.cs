@@ -61,8 +61,8 @@ namespace SolnoTix.Charts.ChartObjects.Implementations
 				// Example: parameters Period=14 and Shift=0 on "SMA" give "SMA (Period = 14,Shift
 				// = 0)"; with no parameters only the name is returned.
 				var args = Adapter.Parameters.Select(p => p.Name + " = " + p.Value).ToArray();
-				var str = Adapter.Name;
-				return args.Length == 0 ? str : string.Format("{0} ({1})", str, string.Join(",", args));
+				var name = Adapter.Name;
+				return args.Length == 0 ? name : string.Format("{0} ({1})", name, string.Join(",", args));
 			}
 		}
 
