@@ -90,16 +90,16 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             {
                 throw new ArgumentNullException("propertyValues");
             }
-            var obj = _adapters.FirstOrDefault(p => p.Id == id);
-            if (obj == null)
+            var oldAdapter = _adapters.FirstOrDefault(p => p.Id == id);
+            if (oldAdapter == null)
             {
                 throw new ArgumentOutOfRangeException("id");
             }
             // Updating removes the old adapter and rebuilds it under the same Id. If the rebuild
             // throws, the old adapter stays removed.
-            _adapters.Remove(obj);
-            _seriesManager.RemoveSeries(obj.Algorithm);
-            return Add(obj.Id, obj.TypeName, propertyValues);
+            _adapters.Remove(oldAdapter);
+            _seriesManager.RemoveSeries(oldAdapter.Algorithm);
+            return Add(oldAdapter.Id, oldAdapter.TypeName, propertyValues);
         }
 
         public void Remove(TInterface adapter)
@@ -110,15 +110,15 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             {
                 throw new ArgumentNullException("adapter");
             }
-            var obj = _adapters.FirstOrDefault(p => p.Equals(adapter));
-            if (obj == null)
+            var storedAdapter = _adapters.FirstOrDefault(p => p.Equals(adapter));
+            if (storedAdapter == null)
             {
                 return;
             }
             // The algorithm's series are dropped together with the adapter.
-            _adapters.Remove(obj);
+            _adapters.Remove(storedAdapter);
             
-            var algorithm = obj.Algorithm;
+            var algorithm = storedAdapter.Algorithm;
             _seriesManager.RemoveSeries(algorithm);
         }
 
@@ -129,7 +129,7 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
 
         public TInterface[] Refresh(TInterface adapter)
         {
-            var r = new List<TInterface>();
+            var refreshedAdapters = new List<TInterface>();
             // Rebuilds every instance of the same type as the given adapter. It takes the given
             // adapter's parameter set and defaults, and keeps each instance's values for the
             // parameters that still exist, keyed by property name as the factory sets them.
@@ -144,10 +144,10 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
                 }
 
                 _adapters.Remove(item);
-                var ad = Add(item.Id, adapter.TypeName, dict);
-                r.Add(ad);
+                var refreshedAdapter = Add(item.Id, adapter.TypeName, dict);
+                refreshedAdapters.Add(refreshedAdapter);
             }
-            return r.ToArray();
+            return refreshedAdapters.ToArray();
         }
 
         public bool HasAlgorithm => _adapters.Count > 0;
@@ -162,10 +162,10 @@ namespace SolnoTix.Charts.Services.Indicators.Implementations
             }
             // The bars are copied so that later changes to the caller's list do not reach the
             // series manager.
-            var arr = bars.ToArray();
+            var barsCopy = bars.ToArray();
             _seriesManager.ClearActiveSeries();
-            _seriesManager.Bars = arr;
-            EvaluateAlgorithms(arr.Length);
+            _seriesManager.Bars = barsCopy;
+            EvaluateAlgorithms(barsCopy.Length);
         }
 
         public void Recalculate(IList<IDataBar> bars, bool isBarOpened)
