@@ -84,9 +84,8 @@ namespace GALVENO.UI.Core
 
 			// Create the shell view and set it as the application´s root visual
 			Shell = Container.GetInstance<IViewFactory>().CreateShell();
-			// The double cast goes through object; it fails at runtime unless the factory's shell
-			// implements IShellView.
-			Container.RegisterInstance<IShellView>((IShellView)(object)Shell);
+			// The cast fails at runtime unless the factory's shell implements IShellView.
+			Container.RegisterInstance<IShellView>((IShellView)Shell);
 
 			//  ShellView's reagion manager will be set as the Root Region manager as well
 			RegionManager.SetRegionManager(Shell, Container.GetInstance<IRegionManager>());
@@ -95,7 +94,7 @@ namespace GALVENO.UI.Core
 			RegionManager.UpdateRegions();
 
 			// Run
-			Application.MainWindow = (Window)(object)Shell;
+			Application.MainWindow = (Window)Shell;
 
 			Application.MainWindow.Show();
 			Log.Trace("Shell displayed");
