@@ -390,8 +390,7 @@ namespace SolnoTix.UI.Business.Services
 
 		private string GetAmount(decimal amount)
 		{
-			var str = DataFormatter.FormatAmount(amount);
-			return str;
+			return DataFormatter.FormatAmount(amount);
 		}
 
 		private string GetPrice(decimal price)

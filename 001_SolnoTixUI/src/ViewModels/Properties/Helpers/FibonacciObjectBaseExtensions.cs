@@ -99,8 +99,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
             // Minor line i uses template.MinorLines[i-1] and is named "<Line> i", e.g. the second
             // is "Line 2"; the template must have at least as many minor lines as the object. Here
             // i is read for the template index before it is incremented for the name.
-            var models = lines.Select(line => line.ToModel(template.MinorLines[i-1], string.Format("{0} {1}", lineText, i++))).ToArray();
-            return models;
+            return lines.Select(line => line.ToModel(template.MinorLines[i-1], string.Format("{0} {1}", lineText, i++))).ToArray();
         }
     }
 }

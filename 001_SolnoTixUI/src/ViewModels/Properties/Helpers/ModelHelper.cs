@@ -20,8 +20,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
 
         public static ColorModel ToModel(this System.Drawing.Color color)
         {
-            var colorModel = new ColorModel {Color = color.ToMediaColor()};
-            return colorModel;
+            return new ColorModel {Color = color.ToMediaColor()};
         }
 
         /// <summary>

@@ -113,8 +113,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Helpers
             int i = 1;
             string lineText = LocalizationRegistry.CurrentProvider.GetString("ChartTemplateProperty_ChartObjects_Line");
             // Names are numbered from 1 in list order, e.g. "Line 1", "Line 2".
-            var models = lines.Select(line => line.ToModel(string.Format("{0} {1}", lineText, i++))).ToArray();
-            return models;
+            return lines.Select(line => line.ToModel(string.Format("{0} {1}", lineText, i++))).ToArray();
         }
 
         private static IEnumerable<ExtendedLevelLineTemplate> ToAdvancedLinePropertyTemplates(this IEnumerable<ExtendedLevelLineModel> models)
