@@ -141,8 +141,7 @@ namespace GALVENO.UI.Docking
 
 		public IEnumerable<IViewInfo> ListAllViews()
 		{
-			var items = _dockingHost.Panes.Select(item => new ViewInfo(item)).ToArray();
-			return items;
+			return _dockingHost.Panes.Select(item => new ViewInfo(item)).ToArray();
 		}
 
 		public void CloseView(object model)
@@ -224,14 +223,12 @@ namespace GALVENO.UI.Docking
 
         public RadPane OpenDocument(PanelInfo info)
 		{
-			var pane = OpenViewImpl(info, () => new RadDocumentPane(), _dockingHost.ShowAsDocument);
-			return pane;
+			return OpenViewImpl(info, () => new RadDocumentPane(), _dockingHost.ShowAsDocument);
 		}
 
 		public TModel GetActiveModel<TModel>() where TModel : class
 		{
-			var model = _dockingHost.ActivePane.GetModel<TModel>();
-			return model;
+			return _dockingHost.ActivePane.GetModel<TModel>();
 		}
 		#endregion
 

@@ -95,8 +95,7 @@ namespace GALVENO.UI.Services
             {
                 if (property.PropertyType == type || property.PropertyType.GetInterfaces().Contains(type))
                 {
-                    var value = property.GetValue(_propertiesResources);
-                    return value;
+                    return property.GetValue(_propertiesResources);
                 }
             }
             return null;
