@@ -31,12 +31,12 @@ namespace SolnoTix.UI.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // A direct cast, so the value must be a string or null.
-            var s = (string)value;
-            if (!string.IsNullOrEmpty(s))
+            var path = (string)value;
+            if (!string.IsNullOrEmpty(path))
             {
                 // Shows only the name, without folder or extension. For example, "C:\a\layout.xml"
                 // becomes "layout".
-                return Path.GetFileNameWithoutExtension((string)value);
+                return Path.GetFileNameWithoutExtension(path);
             }
             // A null or empty path shows the localized "none" text for the current language.
             return _localizationRegistry.CurrentProvider.GetString(NoneKey, false);
