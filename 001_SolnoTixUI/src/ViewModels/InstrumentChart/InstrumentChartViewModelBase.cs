@@ -845,7 +845,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			ToggleNextBarTimerVisibilityCommand = new DelegateCommandEx(OnToggleNextBarTimerVisibilityCommand);
 			RefreshChartCommand = new DelegateCommandEx(BeginDataRequest);
 			ChangeChartTypeCommand = new DelegateCommandEx<ChartTypeInfo>(OnChangeChartTypeCommand);
-			PropertiesCommand = new DelegateCommandEx<IChartObject>(obj => ShowProperties(obj), p => p != null);
+			PropertiesCommand = new DelegateCommandEx<IChartObject>(chartObject => ShowProperties(chartObject), p => p != null);
 
 			DeleteCommand = new DelegateCommandEx(DeleteSelectedObjects, CanDeleteExecute);
 			DeleteAllDrawingsCommand = new DelegateCommandEx(OnDeleteAllDrawingsCommand, CanDeleteExecute);
@@ -1098,16 +1098,16 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			RescaleYAxis();
 		}
 
-		private void OnContextMenuRequested(ContextMenuRequestedEventArgs obj)
+		private void OnContextMenuRequested(ContextMenuRequestedEventArgs e)
 		{
 			var context = new MenuContext
 			{
-				Frame = obj.Frame,
-				AssociatedObject = obj.AssociatedObject,
-				Value = obj.Frame.Container.GetInstance<IYTransformationService>().GetValueByY((decimal)obj.Position.Y),
-				Point = obj.Position
+				Frame = e.Frame,
+				AssociatedObject = e.AssociatedObject,
+				Value = e.Frame.Container.GetInstance<IYTransformationService>().GetValueByY((decimal)e.Position.Y),
+				Point = e.Position
 			};
-			var items = _contextMenuProvider.GetItems(obj.MenuType, context, this).ToArray();
+			var items = _contextMenuProvider.GetItems(e.MenuType, context, this).ToArray();
 			if (items.IsEmpty())
 			{
 				return;
@@ -1121,12 +1121,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			DeleteCommand?.RaiseCanExecuteChanged();
 		}
 
-		private void OnRestoreDefaultCommand(IChartObject obj)
+		private void OnRestoreDefaultCommand(IChartObject chartObject)
 		{
 			var xVisitor = ServiceLocator.Resolve<IXTransformationService>();
-			var yVisitor = ServiceLocator.Resolve<IYTransformationService>(obj.FrameId);
+			var yVisitor = ServiceLocator.Resolve<IYTransformationService>(chartObject.FrameId);
 			var templateProvider = ServiceLocator.Resolve<ITemplateService>();
-			obj.Accept(new RestoreDefaultVisitor(xVisitor, yVisitor, IndicatorsModel, templateProvider));
+			chartObject.Accept(new RestoreDefaultVisitor(xVisitor, yVisitor, IndicatorsModel, templateProvider));
 			ServiceLocator.Resolve<IDrawRequestor>().Redraw();
 		}
 
@@ -1310,24 +1310,24 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 
 		#region Private methods
 
-		private bool CanMoveFrameUpCommand(IFrame arg)
+		private bool CanMoveFrameUpCommand(IFrame frame)
 		{
-			return Frames.CanMove(arg, MoveDirection.Up);
+			return Frames.CanMove(frame, MoveDirection.Up);
 		}
 
-		private bool CanMoveFrameDownCommand(IFrame arg)
+		private bool CanMoveFrameDownCommand(IFrame frame)
 		{
-			return Frames.CanMove(arg, MoveDirection.Down);
+			return Frames.CanMove(frame, MoveDirection.Down);
 		}
 
-		private void OnMoveFrameDownCommand(IFrame obj)
+		private void OnMoveFrameDownCommand(IFrame frame)
 		{
-			Frames.Move(obj, MoveDirection.Down);
+			Frames.Move(frame, MoveDirection.Down);
 		}
 
-		private void OnMoveFrameUpCommand(IFrame obj)
+		private void OnMoveFrameUpCommand(IFrame frame)
 		{
-			Frames.Move(obj, MoveDirection.Up);
+			Frames.Move(frame, MoveDirection.Up);
 		}
 
 		protected virtual void OnChangeChartTypeCommand(ChartTypeInfo chartType)
@@ -1335,15 +1335,15 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			SelectedChartType = chartType;
 		}
 
-		private void OnChangeVisibilityExecuted(LayerVisibilityInfo obj)
+		private void OnChangeVisibilityExecuted(LayerVisibilityInfo layerInfo)
 		{
-			obj.IsVisible = !obj.IsVisible;
+			layerInfo.IsVisible = !layerInfo.IsVisible;
 		}
 
-		private void OnDeleteSelectedDrawingTypeCommand(Type obj)
+		private void OnDeleteSelectedDrawingTypeCommand(Type drawingType)
 		{
-			var typesToDelete = obj != null
-				? new Type[] { obj }
+			var typesToDelete = drawingType != null
+				? new Type[] { drawingType }
 				: Objects.FindAll<IChartObject>(p => p.IsSelected).Select(item => item.GetType()).Distinct().ToArray();
 			var isConfirmed = InteractionService.ShowConfirmationBoxForText(GetDeleteAllConfirmationMessage(typesToDelete));
 			if (isConfirmed)
@@ -1368,18 +1368,18 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			}
 		}
 
-		private bool CanChangeDrawingHandlerExecuted(string arg)
+		private bool CanChangeDrawingHandlerExecuted(string handlerName)
 		{
 			ChartLayerType layerType;
 
-			if (string.IsNullOrWhiteSpace(arg) || !arg.EndsWith("Drawing"))
+			if (string.IsNullOrWhiteSpace(handlerName) || !handlerName.EndsWith("Drawing"))
 			{
 				return true;
 			}
 			// A handler named "<X>Drawing" is allowed only while the layer "<X>s" is visible. For
 			// example, "TrendLineDrawing" checks the layer parsed from "TrendLines". Names that do
 			// not parse are always allowed.
-			return !Enum.TryParse(arg.Substring(0, arg.Length - "Drawing".Length) + "s",
+			return !Enum.TryParse(handlerName.Substring(0, handlerName.Length - "Drawing".Length) + "s",
 					true,
 					out layerType) || Layers.Any(e => e.IsVisible && e.Layer == layerType);
 		}
