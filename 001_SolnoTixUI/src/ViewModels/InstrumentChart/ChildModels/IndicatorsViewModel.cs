@@ -160,9 +160,9 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
             InteractionService.ShowDialog<SelectItemView, AddIndicatorViewModel>(model=>model.SubmitAction = AddIndicator);
         }
 
-        private void OnAddSelectedIndicatorExecuted(IIndicatorAdapter obj)
+        private void OnAddSelectedIndicatorExecuted(IIndicatorAdapter indicator)
         {
-            AddIndicator(obj);
+            AddIndicator(indicator);
         }
 
         /// <summary>
@@ -200,15 +200,15 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
             }
         }
 
-        private void OnEditIndicatorPropertiesExecuted(IndicatorObject obj)
+        private void OnEditIndicatorPropertiesExecuted(IndicatorObject indicatorObject)
         {
             // The dialog starts from the object's current line templates, and on submit the object
             // is updated in place rather than re-added.
-            ShowIndicatorProperties(obj.Adapter, delegate (IDictionary<string, object> s, NamedLineTemplate[] l, ValuedLineTemplate[] ll, IIndicatorAdapter o)
+            ShowIndicatorProperties(indicatorObject.Adapter, delegate (IDictionary<string, object> settings, NamedLineTemplate[] namedLines, ValuedLineTemplate[] valuedLines, IIndicatorAdapter adapter)
             {
 
-                UpdateIndicatorObject(obj, s, l, ll);
-            }, obj.OutputTemplates, obj.LevelLineTemplates);
+                UpdateIndicatorObject(indicatorObject, settings, namedLines, valuedLines);
+            }, indicatorObject.OutputTemplates, indicatorObject.LevelLineTemplates);
         }
 
         private void UpdateIndicatorObject(AlgorithmObject<IIndicatorAdapter> indicatorObject, IDictionary<string, object> settings,
