@@ -104,7 +104,7 @@ namespace SolnoTix.UI
             LoginFlowManager.Logout(false);
         }
 
-        private void OnUrlsChanged(EventArgs obj)
+        private void OnUrlsChanged(EventArgs e)
         {
             UpdateCommandStates();
         }

@@ -46,9 +46,9 @@ namespace SolnoTix.UI.Business
             return ShowPropertiesDialog(adapter, model);
         }
 
-        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs args)
         {
-            if (obj.NewStatus == SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 OpenedDialogViewModels.ForEach(e => e.DialogResult = false);
             }

@@ -155,9 +155,9 @@ namespace SolnoTix.UI.ViewModels
             Grid?.SizeAllColumnsFitCommand.Execute(null);
         }
 
-        private void OnInspectionDataChanged(InspectedDataChangedEventArgs obj)
+        private void OnInspectionDataChanged(InspectedDataChangedEventArgs e)
         {
-            _currentProvider = obj.Provider;
+            _currentProvider = e.Provider;
 
             DisplayProviderData();
         }
