@@ -135,10 +135,10 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
         /// Rebuilds the whole list from the service's snapshot; IsDefault is recomputed from the
         /// service's current default key.
         /// </summary>
-        private void OnChartTemplateListChanged(System.Collections.Generic.IEnumerable<ITemplateInfo> obj)
+        private void OnChartTemplateListChanged(System.Collections.Generic.IEnumerable<ITemplateInfo> templates)
         {
             var selectedKey = SelectedTemplate?.Key;
-            Templates.Fill(ConvertToModel(obj));
+            Templates.Fill(ConvertToModel(templates));
             // Reselects the rebuilt entry with the same key; if it is gone, falls back to the
             // first entry.
             SelectedTemplate = Templates.FirstOrDefault(t => t.Key == selectedKey) ?? Templates.FirstOrDefault();
@@ -239,12 +239,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             RefreshCommandState();
         }
 
-        private System.Collections.Generic.IEnumerable<TemplateInfoView> ConvertToModel(System.Collections.Generic.IEnumerable<ITemplateInfo> obj)
+        private System.Collections.Generic.IEnumerable<TemplateInfoView> ConvertToModel(System.Collections.Generic.IEnumerable<ITemplateInfo> templates)
         {
             // Read once so every row is compared against the same default key.
             var defaultTemplateKey = _chartTemplateService.DefaultTemplateKey;
             return
-                               obj.OrderBy(e => e.Key)
+                               templates.OrderBy(e => e.Key)
                                    .Select(e => new TemplateInfoView(e, LocalizationRegistry)
                                    {
                                        IsDefault = defaultTemplateKey == e.Key

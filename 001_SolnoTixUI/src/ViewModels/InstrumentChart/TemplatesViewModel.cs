@@ -231,25 +231,25 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
             LoadObjectsFromTemplate();
         }
 
-        private void OnChartTemplateRenamed(ChartTemplateRenamedEventArgs obj)
+        private void OnChartTemplateRenamed(ChartTemplateRenamedEventArgs e)
         {
-            if (obj.OldName == TemplateKey)
+            if (e.OldName == TemplateKey)
             {
-                _templateKey = obj.NewName;
+                _templateKey = e.NewName;
                 OnPropertyChanged("TemplateKey");
                 OnPropertyChanged("TemplateName");
             }
         }
 
-        private void OnChartTemplateChanged(ChartTemplateChangedEventArgs obj)
+        private void OnChartTemplateChanged(ChartTemplateChangedEventArgs e)
         {
             // The reference check skips the event raised by this chart's own save, which would
             // otherwise reload the template it just stored.
-            if (obj.TemplateName == TemplateKey && !ReferenceEquals(obj.Template, EffectiveTemplate))
+            if (e.TemplateName == TemplateKey && !ReferenceEquals(e.Template, EffectiveTemplate))
                 OnTemplateNameChanged();
         }
 
-        private void OnChartTemplateListChanged(ITemplateInfo[] obj)
+        private void OnChartTemplateListChanged(ITemplateInfo[] templates)
         {
             ChartTemplates.Fill(GetTemplates());
             // If the current template was deleted from the list, the chart keeps its layout but is
