@@ -39,11 +39,11 @@ namespace SolnoTix.Controls
         /// Setting the template to null and back forces it to be applied again, so localized
         /// template parts are rebuilt. UpdateText then redraws the value text.
         /// </summary>
-        private void OnLocalizationChangedEvent(System.EventArgs obj)
+        private void OnLocalizationChangedEvent(System.EventArgs e)
         {
-            var t = Template;
+            var template = Template;
             Template = null;
-            Template = t;
+            Template = template;
             UpdateText();
         }
 
