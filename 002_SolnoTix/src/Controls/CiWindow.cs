@@ -25,9 +25,9 @@ namespace SolnoTix.Controls
             {
                 if (_windowHost == null)
                 {
-                    object obj = CiWindow.GetHost(this);
-                    obj = CiWindow.GetHost(obj);
-                    _windowHost = obj as Control;
+                    object host = CiWindow.GetHost(this);
+                    host = CiWindow.GetHost(host);
+                    _windowHost = host as Control;
                 }
                 return _windowHost;
             }
@@ -196,11 +196,11 @@ namespace SolnoTix.Controls
             Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, (Action)Remeasure);
         }
 
-        private static object GetHost(object obj)
+        private static object GetHost(object source)
         {
             // Reads the non-public Host property by reflection; WindowHost calls this twice,
             // taking the host of the window's host as the Control to measure.
-            return obj.GetType().GetProperty("Host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj, null);
+            return source.GetType().GetProperty("Host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(source, null);
         }
 
         void IWindowView.Close()
