@@ -618,7 +618,7 @@ namespace SolnoTix.Controls
             (d as CiGridView)?.RestoreState();
         }
 
-        private void OnSaveWorkspace(Workspace obj)
+        private void OnSaveWorkspace(Workspace workspace)
         {
             this.SaveState();
         }

@@ -106,15 +106,15 @@ namespace SolnoTix.Controls
             return binding.ProvideValue(serviceProvider);
         }
 
-        private string GetId(object obj)
+        private string GetId(object targetObject)
         {
-            return string.Format("{0}{1}", GetPrefix(obj), Path);
+            return string.Format("{0}{1}", GetPrefix(targetObject), Path);
         }
 
-        private static string GetPrefix(object obj)
+        private static string GetPrefix(object targetObject)
         {
             string result;
-            return !PrefixMap.TryGetValue(obj.GetType().Name, out result) ? "cnt" : result;
+            return !PrefixMap.TryGetValue(targetObject.GetType().Name, out result) ? "cnt" : result;
         }
     }
 }

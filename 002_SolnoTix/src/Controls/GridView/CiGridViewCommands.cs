@@ -34,9 +34,9 @@ namespace SolnoTix.Controls.GridView
             Exporter = ServiceLocator.Current.GetInstance<IGridExporter>();
         }
 
-        private static void OnInsertRow(RadGridView obj)
+        private static void OnInsertRow(RadGridView grid)
         {
-            obj.BeginInsert();
+            grid.BeginInsert();
         }
 
         private static void OnExportPdf(RadGridView grid)
