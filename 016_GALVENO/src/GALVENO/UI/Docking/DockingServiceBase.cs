@@ -287,9 +287,9 @@ namespace GALVENO.UI.Docking
 			_saveViewModelStateEvent.Publish(new SaveViewModelStateEventArgs(FindModels<IViewModelBase>(), GetStateAction.SaveWorkspace, workspace));
 		}
 
-		private void OnCloseViewEvent(DockableViewModel obj)
+		private void OnCloseViewEvent(DockableViewModel model)
 		{
-			CloseView(obj);
+			CloseView(model);
 		}
 
 		#endregion

@@ -278,12 +278,12 @@ namespace GALVENO.UI.Workspaces
             _eventAggregator.GetEvent<WorkspaceListChangedEvent>().Publish(null);
         }
 
-        private void SaveState(SaveViewModelStateEventArgs obj)
+        private void SaveState(SaveViewModelStateEventArgs args)
 		{
 			// With no workspace in the event, state is written into Current. This fails if Current
 			// is also null.
-			var workspace = obj.Workspace ?? Current;
-			obj.Models.Foreach(e => SaveState(workspace, e, obj.SaveAction, null));
+			var workspace = args.Workspace ?? Current;
+			args.Models.Foreach(e => SaveState(workspace, e, args.SaveAction, null));
 		}
 
         private void SaveState(Workspace workspace, IViewModelBase model, GetStateAction action, string parentKey)
