@@ -46,15 +46,15 @@ namespace GALVENO.Services.Storage
                     var nodeList = xmlDocument.SelectNodes(pair.Key);
                     if (nodeList == null)
                         continue;
-                    foreach (XmlNode e in nodeList)
+                    foreach (XmlNode node in nodeList)
                     {
-                        var str = e.Value;
+                        var typeName = node.Value;
 
                         // Names that already resolve, and empty ones, are left unchanged.
-                        if (string.IsNullOrEmpty(str) || Type.GetType(str) != null)
+                        if (string.IsNullOrEmpty(typeName) || Type.GetType(typeName) != null)
                             continue;
 
-                        var values = str.Split(Separator, StringSplitOptions.RemoveEmptyEntries);
+                        var values = typeName.Split(Separator, StringSplitOptions.RemoveEmptyEntries);
 
                         // At least three comma-separated parts are required: type, assembly and at
                         // least one more, such as Version. Shorter names are skipped.
@@ -72,28 +72,27 @@ namespace GALVENO.Services.Storage
                         if (Type.GetType(fixedName) != null)
                         {
                             //normalized type found
-                            e.Value = fixedName;
+                            node.Value = fixedName;
                         }
                         else
                         {
                             //find pattern trming 
-                            var asmbName = values[1].Trim();
+                            var assemblyName = values[1].Trim();
                             Guid guid;
                             // Fallback for assemblies whose name is a GUID. It only looks among
                             // assemblies already loaded in this AppDomain.
-                            if(Guid.TryParse(asmbName, out guid))
+                            if(Guid.TryParse(assemblyName, out guid))
                             {
-                                var asmbName2 = asmbName;
-                                var asmb = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(e1 => e1.GetName().Name == asmbName2);
-                                if (asmb != null)
+                                var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(loadedAssembly => loadedAssembly.GetName().Name == assemblyName);
+                                if (assembly != null)
                                 {
-                                    var firstType= asmb.DefinedTypes.FirstOrDefault();
+                                    var firstType= assembly.DefinedTypes.FirstOrDefault();
                                     // Only the assembly's first defined type is tried, and only
                                     // when the stored type name ends with its short name.
                                     if (firstType!=null && values[0].Trim().EndsWith(firstType.Name))
                                     {
                                         values[0] = firstType.FullName;
-                                        e.Value = string.Join(SeparatorString,values);
+                                        node.Value = string.Join(SeparatorString,values);
                                     }
                                 }
                             }
