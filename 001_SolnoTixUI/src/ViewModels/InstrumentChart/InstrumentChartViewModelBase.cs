@@ -623,10 +623,10 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 				// null once a tick has arrived.
 				_prevTick = _tick ?? value;
 				Set(ref _tick, value);
-				var r = Objects.Find<RateBalloon>(e => e.RateType == RateType.Current);
-				if (r != null && _tick != null)
+				var currentRateBalloon = Objects.Find<RateBalloon>(e => e.RateType == RateType.Current);
+				if (currentRateBalloon != null && _tick != null)
 				{
-					r.Rate = _tick.GetPrice(SelectedPriceType);
+					currentRateBalloon.Rate = _tick.GetPrice(SelectedPriceType);
 				}
 			}
 		}
@@ -1759,20 +1759,20 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 				moveVisitor.DeltaX = 30;
 				moveVisitor.DeltaY = 30;
 
-				var temp = byFrames.ToArray();
-				moveVisitor.AffectedParts = temp.Select(e => e.BodyPart).ToArray();
-				temp.Visit(moveVisitor, Logger);
+				var frameObjects = byFrames.ToArray();
+				moveVisitor.AffectedParts = frameObjects.Select(e => e.BodyPart).ToArray();
+				frameObjects.Visit(moveVisitor, Logger);
 			}
 		}
 
 		private void CheckRateBaloon(RateType type)
 		{
-			var ask = Objects.Find<RateBalloon>(e => e.RateType == type);
-			if (ask == null)
+			var balloon = Objects.Find<RateBalloon>(e => e.RateType == type);
+			if (balloon == null)
 			{
 				// Requires a frame of type Bars. First throws if there is none.
-				ask = new RateBalloon { RateType = type, FrameId = Frames.First(e => e.Type == FrameType.Bars).Id };
-				Objects.Add(ask);
+				balloon = new RateBalloon { RateType = type, FrameId = Frames.First(e => e.Type == FrameType.Bars).Id };
+				Objects.Add(balloon);
 			}
 		}
 
