@@ -55,12 +55,12 @@ namespace SolnoTix.UI.Converters
                 if (source != null)
                     return new Image { Source = source, Stretch = Stretch.None };
 
-                string str = value as string;
-                if (str == null)
+                string imagePath = value as string;
+                if (imagePath == null)
                     return null;
                 // Pack URIs are used as they are. Any other string gets UriPrefix in front of it.
                 // For example, prefix "Images/" and "a.png" give "Images/a.png".
-                imageUri = new Uri(str.StartsWith("pack://application") ? str : UriPrefix + str, UriKind.RelativeOrAbsolute);
+                imageUri = new Uri(imagePath.StartsWith("pack://application") ? imagePath : UriPrefix + imagePath, UriKind.RelativeOrAbsolute);
             }
 
             var bitmap = new BitmapImage();                        

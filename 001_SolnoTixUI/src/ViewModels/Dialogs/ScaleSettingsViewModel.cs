@@ -113,10 +113,10 @@ namespace SolnoTix.UI.ViewModels.Dialogs
             // A zero range keeps the step at 1.
             if (range == 0) return;
 
-            var arr = Convert.ToString(range, CultureInfo.CurrentCulture).Split(
+            var rangeParts = Convert.ToString(range, CultureInfo.CurrentCulture).Split(
                 new[] { CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator }, StringSplitOptions.None);
             var mkLess   = range < 10;
-            var absPart  = mkLess ? (arr.Length > 1 ? arr[1] : string.Empty) : arr[0];
+            var absPart  = mkLess ? (rangeParts.Length > 1 ? rangeParts[1] : string.Empty) : rangeParts[0];
             var absLimit = absPart.Length - (mkLess ? 1 : 2);
 
             for (var i = 0; i < absLimit; i++)

@@ -64,17 +64,17 @@ namespace SolnoTix.UI.Business.BarData.DataExporter
         {
             // Date and time use the current culture's short formats, while numbers use the
             // invariant culture so decimal separators stay the same in every locale.
-            List<string> ret = new List<string>
+            List<string> cells = new List<string>
             {
                 row.Date.ToShortDateString(),
                 row.Date.ToShortTimeString()
             };
-            ret.AddRange(row.BarValues.Select(value => value.ToString(CultureInfo.InvariantCulture)));
-            ret.AddRange(row.OutputValues.Select(value => value.ToString(CultureInfo.InvariantCulture)));
+            cells.AddRange(row.BarValues.Select(value => value.ToString(CultureInfo.InvariantCulture)));
+            cells.AddRange(row.OutputValues.Select(value => value.ToString(CultureInfo.InvariantCulture)));
             // Booleans are written as 1 or 0, matching the Excel export.
-            ret.AddRange(row.TriggerValues.Select(value => Convert.ToInt32(value).ToString()));
+            cells.AddRange(row.TriggerValues.Select(value => Convert.ToInt32(value).ToString()));
 
-            return ret;
+            return cells;
         }
     }
 }

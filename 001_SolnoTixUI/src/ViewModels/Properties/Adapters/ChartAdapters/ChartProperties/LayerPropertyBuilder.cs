@@ -62,17 +62,17 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
         {
             // The contains check keeps VisibleLayers free of duplicates and avoids removing a
             // layer that is not present.
-            var b = _template.VisibleLayers.Contains(layer);
+            var isListed = _template.VisibleLayers.Contains(layer);
             if (isVisible)
             {
-                if (b == false)
+                if (isListed == false)
                 {
                     _template.VisibleLayers.Add(layer);
                 }
             }
             else
             {
-                if (b)
+                if (isListed)
                 {
                     _template.VisibleLayers.Remove(layer);
                 }
