@@ -1159,11 +1159,11 @@ namespace SolnoTix.Controls
             this.FilterDescriptors.Clear();
             try
             {
-                var c = this.Columns.Count;
+                var columnCount = this.Columns.Count;
                 // Validity is checked once against the whole column set; when it fails, no display
                 // index is applied and columns keep their current order.
                 var isValid = gridState.IsValid(this.Columns);
-                for (var i = 0; i < c; i++)
+                for (var i = 0; i < columnCount; i++)
                 {
                     var column = this.Columns[i];
                     var tag = column.Tag as string;
@@ -1193,7 +1193,7 @@ namespace SolnoTix.Controls
                             displayIndex = i;
                         }
 
-                        if (displayIndex >= c)
+                        if (displayIndex >= columnCount)
                         {
                             state.DisplayIndex = -1;
                             displayIndex = i;
