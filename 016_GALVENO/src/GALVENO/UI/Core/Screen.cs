@@ -78,8 +78,8 @@ namespace GALVENO.UI.Core
             {
                 return IntPtr.Zero;
             }
-            var h = new WindowInteropHelper(System.Windows.Application.Current.MainWindow);
-            return h.Handle;
+            var interopHelper = new WindowInteropHelper(System.Windows.Application.Current.MainWindow);
+            return interopHelper.Handle;
         }
 
         private static System.Windows.Forms.Screen GetScreen()

@@ -38,12 +38,12 @@ namespace GALVENO.UI.ViewModels.Properties
 		/// <param name="defaultSource">The default source.</param>
 		public static Margins GetMargins(this PropertiesState propertiesState, string key, Func<Margins> defaultSource)
 		{
-			var val = propertiesState.GetValue(key);
-			if (string.IsNullOrEmpty(val))
+			var savedMargins = propertiesState.GetValue(key);
+			if (string.IsNullOrEmpty(savedMargins))
 				return defaultSource();
 
 			// Only the first character of the separator is used for splitting.
-			var pieces = val.Split(MarginSeparator.ToCharArray().First());
+			var pieces = savedMargins.Split(MarginSeparator.ToCharArray().First());
 			// Fewer than four pieces, or a piece that is not an integer, throws; only a missing or
 			// empty value uses the default source.
 			return new Margins(int.Parse(pieces[0]), int.Parse(pieces[1]), int.Parse(pieces[2]), int.Parse(pieces[3]));
