@@ -858,10 +858,10 @@ namespace SolnoTix.UI.Business.ChartTemplates
 
             // All Gann objects share one green colour. The grid and fan set a width only on their
             // minor line, so their major line width keeps the default.
-            var line1 = template.ChartObjects.GannObjects.GannLine.Line;
-            line1.ColorValue = "#008040";
-            line1.Style = DashStyle.Solid;
-            line1.Width = 1;
+            var gannLine = template.ChartObjects.GannObjects.GannLine.Line;
+            gannLine.ColorValue = "#008040";
+            gannLine.Style = DashStyle.Solid;
+            gannLine.Width = 1;
 
             var grid = template.ChartObjects.GannObjects.GannGrid;
             grid.MinorLine.ColorValue = "#008040";
