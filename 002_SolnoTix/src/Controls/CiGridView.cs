@@ -1376,12 +1376,12 @@ namespace SolnoTix.Controls
             }
 
             // in case header is plain string (no binding)
-            var header1 = column.Header as string;
-            return !string.IsNullOrWhiteSpace(header1)
+            var headerText = column.Header as string;
+            return !string.IsNullOrWhiteSpace(headerText)
                 ? new RadMenuItem
                 {
                     IsCheckable = true,
-                    Header = header1
+                    Header = headerText
                 }
                 : null;
         }
