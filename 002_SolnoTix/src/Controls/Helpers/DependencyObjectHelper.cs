@@ -116,15 +116,15 @@ namespace SolnoTix.Controls.Helpers
         /// </summary>
         public static bool IsValid(this DependencyObject obj)
         {
-            var e = obj.GetLocalValueEnumerator();
-            while (e.MoveNext())
+            var localValueEnumerator = obj.GetLocalValueEnumerator();
+            while (localValueEnumerator.MoveNext())
             {
-                LocalValueEntry entry = e.Current;
+                LocalValueEntry entry = localValueEnumerator.Current;
                 if (!BindingOperations.IsDataBound(obj, entry.Property))
                     continue;
 
-                BindingExpression be = BindingOperations.GetBindingExpression(obj, entry.Property);
-                if (be != null && be.HasError)
+                BindingExpression bindingExpression = BindingOperations.GetBindingExpression(obj, entry.Property);
+                if (bindingExpression != null && bindingExpression.HasError)
                     return false;
             }
 
@@ -137,16 +137,16 @@ namespace SolnoTix.Controls.Helpers
         /// </summary>
         public static void UpdateBindings(this DependencyObject obj)
         {
-            var e = obj.GetLocalValueEnumerator();
-            while (e.MoveNext())
+            var localValueEnumerator = obj.GetLocalValueEnumerator();
+            while (localValueEnumerator.MoveNext())
             {
-                LocalValueEntry entry = e.Current;
+                LocalValueEntry entry = localValueEnumerator.Current;
                 if (!BindingOperations.IsDataBound(obj, entry.Property))
                     continue;
 
-                BindingExpression be = BindingOperations.GetBindingExpression(obj, entry.Property);
-                if (be != null)
-                    be.UpdateSource();
+                BindingExpression bindingExpression = BindingOperations.GetBindingExpression(obj, entry.Property);
+                if (bindingExpression != null)
+                    bindingExpression.UpdateSource();
             }
 
             foreach (var child in LogicalTreeHelper.GetChildren(obj).OfType<DependencyObject>())
