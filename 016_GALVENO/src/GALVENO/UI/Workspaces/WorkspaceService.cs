@@ -240,10 +240,10 @@ namespace GALVENO.UI.Workspaces
 
 		protected virtual Workspace GetSystem(string name)
 		{
-			var cur = XmlSerialaizerHelper.ToObject<Workspace>(SystemWorkspaces.GetWorkspaceText(name)); 
-			cur.Do(e => e.IsSystem = true);
+			var workspace = XmlSerialaizerHelper.ToObject<Workspace>(SystemWorkspaces.GetWorkspaceText(name)); 
+			workspace.Do(e => e.IsSystem = true);
 
-			return cur;
+			return workspace;
 		}
 
 		protected bool ActivateSaved(string name)
