@@ -1609,14 +1609,14 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 		private string GetDeleteAllConfirmationMessage(IEnumerable<Type> types)
 		{
 			// Every type must have an entry in ChartObjectKeys, or the lookup throws.
-			var list = types.Select(item => GetString(ChartObjectKeys[item])).ToArray();
-			var result = new StringBuilder(GetString(DeleteAllQuestionKey));
-			foreach (var s in list)
+			var objectNames = types.Select(item => GetString(ChartObjectKeys[item])).ToArray();
+			var message = new StringBuilder(GetString(DeleteAllQuestionKey));
+			foreach (var objectName in objectNames)
 			{
-				result.AppendFormat("\n  ● {0}", s);
+				message.AppendFormat("\n  ● {0}", objectName);
 			}
-			result.Append("?");
-			return result.ToString();
+			message.Append("?");
+			return message.ToString();
 		}
 
 		public Image ToImage()
