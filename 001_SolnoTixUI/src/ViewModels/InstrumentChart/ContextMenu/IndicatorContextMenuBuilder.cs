@@ -23,12 +23,12 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ContextMenu
         {
             var indicatorObject = GetIndicatorObject(context.AssociatedObject, model);
 
-            var list = new List<MenuItemInfo>();
-            list.Add(CreateRestoreDefaultMenuItem(context, serviceLocator, model));
-            list.Add(CreateItem(EditIndicatorPropertiesKey, string.Empty, model.IndicatorsModel.EditIndicatorPropertiesCommand, indicatorObject));
+            var items = new List<MenuItemInfo>();
+            items.Add(CreateRestoreDefaultMenuItem(context, serviceLocator, model));
+            items.Add(CreateItem(EditIndicatorPropertiesKey, string.Empty, model.IndicatorsModel.EditIndicatorPropertiesCommand, indicatorObject));
             // With no indicator found the argument is null, as the null-conditional leaves it.
-            list.Add(CreateItem(DeleteIndicatorKey, string.Empty, model.IndicatorsModel.DeleteIndicatorCommand, indicatorObject?.Adapter));
-            return list;
+            items.Add(CreateItem(DeleteIndicatorKey, string.Empty, model.IndicatorsModel.DeleteIndicatorCommand, indicatorObject?.Adapter));
+            return items;
         }
 
         /// <summary>
