@@ -90,12 +90,12 @@ namespace GALVENO.UI.Workspaces
 
 		public WorkspaceShortcutBase[] GetWorkspaces()
 		{
-            var list = StorageService.ListFiles(Folder, @"*", namesOnly: true);
+            var userNames = StorageService.ListFiles(Folder, @"*", namesOnly: true);
 			var sysNames = GetSystemNames();
 			// A user file whose name matches a system workspace is marked as overriding it. Except
 			// then keeps system entries from being listed twice.
-			IEnumerable<WorkspaceShortcutBase> userWorkspaces = list.Select(e => new WorkspaceShortcut(e, sysNames.Contains(e)));
-			IEnumerable<WorkspaceShortcutBase> systemWorkspaces = sysNames.Except(list).Select(e => new SystemWorkspaceShortcut(e));
+			IEnumerable<WorkspaceShortcutBase> userWorkspaces = userNames.Select(e => new WorkspaceShortcut(e, sysNames.Contains(e)));
+			IEnumerable<WorkspaceShortcutBase> systemWorkspaces = sysNames.Except(userNames).Select(e => new SystemWorkspaceShortcut(e));
 
             return userWorkspaces.Concat(systemWorkspaces).ToArray();
 		}
