@@ -23,7 +23,7 @@ namespace SolnoTix.UI.Business.Printing
 		/// Hundredths of an inch per centimetre, used to convert page margins between printer units
 		/// and centimetres.
 		/// </summary>
-		private const double HundrInchPerСm = 39.3700787;
+		private const double HundrInchPerCm = 39.3700787;
 		private const int TitlePadding = 5;
 		
 		private PageSettings _pageSettings;
@@ -236,7 +236,7 @@ namespace SolnoTix.UI.Business.Printing
 		private static int HundrInchToCm(int inch)
 		{
 			// Rounds to whole centimetres, e.g. 100 hundredths of an inch becomes 3.
-			return Convert.ToInt32(Math.Round(inch / HundrInchPerСm));
+			return Convert.ToInt32(Math.Round(inch / HundrInchPerCm));
 		}
 
 		private static Margins ConvertHundrInch(Margins margin, MarginUnits marginUnits)
@@ -256,7 +256,7 @@ namespace SolnoTix.UI.Business.Printing
 
 		private static int CmToHundrInch(int cm)
 		{
-			return Convert.ToInt32(Math.Round(cm * HundrInchPerСm));
+			return Convert.ToInt32(Math.Round(cm * HundrInchPerCm));
 		}
 
 		private static Margins ToHundrInch(MarginUnits marginUnits, Margins margin)
