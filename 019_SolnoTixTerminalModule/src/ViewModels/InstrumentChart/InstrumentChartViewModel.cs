@@ -485,9 +485,9 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             // Screen edges are mapped to bar indexes and then normalized; the right edge goes
             // first to ExportData, as the whole-range copy also passes 0 first and the last index
             // second.
-            int num = base.BarService.NormalizeIndex(_xTransformationService.GetIndexByScreenX(rectangle.Left));
-            int num1 = base.BarService.NormalizeIndex(_xTransformationService.GetIndexByScreenX(rectangle.Right));
-            base.ChartTypeService.DataExporter.ExportData(this, num1, num);
+            int leftIndex = base.BarService.NormalizeIndex(_xTransformationService.GetIndexByScreenX(rectangle.Left));
+            int rightIndex = base.BarService.NormalizeIndex(_xTransformationService.GetIndexByScreenX(rectangle.Right));
+            base.ChartTypeService.DataExporter.ExportData(this, rightIndex, leftIndex);
         }
 
         public override bool CanChangeTemplate()
@@ -511,10 +511,10 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         {
             base.OnObjectsCollectionChanged(sender, e);
             int? marketId = Market?.MarketId;
-            int marketId1 = base.MarketId;
+            int chartMarketId = base.MarketId;
             // Options are refreshed only once the loaded Market matches MarketId, so object
             // changes during a market switch are not reported against the wrong market.
-            if(marketId.GetValueOrDefault() == marketId1 & marketId.HasValue)
+            if(marketId.GetValueOrDefault() == chartMarketId & marketId.HasValue)
             {
                 UpdateChartOptions();
             }
@@ -527,17 +527,16 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         /// </summary>
         private void UpdateChartOptions()
         {
-            string str = _chartOptions;
-            InstrumentChartViewModel instrumentChartViewModel = this;
-            List<string> strs = new List<string>()
+            string previousOptions = _chartOptions;
+            List<string> optionParts = new List<string>()
             {
                 base.MarketId.ToString(),
                 base.SelectedInterval?.Period.ToString(),
                 base.SelectedChartType?.Type.ToString(),
                 this.GetChartOptions()
             };
-            instrumentChartViewModel._chartOptions = string.Concat(strs);
-            if(str != null && str != _chartOptions && Market != null)
+            _chartOptions = string.Concat(optionParts);
+            if(previousOptions != null && previousOptions != _chartOptions && Market != null)
             {
                 base.EventAggregator.GetEvent<AnalyticsHappenedEvent>().Publish(new ChartCustomizedAnalytics(this));
             }
@@ -652,11 +651,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         /// In linked mode the chart follows the market selected elsewhere; assigning MarketId
         /// directly bypasses the CanChangeMarketId check used by the select command.
         /// </summary>
-        private void OnSelectedMarkerChangedEvent(SelectedMarkerChangedEventArgs obj)
+        private void OnSelectedMarkerChangedEvent(SelectedMarkerChangedEventArgs args)
         {
             if(LinkedMode)
             {
-                base.MarketId = obj.MarketId;
+                base.MarketId = args.MarketId;
             }
         }
 
@@ -717,10 +716,10 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                 // The lookup is asynchronous, so the market id may change before it returns; a
                 // result whose id no longer matches the current MarketId is dropped so a stale
                 // market never replaces the newer one.
-                ApiMarketInformationDTO ex = await _marketsService.GetMarketAsync(base.MarketId);
-                if(ex != null && ex.MarketId == base.MarketId)
+                ApiMarketInformationDTO market = await _marketsService.GetMarketAsync(base.MarketId);
+                if(market != null && market.MarketId == base.MarketId)
                 {
-                    Market = ex;
+                    Market = market;
                 }
                 else
                 {
@@ -988,10 +987,10 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         NameKey = "Menu_ConfigureQuickList",
         Command = ((TerminalIndicatorsViewModel)base.IndicatorsModel).QuickListConfigureCommand,
         AutomationId = "Menu_ConfigureQuickList"
-    }, MenuItemModel.CreateSeparator() }, Enumerable.Select<IIndicatorAdapter, IndicatorMenuItemModel>(Enumerable.Cast<IIndicatorAdapter>(((IAlgorithmCategorizer<IIndicatorAdapter>)_indicatorCategorizer).GetObjects(ItemCategory.QuickList)), (IIndicatorAdapter adapter) => new IndicatorMenuItemModel(adapter, base.IndicatorsModel))));
+    }, MenuItemModel.CreateSeparator() }, Enumerable.Select<IIndicatorAdapter, IndicatorMenuItemModel>(Enumerable.Cast<IIndicatorAdapter>(_indicatorCategorizer.GetObjects(ItemCategory.QuickList)), (IIndicatorAdapter adapter) => new IndicatorMenuItemModel(adapter, base.IndicatorsModel))));
         }
 
-        private void UnsubscribeDataSeries(object obj)
+        private void UnsubscribeDataSeries(object state)
         {
             _dataSeriesService.Unsubscribe(this);
         }
@@ -1008,12 +1007,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             // two bars whenever alerts exist.
             DateTime date = base.Bars[1].Date;
             TradingSystemAlertActivityChangedEvent @event = base.EventAggregator.GetEvent<TradingSystemAlertActivityChangedEvent>();
-            Tuple<IAlert, ITradingSystemAdapter>[] tuple = alerts;
             
-            foreach(var tuple1 in tuple)
+            foreach(var alert in alerts)
             {
-                @event.Publish(new SolnoTix.TerminalModule.Business.Notifications.Messages.TradingSystemAlertMessage(tuple1.Item1,
-                    tuple1.Item2,
+                @event.Publish(new SolnoTix.TerminalModule.Business.Notifications.Messages.TradingSystemAlertMessage(alert.Item1,
+                    alert.Item2,
                     base.SelectedInterval,
                     base.Market,
                     date));
@@ -1033,8 +1031,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             }
             if(_indicatorOrderManager.HasOrders)
             {
-                string str = StringUtility.Join(Enumerable.Select<string, string>(_indicatorOrderManager.OrderOwnersList(), (string s) => StringUtility.WrapWith(s, "\"")), ",");
-                base.InteractionService.ShowMessageBox(base.LocalizationRegistry.GetString("IndicatorOrders_IntervalChange_OrderRemovalConfirmation", new object[] { StringUtility.WrapWith(Title, "\""), str }), MessageBoxImage.Exclamation, MessageBoxButton.OK, null, true);
+                string orderOwners = StringUtility.Join(Enumerable.Select<string, string>(_indicatorOrderManager.OrderOwnersList(), (string s) => StringUtility.WrapWith(s, "\"")), ",");
+                base.InteractionService.ShowMessageBox(base.LocalizationRegistry.GetString("IndicatorOrders_IntervalChange_OrderRemovalConfirmation", new object[] { StringUtility.WrapWith(Title, "\""), orderOwners }), MessageBoxImage.Exclamation, MessageBoxButton.OK, null, true);
                 return false;
             }
             return true;
