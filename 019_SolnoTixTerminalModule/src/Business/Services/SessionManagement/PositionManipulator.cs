@@ -145,9 +145,9 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 				return;
 			}
 			ReverseMarketPositionsViewModel reverseMarketPositionsViewModel = _terminalViewModelFactory.CreateReverseMarketPositionsViewModel();
-			decimal num = openPositions.Sum((OpenPosition e) => e.Amount);
-			reverseMarketPositionsViewModel.MaxAmount = num;
-			reverseMarketPositionsViewModel.Amount = new decimal?(num);
+			decimal totalAmount = openPositions.Sum((OpenPosition e) => e.Amount);
+			reverseMarketPositionsViewModel.MaxAmount = totalAmount;
+			reverseMarketPositionsViewModel.Amount = new decimal?(totalAmount);
 			reverseMarketPositionsViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = isBuy,
@@ -186,10 +186,10 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			{
 				return;
 			}
-			decimal num = openPositions.Sum((OpenPosition e) => e.Amount);
+			decimal totalAmount = openPositions.Sum((OpenPosition e) => e.Amount);
 			ClosePositionsViewModel closePositionsViewModel = _terminalViewModelFactory.CreateClosePositionsViewModel();
-			closePositionsViewModel.MaxAmount = num;
-			closePositionsViewModel.Amount = new decimal?(num);
+			closePositionsViewModel.MaxAmount = totalAmount;
+			closePositionsViewModel.Amount = new decimal?(totalAmount);
 			closePositionsViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = isBuy,
@@ -232,9 +232,9 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 				Quantity = openPosition.Amount,
 				TradingAccountId = _sessionManager.GetAccountId(_marketsService.GetMarket(openPosition.MarketId))
 			};
-			_queueFacade.UpdateTrade(request, new Action<ApiTradeOrderResponseDTO>(OnPositionUpdated), delegate(SolnoTix.Services.DataObjects.ErrorDTO obj)
+			_queueFacade.UpdateTrade(request, new Action<ApiTradeOrderResponseDTO>(OnPositionUpdated), delegate(SolnoTix.Services.DataObjects.ErrorDTO error)
 			{
-				_eventAggregator.SendTradeErrorNotification(obj);
+				_eventAggregator.SendTradeErrorNotification(error);
 			});
 		}
 		
@@ -242,11 +242,11 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 		/// A response that does not report Success raises a red-card notification; transport errors
 		/// go through the error callback instead.
 		/// </summary>
-		private void OnPositionUpdated(ApiTradeOrderResponseDTO obj)
+		private void OnPositionUpdated(ApiTradeOrderResponseDTO response)
 		{
-			if (obj.Status != SolnoTix.Services.Enums.InstructionStatus.Accepted)
+			if (response.Status != SolnoTix.Services.Enums.InstructionStatus.Accepted)
 			{
-				_eventAggregator.SendRedCardNotification(obj);
+				_eventAggregator.SendRedCardNotification(response);
 			}
 		}
 		
