@@ -83,7 +83,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
         public IDelegateCommand<int> AmendAmalgamatedPositionCommand { get; }
         private static DateTime LastTime1ClickCommandExecuted { get; set; }
 
-        public bool CanDeal => _session?.ActiveClientAccount?.IsCashEquitiesAccount(_session.ActiveTradingAccount) is { } b1 ? !b1 : true;
+        public bool CanDeal => _session?.ActiveClientAccount?.IsCashEquitiesAccount(_session.ActiveTradingAccount) is { } isCashEquities ? !isCashEquities : true;
 
         [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
         public OrderCommands(
@@ -160,9 +160,9 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
         private bool CanCreateSellMarketOrder(MarketOrderParameters marketOrderParameters) => (marketOrderParameters?.Instrument?.Market.IsKnockout ?? true) ? false : CanCreateMarketOrder(marketOrderParameters);
 
-        private void CreateBuyEntryOrder(MarketOrderParameters p) => CreateEntryOrder(p.Instrument, true);
+        private void CreateBuyEntryOrder(MarketOrderParameters parameters) => CreateEntryOrder(parameters.Instrument, true);
 
-        private void CreateSellEntryOrder(MarketOrderParameters p) => CreateEntryOrder(p.Instrument, false);
+        private void CreateSellEntryOrder(MarketOrderParameters parameters) => CreateEntryOrder(parameters.Instrument, false);
 
         private void CreateEntryOrder(IInstrumentViewModel instrument, bool isBuy) =>
             _tradingService.CreateEntryOrder(instrument.MarketId, isBuy, GetAmount(instrument), null);
@@ -417,11 +417,11 @@ namespace SolnoTix.TerminalModule.Business.Commands
             return instrument.Amount;
         }
 
-        private void OnSubmitOrderError(ErrorDTO obj)
+        private void OnSubmitOrderError(ErrorDTO error)
         {
             _actionTracker.ProcessResult(true);
 
-            _eventAggregator.SendTradeErrorNotification(obj);
+            _eventAggregator.SendTradeErrorNotification(error);
         }
 
         private void OnSubmitOrderCompleted(NewTradeOrderRequestDTO request, ApiTradeOrderResponseDTO result)
@@ -606,7 +606,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
         private void OnAccountChangingEvent(EventArgs args) => ClosePositionCommand?.RaiseCanExecuteChanged();
 
-        private void OnTradingActivityChanged(Message obj)
+        private void OnTradingActivityChanged(Message message)
         {
             // Only the latest one-click market order is tracked; DMA orders never set it.
             if (_submitOrder == null)
@@ -616,7 +616,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             // Matching uses market and quantity only, so an unrelated trade with the same values
             // also unblocks the UI.
-            if (obj is NewTradeMessage trade && trade.MarketId == _submitOrder.MarketId && trade.Amount == _submitOrder.Quantity)
+            if (message is NewTradeMessage trade && trade.MarketId == _submitOrder.MarketId && trade.Amount == _submitOrder.Quantity)
             {
                 _interactionService.UnblockUI();
                 _submitOrder = null;
