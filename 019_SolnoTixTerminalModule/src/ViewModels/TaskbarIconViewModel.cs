@@ -93,8 +93,8 @@ namespace SolnoTix.TerminalModule.ViewModels
 			_application = application;
 
 			// All handlers run on the UI thread because they update bound properties.
-			eventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(obj1 => OnSessionStatusChanged(), ThreadOption.UIThread);
-			eventAggregator.GetEvent<LocalizationChangedEvent>().Subscribe(obj => UpdateTitle(), ThreadOption.UIThread);
+			eventAggregator.GetEvent<SessionStatusChangedEvent>().Subscribe(args => OnSessionStatusChanged(), ThreadOption.UIThread);
+			eventAggregator.GetEvent<LocalizationChangedEvent>().Subscribe(args => UpdateTitle(), ThreadOption.UIThread);
 			eventAggregator.GetEvent<LocalTimeChangedEvent>().Subscribe(OnLocalTimeChanged, ThreadOption.UIThread);
 
 			ExitCommand = new DelegateCommandEx(OnExitCommand);
