@@ -70,21 +70,21 @@ namespace SolnoTix.TerminalModule.Business.Analytics.Converters
         /// </summary>
         private static string GetStopOptions(DealTicketSubmittedAnalytics analytics)
         {
-            var list = new List<string>();
+            var stopOptions = new List<string>();
             if (analytics.HasGuaranteedStops)
             {
-                list.Add("Guaranteed");
+                stopOptions.Add("Guaranteed");
             }
 
             if (analytics.HasTrailingStops)
             {
-                list.Add("Trailing");
+                stopOptions.Add("Trailing");
             }
 
-            var str = StringUtility.Join(list, ",");
-            if (!string.IsNullOrEmpty(str))
+            var joinedStopOptions = StringUtility.Join(stopOptions, ",");
+            if (!string.IsNullOrEmpty(joinedStopOptions))
             {
-                return str;
+                return joinedStopOptions;
             }
             return "None";
         }
