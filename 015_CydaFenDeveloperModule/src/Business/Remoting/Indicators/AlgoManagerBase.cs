@@ -74,8 +74,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
 
             try
             {
-                var res = _compiler.Compile(p);
-                var result = res;
+                var result = _compiler.Compile(p);
                 if (result.IsSuccess)
                 {
                     result.OutputAssemblyPath = p.OutputAssembly;
@@ -83,7 +82,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators
                     {
                         // Analysis runs only on a successful compile, and its failure is added as
                         // an error while the successful result is still returned.
-                        Analyze(result, res.CompiledAssembly);
+                        Analyze(result, result.CompiledAssembly);
                     }
                     catch (Exception e)
                     {
