@@ -300,14 +300,14 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
 		private decimal? GetPipPointPnl()
 		{
 			// For knockout JPY markets the averaged value is divided by 100.
-			var v = 100;
+			var knockoutJpyDivisor = 100;
 			// Amount-weighted average, e.g. pnl 2 on 10 and 4 on 30 gives (20+120)/40 = 3.5. A
 			// zero total amount gives null.
 			var sumAmount = _positions?.Where(e => e.PipPointPnl != null).Sum(e => e.Amount);
 			var avgPipPointPnl = sumAmount == decimal.Zero
 				? (decimal?)null
 				: _positions?.Where(e => e.PipPointPnl != null).Sum(e => e.PipPointPnl.Value * e.Amount) / sumAmount;
-			if (avgPipPointPnl.HasValue && Market.IsKnockout && Market.IsFxJpyMarket) return avgPipPointPnl / v;
+			if (avgPipPointPnl.HasValue && Market.IsKnockout && Market.IsFxJpyMarket) return avgPipPointPnl / knockoutJpyDivisor;
 			return avgPipPointPnl;
 		}
 
