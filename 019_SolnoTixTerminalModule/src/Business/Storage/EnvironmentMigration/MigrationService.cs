@@ -273,29 +273,29 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
         {
             // Part paths look like /<FolderType>/<url-encoded segments>. The leading slash is
             // dropped and each segment is decoded.
-            string[] array = packagePart.Path.Substring(1).Split(new char[] { '/' }).Select(new Func<string, string>(System.Web.HttpUtility.UrlDecode)).ToArray<string>();
+            string[] segments = packagePart.Path.Substring(1).Split(new char[] { '/' }).Select(new Func<string, string>(System.Web.HttpUtility.UrlDecode)).ToArray<string>();
             // The first segment must name a FolderType. Any other value throws, which aborts the
             // rest of the import.
-            FolderType folderType = EnumHelper.Parse<FolderType>(array[0]);
-            if (!migratedItemTypes.Contains(folderType) || array.Last<string>() == MigrationService.LoginSettingsFileName)
+            FolderType folderType = EnumHelper.Parse<FolderType>(segments[0]);
+            if (!migratedItemTypes.Contains(folderType) || segments.Last<string>() == MigrationService.LoginSettingsFileName)
             {
                 return;
             }
-            string path = StringUtility.Join(array.Skip(1), "\\");
+            string path = StringUtility.Join(segments.Skip(1), "\\");
             // Retargets any users-folder segment to the importing user.
             path = this._predefinedUserPathBuilder.ReplaceUser(path);
-            string text = this._path.Combine(brokerPath, path);
+            string filePath = this._path.Combine(brokerPath, path);
             // Parts whose resolved path falls outside the broker folder, for example through ..
             // segments, are skipped.
-            if (!IsInsideFolder(brokerPath, text))
+            if (!IsInsideFolder(brokerPath, filePath))
             {
                 return;
             }
             // With Replace, existing files are overwritten; otherwise only files that do not exist
             // yet are written.
-            if (resolutionType == ConflictResolutionType.Replace || !this._file.Exists(text))
+            if (resolutionType == ConflictResolutionType.Replace || !this._file.Exists(filePath))
             {
-                this.SaveToFile(text, packagePart.GetStream());
+                this.SaveToFile(filePath, packagePart.GetStream());
             }
         }
 
@@ -350,10 +350,10 @@ namespace SolnoTix.TerminalModule.Business.Storage.EnvironmentMigration
                 return;
             }
 
-            foreach (string value in subFolders
+            foreach (string subFolderName in subFolders
                 .Select(subFolder => subFolder.ToString()))
             {
-                this.AddFilesToPackage(package, this._path.Combine(folderPath, value), folderType);
+                this.AddFilesToPackage(package, this._path.Combine(folderPath, subFolderName), folderType);
             }
         }
 
