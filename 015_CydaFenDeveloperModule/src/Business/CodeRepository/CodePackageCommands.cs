@@ -59,32 +59,32 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
 
 		#region System - privates
 
-		private void OnDisplayCommand(ICodePackage obj)
+		private void OnDisplayCommand(ICodePackage package)
 		{
 			// Display stops here if no data series exists or the user cancels the selection
 			// dialog.
 			var series = GetSeries();
 			if (series == null) return;
 
-			var algoManager = GetManager(obj);
-			algoManager.Display(obj, series);
+			var algoManager = GetManager(package);
+			algoManager.Display(package, series);
 		}
 
-		private void OnCompileCommand(ICodePackage obj)
+		private void OnCompileCommand(ICodePackage package)
 		{
-			var manager = GetManager(obj);
-			manager.Compile(obj);
+			var manager = GetManager(package);
+			manager.Compile(package);
 		}
 
-		private void OnPublishCommand(ICodePackage obj)
+		private void OnPublishCommand(ICodePackage package)
 		{
-			var manager = GetManager(obj);
-			manager.Publish(obj);
+			var manager = GetManager(package);
+			manager.Publish(package);
 		}
 
-		private IAlgoManager GetManager(ICodePackage obj)
+		private IAlgoManager GetManager(ICodePackage package)
 		{
-			var editor = _dockingService.FindEditorPanel(obj);
+			var editor = _dockingService.FindEditorPanel(package);
 
 			// An open editor with unsaved changes is saved first, so the manager works on the
 			// latest code.
@@ -96,7 +96,7 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
 			}
 
 			// Every type other than Indicator goes to the trading-system manager.
-			return obj.Type == PackageType.Indicator
+			return package.Type == PackageType.Indicator
 				? (IAlgoManager)_indicatorManager
 				: _tradingSystemManager;
 		}
