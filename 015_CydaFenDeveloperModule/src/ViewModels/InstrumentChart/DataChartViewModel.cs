@@ -396,10 +396,10 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
             }
             foreach (var update in updated)
             {
-                var obj = Objects.Find<IndicatorObject>(e => e.AlgorithmId == update.Id);
-                obj.LevelLineTemplates = GetLevelLineTemplates(update.LevelLines);
-                obj.OutputTemplates = GetOutputTemplates(update.Outputs);
-                obj.Adapter = update;
+                var indicatorObject = Objects.Find<IndicatorObject>(e => e.AlgorithmId == update.Id);
+                indicatorObject.LevelLineTemplates = GetLevelLineTemplates(update.LevelLines);
+                indicatorObject.OutputTemplates = GetOutputTemplates(update.Outputs);
+                indicatorObject.Adapter = update;
 
                 Objects.Find<IndicatorBalloonObject>(e => e.AlgorithmId == update.Id).Adapter = update;
             }
@@ -420,10 +420,10 @@ namespace CydaFen.DeveloperModule.ViewModels.InstrumentChart
             }
             foreach (var update in updated)
             {
-                var obj = Objects.Find<TradingSystemObject>(e => e.AlgorithmId == update.Id);
-                obj.Adapter = update;
-                obj.LevelLineTemplates = GetLevelLineTemplates(update.LevelLines);
-                obj.OutputTemplates = GetOutputTemplates(update.Outputs);
+                var tradingSystemObject = Objects.Find<TradingSystemObject>(e => e.AlgorithmId == update.Id);
+                tradingSystemObject.Adapter = update;
+                tradingSystemObject.LevelLineTemplates = GetLevelLineTemplates(update.LevelLines);
+                tradingSystemObject.OutputTemplates = GetOutputTemplates(update.Outputs);
 
                 Objects.Find<TradingSystemBalloonObject>(e => e.AlgorithmId == update.Id).Adapter = update;
             }
