@@ -85,14 +85,14 @@ namespace SolnoTix.TerminalModule.Business
 			}
 		}
 
-		private static int GetChartStateId(object o)
+		private static int GetChartStateId(object chartState)
 		{
-			return ((ChartState)o).InstrumentId;
+			return ((ChartState)chartState).InstrumentId;
 		}
 
-		private static void SetChartStateId(object o, int id)
+		private static void SetChartStateId(object chartState, int id)
 		{
-			((ChartState)o).InstrumentId = id;
+			((ChartState)chartState).InstrumentId = id;
 		}
 
 		private void SetChartMarkets()
@@ -108,14 +108,14 @@ namespace SolnoTix.TerminalModule.Business
 			}
 		}
 
-		private static int GetChartId(object o)
+		private static int GetChartId(object chart)
 		{
-			return ((ITerminalChartViewModel)o).MarketId;
+			return ((ITerminalChartViewModel)chart).MarketId;
 		}
 
-		private static void SetChartId(object o, int id)
+		private static void SetChartId(object chart, int id)
 		{
-			((ITerminalChartViewModel)o).MarketId = id;
+			((ITerminalChartViewModel)chart).MarketId = id;
 		}
 
 		/// <summary>
