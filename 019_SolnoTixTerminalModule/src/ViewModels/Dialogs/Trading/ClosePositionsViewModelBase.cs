@@ -96,9 +96,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.Trading
         {
             var position = positionArray.First();
             var price = PriceProvider.GetPrice(position.MarketId);
-            var m = this.MarketService.GetMarket(position.MarketId);
+            var market = this.MarketService.GetMarket(position.MarketId);
             // A market the service does not return is treated as non-DMA.
-            var isDMAMarket = m != null ? m.IsDMA : false;
+            var isDMAMarket = market != null ? market.IsDMA : false;
 
             // Quantity is the group's summed amount. For example, buys of 2 and 3 in one market
             // and level give a single sell of 5 that closes both order ids.
