@@ -95,12 +95,12 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets
 
         private void OnGlobalSettingsChanged(EventArgs obj)
         {
-            foreach (var val in Items)
+            foreach (var row in Items)
             {
                 // Default amounts are read before Refresh and applied after it.
-                var depositAmounts = PropertyRegistry.GetDefaultTradeAmounts(val.Data.Market);
-                val.Data.Refresh();
-                val.Data.SetDefaultAmounts(depositAmounts);
+                var depositAmounts = PropertyRegistry.GetDefaultTradeAmounts(row.Data.Market);
+                row.Data.Refresh();
+                row.Data.SetDefaultAmounts(depositAmounts);
             }
         }
 
