@@ -20,12 +20,12 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Markets
         /// Listeners stays null when the subscription info has no listener list, and otherwise
         /// reads, for each listener, its type name and active flag.
         /// </summary>
-        public MarketSubscriptionDataRow(SubscriptionInfo s, IMarketBaseInfo m)
+        public MarketSubscriptionDataRow(SubscriptionInfo subscriptionInfo, IMarketBaseInfo market)
         {
-            MarketId = s.MarketId;            
-            MarketName = m.Name;
-            IsSubscribed = s.IsSubscribed;
-            var subscriptions = s.Subscriptions;
+            MarketId = subscriptionInfo.MarketId;            
+            MarketName = market.Name;
+            IsSubscribed = subscriptionInfo.IsSubscribed;
+            var subscriptions = subscriptionInfo.Subscriptions;
             Listeners = subscriptions == null
                 ? null
                 : StringUtility.Join(subscriptions.Select(e=> $"{e.ListenerType.Name} Active={e.IsActive}"), ", ");
