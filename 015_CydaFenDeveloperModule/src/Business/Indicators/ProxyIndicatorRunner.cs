@@ -152,7 +152,7 @@ namespace CydaFen.DeveloperModule.Business.Indicators
         {
             try
             {
-                var props = state.Parameters.ToDictionary(p => p.PropertyName, p => (object)p.Value);
+                var props = state.Parameters.ToDictionary(p => p.PropertyName, p => p.Value);
                 Add(state.InstanceId, state.TypeName, props);
             }
             catch (Exception e)
