@@ -82,7 +82,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
             {
                 var algorithm = algorithmFactory.Create(adapter.TypeName,
                                                         adapter.Parameters.ToDictionary(e => e.PropertyName,
-                                                                                        e => (object)e.Value));
+                                                                                        e => e.Value));
                 algorithm.Initialize();
 
                 var newAdapter = CreateAdapter(adapter, algorithm);
