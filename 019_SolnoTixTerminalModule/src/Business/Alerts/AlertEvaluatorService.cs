@@ -79,15 +79,15 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         private void ProcessMatches(AlertMatchInfo match)
         {
-            ChartObjectBase o = match.Object;
-            ((IAlertHolder)o).Alert.IsTriggered = true;
+            ChartObjectBase chartObject = match.Object;
+            ((IAlertHolder)chartObject).Alert.IsTriggered = true;
 
             if (_model.Market == null)
             {
                 return;
             }
 
-            ChartAlertMessage message = new ChartAlertMessage(_model.Market, _model.SelectedInterval, o, match.Levels);
+            ChartAlertMessage message = new ChartAlertMessage(_model.Market, _model.SelectedInterval, chartObject, match.Levels);
             _alertActivityChangedEvent.Publish(message);
         }
     }
