@@ -298,8 +298,8 @@ namespace SolnoTix.TerminalModule.Business.Servers
             
             // Each opening trade becomes its own row, using the same field mapping as the closing
             // trade.
-            var item = openingOrders.Select(o => CreateOpeningOrderViewModel(dataFormatter, localizationRegistry, market, o));
-            res.OpeningOrders.AddRange(item);      
+            var openingOrderViewModels = openingOrders.Select(o => CreateOpeningOrderViewModel(dataFormatter, localizationRegistry, market, o));
+            res.OpeningOrders.AddRange(openingOrderViewModels);      
         }
 
         /// <summary>
