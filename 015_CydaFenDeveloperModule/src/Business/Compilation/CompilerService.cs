@@ -72,9 +72,9 @@ namespace CydaFen.DeveloperModule.Business.Compilation
             RaisePublishEvent(results, package);
         }
 
-        private void OnPackageRemoved(PackageRemoveEventArgs obj)
+        private void OnPackageRemoved(PackageRemoveEventArgs args)
         {
-            GetStrategy(obj.Package).RemoveUserAlgorithm(obj.Package.Id);
+            GetStrategy(args.Package).RemoveUserAlgorithm(args.Package.Id);
         }
 
         private IAlgorithmAdapter CrateAdapter(ICodePackage package, CompilationResults res)
