@@ -70,21 +70,21 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
         /// Copies every level line, output and parameter into local DTOs, so later changes on the
         /// remote object are not seen.
         /// </summary>
-        internal IndicatorAdapterDto(IAlgorithmAdapter obj)
+        internal IndicatorAdapterDto(IAlgorithmAdapter adapter)
         {
-            Id = obj.Id;
-            IsOverlay = obj.IsOverlay;
-            Name = obj.Name;
-            Format = obj.Format;
-            TypeName = obj.TypeName;
-            TypeId = obj.TypeId;
-            Description = obj.Description;
-            BarsForward = obj.BarsForward;
-            PackageId = obj.PackageId;
-            NameKey = obj.NameKey;
-            IsSystem = obj.IsSystem;
+            Id = adapter.Id;
+            IsOverlay = adapter.IsOverlay;
+            Name = adapter.Name;
+            Format = adapter.Format;
+            TypeName = adapter.TypeName;
+            TypeId = adapter.TypeId;
+            Description = adapter.Description;
+            BarsForward = adapter.BarsForward;
+            PackageId = adapter.PackageId;
+            NameKey = adapter.NameKey;
+            IsSystem = adapter.IsSystem;
 
-            LevelLines = obj.LevelLines.Select(e => new LevelLine
+            LevelLines = adapter.LevelLines.Select(e => new LevelLine
             {
                 Color = e.Color,
                 Index = e.Index,
@@ -93,7 +93,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
                 Value = e.Value
             }).ToArray();
 
-            Outputs = obj.Outputs.Select(e => new Output()
+            Outputs = adapter.Outputs.Select(e => new Output()
             {
                 Color = e.Color,
                 Style = e.Style,
@@ -105,7 +105,7 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
                 GroupName = e.GroupName
             }).ToArray();
 
-            Parameters = obj.Parameters.Select(e => new Parameter
+            Parameters = adapter.Parameters.Select(e => new Parameter
             {
                 DefaultValue = e.DefaultValue,
                 Value = e.Value,
