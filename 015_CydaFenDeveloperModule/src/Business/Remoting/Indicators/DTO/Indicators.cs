@@ -88,16 +88,16 @@ namespace CydaFen.DeveloperModule.Business.Remoting.Indicators.DTO
     IAlert[] ITradingSystemAdapter.Alerts { get { return Alerts.Cast<IAlert>().ToArray(); } }
 
     public TradingSystemAdapterDto() { }
-    internal TradingSystemAdapterDto(ITradingSystemAdapter obj)
-      : base(obj)
+    internal TradingSystemAdapterDto(ITradingSystemAdapter adapter)
+      : base(adapter)
     {
       // Copies only the settings fields. Series values are attached later through SetState.
-      Trends = obj.Trends.Select(e => new Trend { BackgroundColor = e.BackgroundColor, Patern = e.Patern, PropertyName = e.PropertyName, ShowVerticalLines = e.ShowVerticalLines, Symbol = e.Symbol, SymbolColor = e.SymbolColor }).ToArray();
-      Highlights = obj.Highlights.Select(e => new Highlight { Color = e.Color, PropertyName = e.PropertyName }).ToArray();
-      Graphics = obj.Graphics.Select(e => new Graphics { Color = e.Color, PropertyName = e.PropertyName, Location = e.Location, Symbol = e.Symbol, SymbolSize = e.SymbolSize }).ToArray();
-      Triggers = obj.Triggers.Select(e => new Trigger { PropertyName = e.PropertyName, Name = e.Name }).ToArray();
-      Alerts = obj.Alerts.Select(e => new Alert { PropertyName = e.PropertyName, Sound = e.Sound, Text = e.Text, Enabled = e.Enabled }).ToArray();
-      Tradings = obj.Tradings.Select(e => new Trading { PropertyName = e.PropertyName, Hedge = e.Hedge, IsBuy = e.IsBuy, IsOpen = e.IsOpen }).ToArray();
+      Trends = adapter.Trends.Select(e => new Trend { BackgroundColor = e.BackgroundColor, Patern = e.Patern, PropertyName = e.PropertyName, ShowVerticalLines = e.ShowVerticalLines, Symbol = e.Symbol, SymbolColor = e.SymbolColor }).ToArray();
+      Highlights = adapter.Highlights.Select(e => new Highlight { Color = e.Color, PropertyName = e.PropertyName }).ToArray();
+      Graphics = adapter.Graphics.Select(e => new Graphics { Color = e.Color, PropertyName = e.PropertyName, Location = e.Location, Symbol = e.Symbol, SymbolSize = e.SymbolSize }).ToArray();
+      Triggers = adapter.Triggers.Select(e => new Trigger { PropertyName = e.PropertyName, Name = e.Name }).ToArray();
+      Alerts = adapter.Alerts.Select(e => new Alert { PropertyName = e.PropertyName, Sound = e.Sound, Text = e.Text, Enabled = e.Enabled }).ToArray();
+      Tradings = adapter.Tradings.Select(e => new Trading { PropertyName = e.PropertyName, Hedge = e.Hedge, IsBuy = e.IsBuy, IsOpen = e.IsOpen }).ToArray();
     }
 
     /// <summary>
