@@ -198,11 +198,11 @@ namespace CydaFen.DeveloperModule.ViewModels
         /// The publish event is shared by every open editor; only results for this package's Id are
         /// kept.
         /// </summary>
-        private void OnPublishEvent(PublishEventArgs obj)
+        private void OnPublishEvent(PublishEventArgs args)
         {
-            if (Package != null && obj.Package == Package.Id)
+            if (Package != null && args.Package == Package.Id)
             {
-                CompilerResults = obj.Results;
+                CompilerResults = args.Results;
             }
         }
 
