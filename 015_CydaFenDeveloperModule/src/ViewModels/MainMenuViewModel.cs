@@ -80,21 +80,21 @@ namespace CydaFen.DeveloperModule.ViewModels
             _interactionService.OpenFolder(_pathBuilder.GetFolderPath(FolderType.Data));
         }
 
-        private void OnOpenPanelCommand(ViewType obj)
+        private void OnOpenPanelCommand(ViewType viewType)
         {
             // A null panel type is ignored instead of being passed to the docking service.
-            Enumeration enumeration = obj;
+            Enumeration enumeration = viewType;
             if (enumeration == null)
             {
                 return;
             }
-            _dockingService.OpenView(obj);
+            _dockingService.OpenView(viewType);
         }
 
-		private void OnChangeThemeCommand(Theme obj)
+		private void OnChangeThemeCommand(Theme theme)
 		{
-			_themeRegistry.CurrentTheme = obj;
-			_settingsService.SaveData(Business.Settings.SettingsDataType.CurrentTheme, obj.ThemeName);
+			_themeRegistry.CurrentTheme = theme;
+			_settingsService.SaveData(Business.Settings.SettingsDataType.CurrentTheme, theme.ThemeName);
 		}
 
 		private void OnChangeLanguageCommand(LanguageInfo language)
