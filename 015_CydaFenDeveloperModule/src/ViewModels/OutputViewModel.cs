@@ -38,9 +38,9 @@ namespace CydaFen.DeveloperModule.ViewModels
 			SetText(ActiveModel?.CompilerResults?.Output);
 	    }
 
-	    private void OnPublishEvent(PublishEventArgs obj)
+	    private void OnPublishEvent(PublishEventArgs args)
         {
-            SetText(obj.Results.Output);
+            SetText(args.Results.Output);
         }
 
 	    private void SetText(System.Collections.Specialized.StringCollection output)
