@@ -51,15 +51,15 @@ namespace SolnoTix.TerminalModule.Behaviors
             }
         }
 
-        private void OnLinkModeChangedEvent(LinkModeChangedEventArgs obj)
+        private void OnLinkModeChangedEvent(LinkModeChangedEventArgs args)
         {
             // Turning link mode off never affects other views.
-            if (!obj.Enabled)
+            if (!args.Enabled)
             {
                 return;
             }
 
-            var linkBehaviourHost = obj.Sender as ITerminalChartViewModel;
+            var linkBehaviourHost = args.Sender as ITerminalChartViewModel;
             if (linkBehaviourHost != null)
             {
                 // Linking one chart unlinks every other chart; order forms are handled separately,
@@ -67,7 +67,7 @@ namespace SolnoTix.TerminalModule.Behaviors
                 _dockingService.GetCharts().Except(new[] { linkBehaviourHost }).Foreach(e => e.LinkedMode = false);
             }
 
-            var dialogLinkBehaviourHost = obj.Sender as IOrderFormViewModel;
+            var dialogLinkBehaviourHost = args.Sender as IOrderFormViewModel;
             if (dialogLinkBehaviourHost != null)
             {
                 this._interactionService.OpenedDialogViewModels.OfType<IOrderFormViewModel>().Except(new[] { dialogLinkBehaviourHost }).Foreach(e => e.LinkedMode = false);
