@@ -62,17 +62,17 @@ namespace SolnoTix.TerminalModule.Business.Alerts
 
         public IDelegateCommand<IAlertParameters> AddCommand { get; }
         
-        private void OnChangePriceCommand(ChangePriceParams obj)
+        private void OnChangePriceCommand(ChangePriceParams parameters)
         {
             // Reprice takes an id rather than an alert, so it looks the alert up again. If the
             // alert was deleted or triggered in the meantime, the lookup returns null and no
             // dialog opens.
-            if (obj == null) return;
+            if (parameters == null) return;
 
-            var alert = _alertService.GetById(obj.AlertId);
+            var alert = _alertService.GetById(parameters.AlertId);
             if (alert == null) return;
             _interactionService.ShowAsyncDialog<AlertDialogView, AlertDialogViewModel>(
-               e => e.Initialize(alert, obj.Price, obj.Origin));
+               e => e.Initialize(alert, parameters.Price, parameters.Origin));
         }
 
         private bool CanChangePriceCommand(ChangePriceParams arg)
@@ -81,7 +81,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             return _session.Status == SessionStatus.LoggedIn && arg != null;
         }
 
-        private void OnAddCommand(IAlertParameters obj)
+        private void OnAddCommand(IAlertParameters parameters)
         {
             // When the cap is reached, the service shows the limit dialog itself, so this method
             // just stops.
@@ -89,7 +89,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
                 return;
 
             _interactionService.ShowAsyncDialog<AlertDialogView, AlertDialogViewModel>(
-                e => e.Initialize(obj));
+                e => e.Initialize(parameters));
         }
 
         private bool CanDeleteAllCommand()
