@@ -309,22 +309,22 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             SaveAlerts();
         }
 
-        private void OnPriceAlertChanged(PriceAlertDTO obj)
+        private void OnPriceAlertChanged(PriceAlertDTO priceAlert)
         {
-            var alert = GetById(obj.AlertId);
+            var alert = GetById(priceAlert.AlertId);
 
-            switch (obj.AlertState)
+            switch (priceAlert.AlertState)
             {
                 case PriceAlertState.Added:
                     if (alert == null)
                     {
                         // Created may arrive before or after Save has stored the alert. Both
                         // orders leave a single entry.
-                        _alerts.Add(new Alert(obj));
+                        _alerts.Add(new Alert(priceAlert));
                     }
                     else
                     {
-                        UpdateFromStreamer(obj, alert);
+                        UpdateFromStreamer(priceAlert, alert);
                     }
 
                     // Warns as soon as an alert brings the count to the cap, not only when the
@@ -342,43 +342,43 @@ namespace SolnoTix.TerminalModule.Business.Alerts
                 case PriceAlertState.Updated:
                     if (alert != null)
                     {
-                        UpdateFromStreamer(obj, alert);
+                        UpdateFromStreamer(priceAlert, alert);
                     }
 
                     break;
                 case PriceAlertState.Triggered:
                     // A triggered alert is removed from the list. Its DTO carries the comment to
                     // the notice.
-                    OnAlertTriggered(alert, obj);
+                    OnAlertTriggered(alert, priceAlert);
                     break;
             }
 
             RaiseListAlertListChanged();
         }
 
-        private static void UpdateFromStreamer(PriceAlertDTO obj, Alert alert)
+        private static void UpdateFromStreamer(PriceAlertDTO priceAlert, Alert alert)
         {
             // The streamer payload's comment is not kept. The local comment is saved first and
             // restored after the overwrite.
             var comment = alert.Comment;
-            alert.SetInfo(new Alert(obj));
+            alert.SetInfo(new Alert(priceAlert));
             alert.Comment = comment;
         }
 
-        private void OnAlertTriggered(Alert alert, PriceAlertDTO obj)
+        private void OnAlertTriggered(Alert alert, PriceAlertDTO priceAlert)
         {
             if (alert == null) return;
 
-            obj.Comment = alert.Comment;
+            priceAlert.Comment = alert.Comment;
             _alerts.Remove(alert);
             // An empty per-alert sound falls back to the global alert sound.
             var soundFile = string.IsNullOrEmpty(alert.SoundFilePath)
                                 ? _propertyRegistry.Properties.GlobalSettings.Sounds.Alert
                                 : alert.SoundFilePath;
             _soundService.Play(soundFile, true);
-            // This must come after obj.Comment is set so the signal and its message carry the
+            // This must come after priceAlert.Comment is set so the signal and its message carry the
             // user's comment.
-            var alertSignal = new AlertSignal(obj);
+            var alertSignal = new AlertSignal(priceAlert);
             var message = alertSignal.BuildMessage();
             (_eventAggregator.GetEvent<AlertActivityChangedEvent>() as PubSubEvent<AlertMessage>).Publish(message);
 
@@ -446,9 +446,9 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             );
         }
 
-        private void OnGoToAlerts(IDialogViewModel obj)
+        private void OnGoToAlerts(IDialogViewModel dialog)
         {
-            obj.DialogResult = true;
+            dialog.DialogResult = true;
             _dockingService.OpenView(TerminalViews.AlertList);
         }
 
