@@ -93,12 +93,12 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
             _eventAggregator.GetEvent<RemoveClientMessageEvent>().Publish(this);
         }
 
-        private Task OnHyperlinkClickedCommand(HyperlinkClickedEventArgs obj)
+        private Task OnHyperlinkClickedCommand(HyperlinkClickedEventArgs args)
         {
             // The click is marked handled so the rich text box does not also act on the link
             // itself.
-            obj.Handled = true;
-            return _interactionService.ShowUrl(obj.URL, false);
+            args.Handled = true;
+            return _interactionService.ShowUrl(args.URL, false);
         }
 
         /// <summary>
