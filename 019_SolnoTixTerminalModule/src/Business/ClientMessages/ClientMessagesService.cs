@@ -121,9 +121,9 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
             ShowMessages(ShowMode.ChangeAccount);
         }
 
-        private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
-            switch (obj.NewStatus)
+            switch (args.NewStatus)
             {
                 case SessionStatus.LoggedIn:
                     // Dictionary.Add throws on a duplicate key. This relies on LoggedOut clearing
