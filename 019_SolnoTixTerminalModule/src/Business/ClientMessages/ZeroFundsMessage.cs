@@ -73,11 +73,11 @@ namespace SolnoTix.TerminalModule.Business.ClientMessages
             HyperlinkClickedCommand = new AsyncCommand<HyperlinkClickedEventArgs>(OnHyperlinkClickedCommand).WithAnalytics(new ZeroFundsAnalytics(OpenFundsAction));
         }
 
-        private Task OnHyperlinkClickedCommand(HyperlinkClickedEventArgs obj)
+        private Task OnHyperlinkClickedCommand(HyperlinkClickedEventArgs args)
         {
             // Marked handled so the click is processed only here. The message is removed before
             // the browser opens, whereas OK removes it only after ShowUrl finishes.
-            obj.Handled = true;
+            args.Handled = true;
             _eventAggregator.GetEvent<RemoveClientMessageEvent>().Publish(this);
             return _interactionService.ShowUrl(Url, false);
         }
