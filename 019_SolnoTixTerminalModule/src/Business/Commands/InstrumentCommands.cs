@@ -121,11 +121,11 @@ namespace SolnoTix.TerminalModule.Business.Commands
             _interactionService.ShowUrl(_urlService.GetMarketInfoUrl(instrument.MarketId, instrument.Name));
         }
 
-        private void OnOpenNewsCommand(MarketOrderParameters obj)
+        private void OnOpenNewsCommand(MarketOrderParameters parameters)
         {
             // Repeats the enablement check because Execute can be invoked directly without
             // CanExecute being consulted first.
-            if (obj?.Instrument == null)
+            if (parameters?.Instrument == null)
             {
                 return;
             }
@@ -135,7 +135,7 @@ namespace SolnoTix.TerminalModule.Business.Commands
 
             var state = new NewsListViewModelState
             {
-                MarketId = obj.Instrument.MarketId,
+                MarketId = parameters.Instrument.MarketId,
             };
 
             // With no news panel open, the state keeps its default linked mode.
@@ -157,14 +157,14 @@ namespace SolnoTix.TerminalModule.Business.Commands
             }
         }
 
-        private void OnOpenChartCommand(MarketOrderParameters obj)
+        private void OnOpenChartCommand(MarketOrderParameters parameters)
         {
-            if (obj?.Instrument != null)
+            if (parameters?.Instrument != null)
             {
                 // The KPI ticket is started before the chart opens and handed to it, so the chart
                 // can be linked to the measurement started here.
                 var kpiTicketId = _kpiChartTicketService.Start();
-                _dockingService.OpenChart(obj.Instrument.MarketId, obj.Instrument.Name, obj.Origin, kpiTicketId);
+                _dockingService.OpenChart(parameters.Instrument.MarketId, parameters.Instrument.Name, parameters.Origin, kpiTicketId);
             }
         }
 
