@@ -213,9 +213,9 @@ namespace SolnoTix.TerminalModule.Business.Instruments
             }
         }
 
-        private void OnLocalizationChangedEvent(EventArgs obj)
+        private void OnLocalizationChangedEvent(EventArgs args)
         {
-            _instrumentCache.ForEach<ILocalizationDepended>(e => e.OnLocalizationChangedEvent(obj));
+            _instrumentCache.ForEach<ILocalizationDepended>(e => e.OnLocalizationChangedEvent(args));
         }
 
         private void OnGlobalSettingsChangedEvent(EventArgs obj)
@@ -234,9 +234,9 @@ namespace SolnoTix.TerminalModule.Business.Instruments
             }
         }
 
-        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs args)
         {
-            switch (obj.NewStatus)
+            switch (args.NewStatus)
             {
                 case SessionStatus.LoginInProgress:
                     // A new session starts with no cached models and no per-market values. If the
