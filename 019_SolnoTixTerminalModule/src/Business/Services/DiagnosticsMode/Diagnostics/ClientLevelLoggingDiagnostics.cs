@@ -82,9 +82,9 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
         /// The filter is rebuilt only when the new subscription is on an adapter already tracked;
         /// an adapter that gets its first keys later is not picked up by this handler.
         /// </summary>
-        private void OnSubscriptionAdded(DataAdapter obj)
+        private void OnSubscriptionAdded(DataAdapter adapter)
         {
-            if (_adapters.Contains(obj))
+            if (_adapters.Contains(adapter))
             {
                 UpdateFilters();
             }
