@@ -87,14 +87,14 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Interception
             writer.WriteEndElement();
         }
 
-        private static void WriteValue(XmlWriter writer, object obj)
+        private static void WriteValue(XmlWriter writer, object value)
         {
-            var type = obj.GetType();
+            var type = value.GetType();
 
             // The type attribute has to be written before the text content.
             writer.WriteAttributeString("type", type.Name);
             // With no ObjectSerializer registered, the value is written as empty text.
-            writer.WriteString(ObjectSerializer.Current?.Serialize(obj) ?? string.Empty);
+            writer.WriteString(ObjectSerializer.Current?.Serialize(value) ?? string.Empty);
         }
 
         private static void WriteGeneralInformation(XmlWriter writer, LoggingEvent loggingEvent)
