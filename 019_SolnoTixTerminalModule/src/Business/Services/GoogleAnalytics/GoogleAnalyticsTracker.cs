@@ -168,15 +168,15 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
 
         #region OnServerSettingsChanged
 
-        private void OnServerSettingsChanged(IServerSettings obj)
+        private void OnServerSettingsChanged(IServerSettings serverSettings)
         {
             lock (_timingCache)
             {
                 // A null settings object still clears the cache below, so cached timings are
                 // dropped rather than kept.
-                if (obj != null)
+                if (serverSettings != null)
                 {
-                    if (obj.GoogleAnalyticsEnabled)
+                    if (serverSettings.GoogleAnalyticsEnabled)
                     {
                         _timingCache.ForEach(e =>
                         {
@@ -242,10 +242,10 @@ namespace SolnoTix.TerminalModule.Business.Services.GoogleAnalytics
 
         #region OnTradingResponseReceived
 
-        private void OnTradingResponseReceived(TradingResponseReceivedEventArgs obj)
+        private void OnTradingResponseReceived(TradingResponseReceivedEventArgs args)
         {
             // OriginInfo may be null, in which case a null origin is passed instead of throwing.
-            _googleAnalyticsFacade.TrackTrading(obj.TradingAction, obj.OriginInfo?.ToString());
+            _googleAnalyticsFacade.TrackTrading(args.TradingAction, args.OriginInfo?.ToString());
         }
 
         #endregion
