@@ -146,9 +146,9 @@ namespace SolnoTix.TerminalModule.Business.Storage.PropertyRegistry
             }
         }
 
-        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChangedEvent(SessionStatusChangedEventArgs args)
         {
-            if (obj.NewStatus == SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 // Logout saves every panel, so changes made during the session are written even
                 // when the user does not exit the application.
