@@ -60,26 +60,26 @@ namespace SolnoTix.TerminalModule.Business
 		/// <summary>
 		/// A null settings object leaves every dialog open.
 		/// </summary>
-		private void OnServerSettingsChanged(IServerSettings obj)
+		private void OnServerSettingsChanged(IServerSettings serverSettings)
 		{
-			if (obj == null)
+			if (serverSettings == null)
 			{
 				return;
 			}
 
-			if (!obj.AllowNewsPanel)
+			if (!serverSettings.AllowNewsPanel)
 			{
 				this.CloseDialogsByType(TerminalDialogViews.NewsViewer);
 			}
 
-			if (!obj.ShowPriceAlerts)
+			if (!serverSettings.ShowPriceAlerts)
 			{
 				this.CloseDialogsByType(
 					TerminalDialogViews.Alert,
 					TerminalDialogViews.TriggeredAlert);
 			}
 
-			if (!obj.BackTestAllowed)
+			if (!serverSettings.BackTestAllowed)
 			{
 				this.CloseDialogsByType(TerminalDialogViews.StrategyBacktester);
 			}
