@@ -157,11 +157,11 @@ namespace SolnoTix.TerminalModule.Business.Workspaces
             NotifyWorkspaceListChanged();
         }
 
-        private void OnRestoreWorkspaceShortcutEvent(WorkspaceShortcutBase obj)
+        private void OnRestoreWorkspaceShortcutEvent(WorkspaceShortcutBase shortcut)
         {
-            var systemShortcut = obj as SystemWorkspaceShortcut;
-            var backupShortcut = obj as BackupWorkspaceShortcut;
-            var savedShortcut = obj as WorkspaceShortcut;
+            var systemShortcut = shortcut as SystemWorkspaceShortcut;
+            var backupShortcut = shortcut as BackupWorkspaceShortcut;
+            var savedShortcut = shortcut as WorkspaceShortcut;
 
             var shouldSaveCurrent = _propertyRegistry.Properties.GlobalSettings.Workspaces.SaveOnSwitchWorkspace;
             // Restoring a backup never saves the current workspace first, so the backup list is
