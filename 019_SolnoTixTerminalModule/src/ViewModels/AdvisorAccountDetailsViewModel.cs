@@ -90,12 +90,12 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// longer present are removed, unknown ones are added, and existing rows keep their view
         /// models and margin figures.
         /// </summary>
-        private void OnManagedAccountsUpdated(TradingAccount[] obj)
+        private void OnManagedAccountsUpdated(TradingAccount[] accounts)
         {         
             // Removals are collected with ToArray before the loop, because Items cannot be changed
             // while it is being enumerated.
-            var removedItems = Items.Where(a => obj.All(ac => ac.TradingAccountId != a.Account.TradingAccountId)).ToArray();
-            var newItems = obj.Where(a => Items.All(ac => ac.Account.TradingAccountId != a.TradingAccountId)).Select(account => new AdvisorAccountDetailsItemViewModel(_dataFormatter, account)).ToArray();
+            var removedItems = Items.Where(a => accounts.All(ac => ac.TradingAccountId != a.Account.TradingAccountId)).ToArray();
+            var newItems = accounts.Where(a => Items.All(ac => ac.Account.TradingAccountId != a.TradingAccountId)).Select(account => new AdvisorAccountDetailsItemViewModel(_dataFormatter, account)).ToArray();
             
             foreach (var item in removedItems)
             {
@@ -125,9 +125,9 @@ namespace SolnoTix.TerminalModule.ViewModels
             base.OnSelectedItemChanged();
         }
 
-        private void OnManagedMarginChanged(ManagedClientAccountMarginDTO[] obj)
+        private void OnManagedMarginChanged(ManagedClientAccountMarginDTO[] margins)
         {
-            obj.ForEach(UpdateAccountMargin);
+            margins.ForEach(UpdateAccountMargin);
         }
 
         private void OnSessionStatusChange(SessionStatusChangedEventArgs args)
@@ -164,11 +164,11 @@ namespace SolnoTix.TerminalModule.ViewModels
             return account != null && account.Account.ProductDescription == SelectedProductType;
         }
 
-        private void UpdateAccountMargin(ManagedClientAccountMarginDTO obj)
+        private void UpdateAccountMargin(ManagedClientAccountMarginDTO margin)
         {
             // Margin updates are keyed by ClientAccountId rather than TradingAccountId, so one DTO
             // may update several rows; an unknown id changes nothing.
-            Items.Where(a => a.Account.ClientAccountId == obj.ClientAccountId).ToArray().ForEach(a => a.UpdateMargin(obj));
+            Items.Where(a => a.Account.ClientAccountId == margin.ClientAccountId).ToArray().ForEach(a => a.UpdateMargin(margin));
         }
         
         private IEnumerable<AdvisorAccountDetailsItemViewModel> GetTradingAccounts()
