@@ -181,11 +181,11 @@ namespace SolnoTix.TerminalModule.ViewModels
             SubmitCommand.RaiseCanExecuteChanged();
         }
 
-        private void OnEmailSent(CancellableTaskResult obj)
+        private void OnEmailSent(CancellableTaskResult result)
         {
-            if (!string.IsNullOrWhiteSpace(obj.Error))
+            if (!string.IsNullOrWhiteSpace(result.Error))
             {
-                OnError(new ErrorDTO{ ErrorMessage = obj.Error });
+                OnError(new ErrorDTO{ ErrorMessage = result.Error });
                 return;
             }
 
