@@ -77,10 +77,10 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             OnPropertyChanged(() => CanClose, () => HasItems);
         }
 
-        private void OnRemoveClientMessageEvent(IClientMessage obj)
+        private void OnRemoveClientMessageEvent(IClientMessage message)
         {
             // Removing a message that is not in the list does nothing.
-            Items.Remove(obj);
+            Items.Remove(message);
         }
     }
 }
