@@ -174,9 +174,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             }
         }
 
-        private void OnAccountMarginChanged(ClientAccountMarginDTO obj)
+        private void OnAccountMarginChanged(ClientAccountMarginDTO margin)
         {
-            AccountViewModel.OnAccountMarginChanged(obj);
+            AccountViewModel.OnAccountMarginChanged(margin);
         }
     }
 }
