@@ -177,11 +177,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             base.OnClose();
         }
 
-        private void OnProfilesLoaded(Profile[] obj)
+        private void OnProfilesLoaded(Profile[] profiles)
         {
             // A new profile has a null Id and usually matches nothing, so it starts with no
             // allocated accounts.
-            var profile = obj.FirstOrDefault(p => p.Id == Id);
+            var profile = profiles.FirstOrDefault(p => p.Id == Id);
             _allocatedAccounts = profile?.AllocatedAccounts ?? new List<AllocatedAccount>();
             // Must run after _allocatedAccounts is replaced, since it excludes the ids held there.
             _unallocatedAccounts = GetUnallocatedAccounts(_tradingAdvisorService.GetManagedAccounts()).ToList();
