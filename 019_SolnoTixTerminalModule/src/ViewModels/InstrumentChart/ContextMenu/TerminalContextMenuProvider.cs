@@ -54,11 +54,11 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu
             }
         }
 
-        private static void ClearPair(ContextMenuPair obj)
+        private static void ClearPair(ContextMenuPair pair)
         {
             // Clearing DataContext here makes GetItems reattach the view model on next use.
-            obj.ViewModel.Clear();
-            obj.Items.ForEach(e =>
+            pair.ViewModel.Clear();
+            pair.Items.ForEach(e =>
             {
                 e.DataContext = null;
             });
