@@ -223,9 +223,9 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             ((TerminalTradingSystemsViewModel)ChartModel.TradingSystemsModel).QuickListConfigureCommand.Execute();
         }
 
-        private void OnAddSelectedTradingSystemCommand(ITradingSystemAdapter obj)
+        private void OnAddSelectedTradingSystemCommand(ITradingSystemAdapter adapter)
         {
-            ChartModel.TradingSystemsModel.AddSelectedIndicatorCommand.Execute(obj);
+            ChartModel.TradingSystemsModel.AddSelectedIndicatorCommand.Execute(adapter);
         }
 
         private void OnAddAlertCommand()
@@ -235,16 +235,16 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             ChartModel.AlertCommands.AddCommand.Execute(new AlertParameters { InitialPrice = (decimal)Context.Value, MarketId = ChartModel.MarketId, Origin = Origin.TradeFromChart });
         }
 
-        private void OnCreateOcoOrderCommand(OrderDirection obj)
+        private void OnCreateOcoOrderCommand(OrderDirection direction)
         {
             // The order level is the clicked chart price; the direction comes from the menu item's
             // parameter.
-            ChartModel.CreateOcoOrder((decimal)Context.Value, obj);
+            ChartModel.CreateOcoOrder((decimal)Context.Value, direction);
         }
 
-        private void OnCreateConditionalOrderCommand(OrderDirection obj)
+        private void OnCreateConditionalOrderCommand(OrderDirection direction)
         {
-            ChartModel.CreateConditionalOrder((decimal)Context.Value, obj);
+            ChartModel.CreateConditionalOrder((decimal)Context.Value, direction);
         }
 
         private void OnSellCommand()
