@@ -231,14 +231,14 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             ChartModel.ShowObjectCommand.Execute(ChartModel.Market);
         }
 
-        private void OnChangeTemplateCommand(ITemplateInfo obj)
+        private void OnChangeTemplateCommand(ITemplateInfo template)
         {
-            ChartModel.TemplatesModel.ChangeTemplateCommand.Execute(obj);
+            ChartModel.TemplatesModel.ChangeTemplateCommand.Execute(template);
         }
 
-        private void OnChartTemplateListChanged(ITemplateInfo[] obj)
+        private void OnChartTemplateListChanged(ITemplateInfo[] templates)
         {
-            FillTemplates(obj);
+            FillTemplates(templates);
         }
 
         private bool CaMoveFrameUp()
@@ -273,15 +273,15 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             ((TerminalIndicatorsViewModel)ChartModel.IndicatorsModel).QuickListConfigureCommand.Execute();
         }
 
-        private void OnAddSelectedIndicatorCommand(IIndicatorAdapter obj)
+        private void OnAddSelectedIndicatorCommand(IIndicatorAdapter adapter)
         {
-            ChartModel.IndicatorsModel.AddSelectedIndicatorCommand.Execute(obj);
+            ChartModel.IndicatorsModel.AddSelectedIndicatorCommand.Execute(adapter);
         }
 
-        private void OnAddIndicatorOrderCommand(bool obj)
+        private void OnAddIndicatorOrderCommand(bool isBuy)
         {
             // The order is placed at the clicked price (Context.Value) in the clicked pane.
-            ChartModel.IndicatorOrderManager.AddOrder(obj, Context.Value, Context.Frame.Id);
+            ChartModel.IndicatorOrderManager.AddOrder(isBuy, Context.Value, Context.Frame.Id);
         }
 
         private void FillIndicatorQuickList()
