@@ -48,12 +48,12 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Activity
             FillMessages();
         }
 
-        private void OnTradingSystemActivityChanged(AlertMessage obj)
+        private void OnTradingSystemActivityChanged(AlertMessage message)
         {
             // When the separate trading-system alerts window is on, these alerts are ignored here,
             // matching the filter in GetData.
             if (!_propertyRegistry.Properties.GlobalSettings.UseTradingSystemAlertsWindow)
-                OnActivityChanged(obj);
+                OnActivityChanged(message);
         }
 
         /// <summary>
