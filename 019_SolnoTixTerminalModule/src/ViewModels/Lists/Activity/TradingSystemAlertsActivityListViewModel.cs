@@ -50,13 +50,13 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Activity
             FillMessages();
         }
 
-        private void OnAlert(TradingSystemAlertMessage obj)
+        private void OnAlert(TradingSystemAlertMessage message)
         {
             // The setting is read on every alert. Turning it off stops new rows at once, but rows
             // already listed stay until the next reload.
             if (_propertyRegistry.Properties.GlobalSettings.UseTradingSystemAlertsWindow)
             {
-                Items.Add(CreateModel(obj));
+                Items.Add(CreateModel(message));
             }
             
         }
