@@ -147,11 +147,11 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
 
         #endregion
 
-        private void OnSelectedMarkerChangedEvent(SelectedMarkerChangedEventArgs obj)
+        private void OnSelectedMarkerChangedEvent(SelectedMarkerChangedEventArgs args)
         {
             // Marker selections from elsewhere are ignored unless this list is linked.
             if (LinkedMode)
-                MarketId = obj.MarketId;
+                MarketId = args.MarketId;
         }
 
         private void OnNewsChanged(EventArgs obj)
