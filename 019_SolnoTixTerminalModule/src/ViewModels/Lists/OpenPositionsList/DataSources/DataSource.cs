@@ -73,9 +73,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
             return OrderCommands.SellMarketCommand.CanExecute(new MarketOrderParameters(_instrument, arg));
         }
 
-        void OnSellMarketCommand(Origin obj)
+        void OnSellMarketCommand(Origin origin)
         {
-            OrderCommands.SellMarketCommand.Execute(new MarketOrderParameters(_instrument, obj));
+            OrderCommands.SellMarketCommand.Execute(new MarketOrderParameters(_instrument, origin));
         }
 
         protected virtual bool CanBuyMarketCommand(Origin arg)
@@ -87,9 +87,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.OpenPositionsList.DataSources
             return OrderCommands.BuyMarketCommand.CanExecute(new MarketOrderParameters(_instrument, arg));
         }
 
-        void OnBuyMarketCommand(Origin obj)
+        void OnBuyMarketCommand(Origin origin)
         {
-            OrderCommands.BuyMarketCommand.Execute(new MarketOrderParameters(_instrument, obj));
+            OrderCommands.BuyMarketCommand.Execute(new MarketOrderParameters(_instrument, origin));
         }
 
         private void OnClosePositionCommand()
