@@ -120,7 +120,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 			});
 		}
 
-		private void OnPricesChanged(Dictionary<int, PriceDTO> obj)
+		private void OnPricesChanged(Dictionary<int, PriceDTO> prices)
 		{
 			if (Items.Count == 0 || Items.IsEmpty())
 				return;
@@ -130,7 +130,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Orders
 				PriceDTO price;
 				// Only markets present in this price update are changed; the other orders keep
 				// their last price.
-				if (obj.TryGetValue(order.MarketId, out price))
+				if (prices.TryGetValue(order.MarketId, out price))
 					order.Price = price;
 			}
 		}
