@@ -140,26 +140,26 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists
             Items.Fill(prices);
         }
 
-        private bool CanExport(CiGridView obj)
+        private bool CanExport(CiGridView grid)
         {
             // Both exports are blocked while either one runs, so only one export runs at a time.
             return HasItems && !ExportPdfCommand.InProcess && !ExportExcelCommand.InProcess;
         }
 
-        private Task OnExportExcelCommand(CiGridView obj)
+        private Task OnExportExcelCommand(CiGridView grid)
         {
-            return DoExport(obj, ExportFormat.Excel);
+            return DoExport(grid, ExportFormat.Excel);
         }
 
-        private Task OnExportPdfCommand(CiGridView obj)
+        private Task OnExportPdfCommand(CiGridView grid)
         {
-            return DoExport(obj, ExportFormat.Pdf);
+            return DoExport(grid, ExportFormat.Pdf);
         }
 
-        private Task DoExport(CiGridView obj, ExportFormat format)
+        private Task DoExport(CiGridView grid, ExportFormat format)
         {
             // The export title is the market text as typed in the search box.
-            return _gridExporter.Export(obj, new ExportSettings { Title = AutocompleteMarket.SearchMask, Format = format });
+            return _gridExporter.Export(grid, new ExportSettings { Title = AutocompleteMarket.SearchMask, Format = format });
         }
        
         protected override void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
