@@ -74,9 +74,9 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.Research
             EventAggregator.GetEvent<EconomiCalendarItemChanged>().Unsubscribe(OnEconomiCalendarItemChanged);
         }
 
-        void OnEconomiCalendarItemChanged(EconomicCalendarListDataRow obj)
+        void OnEconomiCalendarItemChanged(EconomicCalendarListDataRow row)
         {
-            ListViewModel.SelectedItem = obj;
+            ListViewModel.SelectedItem = row;
         }
 
         #endregion 
