@@ -407,16 +407,16 @@ namespace SolnoTix.TerminalModule.ViewModels.Lists.SearchForMarket
             return $"{query} {filterPatternValue}";
         }
 
-        private void SubscribeToCheckedItemChanged(FilterMenuItemViewModel obj)
+        private void SubscribeToCheckedItemChanged(FilterMenuItemViewModel menuItem)
         {
-            obj.CheckedItemChanged += OnSelectedTagChanged;
-            obj.Children.ForEach(SubscribeToCheckedItemChanged);
+            menuItem.CheckedItemChanged += OnSelectedTagChanged;
+            menuItem.Children.ForEach(SubscribeToCheckedItemChanged);
         }
 
-        private void UnsubscribeToCheckedItemChanged(FilterMenuItemViewModel obj)
+        private void UnsubscribeToCheckedItemChanged(FilterMenuItemViewModel menuItem)
         {
-            obj.CheckedItemChanged -= OnSelectedTagChanged;
-            obj.Children.ForEach(UnsubscribeToCheckedItemChanged);
+            menuItem.CheckedItemChanged -= OnSelectedTagChanged;
+            menuItem.Children.ForEach(UnsubscribeToCheckedItemChanged);
         }
 
         /// <summary>
