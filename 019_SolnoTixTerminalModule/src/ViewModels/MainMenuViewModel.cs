@@ -641,9 +641,9 @@ namespace SolnoTix.TerminalModule.ViewModels
             }
         }
 
-        private void OnActivateViewCommand(ItemModel<string> obj)
+        private void OnActivateViewCommand(ItemModel<string> item)
         {
-            DockingService.ActivateView(obj.Value);
+            DockingService.ActivateView(item.Value);
         }
 
         private void OnProfilesLoaded(Profile[] obj)
@@ -878,30 +878,30 @@ namespace SolnoTix.TerminalModule.ViewModels
             });
         }
 
-        private void OnChangeThemeCommand(Theme obj)
+        private void OnChangeThemeCommand(Theme theme)
         {
             // The theme is applied later through the dispatcher queue rather than inside the
             // command handler. The setting is saved right away, so the stored theme name is
             // written before the new theme takes effect on screen.
             Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
             {
-                _themeRegistry.CurrentTheme = obj;
+                _themeRegistry.CurrentTheme = theme;
             }));
 
-            _settingsService.SaveData(SolnoTix.Services.SettingsDataType.Skin, obj.ThemeName);
+            _settingsService.SaveData(SolnoTix.Services.SettingsDataType.Skin, theme.ThemeName);
         }
 
-        private void OnChangeLanguageCommand(LanguageInfo obj)
+        private void OnChangeLanguageCommand(LanguageInfo language)
         {
-            _localizationService.ChangeCurrentLanguage(obj);
+            _localizationService.ChangeCurrentLanguage(language);
         }
 
-        private void OnOpenHistoryChartExecute(ChartHistoryItem obj)
+        private void OnOpenHistoryChartExecute(ChartHistoryItem historyItem)
         {
             // A KPI ticket is started before opening, so the chart open is measured from the
             // click. The MainMenu origin marks it as opened from the history menu.
             var ticket = _kpiChartTicketService.Start();
-            DockingService.OpenChart(obj, Origin.MainMenu, ticket);
+            DockingService.OpenChart(historyItem, Origin.MainMenu, ticket);
         }
 
         protected void OnServerSettingsChanged(IServerSettings obj)
