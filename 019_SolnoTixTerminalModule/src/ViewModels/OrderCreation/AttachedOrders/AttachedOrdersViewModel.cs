@@ -550,11 +550,11 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation.AttachedOrders
             this.AddNewModel();
         }
 
-        private void OnRemove(StopLimitViewModel obj)
+        private void OnRemove(StopLimitViewModel stopLimit)
         {
-            this.RemoveStopLimitModel(obj);
+            this.RemoveStopLimitModel(stopLimit);
 
-            this.Models.Remove(obj);
+            this.Models.Remove(stopLimit);
 
             if (!this.Models.Any())
                 this.AddNewModel();
