@@ -197,9 +197,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             this.AttachedOrders.PropertyChanged += AttachedOrders_PropertyChanged;
         }
 
-        private void OnStreamerRestartedEvent(StreamerRestartedEventArgs obj)
+        private void OnStreamerRestartedEvent(StreamerRestartedEventArgs args)
         {
-            if (obj.Succeed)
+            if (args.Succeed)
                 this.MarginCalculatorPromoteToRefresh();
         }
 
