@@ -847,15 +847,15 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             ShowError(response.StatusReasonDescription);
         }
 
-        private void OnOrderFormSettingsChangingEvent(OrderFormSettings obj)
+        private void OnOrderFormSettingsChangingEvent(OrderFormSettings settings)
         {
-            _settings = obj;
-            GetChildRecursive<IOrderFormSettingsDepended>().ToList().ForEach(e => e.OnOrderFormSettingsChanged(obj));
+            _settings = settings;
+            GetChildRecursive<IOrderFormSettingsDepended>().ToList().ForEach(e => e.OnOrderFormSettingsChanged(settings));
         }
 
-        private void OnProfilesLoaded(Profile[] obj)
+        private void OnProfilesLoaded(Profile[] profiles)
         {
-            SetProfiles(obj);
+            SetProfiles(profiles);
             SubmitCommand.RaiseCanExecuteChanged();
         }
 
@@ -872,24 +872,24 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             SubmitCommand.RaiseCanExecuteChanged();
         }
 
-        private void OnSessionChanged(SessionStatusChangedEventArgs obj)
+        private void OnSessionChanged(SessionStatusChangedEventArgs args)
         {
-            if (obj.NewStatus == SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 // A closed session closes the ticket without a result.
                 DialogResult = false;
             }
         }
 
-        private void OnPricesChanged(Dictionary<int, PriceDTO> obj)
+        private void OnPricesChanged(Dictionary<int, PriceDTO> prices)
         {
             // A snapshot may leave out this market, and then the current quote is kept.
-            if ((obj == null) || (Market == null) || (!obj.ContainsKey(Market.MarketId)))
+            if ((prices == null) || (Market == null) || (!prices.ContainsKey(Market.MarketId)))
             {
                 return;
             }
 
-            Quote = obj[Market.MarketId];
+            Quote = prices[Market.MarketId];
             if (Market.IsKnockout && (KnockoutLevel != null))
             {
                 // Levels follow the live bid/offer, and the first level is chosen only when none
@@ -903,9 +903,9 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             }
         }
 
-        private void OnKnockoutMinDistanceChanged(KnockoutMinDistanceChangedDto obj)
+        private void OnKnockoutMinDistanceChanged(KnockoutMinDistanceChangedDto change)
         {
-            if (Market.MarketId == obj.MarketId)
+            if (Market.MarketId == change.MarketId)
             {
                 InitializeKnockoutLevels();
             }
