@@ -178,15 +178,15 @@ namespace SolnoTix.TerminalModule.ViewModels
         /// Only the Closed and LoggedIn statuses swap the selector; other statuses update just the
         /// title.
         /// </summary>
-        private void OnSessionStatusChanged(SessionStatusChangedEventArgs obj)
+        private void OnSessionStatusChanged(SessionStatusChangedEventArgs args)
         {
             UpdateTitle();
 
-            if (obj.NewStatus == SessionStatus.LoggedOut)
+            if (args.NewStatus == SessionStatus.LoggedOut)
             {
                 SetTradingAccountSelector(new OfflineTradingAccountSelector(_session, _eventAggregator));
             }
-            else if (obj.NewStatus == SessionStatus.LoggedIn)
+            else if (args.NewStatus == SessionStatus.LoggedIn)
             {
                 SetTradingAccountSelector(GetTradingAccountSelector());
             }
