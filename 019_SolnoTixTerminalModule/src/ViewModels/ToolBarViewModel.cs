@@ -250,13 +250,13 @@ namespace SolnoTix.TerminalModule.ViewModels
             InitializeMarketsMenu();
         }
 
-        private void OnShowUrlCommand(UrlInfo obj)
+        private void OnShowUrlCommand(UrlInfo url)
         {
             // This null check repeats the command's can-execute check, so Execute(null) called
             // directly does nothing.
-            if (obj != null)
+            if (url != null)
             {
-                InteractionService.ShowUrl(obj);
+                InteractionService.ShowUrl(url);
             }
         }
 
