@@ -45,9 +45,9 @@ namespace SolnoTix.TerminalModule.Views.Behaviors
 			AssociatedObject.ScrollIntoViewAsync(item, OnScrolled);
 		}
 
-		private static void OnScrolled(FrameworkElement obj)
+		private static void OnScrolled(FrameworkElement element)
 		{
-			var gridViewRow = obj as GridViewRow;
+			var gridViewRow = element as GridViewRow;
 			if (gridViewRow != null)
 				gridViewRow.IsSelected = true;
 		}
