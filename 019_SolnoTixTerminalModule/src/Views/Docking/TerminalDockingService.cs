@@ -79,22 +79,22 @@ namespace SolnoTix.TerminalModule.Views.Docking
 		/// Handles the server settings changed event.
 		/// </summary>
 		/// <param name="obj"></param>
-		private void OnServerSettingsChanged(IServerSettings obj)
+		private void OnServerSettingsChanged(IServerSettings serverSettings)
 		{
-			if (obj == null)
+			if (serverSettings == null)
 			{
 				return;
 			}
 
 			// Stored even when null or empty; the removal and replacement steps return early in
 			// that case.
-			_chartsToRemoveByIds = obj.ChartsToRemoveByIds;
-			_chartToReplaceIds = obj.ChartsToReplace;
+			_chartsToRemoveByIds = serverSettings.ChartsToRemoveByIds;
+			_chartToReplaceIds = serverSettings.ChartsToReplace;
 
 			// The flag passed here decides whether the news panel stays; the same flags gate
 			// reopening in AllowAccess.
-			ClosePanel<NewsListViewModel>(obj.AllowNewsPanel);
-			ClosePanel<AlertListViewModel>(obj.ShowPriceAlerts);
+			ClosePanel<NewsListViewModel>(serverSettings.AllowNewsPanel);
+			ClosePanel<AlertListViewModel>(serverSettings.ShowPriceAlerts);
 		}
 
 		/// <summary>
