@@ -611,7 +611,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters
             AddItems(GeneralGroupKey, MiscellaneousKey,
                 new NumericPropertyItem(LocalizationRegistry,
                     () => _globalSettings.MaxEnvironmentBackupsCount,
-                    value => _globalSettings.MaxEnvironmentBackupsCount = (int)(value ?? 10),
+                    value => _globalSettings.MaxEnvironmentBackupsCount = (int)(value ?? GlobalSettingsPropertyViewModel.DefaultMaxEnvironmentBackupsCount),
                     MaxEnvironmentBackupsCountKey),
                 new TradingSystemAlertsModePropertyItem(LocalizationRegistry,
                     () => _globalSettings.UseTradingSystemAlertsWindow,
