@@ -56,12 +56,12 @@ namespace SolnoTix.Algo.Core
         /// Code
         /// </summary>
         [XmlElement]
-        public virtual string Code { get { return СodeStorage; } set { СodeStorage = value; } }
+        public virtual string Code { get { return CodeStorage; } set { CodeStorage = value; } }
 
         /// <summary>
         /// Starts empty, so Code is never null on a new package.
         /// </summary>
-        protected string СodeStorage { get; set; } = string.Empty;
+        protected string CodeStorage { get; set; } = string.Empty;
 
         public CodePackage()
         {

@@ -50,7 +50,7 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
         {
             // The file is read on first use and kept; a read failure keeps an empty string, so it
             // is not retried.
-            get { return СodeStorage ?? (СodeStorage = GetFileText()); }
+            get { return CodeStorage ?? (CodeStorage = GetFileText()); }
             set
             {
                 throw new NotSupportedException(IsReadonlyObjectText);
@@ -103,7 +103,7 @@ namespace CydaFen.DeveloperModule.Business.CodeRepository
 			// created.
 			Id = _info.TypeId;
 			
-			СodeStorage = null;
+			CodeStorage = null;
 		}
 
         #endregion
