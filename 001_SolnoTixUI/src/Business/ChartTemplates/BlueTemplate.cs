@@ -28,10 +28,10 @@ namespace SolnoTix.UI.Business.ChartTemplates
 			// Miscellaneous
 			result.AppearanceTemplates.Miscellaneous.IsAutoScroll = false;
 			// Crosshair
-			((BalloonTemplate)result.AppearanceTemplates.CrossHair).LabelColorValue = ColorYellow;
-			((BalloonBaseTemplate)result.AppearanceTemplates.CrossHair).Font = new FontTemplate { ColorValue = "#080000", Family = "Arial", Size = 8 };
-			((BalloonBaseTemplate)result.AppearanceTemplates.CrossHair).Line.ColorValue = ColorBlack;
-			((BalloonBaseTemplate)result.AppearanceTemplates.CrossHair).Line.Style = DashStyle.Solid;
+			result.AppearanceTemplates.CrossHair.LabelColorValue = ColorYellow;
+			result.AppearanceTemplates.CrossHair.Font = new FontTemplate { ColorValue = "#080000", Family = "Arial", Size = 8 };
+			result.AppearanceTemplates.CrossHair.Line.ColorValue = ColorBlack;
+			result.AppearanceTemplates.CrossHair.Line.Style = DashStyle.Solid;
 			// Grid
 			result.AppearanceTemplates.GridLines.ColorValue = "#BFDBFF";
 			// The grid shares its colour with the ruler background below. Changing one without the
