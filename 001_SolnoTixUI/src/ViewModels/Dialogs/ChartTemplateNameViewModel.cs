@@ -38,7 +38,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 			set
 			{
 				Set(ref _name, value);
-				((DelegateCommandBase)SubmitCommand).RaiseCanExecuteChanged();
+				SubmitCommand.RaiseCanExecuteChanged();
 			}
 		}
 		/// <summary>

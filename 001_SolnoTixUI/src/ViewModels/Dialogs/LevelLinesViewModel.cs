@@ -44,7 +44,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 			// Each colour item is updated into its model before the submit callback reads the
 			// results.
 			foreach (var model in LineModels)
-				((ItemBase)model.ColorPropertyItem).Update();
+				model.ColorPropertyItem.Update();
 			base.OnSubmit();
 			_onSubmit();
 		}

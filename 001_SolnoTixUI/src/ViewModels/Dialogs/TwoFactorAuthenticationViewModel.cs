@@ -94,7 +94,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 		#region Codes
 		private void OnCodeChanged()
 		{
-			((AsyncCommandBase)SubmitCommand).RaiseCanExecuteChanged();
+			SubmitCommand.RaiseCanExecuteChanged();
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 			// verify or switch methods mid-send; finally always unlocks them, even when sending
 			// fails.
 			IsContactMethodsEnabled = false;
-			((AsyncCommandBase)SubmitCommand).RaiseCanExecuteChanged();
+			SubmitCommand.RaiseCanExecuteChanged();
 
 			try
 			{
@@ -125,7 +125,7 @@ namespace SolnoTix.UI.ViewModels.Dialogs
 			finally
 			{
 				IsContactMethodsEnabled = true;
-				((AsyncCommandBase)SubmitCommand).RaiseCanExecuteChanged();
+				SubmitCommand.RaiseCanExecuteChanged();
 			}
 		}
 		#endregion
