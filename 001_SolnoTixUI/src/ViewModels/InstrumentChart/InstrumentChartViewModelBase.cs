@@ -557,7 +557,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 			get
 			{
 				return ((Market != null)
-					? (Market as IMarketBaseInfo).Name
+					? Market.Name
 					: State == null ? GetString(UnknownMarketKey) : State.MarketName) +
 					((SelectedInterval != null) ? " " + SelectedInterval.FullName : string.Empty) + " " +
 					GetString(SelectedPriceType);
@@ -1521,7 +1521,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 				DomainPeriod = HighLowPeriod,
 				Objects = State.Objects,
 				InstrumentId = MarketId,
-				MarketName = (Market != null) ? (Market as IMarketBaseInfo).Name : State == null ? string.Empty : State.MarketName,
+				MarketName = (Market != null) ? Market.Name : State == null ? string.Empty : State.MarketName,
 				Indicators = IndicatorRunner.GetState(),
 				TradingSystems = TradingSystemRunner.GetState(),
 				Frames = Frames.GetState(),
@@ -1705,7 +1705,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart
 							SelectMany(indicator => indicator.Adapter.Outputs, (indicator, output) => CreateSourceItem(indicator.AlgorithmId, indicator.Adapter.Name, output)).
 							Concat(Objects.FindAll<IChartObject>(e => e.FrameId == frameId).OfType<TradingSystemObject>().
 									SelectMany(tradingSystem => tradingSystem.Adapter.Outputs, (tradingSystem, output) => CreateSourceItem(tradingSystem.AlgorithmId, tradingSystem.Adapter.Name, output))).
-							Concat(new[] { new SignalSourceInfo { DisplayName = (Market as IMarketBaseInfo).Name, IsTicks = true } }).ToArray();
+							Concat(new[] { new SignalSourceInfo { DisplayName = Market.Name, IsTicks = true } }).ToArray();
 		}
 
 		private static SignalSourceInfo CreateSourceItem(Guid id, string name, IOutput output)
