@@ -73,7 +73,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 					// An empty numeric field leaves the width as it was.
 					if (value.HasValue)
 					{
-						((BarTemplate)this._template).LineWidth = (int)value.Value;
+						this._template.LineWidth = (int)value.Value;
 					}
 				}, "ChartPropertiesConstants_Common_LineWidth", null)
 				{
@@ -84,17 +84,17 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				},
 				new ColorPropertyItem(base.LocalizationRegistry, () => new ColorModel
 				{
-					Color = ((BarTemplate)this._template).DownColor.ToMediaColor()
+					Color = this._template.DownColor.ToMediaColor()
 				}, delegate(ColorModel value)
 				{
-					((BarTemplate)this._template).DownColor = value.Color.ToDrawingColor();
+					this._template.DownColor = value.Color.ToDrawingColor();
 				}, "ChartTemplateProperty_Bars_DownColor"),
 				new ColorPropertyItem(base.LocalizationRegistry, () => new ColorModel
 				{
-					Color = ((BarTemplate)this._template).UpColor.ToMediaColor()
+					Color = this._template.UpColor.ToMediaColor()
 				}, delegate(ColorModel value)
 				{
-					((BarTemplate)this._template).UpColor = value.Color.ToDrawingColor();
+					this._template.UpColor = value.Color.ToDrawingColor();
 				}, "ChartTemplateProperty_Bars_UpColor")
 			};
 		}
