@@ -25,12 +25,12 @@ namespace SolnoTix.UI.ViewModels.Properties.PropertyItems
         /// </summary>
         public override void Update()
         {
-            EnumerableEx.ForEach<T>(Children, p => ((ItemBase)p).Update());
+            EnumerableEx.ForEach<T>(Children, p => p.Update());
         }
 
         public override void Set()
         {
-            EnumerableEx.ForEach<T>(Children, p => ((ItemBase)p).Set());
+            EnumerableEx.ForEach<T>(Children, p => p.Set());
         }
     }
 }
