@@ -178,11 +178,11 @@ The Bollinger Bands Price, Periods, MA Type, and Standard Deviations as well as 
             // HHV reads the Bandwidth series, so Bandwidth[index] has to be stored first. The
             // bulge is the highest bandwidth over BulgePer bars, including the current one, so it
             // is never below the current Bandwidth.
-            Bulge[index] = ((IAnalysisToolsUtility)All).HHV(Bandwidth, index, BulgePer); //Determine Bulge level
+            Bulge[index] = All.HHV(Bandwidth, index, BulgePer); //Determine Bulge level
             // The squeeze is the lowest bandwidth over SqueezePer bars and is never above the
             // current Bandwidth. The two lookbacks are independent, so the bulge and the squeeze
             // may cover different spans.
-            Squeeze[index] = ((IAnalysisToolsUtility)All).LLV(Bandwidth, index, SqueezePer); //Determine Squeeze level  
+            Squeeze[index] = All.LLV(Bandwidth, index, SqueezePer); //Determine Squeeze level  
         }
     }
 }
