@@ -84,7 +84,7 @@ namespace SolnoTix.Services.Queues.Requests
                         System.DateTime.Now.Ticks, _sessionManager.ActiveClientAccount.PersonalEmailAddress) },
                     { "FeedbackIFE.App-Key", _appInfoProvider.Configuration.AppKey },
                     { "FeedbackIFE.OSVersion", _environmentService.Environment.OSVersion.VersionString },
-                    { "FeedbackIFE.FeedbackType", EnumHelper.GetDescription((System.Enum)FeedbackType, false) },
+                    { "FeedbackIFE.FeedbackType", EnumHelper.GetDescription(FeedbackType, false) },
                     { "FeedbackIFE.Comments", Comments.Replace('&', '+') },
                     { "FeedbackIFE.Name", _sessionManager.ActiveClientAccount.LogonUserName },
                     { "FeedbackIFE.ApplicationVersion", _appInfoProvider.Version.ToString()},
