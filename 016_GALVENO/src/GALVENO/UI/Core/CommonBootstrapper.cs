@@ -242,7 +242,7 @@ namespace GALVENO.UI.Core
 
             // Keeps a locator that an override registered before this runs.
             if (Container.AvailableServices.All(x => x.ServiceType != typeof(IServiceLocator)))
-                Container.RegisterInstance<IServiceLocator>(new LightInjectServiceLocator((IServiceContainer)Container));
+                Container.RegisterInstance<IServiceLocator>(new LightInjectServiceLocator(Container));
 
             // Both interfaces resolve to this same container.
             Container.Register<IContainer>(factory => Container, new NoDisposableLifetimeScope());
