@@ -105,7 +105,7 @@ namespace GALVENO.UI.Docking
         {
             // The container is asked on every CreateView call, so whether views are shared depends
             // on how T is registered there.
-            _factories[viewType] = () => (Control)Container.GetInstance<T>();
+            _factories[viewType] = () => Container.GetInstance<T>();
         }
 
         /// <summary>
