@@ -47,7 +47,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             IChartTemplate template = _templateService.GetTemplate();
             // Matches build up inside the visitor during traversal and are handled only after
             // every object has been visited.
-            _model.Objects.ForEach<IAlertHolder>(e => IsEvaluationRequired(e, template), p => ((IChartObject)p).Accept(_visitor));
+            _model.Objects.ForEach<IAlertHolder>(e => IsEvaluationRequired(e, template), p => p.Accept(_visitor));
             _visitor.Matches.ForEach(ProcessMatches);
             // Clears matches so the next tick does not publish them again.
             _visitor.Reset();

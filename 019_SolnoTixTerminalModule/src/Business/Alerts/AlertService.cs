@@ -380,7 +380,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
             // user's comment.
             var alertSignal = new AlertSignal(priceAlert);
             var message = alertSignal.BuildMessage();
-            (_eventAggregator.GetEvent<AlertActivityChangedEvent>() as PubSubEvent<AlertMessage>).Publish(message);
+            _eventAggregator.GetEvent<AlertActivityChangedEvent>().Publish(message);
 
 
             _googleAnalyticsFacade.TrackEvent(EventActions.PriceAlertReceived);
@@ -467,7 +467,7 @@ namespace SolnoTix.TerminalModule.Business.Alerts
         /// </summary>
         private void RaiseListAlertListChanged()
         {
-            (_eventAggregator.GetEvent<AlertListChangedEvent>() as PubSubEvent<Alert[]>).Publish(ListAll());
+            _eventAggregator.GetEvent<AlertListChangedEvent>().Publish(ListAll());
         }
 
         /// <summary>
