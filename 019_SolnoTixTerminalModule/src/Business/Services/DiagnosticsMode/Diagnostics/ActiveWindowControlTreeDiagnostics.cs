@@ -87,8 +87,8 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
 
                 if (child is CiNumericUpDown) information.AddElement(child as CiNumericUpDown, x => x.Value.ToString(), RadRangeBase.ValueProperty);
                 else if (child is CheckBox) information.AddElement(child as CheckBox, x => x.IsChecked.GetValueOrDefault().ToString(), ToggleButton.IsCheckedProperty);
-                else if (child is CiDateTimePicker) information.AddElement(child as CiDateTimePicker, x => (x as CiDateTimePicker).DateTimeText, RadDateTimePicker.DateTimeTextProperty);
-                else if (child is ColoredPriceButton) information.AddElement(child as ColoredPriceButton, x => (x as ColoredPriceButton)?.Price?.PriceValue ?? string.Empty, ContentControl.ContentProperty);
+                else if (child is CiDateTimePicker) information.AddElement(child as CiDateTimePicker, x => x.DateTimeText, RadDateTimePicker.DateTimeTextProperty);
+                else if (child is ColoredPriceButton) information.AddElement(child as ColoredPriceButton, x => x?.Price?.PriceValue ?? string.Empty, ContentControl.ContentProperty);
                 else if (child is TextBox) information.AddElement(child as TextBox, x => x.Text, TextBox.TextProperty);
                 else if (child is TextBlock) information.AddElement(child as TextBlock, x => x.Text, TextBlock.TextProperty);
                 else if (child is RadComboBox) information.AddElement(child as RadComboBox, x =>
