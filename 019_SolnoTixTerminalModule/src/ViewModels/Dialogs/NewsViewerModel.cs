@@ -36,7 +36,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
             // Constructing the viewer publishes a "read" analytics event, so each opened story is
             // counted once per dialog instance.
             var analytics = new NewsStoryReadAnalytics("News Story Read");
-            ((PubSubEvent<IAnalytics>)eventAggregator.GetEvent<AnalyticsHappenedEvent>()).Publish(analytics);
+            eventAggregator.GetEvent<AnalyticsHappenedEvent>().Publish(analytics);
         }
     }
 }
