@@ -46,7 +46,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 
         private void OnRemoveAlert()
         {
-            ((ICommand)_alertCommands.DeleteCommand).Execute(_alert);
+            _alertCommands.DeleteCommand.Execute(_alert);
         }
 
         private void OnChangeAlert()

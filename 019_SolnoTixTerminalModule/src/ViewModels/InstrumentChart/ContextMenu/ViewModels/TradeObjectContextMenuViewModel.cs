@@ -32,7 +32,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 		/// <param name="localizationRegistry">
 		/// Localization registry.
 		/// </param>
-		protected TradeObjectContextMenuViewModel(ILocalizationRegistry localizationRegistry) : base(localizationRegistry, (IEventAggregator)null)
+		protected TradeObjectContextMenuViewModel(ILocalizationRegistry localizationRegistry) : base(localizationRegistry, null)
 		{
 			// Only the properties command has a can-execute check; the other commands are always
 			// enabled.
