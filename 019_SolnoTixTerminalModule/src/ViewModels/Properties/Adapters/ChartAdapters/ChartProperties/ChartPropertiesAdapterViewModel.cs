@@ -59,8 +59,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.Adapters.ChartAdapters.C
 
             // Only the names of the attached indicators and trading systems are passed in,
             // captured at the moment the builders are enumerated.
-            yield return new AttachedIndicatorsGroupPropertyBuilder( ((IAlgorithmRunner<Algo.Core.Interfaces.IIndicatorAdapter>)Model.IndicatorRunner).GetAllIndicators().Select(e => e.Name).ToArray());
-            yield return new AttachedTradingSystemsGroupPropertyBuilder(((IAlgorithmRunner<Algo.Core.Interfaces.ITradingSystemAdapter>)Model.TradingSystemRunner).GetAllIndicators().Select(e => e.Name).ToArray());
+            yield return new AttachedIndicatorsGroupPropertyBuilder( Model.IndicatorRunner.GetAllIndicators().Select(e => e.Name).ToArray());
+            yield return new AttachedTradingSystemsGroupPropertyBuilder(Model.TradingSystemRunner.GetAllIndicators().Select(e => e.Name).ToArray());
         }
     }
 }
