@@ -189,7 +189,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Properties.ViewModels
             // fills it in later.
             MaxBarsCount = _session.ServerSettings?.MaxBarsCountDefaultValue;
             IsNotificationsEnabled = true;
-            ((SettingsBase)MarketSettings).SetDefaultState();
+            MarketSettings.SetDefaultState();
             Workspaces.SetDefaultState();
             IsOcoDisclaimer = true;
             IsIndicatorDisclaimer = true;
