@@ -311,7 +311,7 @@ namespace SolnoTix.TerminalModule.ViewModels
 
         private void OnEditSettings()
         {
-            ((ICommand)PropertyRegistry.Properties.GlobalSettings.EditCommand).Execute(null);
+            PropertyRegistry.Properties.GlobalSettings.EditCommand.Execute(null);
         }
 
         private void OnSaveWorkspaceExecuted()
