@@ -292,21 +292,20 @@ namespace SolnoTix.TerminalModule.ViewModels
 
         private IEnumerable<AttachedTradingSystemDataRow> GetAttachedTradingSystemsObjects()
         {
-            // Every chart from the docking service is cast to IInstrumentChartViewModel. Each
-            // trading system object on a chart becomes one row. A chart with no trading systems
-            // produces no rows.
+            // Each trading system object on a chart from the docking service becomes one row. A
+            // chart with no trading systems produces no rows.
             return DockingService.GetCharts()
                 .Select(chart => new
                 {
                     chart,
-                    tradingSystems = ((IInstrumentChartViewModel)chart).Objects.ListAll<TradingSystemObject>()
+                    tradingSystems = chart.Objects.ListAll<TradingSystemObject>()
                 })
                 .Select(a => new
                 {
                     a.chart,
                     a.tradingSystems
                 })
-                .SelectMany(chart => chart.tradingSystems, (chart, tradingSystem) => new AttachedTradingSystemDataRow((IInstrumentChartViewModel)chart.chart, tradingSystem));
+                .SelectMany(chart => chart.tradingSystems, (chart, tradingSystem) => new AttachedTradingSystemDataRow(chart.chart, tradingSystem));
         }
 
         private void OnEditSettings()

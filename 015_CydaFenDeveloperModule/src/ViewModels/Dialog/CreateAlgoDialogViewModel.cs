@@ -71,12 +71,11 @@ namespace CydaFen.DeveloperModule.ViewModels.Dialog
 
         #region Event Handler
         /// <summary>
-        /// Submit's enabled state depends on Text, so each change must re-query CanExecute. The
-        /// cast throws InvalidCastException unless SubmitCommand derives from DelegateCommandBase.
+        /// Submit's enabled state depends on Text, so each change must re-query CanExecute.
         /// </summary>
         private void OnTextChanged()
         {
-            ((DelegateCommandBase)SubmitCommand).RaiseCanExecuteChanged();
+            SubmitCommand.RaiseCanExecuteChanged();
         }
         #endregion
     }

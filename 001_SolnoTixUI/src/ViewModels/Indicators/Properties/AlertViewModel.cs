@@ -17,9 +17,7 @@ namespace SolnoTix.UI.ViewModels.Indicators.Properties
 
         public AlertViewModel(IAlert alert)
         {
-            // The cast is needed because PropertyName is reached through ITriggerBase, so the
-            // alert must implement it.
-            PropertyName = ((ITriggerBase)alert).PropertyName;
+            PropertyName = alert.PropertyName;
             Text = alert.Text;
             Sound = alert.Sound;
             Enabled = alert.Enabled;

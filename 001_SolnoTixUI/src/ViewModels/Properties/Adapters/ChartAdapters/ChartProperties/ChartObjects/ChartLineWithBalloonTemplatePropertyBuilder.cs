@@ -39,15 +39,13 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
         protected override IEnumerable<ItemBase> BuildItems()
         {
-            // The font getter and setter cast Balloon to BalloonBaseTemplate. A Balloon of any
-            // other type throws InvalidCastException when the font entry is read or written.
             return
                 new ItemBase[]
                     {
                         new FontPropertyItem(
                             LocalizationRegistry,
-                            () => ModelHelper.ToFontModel(((BalloonBaseTemplate)Template.Balloon).Font),
-                            value => ((BalloonBaseTemplate)Template.Balloon).Font = ModelHelper.ToFontTemplate(value)),
+                            () => ModelHelper.ToFontModel(Template.Balloon.Font),
+                            value => Template.Balloon.Font = ModelHelper.ToFontTemplate(value)),
 
                         new ColorPropertyItem(
                             LocalizationRegistry,
