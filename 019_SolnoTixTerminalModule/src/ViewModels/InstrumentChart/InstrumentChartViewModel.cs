@@ -356,12 +356,12 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
         public void CreateOcoOrder(decimal? triggerPrice, OrderDirection direction)
         {
             // A missing trade amount is sent as 0.
-            _tradingService.CreateOcoOrder(base.MarketId, direction == OrderDirection.Buy, new decimal?(InstrumentViewModel.Amount ?? 0), triggerPrice);
+            _tradingService.CreateOcoOrder(base.MarketId, direction == OrderDirection.Buy, InstrumentViewModel.Amount ?? 0, triggerPrice);
         }
 
         public void CreateConditionalOrder(decimal? initialPrice, OrderDirection direction)
         {
-            _tradingService.CreateEntryOrder(base.MarketId, direction == OrderDirection.Buy, new decimal?(InstrumentViewModel.Amount ?? 0), initialPrice);
+            _tradingService.CreateEntryOrder(base.MarketId, direction == OrderDirection.Buy, InstrumentViewModel.Amount ?? 0, initialPrice);
         }
 
         /// <summary>
@@ -460,12 +460,12 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
 
         public override void UpdateTriggerPrice(int orderId, decimal newTriggerPrice)
         {
-            _tradingService.ChangePendingOrder(orderId, new decimal?(newTriggerPrice));
+            _tradingService.ChangePendingOrder(orderId, newTriggerPrice);
         }
 
         public override void UpdateIndicatorOrderPrice(Guid orderId, decimal newValue)
         {
-            _indicatorOrderManager.ChangeTriggerValue(orderId, new decimal?(newValue));
+            _indicatorOrderManager.ChangeTriggerValue(orderId, newValue);
         }
 
         public override void UpdateAttachedOrderTriggerPrice(int attachedOrderId, decimal newPrice)
@@ -477,7 +477,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart
                 newPrice = Math.Round(newPrice, Instrument.PriceDecimalPlaces);
             }
 
-            _tradingService.ChangeAttachedOrder(attachedOrderId, new decimal?(newPrice));
+            _tradingService.ChangeAttachedOrder(attachedOrderId, newPrice);
         }
 
         public override void CopyPrices(Rectangle rectangle)

@@ -117,7 +117,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			}
 			ReversePositionViewModel reversePositionViewModel = _terminalViewModelFactory.CreateReversePositionViewModel();
 			reversePositionViewModel.MaxAmount = openPosition.Amount;
-			reversePositionViewModel.Amount = new decimal?(openPosition.Amount);
+			reversePositionViewModel.Amount = openPosition.Amount;
 			reversePositionViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = (openPosition.Direction == OrderDirection.Buy),
@@ -147,7 +147,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			ReverseMarketPositionsViewModel reverseMarketPositionsViewModel = _terminalViewModelFactory.CreateReverseMarketPositionsViewModel();
 			decimal totalAmount = openPositions.Sum((OpenPosition e) => e.Amount);
 			reverseMarketPositionsViewModel.MaxAmount = totalAmount;
-			reverseMarketPositionsViewModel.Amount = new decimal?(totalAmount);
+			reverseMarketPositionsViewModel.Amount = totalAmount;
 			reverseMarketPositionsViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = isBuy,
@@ -189,7 +189,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			decimal totalAmount = openPositions.Sum((OpenPosition e) => e.Amount);
 			ClosePositionsViewModel closePositionsViewModel = _terminalViewModelFactory.CreateClosePositionsViewModel();
 			closePositionsViewModel.MaxAmount = totalAmount;
-			closePositionsViewModel.Amount = new decimal?(totalAmount);
+			closePositionsViewModel.Amount = totalAmount;
 			closePositionsViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = isBuy,
@@ -289,7 +289,7 @@ namespace SolnoTix.TerminalModule.Business.Services.SessionManagement
 			}
 			ClosePositionViewModel closePositionViewModel = _terminalViewModelFactory.CreateClosePositionViewModel();
 			closePositionViewModel.MaxAmount = openPosition.Amount;
-			closePositionViewModel.Amount = new decimal?(openPosition.Amount);
+			closePositionViewModel.Amount = openPosition.Amount;
 			closePositionViewModel.PositionInfo = new PositionInfo
 			{
 				IsBuy = (openPosition.Direction == OrderDirection.Buy),

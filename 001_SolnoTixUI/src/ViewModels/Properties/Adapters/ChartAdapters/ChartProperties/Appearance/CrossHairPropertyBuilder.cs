@@ -58,7 +58,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				this._template.Font = value.ToFontTemplate();
 			}, "ChartPropertiesConstants_Common_Font", null);
 			// Values are held to 1 through 10 and truncated to an integer.
-			yield return new NumericPropertyItem(base.LocalizationRegistry, () => new double?((double)this._template.BorderWidth), delegate(double? value)
+			yield return new NumericPropertyItem(base.LocalizationRegistry, () => (double)this._template.BorderWidth, delegate(double? value)
 			{
 				// Unlike the other numeric setters, there is no HasValue check, so a null value
 				// throws InvalidOperationException.
@@ -91,19 +91,19 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				yield return current;
 			}
 			// A null toggle is stored as false.
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowVerticalLineLabel), delegate(bool? v)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowVerticalLineLabel, delegate(bool? v)
 			{
 				this._template.ShowVerticalLineLabel = v.GetValueOrDefault();
 			}, "ChartTemplateProperty_CrossHair_VerticalLineLabel");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowHorizontalLineLabel), delegate(bool? v)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowHorizontalLineLabel, delegate(bool? v)
 			{
 				this._template.ShowHorizontalLineLabel = v.GetValueOrDefault();
 			}, "ChartTemplateProperty_CrossHair_HorizontalLineLabel");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowVerticalLineCursor), delegate(bool? v)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowVerticalLineCursor, delegate(bool? v)
 			{
 				this._template.ShowVerticalLineCursor = v.GetValueOrDefault();
 			}, "ChartTemplateProperty_CrossHair_VerticalLineCursor");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowHorizontalLineCursor), delegate(bool? v)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowHorizontalLineCursor, delegate(bool? v)
 			{
 				this._template.ShowHorizontalLineCursor = v.GetValueOrDefault();
 			}, "ChartTemplateProperty_CrossHair_HorizontalLineCursor");

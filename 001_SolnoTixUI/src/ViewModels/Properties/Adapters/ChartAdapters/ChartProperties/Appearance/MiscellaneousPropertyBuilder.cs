@@ -43,7 +43,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 		protected override IEnumerable<ItemBase> BuildItems()
 		{
 			// Range 0 to 200, truncated; zero is allowed, unlike the width fields.
-			yield return new NumericPropertyItem(base.LocalizationRegistry, () => new double?((double)this._template.RightMargin), delegate(double? value)
+			yield return new NumericPropertyItem(base.LocalizationRegistry, () => (double)this._template.RightMargin, delegate(double? value)
 			{
 				// No HasValue check, so clearing the field throws instead of keeping the old
 				// margin.
@@ -53,16 +53,16 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				MinValue = 0.0,
 				MaxValue = 200.0
 			};
-			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => new bool?(this._template.IsAutoScroll), delegate(bool? value)
+			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => this._template.IsAutoScroll, delegate(bool? value)
 			{
 				// Null values from the yes/no items are stored as false.
 				this._template.IsAutoScroll = value.GetValueOrDefault();
 			}, "ChartTemplateProperty_Autoscroll");
-			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => new bool?(this._template.IsScaleOneToOne), delegate(bool? value)
+			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => this._template.IsScaleOneToOne, delegate(bool? value)
 			{
 				this._template.IsScaleOneToOne = value.GetValueOrDefault();
 			}, "ChartProperties_Apperance_Miscelanous_ScaleOneToOne");
-			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => new bool?(this._template.IsAutoSizeYAxis), delegate(bool? value)
+			yield return new YesNoPropertyItem(base.LocalizationRegistry, () => this._template.IsAutoSizeYAxis, delegate(bool? value)
 			{
 				this._template.IsAutoSizeYAxis = value.GetValueOrDefault();
 			}, "InstrumentChart_View_AutoSizeYAxis");

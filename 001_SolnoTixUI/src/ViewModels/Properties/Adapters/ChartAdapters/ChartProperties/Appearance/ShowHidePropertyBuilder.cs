@@ -43,36 +43,36 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 		{
 			// These first two toggles store null as true (shown); the other six store null as
 			// false.
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowHorizontalLinePriceLevel), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowHorizontalLinePriceLevel, delegate(bool? value)
 			{
 				this._template.ShowHorizontalLinePriceLevel = (value ?? true);
 			}, "ChartTemplateProperty_ShowHide_HorizontalLine");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowHighLowZone), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowHighLowZone, delegate(bool? value)
 			{
 				// This is the switch for the high/low zones set up by HighLowZonesPropertyBuilder.
 				this._template.ShowHighLowZone = (value ?? true);
 			}, "InstrumentChart_View_DomainPeriod");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowChartToolbar), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowChartToolbar, delegate(bool? value)
 			{
 				this._template.ShowChartToolbar = value.GetValueOrDefault();
 			}, "ChartTemplateProperty_ShowHide_ChartToolbar");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowStatusLine), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowStatusLine, delegate(bool? value)
 			{
 				this._template.ShowStatusLine = value.GetValueOrDefault();
 			}, "ChartTemplateProperty_ShowHide_StatusLine");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowGridLines), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowGridLines, delegate(bool? value)
 			{
 				this._template.ShowGridLines = value.GetValueOrDefault();
 			}, "InstrumentChart_View_GridLines");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowCurrentRateLine), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowCurrentRateLine, delegate(bool? value)
 			{
 				this._template.ShowCurrentRateLine = value.GetValueOrDefault();
 			}, "ChartTemplateProperty_ShowHide_RateLine");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowQuotesPanel), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowQuotesPanel, delegate(bool? value)
 			{
 				this._template.ShowQuotesPanel = value.GetValueOrDefault();
 			}, "InstrumentChart_View_QuoteView");
-			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => new bool?(this._template.ShowCrossHair), delegate(bool? value)
+			yield return new ShowHidePropertyItem(base.LocalizationRegistry, () => this._template.ShowCrossHair, delegate(bool? value)
 			{
 				this._template.ShowCrossHair = value.GetValueOrDefault();
 			}, "InstrumentChart_View_CrossHair");

@@ -68,7 +68,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 				{
 					this._template.DotColor = value.Color.ToDrawingColor();
 				}, "ChartTemplateProperty_Bars_DotColor"),
-				new NumericPropertyItem(base.LocalizationRegistry, () => new double?(this._template.LineWidth), delegate(double? value)
+				new NumericPropertyItem(base.LocalizationRegistry, () => this._template.LineWidth, delegate(double? value)
 				{
 					// An empty numeric field leaves the width as it was.
 					if (value.HasValue)

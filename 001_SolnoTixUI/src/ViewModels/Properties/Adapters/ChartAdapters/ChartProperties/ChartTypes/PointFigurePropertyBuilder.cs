@@ -38,7 +38,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 		/// </summary>
 		private double? GetBoxSize()
 		{
-			return new double?((double)this._template.BoxSize);
+			return (double)this._template.BoxSize;
 		}
 
 		private void SetBoxSize(double? value)
@@ -63,7 +63,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 
 		private double? GetReversalAmount()
 		{
-			return new double?((double)this._template.ReversalAmount);
+			return (double)this._template.ReversalAmount;
 		}
 
 		private void SetReversalAmount(double? value)

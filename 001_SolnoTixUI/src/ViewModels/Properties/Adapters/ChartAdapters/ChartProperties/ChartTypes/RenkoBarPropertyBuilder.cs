@@ -30,7 +30,7 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
 		{
 			return new ItemBase[]
 			{
-				new NumericPropertyItem(base.LocalizationRegistry, () => new double?((double)this._template.BoxSize), delegate(double? value)
+				new NumericPropertyItem(base.LocalizationRegistry, () => (double)this._template.BoxSize, delegate(double? value)
 				{
 					if (value.HasValue)
 					{
