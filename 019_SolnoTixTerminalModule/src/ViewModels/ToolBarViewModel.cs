@@ -20,7 +20,6 @@ using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels;
 using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ContextMenus;
-using SolnoTix.Charts.Interfaces;
 using SolnoTix.Services.Analytics;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.Info;

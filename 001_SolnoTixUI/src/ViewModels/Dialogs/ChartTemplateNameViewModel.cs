@@ -2,7 +2,6 @@ using GALVENO.UI.ViewModels.Dialogs;
 using IxneDor.Interfaces.Localization;
 using System;
 using GALVENO.UI.Interfaces;
-using SolnoTix.Controls.Commands;
 using SolnoTix.UI.Business.ChartTemplates;
 using GALVENO.Services.Interfaces;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.ViewModels.Dialogs;
-using GALVENO.UI.ViewModels.Properties.PropertyItems;
 using SolnoTix.UI.ViewModels.Properties.Helpers;
 using Prism.Events;
 

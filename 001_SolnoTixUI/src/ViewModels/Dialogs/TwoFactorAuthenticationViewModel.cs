@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using IxneDor.Core;
 using IxneDor.Interfaces.Localization;
-using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Services.Server.Clients;
 using SolnoTix.Services.Queues.Requests;

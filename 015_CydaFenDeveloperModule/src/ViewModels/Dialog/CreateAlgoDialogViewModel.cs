@@ -2,7 +2,6 @@ using IxneDor.Core;
 using IxneDor.Helpers;
 using GALVENO.UI.ViewModels.Dialogs;
 using SolnoTix.Algo.Core.Interfaces;
-using SolnoTix.Controls.Commands;
 
 namespace CydaFen.DeveloperModule.ViewModels.Dialog
 {

@@ -22,7 +22,6 @@ using SolnoTix.Services.Settings;
 using SolnoTix.Services.Streaming.Events;
 using SolnoTix.UI.Business.Sound;
 using SolnoTix.TerminalModule.Business.Events;
-using SolnoTix.TerminalModule.Business.Notifications.Messages;
 using SolnoTix.TerminalModule.Business.Services.SessionManagement;
 using SolnoTix.TerminalModule.Business.Storage;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;

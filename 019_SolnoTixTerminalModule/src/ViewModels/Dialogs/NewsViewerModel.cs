@@ -3,7 +3,6 @@ using GALVENO.UI;
 using GALVENO.UI.Core;
 using GALVENO.UI.Events;
 using GALVENO.UI.Helpers;
-using GALVENO.UI.Interfaces;
 using GALVENO.UI.ViewModels.Dialogs;
 using SolnoTix.TerminalModule.Business.Analytics;
 using SolnoTix.TerminalModule.Views.Docking;

@@ -8,7 +8,6 @@ using SolnoTix.Charts.Templates;
 using SolnoTix.Charts.Templates.ChartObjects;
 using SolnoTix.Charts.Templates.Interfaces.ChartObjects;
 using SolnoTix.Charts.Drawing;
-using SolnoTix.Charts.Templates.Interfaces;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.ChartObjects.Implementations.Enums;
 using Line = SolnoTix.Charts.ChartObjects.Visitors.Helpers.Line;

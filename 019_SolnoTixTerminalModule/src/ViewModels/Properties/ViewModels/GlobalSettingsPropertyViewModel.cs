@@ -14,7 +14,6 @@ using SolnoTix.Services.Settings;
 using SolnoTix.TerminalModule.Business.Storage.PropertyRegistry;
 using SolnoTix.TerminalModule.ViewModels.Properties.Adapters;
 using SolnoTix.TerminalModule.ViewModels.Properties.Helpers;
-using SolnoTix.UI.Business.PropertyRegistry;
 using SolnoTix.UI.ViewModels.Properties;
 using Prism.Events;
 using Action = System.Action;

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Input;
 using GALVENO.UI.Commands;
 using GALVENO.UI.Interfaces;
 

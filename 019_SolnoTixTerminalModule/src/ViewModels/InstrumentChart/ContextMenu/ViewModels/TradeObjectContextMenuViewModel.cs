@@ -10,7 +10,6 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
 	using global::GALVENO.UI.Commands;
 	using global::GALVENO.UI.Interfaces;
 
-	using Prism.Events;
 
 	/// <summary>
 	///     Provide base operation for context trade menu view models.

@@ -4,7 +4,6 @@ using System.Linq;
 using IxneDor.Interfaces.Localization;
 using GALVENO.UI.Interfaces;
 using SolnoTix.Charts.Interfaces;
-using SolnoTix.Charts.Services.Indicators.Interfaces;
 using SolnoTix.Charts.Templates.Implementation;
 using SolnoTix.UI.ViewModels.InstrumentChart;
 using SolnoTix.UI.ViewModels.Properties.Adapters;

@@ -8,7 +8,6 @@ namespace SolnoTix.UI.ViewModels.Properties.Adapters.ChartAdapters.ChartProperti
     using GALVENO.UI.ViewModels.Properties;
     using GALVENO.UI.ViewModels.Properties.PropertyItems;
 
-    using SolnoTix.Charts.Templates.Implementation;
     using SolnoTix.Charts.Templates.Implementation.ChartObjects;
     using SolnoTix.UI.ViewModels.Properties.Helpers;
     using SolnoTix.UI.ViewModels.Properties.PropertyItems;
