@@ -86,11 +86,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
 
         public void Clear()
         {
-            // Handlers are detached before the entries are dropped, and the caller's visible list
-            // is emptied too, so the chart ends up with no visible layers.
-            _list.ForEach(e => e.PropertyChanged -= OnPropertyChanged);
-            _list.Clear();
-            _visibleLayers?.Clear();
+            throw new NotSupportedException();
         }
 
         public bool Contains(LayerVisibilityInfo item)
