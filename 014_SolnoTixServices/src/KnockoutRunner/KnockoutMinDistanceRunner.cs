@@ -123,8 +123,8 @@ namespace SolnoTix.Services.KnockoutRunner
             try
             {
                 // The timer is paused during the refresh so ticks cannot overlap. The finally
-                // block restarts it with zero due time, so markets not reached after an exception
-                // are retried on the next immediate tick.
+                // block restarts it one period later, so markets not reached after an exception
+                // are retried on the next tick.
                 TimerPause();
                 
                 // Blocks the timer thread while markets are fetched one after another. A failed
@@ -152,7 +152,7 @@ namespace SolnoTix.Services.KnockoutRunner
             }
             finally
             {
-                TimerStart();
+                _timer.Change(TimeSpan.FromSeconds(PeriodInSeconds), TimeSpan.FromSeconds(PeriodInSeconds));
             }
         }
 
