@@ -59,8 +59,8 @@ The KAMA can be used in place of traditional moving averages. Please refer to th
             // Net move over Period bars, taking the price Period bars back, since index + n is
             // older.
             var trendchange = _price[index] - _price[index + Period];            
-            // Absolute one-bar proportional rate of change. It is stored per bar so the sum below
-            // can cover the last Period bars.
+            // Absolute one-bar change in points, like the net move above, so the ratio stays
+            // within 0..1. It is stored per bar so the sum below can cover the last Period bars.
             Rocs[index] = Math.Abs(All.Roc(index, _price, 1, Interfaces.RocMode.Points));
             var noise = All.Sum(Rocs, index, Period, true);
             // The noise is floored at a tiny positive value so the efficiency ratio never divides
