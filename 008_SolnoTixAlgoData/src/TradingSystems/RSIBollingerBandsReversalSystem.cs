@@ -65,8 +65,8 @@ Note: This system`s Auto-Trade mode will always attempt to request orders based 
             LongSetup[index] = All.Cross(RSIndex, LB, index);
             ShortSetup[index] = All.Cross(UB, RSIndex, index);
 
-            // With Single, every setup becomes a signal. Otherwise All.SignalRemove filters each
-            // side against the opposite setups.
+            // With AlertForAll, every setup becomes a signal. Otherwise All.SignalRemove filters
+            // each side against the opposite setups.
             LongSignal[index] = If(SDS == SignalMethod.AlertForAll, LongSetup[index], All.SignalRemove(LongSetup, ShortSetup, index));
             ShortSignal[index] = If(SDS == SignalMethod.AlertForAll, ShortSetup[index], All.SignalRemove(ShortSetup, LongSetup, index));
 
