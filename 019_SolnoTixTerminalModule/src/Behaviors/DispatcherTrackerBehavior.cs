@@ -27,6 +27,7 @@ namespace SolnoTix.TerminalModule.Behaviors
         private readonly IDispatcherDiagnostics _dispatcherDiagnostics;
         private readonly ITimeService _timeService;
         private string _trackingPath;
+        private string _userTrackingPath;
         
         /// <summary>
         /// Tracking is off when the path is null, either unconfigured or after directory creation
@@ -82,9 +83,9 @@ namespace SolnoTix.TerminalModule.Behaviors
                     case SessionStatus.LoggedIn:
                     {
                         // The path is expected to end in a separator; the user name is appended as
-                        // a subfolder. Each LoggedIn status appends again, nesting folders.
-                        _trackingPath = string.Format(CultureInfo.InvariantCulture, "{0}{1}\\", _trackingPath, _sessionManager.LogOnUserName);
-                        _fileSystem.Directory.CreateDirectory(_trackingPath);
+                        // a subfolder of it, afresh for each session.
+                        _userTrackingPath = string.Format(CultureInfo.InvariantCulture, "{0}{1}\\", _trackingPath, _sessionManager.LogOnUserName);
+                        _fileSystem.Directory.CreateDirectory(_userTrackingPath);
                         _dispatcherDiagnostics.Start(null);
                         break;
                     }
@@ -92,7 +93,7 @@ namespace SolnoTix.TerminalModule.Behaviors
                     {
                         // Output file is named from local time, e.g. 2024-03-05___14-30.csv, so
                         // sessions ending in the same minute share a name.
-                        _dispatcherDiagnostics.Path = string.Format(CultureInfo.InvariantCulture, "{0}{1}.csv", _trackingPath,
+                        _dispatcherDiagnostics.Path = string.Format(CultureInfo.InvariantCulture, "{0}{1}.csv", _userTrackingPath,
                             _timeService.Now.ToString("yyyy-MM-dd___HH-mm"));
                         _dispatcherDiagnostics.Stop();
                         break;

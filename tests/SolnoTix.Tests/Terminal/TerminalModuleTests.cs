@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using GALVENO.Services.Core;
 using GALVENO.Services.Interfaces;
 using GALVENO.Services.Logging;
 using GALVENO.Services.Storage;
 using GALVENO.Services.SystemEnvironment;
+using GALVENO.Services.Time;
 using GALVENO.UI.Workspaces;
 using IxneDor.Business.Storage;
 using SolnoTix.Charts.Alerts;
@@ -14,8 +16,12 @@ using SolnoTix.Charts.ChartObjects.Implementations;
 using SolnoTix.Charts.ChartObjects.Visitors.Helpers;
 using SolnoTix.Charts.Interfaces;
 using SolnoTix.Interfaces;
+using SolnoTix.Services.Events;
+using SolnoTix.Services.SessionManagement;
 using SolnoTix.TerminalModule;
+using SolnoTix.TerminalModule.Behaviors;
 using SolnoTix.TerminalModule.Business.Alerts;
+using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
 using SolnoTix.TerminalModule.Business.Workspaces;
 using SolnoTix.TerminalModule.Services.CommandLine;
 using LightInject;
@@ -90,6 +96,30 @@ namespace SolnoTix.Tests.Terminal
 
             // A button asks its command before the binding of its parameter has a value.
             Assert.False(commands.EditCommand.CanExecute(null));
+        }
+
+        [Fact]
+        public void EachSessionTracksTheDispatcherInAFolderOfItsUserUnderTheBasePath()
+        {
+            var aggregator = new EventAggregator();
+            var user = "trader1";
+            var folders = new List<string>();
+            var directory = Stand<IxneDor.Interfaces.IDirectoryManager>.Make(call => { folders.Add((string)call.GetArg(0)); return null; });
+            var behavior = new DispatcherTrackerBehavior(aggregator,
+                Stand<SolnoTix.Services.Interfaces.ISession>.Make(call => call.MethodName == "get_LogOnUserName" ? user : null),
+                Stand<IxneDor.Logging.ILogger>.Make(call => null),
+                Stand<IxneDor.Interfaces.IFileSystem>.Make(call => call.MethodName == "get_Directory" ? directory : null),
+                Stand<IDispatcherDiagnostics>.Make(call => null), Stand<IConfigFile>.Make(call => "C:\\Tracking\\"), Stand<ITimeService>.Make(call => null));
+
+            var status = aggregator.GetEvent<SessionStatusChangedEvent>();
+            status.Publish(new SessionStatusChangedEventArgs(SessionStatus.LoggedOut, SessionStatus.LoggedIn));
+            status.Publish(new SessionStatusChangedEventArgs(SessionStatus.LoggedIn, SessionStatus.LoggedOut));
+            user = "trader2";
+            status.Publish(new SessionStatusChangedEventArgs(SessionStatus.LoggedOut, SessionStatus.LoggedIn));
+
+            // The base folder at the start, then one folder per session's user beside each other.
+            Assert.Equal(new[] { "C:\\Tracking\\", "C:\\Tracking\\trader1\\", "C:\\Tracking\\trader2\\" }, folders);
+            GC.KeepAlive(behavior);
         }
 
         [Fact]
