@@ -18,10 +18,14 @@ using SolnoTix.Charts.Interfaces;
 using SolnoTix.Interfaces;
 using SolnoTix.Services.Events;
 using SolnoTix.Services.SessionManagement;
+using SolnoTix.Services.Streaming;
+using SolnoTix.Services.Streaming.Adapters;
+using SolnoTix.Services.Streaming.Streamers;
 using SolnoTix.TerminalModule;
 using SolnoTix.TerminalModule.Behaviors;
 using SolnoTix.TerminalModule.Business.Alerts;
 using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics;
+using SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Settings;
 using SolnoTix.TerminalModule.Business.Workspaces;
 using SolnoTix.TerminalModule.Services.CommandLine;
 using LightInject;
@@ -120,6 +124,39 @@ namespace SolnoTix.Tests.Terminal
             // The base folder at the start, then one folder per session's user beside each other.
             Assert.Equal(new[] { "C:\\Tracking\\", "C:\\Tracking\\trader1\\", "C:\\Tracking\\trader2\\" }, folders);
             GC.KeepAlive(behavior);
+        }
+
+        [Fact]
+        public void ClientLoggingStartedBeforeThePricesAreSubscribedLogsTheirDataOnceTheyAre()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "solnotix-ls-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var aggregator = new EventAggregator();
+                var prices = new PriceStreamerAdapter(aggregator);
+                var streamer = new PellaLixStreamer(new LsClient(), Stand<IStreamerLogger>.Make(call => null), aggregator,
+                    Stand<SolnoTix.Services.Interfaces.ISession>.Make(call => null), new DataAdapter[] { prices }, type => Stand<INamedLogger>.Make(call => null));
+                var fileSystem = new FileSystem();
+                var diagnostics = new ClientLevelLoggingDiagnostics(new StorageService(new PathBuilder(fileSystem, new Paths(root)), fileSystem),
+                    new LoggerService(), Stand<IStreamerTracker>.Make(call => new IStreamer[] { streamer }), aggregator);
+
+                diagnostics.Start(new LightStreamers { PriceStreamer = true });
+                // An adapter stores the key of a subscription after the event it raises, so the filter
+                // takes the first market's key when the second is subscribed.
+                prices.Subscribe(1);
+                prices.Subscribe(2);
+                log4net.LogManager.GetLogger("LSClient").Info("Read data: 1,1|1.2345|1.2347");
+                diagnostics.Stop();
+
+                Assert.Contains("Read data: 1,1|1.2345", File.ReadAllText(Directory.GetFiles(root, "LSClient.txt", SearchOption.AllDirectories).Single()));
+            }
+            finally
+            {
+                if (Directory.Exists(root))
+                {
+                    Directory.Delete(root, true);
+                }
+            }
         }
 
         [Fact]

@@ -79,12 +79,12 @@ namespace SolnoTix.TerminalModule.Business.Services.DiagnosticsMode.Diagnostics
         }
 
         /// <summary>
-        /// The filter is rebuilt only when the new subscription is on an adapter already tracked;
-        /// an adapter that gets its first keys later is not picked up by this handler.
+        /// The filter is rebuilt when the new subscription is on an enabled adapter, so an adapter
+        /// that gets its first keys after the start is picked up as well as a tracked one.
         /// </summary>
         private void OnSubscriptionAdded(DataAdapter adapter)
         {
-            if (_adapters.Contains(adapter))
+            if (adapter.IsEnabled)
             {
                 UpdateFilters();
             }
