@@ -88,6 +88,22 @@ namespace SolnoTix.Tests.Terminal
             }
         }
 
+        [Fact]
+        public void TradesListShowsTheTradeTypeOfABarWithASignal()
+        {
+            // The row takes the event aggregator from the service locator; texts are their keys.
+            var container = new ServiceContainer();
+            container.RegisterInstance<Prism.Events.IEventAggregator>(new Prism.Events.EventAggregator());
+            ServiceLocator.SetLocatorProvider(() => new LightInjectServiceLocator(container));
+            var provider = Stand<IxneDor.Interfaces.Localization.ILocalizationProvider>.Make(call => call.InArgs[0]?.ToString());
+            var localization = Stand<IxneDor.Interfaces.Localization.ILocalizationRegistry>.Make(call => provider);
+
+            // The short cross bar (index 1) closes a long.
+            var row = new SimulatedTradeDataRow(localization, BackTest(new double[] { 3, 2, 1, 2, 3, 2, 1 })[1]);
+
+            Assert.Equal("Long", row.TradeType);
+        }
+
         /// <summary>
         /// BackTestDataSource.Build over the closes (oldest first; each bar opens 0.5 above its close), amount 10,
         /// starting cash 1000; returns the trades that closed a position, and the result.

@@ -24,8 +24,8 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs.BackTest
 
     public String TradeType
     {
-      // For bars with a trade this shows the enum flag names, which are not localized.
-      get { return _data.TradeActions == TradeActions.None ? GetString("Text_NoTrade") : _data.TradeActions.ToString(); }
+      // For bars with a trade this shows the long/short type name, which is not localized.
+      get { return _data.TradeActions == TradeActions.None ? GetString("Text_NoTrade") : _data.TradeType.ToString(); }
     }
 
     public decimal Price
