@@ -62,6 +62,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void TheProfileTypeChosenInTheEditorIsSaved() => Check("SavedProfileType");
 
+        [Fact]
+        public void AQuotePricedWhileTheMarketLoadsIsShownOnceItArrives() => Check("QuotePricedWhileLoading");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -225,6 +228,33 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.Empty(ui.Failures);
                 Assert.Contains("ProcessResult True", this._calls);
+            }
+
+            /// <summary>
+            /// QuoteConfirmationViewModel: the dealer prices the quote (through the quotes cache)
+            /// while the market is still being looked up.
+            /// </summary>
+            private void QuotePricedWhileLoading()
+            {
+                var ui = Inline.Start();
+                var events = new EventAggregator();
+                var cache = new SolnoTix.Services.Quotes.QuotesCache(events);
+                cache.Start();
+                var dialog = new QuoteConfirmationViewModel(null, Stand<IDataFormatter>.Make(call => null), null, events, Localization(),
+                    Stand<SolnoTix.TerminalModule.Business.Notifications.ITerminalMessageVisitor>.Make(call => null), Stand<GALVENO.Services.Time.ITimeService>.Make(call => null),
+                    this.Instruments(), this.Record<SolnoTix.TerminalModule.ViewModels.Helpers.IDealerActionTracker>(), null, cache);
+                dialog.Initialize(new SolnoTix.Services.DataObjects.Requests.NewTradeOrderRequestDTO { MarketId = MarketId, Direction = OrderDirection.Buy, Quantity = 10m },
+                    new ApiTradeOrderResponseDTO { Quote = new ApiQuoteResponseDTO { QuoteId = 55 } }, null);
+
+                // Waiting for the dealer, then priced 0.0002 above the offer.
+                var received = events.GetEvent<SolnoTix.Services.Streaming.Events.QuoteReceivedEvent>();
+                received.Publish(new SolnoTix.Services.Queues.Mappers.DataObjects.QuoteDTO { QuoteId = 55, MarketId = MarketId, StatusId = 1 });
+                received.Publish(new SolnoTix.Services.Queues.Mappers.DataObjects.QuoteDTO { QuoteId = 55, MarketId = MarketId, StatusId = 1, OfferAdjust = 0.0002m, BreathTimeSecs = 10 });
+                this._loading.SetResult(this.Instrument(1.1000m, 1.1004m));
+
+                Assert.Empty(ui.Failures);
+                Assert.False(dialog.IsWaitingForQuote);
+                Assert.Equal(1.1006m, dialog.OfferedPrice);
             }
 
             /// <summary>

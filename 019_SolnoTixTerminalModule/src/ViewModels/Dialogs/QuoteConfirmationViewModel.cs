@@ -358,6 +358,13 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
                 return;
             }
 
+            // While the instrument loads there is no market price to adjust; Initialize takes the
+            // quote from the cache once it has loaded.
+            if (_marketPrice == null)
+            {
+                return;
+            }
+
             Update(quote);
             IsWaitingForQuote = false;
             // The countdown starts only after a priced quote, so ExpiryDate is set before the
