@@ -43,6 +43,13 @@ namespace SolnoTix.Tests.Charts
             Assert.True(output == StartChainTests.End, output);
         }
 
+        [Fact]
+        public void ChartMenuOfAKnockoutMarketBlocksBuyAsItBlocksSell()
+        {
+            var output = StartChainTests.Launch("ChartKnockoutMenu", "new SolnoTix.Tests.Charts.ChartMenusTests.Menus().RunKnockout()", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
         /// <summary>
         /// The menus, in the launcher's process; it gives the failure, if any.
         /// </summary>
@@ -69,6 +76,50 @@ namespace SolnoTix.Tests.Charts
                 {
                     return e.ToString();
                 }
+            }
+
+            public string RunKnockout()
+            {
+                StartChainTests.LoadWpf();
+                try
+                {
+                    this.OpenTheChartMenuOnAKnockoutMarket();
+                    return string.Empty;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void OpenTheChartMenuOnAKnockoutMarket()
+            {
+                // The menu's items and commands take the event aggregator and their services from the service locator, as the bootstrapper sets it.
+                var events = new Prism.Events.EventAggregator();
+                var container = new IxneDor.Container();
+                container.RegisterInstance<Prism.Events.IEventAggregator>(events);
+                container.RegisterFallback((type, name) => type.IsInterface, request => null);
+                Microsoft.Practices.ServiceLocation.ServiceLocator.SetLocatorProvider(() => new GALVENO.Services.Core.LightInjectServiceLocator(container));
+
+                // Lists (quick lists, templates) are empty; texts are their keys.
+                Func<IMethodCallMessage, object> reply = call =>
+                {
+                    var type = ((MethodInfo)call.MethodBase).ReturnType;
+                    return type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : null;
+                };
+                var provider = Stand<IxneDor.Interfaces.Localization.ILocalizationProvider>.Make(call => call.InArgs[0]?.ToString());
+                var factory = new ContextMenuViewModelFactory(Stand<IxneDor.Interfaces.Localization.ILocalizationRegistry>.Make(call => provider), Stand<SolnoTix.Interfaces.IDataFormatter>.Make(reply),
+                    Stand<SolnoTix.Charts.Services.Indicators.Interfaces.IIndicatorCategorizer>.Make(reply), events,
+                    Stand<SolnoTix.Charts.Services.Indicators.Interfaces.ITradingSystemCategorizer>.Make(reply), Stand<SolnoTix.UI.Business.ChartTemplates.IChartTemplateService>.Make(reply),
+                    null, null, null, null, null, Stand<ISession>.Make(reply), null);
+                var menu = (DefaultContextMenuViewModel)factory.Build(ContextMenuResourceType.Default);
+
+                var market = new ApiMarketInformationDTO { IsKnockout = true };
+                menu.Init(new MenuContext(), Stand<ITerminalChartViewModel>.Make(call => call.MethodName == "get_Market" ? market : null));
+
+                Assert.False(menu.SellCommand.CanExecute(null));
+                Assert.False(menu.BuyCommand.CanExecute(null));
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

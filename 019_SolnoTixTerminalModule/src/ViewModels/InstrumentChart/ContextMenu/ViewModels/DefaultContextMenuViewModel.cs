@@ -148,8 +148,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
             _session = session;
 
             SellCommand = new DelegateCommandEx(OnSellCommand, CanManageOrder);
-            // Buy has no CanExecute, while sell is blocked on knockout markets.
-            BuyCommand = new DelegateCommandEx(OnBuyCommand);
+            // Buy, like sell, is blocked on knockout markets.
+            BuyCommand = new DelegateCommandEx(OnBuyCommand, CanManageOrder);
             
             CreateConditionalOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateConditionalOrderCommand, args => CanManageOrder())
                 .WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
