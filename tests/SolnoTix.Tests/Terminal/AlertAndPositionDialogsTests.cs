@@ -65,6 +65,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void AQuotePricedWhileTheMarketLoadsIsShownOnceItArrives() => Check("QuotePricedWhileLoading");
 
+        [Fact]
+        public void AQuoteDialogClosedWhileTheMarketLoadsCloses() => Check("QuoteClosedWhileLoading");
+
         /// <summary>
         /// A UI thread in one: what is posted to it runs at once, and what fails there is kept.
         /// </summary>
@@ -255,6 +258,21 @@ namespace SolnoTix.Tests.Terminal
                 Assert.Empty(ui.Failures);
                 Assert.False(dialog.IsWaitingForQuote);
                 Assert.Equal(1.1006m, dialog.OfferedPrice);
+            }
+
+            /// <summary>
+            /// QuoteConfirmationViewModel: closed by the user before the market lookup has ended.
+            /// </summary>
+            private void QuoteClosedWhileLoading()
+            {
+                Inline.Start();
+                var dialog = new QuoteConfirmationViewModel(null, Stand<IDataFormatter>.Make(call => null), null, new EventAggregator(), Localization(),
+                    Stand<SolnoTix.TerminalModule.Business.Notifications.ITerminalMessageVisitor>.Make(call => null), Stand<GALVENO.Services.Time.ITimeService>.Make(call => null),
+                    this.Instruments(), this.Record<SolnoTix.TerminalModule.ViewModels.Helpers.IDealerActionTracker>(), null, null);
+                dialog.Initialize(new SolnoTix.Services.DataObjects.Requests.NewTradeOrderRequestDTO { MarketId = MarketId, Direction = OrderDirection.Buy, Quantity = 10m },
+                    new ApiTradeOrderResponseDTO { Quote = new ApiQuoteResponseDTO { QuoteId = 55 } }, null);
+
+                dialog.OnClose();
             }
 
             /// <summary>

@@ -272,7 +272,7 @@ namespace SolnoTix.TerminalModule.ViewModels.Dialogs
         public override void OnClose()
         {
             base.OnClose();
-            _instrument.Unsubscribe(this);
+            _instrument?.Unsubscribe(this);
             UnsubscribeFromEvents();
         }
 
