@@ -58,6 +58,8 @@ namespace SolnoTix.TerminalModule.Views.Dialogs
             using (Stream stream = _fileSystem.File.OpenWrite(path))
             {
                 encoder.Save(stream);
+                // OpenWrite does not truncate: a longer file replaced loses its old trailing bytes.
+                stream.SetLength(stream.Position);
             }
         }
     }
