@@ -14,7 +14,7 @@ namespace SolnoTix.Tests.UI
     public class LayersCollectionTests
     {
         [Fact]
-        public void ClearingTheReadOnlyListIsRejectedAndKeepsTheVisibleLayers()
+        public void ChangingTheReadOnlyListIsRejectedAndKeepsTheVisibleLayers()
         {
             // The entries are view models, whose base names WPF types: they load in the start chain's launcher.
             var output = StartChainTests.Launch("LayersClear", "new SolnoTix.Tests.UI.LayersCollectionTests.Layers().Run()", string.Empty);
@@ -22,7 +22,7 @@ namespace SolnoTix.Tests.UI
         }
 
         /// <summary>
-        /// Clear through the generic list interface, in the launcher's process; it gives the failure, if any.
+        /// Clear and an entry set through the list interface, in the launcher's process; it gives the failure, if any.
         /// </summary>
         public sealed class Layers
         {
@@ -50,6 +50,7 @@ namespace SolnoTix.Tests.UI
                 ICollection<LayerVisibilityInfo> list = layers;
 
                 Assert.Throws<NotSupportedException>(() => list.Clear());
+                Assert.Throws<NotSupportedException>(() => layers[0] = new LayerVisibilityInfo(ChartLayerType.Indicators, null));
 
                 Assert.Equal(2, visibleLayers.Count);
                 Assert.Equal(Enum.GetValues(typeof(ChartLayerType)).Length, list.Count);

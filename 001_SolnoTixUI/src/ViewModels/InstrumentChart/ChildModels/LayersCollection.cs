@@ -132,9 +132,7 @@ namespace SolnoTix.UI.ViewModels.InstrumentChart.ChildModels
         public LayerVisibilityInfo this[int index]
         {
             get { return _list[index]; }
-            // The setter replaces an entry without subscribing to it, so a new entry's IsVisible
-            // changes do not reach the visible list.
-            set { _list[index] = value; }
+            set { throw new NotSupportedException(); }
         }
         #endregion
     }
