@@ -33,6 +33,7 @@ namespace SolnoTix.Services.KnockoutRunner
         private readonly ILogger _logger;
 
         private readonly Timer _timer;
+        private bool _isStarted;
 
         private const int PeriodInSeconds = 5;
         /// <summary>
@@ -54,6 +55,7 @@ namespace SolnoTix.Services.KnockoutRunner
 
         public void Start()
         {
+            _isStarted = true;
             TimerStart();
             _eventAggregator.GetEvent<DeleteKnockoutMarketFromMinDistDictionaryEvent>().Subscribe(OnDeleteMarket);
             _eventAggregator.GetEvent<AddKnockoutMarketToMinDistDictionaryEvent>().SubscribeTask(new Func<KnockoutMarketIdentificationDTO, Task>(OnAddMarketAsync));
@@ -61,7 +63,11 @@ namespace SolnoTix.Services.KnockoutRunner
 
         public void Stop()
         {
-            TimerPause();
+            lock (_timer)
+            {
+                _isStarted = false;
+                TimerPause();
+            }
             _eventAggregator.GetEvent<DeleteKnockoutMarketFromMinDistDictionaryEvent>().Unsubscribe(OnDeleteMarket);
             _eventAggregator.GetEvent<AddKnockoutMarketToMinDistDictionaryEvent>().UnsubscribeTask(new Func<KnockoutMarketIdentificationDTO, Task>(OnAddMarketAsync));
         }
@@ -122,9 +128,9 @@ namespace SolnoTix.Services.KnockoutRunner
 
             try
             {
-                // The timer is paused during the refresh so ticks cannot overlap. The finally
-                // block restarts it one period later, so markets not reached after an exception
-                // are retried on the next tick.
+                // The timer is paused during the refresh so ticks cannot overlap. Unless Stop ran
+                // meanwhile, the finally block restarts it one period later, so markets not reached
+                // after an exception are retried on the next tick.
                 TimerPause();
                 
                 // Blocks the timer thread while markets are fetched one after another. A failed
@@ -152,7 +158,13 @@ namespace SolnoTix.Services.KnockoutRunner
             }
             finally
             {
-                _timer.Change(TimeSpan.FromSeconds(PeriodInSeconds), TimeSpan.FromSeconds(PeriodInSeconds));
+                lock (_timer)
+                {
+                    if (_isStarted)
+                    {
+                        _timer.Change(TimeSpan.FromSeconds(PeriodInSeconds), TimeSpan.FromSeconds(PeriodInSeconds));
+                    }
+                }
             }
         }
 
