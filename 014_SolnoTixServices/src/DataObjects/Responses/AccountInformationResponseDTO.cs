@@ -207,7 +207,7 @@ namespace SolnoTix.Services.DataObjects.Responses
         public AccountHolderDTO[] Accountholders { get; set; }
 
         /// <summary>
-        /// True if there is at least one linked account, or else at least one trading account; null
+        /// True if there is at least one linked account, or else more than one trading account; null
         /// lists count as empty.
         /// </summary>
         public bool IsMultipleClientAccount
@@ -216,7 +216,7 @@ namespace SolnoTix.Services.DataObjects.Responses
             {
                 if (!(LinkedClientAccounts?.Length > 0))
                 {
-                    return TradingAccounts?.Length > 0;
+                    return TradingAccounts?.Length > 1;
                 }
 
                 return true;
