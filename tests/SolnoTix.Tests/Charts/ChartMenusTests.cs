@@ -50,6 +50,13 @@ namespace SolnoTix.Tests.Charts
             Assert.True(output == StartChainTests.End, output);
         }
 
+        [Fact]
+        public void ChartMenuOfAChartWithNoMarketOffersNoOcoOrder()
+        {
+            var output = StartChainTests.Launch("ChartNoMarketMenu", "new SolnoTix.Tests.Charts.ChartMenusTests.Menus().RunKnockout(false)", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
         /// <summary>
         /// The menus, in the launcher's process; it gives the failure, if any.
         /// </summary>
@@ -78,12 +85,12 @@ namespace SolnoTix.Tests.Charts
                 }
             }
 
-            public string RunKnockout()
+            public string RunKnockout(bool withMarket = true)
             {
                 StartChainTests.LoadWpf();
                 try
                 {
-                    this.OpenTheChartMenuOnAKnockoutMarket();
+                    this.OpenTheChartMenuOnAKnockoutMarket(withMarket);
                     return string.Empty;
                 }
                 catch (Exception e)
@@ -93,7 +100,7 @@ namespace SolnoTix.Tests.Charts
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            private void OpenTheChartMenuOnAKnockoutMarket()
+            private void OpenTheChartMenuOnAKnockoutMarket(bool withMarket)
             {
                 // The menu's items and commands take the event aggregator and their services from the service locator, as the bootstrapper sets it.
                 var events = new Prism.Events.EventAggregator();
@@ -115,8 +122,15 @@ namespace SolnoTix.Tests.Charts
                     null, null, null, null, null, Stand<ISession>.Make(reply), null);
                 var menu = (DefaultContextMenuViewModel)factory.Build(ContextMenuResourceType.Default);
 
-                var market = new ApiMarketInformationDTO { IsKnockout = true };
+                // Without a market the chart has no instrument model either.
+                var market = withMarket ? new ApiMarketInformationDTO { IsKnockout = true } : null;
                 menu.Init(new MenuContext(), Stand<ITerminalChartViewModel>.Make(call => call.MethodName == "get_Market" ? market : null));
+
+                if (!withMarket)
+                {
+                    Assert.False(menu.CreateOcoOrderCommand.CanExecute(SolnoTix.Enums.OrderDirection.Buy));
+                    return;
+                }
 
                 Assert.False(menu.SellCommand.CanExecute(null));
                 Assert.False(menu.BuyCommand.CanExecute(null));

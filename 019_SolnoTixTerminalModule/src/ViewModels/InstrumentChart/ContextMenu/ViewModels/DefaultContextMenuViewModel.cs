@@ -155,8 +155,8 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
                 .WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
                 .WithKpi();
 
-            // OCO orders are also unavailable on DMA markets.
-            CreateOcoOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateOcoOrderCommand, args => ChartModel.Market.IsDMA == false && CanManageOrder()).WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
+            // OCO orders are also unavailable on DMA markets and without a market.
+            CreateOcoOrderCommand = new DelegateCommandEx<OrderDirection>(OnCreateOcoOrderCommand, args => ChartModel.Market?.IsDMA == false && CanManageOrder()).WithAnalytics(new DealTicketOpenAnalytics(Origin.TradeFromChart))
                 .WithKpi();
 
             AddAlertCommand = new DelegateCommandEx(OnAddAlertCommand);
