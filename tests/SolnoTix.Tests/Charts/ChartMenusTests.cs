@@ -129,6 +129,7 @@ namespace SolnoTix.Tests.Charts
                 if (!withMarket)
                 {
                     Assert.False(menu.CreateOcoOrderCommand.CanExecute(SolnoTix.Enums.OrderDirection.Buy));
+                    Assert.False(menu.IsMarketStatusNormal);
                     return;
                 }
 

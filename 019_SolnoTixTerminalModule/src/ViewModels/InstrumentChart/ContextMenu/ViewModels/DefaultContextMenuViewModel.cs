@@ -80,7 +80,7 @@ namespace SolnoTix.TerminalModule.ViewModels.InstrumentChart.ContextMenu.ViewMod
         /// </summary>
         public bool CanManageMarket => !_session.ActiveClientAccount.IsCashEquitiesAccount(_session.ActiveTradingAccount) && IsMarketStatusNormal;
 
-        public bool IsMarketStatusNormal => ChartModel.InstrumentViewModel.IsMarketStatusNormal;
+        public bool IsMarketStatusNormal => ChartModel.InstrumentViewModel?.IsMarketStatusNormal == true;
 
         public bool AmalgamatePositionsVisible
         {
