@@ -188,10 +188,8 @@ namespace SolnoTix.Charts.Services
 
         public void Dispose()
         {
-            // Handlers are removed before the layers are cleared; clearing first would leave no
-            // way to reach and detach them.
+            // Only the handlers are removed; the model's layer list is read-only and keeps its entries.
             this._model.Layers.ForEach(e => e.PropertyChanged -= this.LayerPropertyChanged);
-            this._model.Layers.Clear();
             this._model.PropertyChanged -= this.OnModelPropertyChanged;
             this._barService = null;
             this._bars = null;
