@@ -192,6 +192,11 @@ namespace SolnoTix.Charts.Services
             this._model.Layers.ForEach(e => e.PropertyChanged -= this.LayerPropertyChanged);
             this._model.PropertyChanged -= this.OnModelPropertyChanged;
             this._barService = null;
+            var notifyCollection = this._bars as INotifyCollectionChanged;
+            if (notifyCollection != null)
+            {
+                notifyCollection.CollectionChanged -= this.BarCollectionChanged;
+            }
             this._bars = null;
             this._barBuilder = null;
             this._chartObjectService = null;

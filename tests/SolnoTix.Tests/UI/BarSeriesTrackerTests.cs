@@ -27,7 +27,8 @@ namespace SolnoTix.Tests.UI
     /// <summary>
     /// The live minute series of a chart: the server's bars, then a new bar opened when a tick
     /// crosses the period boundary, or ticks folded into the server's current bar. The tracker and its timer are
-    /// internal to the library (DataSeriesService makes them), so they are built by reflection.
+    /// internal to the library (DataSeriesService makes them), so they are built by reflection, as is the
+    /// chart's model tracker, which hands the chart model's bars on to the chart.
     /// </summary>
     public class BarSeriesTrackerTests
     {
@@ -69,9 +70,16 @@ namespace SolnoTix.Tests.UI
             Assert.True(output == StartChainTests.End, output);
         }
 
+        [Fact]
+        public void AClosedChartsModelTrackerLetsGoOfTheModelsBars()
+        {
+            var output = StartChainTests.Launch("ChartTrackerDispose", "new SolnoTix.Tests.UI.BarSeriesTrackerTests.Feeds().RunTracker()", string.Empty);
+            Assert.True(output == StartChainTests.End, output);
+        }
+
         /// <summary>
-        /// Two charts of market 7 on the live series service, in the launcher's process; it gives the
-        /// failure, if any.
+        /// Two charts of market 7 on the live series service, or a chart's model tracker, in the
+        /// launcher's process; it gives the failure, if any.
         /// </summary>
         public sealed class Feeds
         {
@@ -88,6 +96,37 @@ namespace SolnoTix.Tests.UI
                 {
                     return e.ToString();
                 }
+            }
+
+            public string RunTracker()
+            {
+                StartChainTests.LoadWpf();
+                try
+                {
+                    this.DisposeTheTrackerAndAddABar();
+                    return string.Empty;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            private void DisposeTheTrackerAndAddABar()
+            {
+                // The chart's bootstrapper makes the tracker with the chart's own aggregator and services;
+                // the chart's container disposes it when the chart closes.
+                var bars = new System.Collections.ObjectModel.ObservableCollection<IDataBar>();
+                var layers = new SolnoTix.UI.ViewModels.InstrumentChart.ChildModels.LayersCollection(null);
+                var model = Stand<IInstrumentChartViewModel>.Make(call => call.MethodName == "get_Bars" ? bars : call.MethodName == "get_Layers" ? (object)layers : null);
+                var type = typeof(IInstrumentChartViewModel).Assembly.GetType("SolnoTix.Charts.Services.ModelTracker");
+                var tracker = (IDisposable)Create(type, type.GetConstructors()[0].GetParameters()
+                    .Select(p => p.ParameterType == typeof(IEventAggregator) ? new EventAggregator() : Answer(p.ParameterType, call => null)).ToArray());
+                ((IModelTracker)tracker).Initialize(model);
+
+                tracker.Dispose();
+                bars.Add(new IxneDor.Algo.PriceBar());
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
