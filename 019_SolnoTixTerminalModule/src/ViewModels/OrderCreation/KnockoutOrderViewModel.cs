@@ -110,12 +110,12 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             // One trade response is expected before the tracker reports success.
             _actionTracker.SetExpectedResultCount(1);
 
-            KnockoutPriceNewOrderDTOViewModel request = CreateRequest();
-            request.Request.Id = requestId;
-            request.Request.IsDmaMarket = Market.IsDMA;
-
             try
             {
+                KnockoutPriceNewOrderDTOViewModel request = CreateRequest();
+                request.Request.Id = requestId;
+                request.Request.IsDmaMarket = Market.IsDMA;
+
                 ApiTradeOrderResponseDTO response = await _portfolioService.Trade(request.Request);
                 SendAnalytics(response, this);
                 _actionTracker.AddTradeResponse(request.Request, response);
