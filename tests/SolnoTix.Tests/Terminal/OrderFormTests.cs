@@ -80,6 +80,9 @@ namespace SolnoTix.Tests.Terminal
         [Fact]
         public void AKnockoutTicketSubmittedBeforeAnyQuoteReportsTheError() => Check("KnockoutWithoutQuote");
 
+        [Fact]
+        public void AToleranceOfElevenOrMoreSetFromOutsideAfterAPresetIsKept() => Check("ToleranceAfterPreset");
+
         /// <summary>
         /// The ticket cases, in the launcher's process; each gives its failure, if any.
         /// </summary>
@@ -125,6 +128,25 @@ namespace SolnoTix.Tests.Terminal
 
                 Assert.Contains("ProcessResult True", this._calls);
                 Assert.Single(errors);
+            }
+
+            /// <summary>
+            /// MarketOrderViewModel.InitializePriceTolerance: preset 5 chosen, then 25 set from
+            /// outside shows "Other" with 25.
+            /// </summary>
+            private void ToleranceAfterPreset()
+            {
+                AlertAndPositionDialogsTests.Inline.Start();
+                var market = new ApiMarketInformationDTO { MarketId = 401, Name = "EUR/USD", PriceDecimalPlaces = 4 };
+                var ticket = new MarketOrderViewModel(market, Properties(), Stand<IDataFormatter>.Make(call => null), new Prism.Events.EventAggregator(), Localization(),
+                    null, true, Origin.WatchlistDealButtons, new OrderFormSettings(),
+                    this.Record<SolnoTix.TerminalModule.ViewModels.Helpers.IDealerActionTracker>(), null, Attached(), null, Calculator(), Session(true));
+
+                ticket.SelectedPriceTolerance = 5;
+                ticket.PriceTolerance = 25;
+
+                Assert.Equal(-1, ticket.SelectedPriceTolerance);
+                Assert.Equal(25, ticket.SelectedPriceToleranceValue);
             }
 
             /// <summary>

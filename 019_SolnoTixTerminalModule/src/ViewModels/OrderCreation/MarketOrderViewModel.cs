@@ -578,8 +578,8 @@ namespace SolnoTix.TerminalModule.ViewModels.OrderCreation
             // false when PriceTolerance is null, so null falls through.
             if (this.PriceTolerance >= 11 && this.PriceTolerance != MarketOrderPriceToleranceValue)
             {
-                this.SelectedPriceToleranceValue = this.PriceTolerance.Value;
                 this.SelectedPriceTolerance = -1;
+                this.SelectedPriceToleranceValue = this.PriceTolerance.Value;
             }
             else if (this.PriceTolerance.HasValue)
             {
